@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// OnDestroy has no effect.
+/// </summary>
+public class AutoReleaseSiblingOnDestroy : MonoBehaviour {
+
+	void OnDestroy () {
+	}
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Camera))]
+public class FloatingOrigin: MonoBehaviour {
+	public bool isActive = true;
+	private bool isWarninged = false;
+	private float threshold = 500.0f;
+
+	void Awake() {
+	  // isActive is forced on everywhere except the OS X editor, where the inspector value stands.
+	  if (Application.platform != RuntimePlatform.OSXEditor)
+	     isActive = true;
+	  if (!isActive) {
+	     if (!isWarninged)
+	        Debug.LogWarning ("Floating point disabled");
+	     isWarninged = true;
+	     return;
+	  }
+	}
+  
+	void Update () {
+		CheckToMove();
+	}
+	
+	private void CheckToMove() {
+		Vector3 absoluteCameraPosition = Camera.main.transform.position;
+		// Past 500 units, every root is shifted by the camera position so the camera returns near
+		// the origin. Example: a camera at (600,0,0) moves each root by -600 in x.
+		if (absoluteCameraPosition.magnitude > threshold) {
+			Object[] sources= FindObjectsOfType(typeof(AudioSource));
+			foreach (Object source in sources) {
+				AudioSource temp = (AudioSource)source;
+				temp.velocityUpdateMode = AudioVelocityUpdateMode.Dynamic;
+			}
+			
+			Object[] objects = FindObjectsOfType(typeof( Transform ));
+			foreach (Object gameObject in objects) {
+				Transform go = (Transform)gameObject;
+				
+				// everything but 
+				if( go.parent == null && 
+					go.gameObject.layer != 9 &&	// Top GoTarget
+					go.gameObject.tag != "CloudManager") {
+					
+					go.position -= absoluteCameraPosition;
+				}
+			}
+			
+			objects = FindObjectsOfType(typeof( ParticleEmitter ));
+			foreach (Object theGameObject in objects) {
+				ParticleEmitter go = (ParticleEmitter)theGameObject;
+				bool temp = go.emit;
+				// Emission pauses while existing particles get the same shift, then resumes as it
+				// was.
+				go.emit = false;
+				Particle[] resetParticles = go.particles;
+				for (int i = 0; i < resetParticles.Length; ++i)
+					resetParticles[i].position -= absoluteCameraPosition;
+				go.particles = resetParticles;
+				go.emit = temp;
+			} 
+		}
+	}	
+}

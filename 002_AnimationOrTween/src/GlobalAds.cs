@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GlobalAds : MonoBehaviour {
+	
+	public static bool		displayFullScreenAd		= false;
+	
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GlobalKey : MonoBehaviour
+{
+	public static string lastCrashAircraftName="lastCrashAircraftName";
+}

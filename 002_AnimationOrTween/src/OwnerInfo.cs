@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OwnerInfo : MonoBehaviour {
+
+	public string ownerName;
+	
+	void SetOwnerName(string name) 
+	{
+		ownerName = name;
+	}
+}

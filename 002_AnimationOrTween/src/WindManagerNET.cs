@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds a wind prefab and direction; GenerateWinds has no body.
+/// </summary>
+public class WindManagerNET : MonoBehaviour {
+	public GameObject windObjectPrefab;
+	
+	SimWind.WindDirection windDir;
+	
+	void GenerateWinds( bool isOnline) {
+	}
+
+}
