@@ -148,8 +148,8 @@ public class AircraftSelectManager : MonoBehaviour
 		
 		//--- Upgrade button is enabled for the offline App Store version only
 		if(currentProfile.upgradeSceneName != null && currentProfile.upgradeSceneName != string.Empty
-		&&	Global.gameMode == Global.GameMode.Offline
-		&& GlobalDist.platDist == GlobalDist.PlatformDistribution.AppStore) {
+		&&	!Global.playOnlineMode
+		&& GlobalDist.platDist == GlobalDist.PlatformDistribution.IOS) {
 			btnUpgrade.SetActive(true);
 		} else {
 			btnUpgrade.SetActive(false);
@@ -171,7 +171,7 @@ public class AircraftSelectManager : MonoBehaviour
 		if(Global.onlineMode == Global.OnlineMode.ExistingAircrafts)
 		{
 			//--- use the loadout configured earlier for each game mode
-			if(Global.gameMode == Global.GameMode.Offline)
+			if(!Global.playOnlineMode)
 			{
 				currentLoadOutIndex = currentProfile.freeLoadoutID;
 			}
@@ -226,7 +226,7 @@ public class AircraftSelectManager : MonoBehaviour
 			// not.
 			switch(currentProfile.availability){
 			case AircraftProfile.Availability.FullVersionOnly:
-				if(Global.gameMode == Global.GameMode.Offline) {
+				if(!Global.playOnlineMode) {
 					    PurchaseCheck();
 				} else {
 					btnTakeOff.SetActive(true);
@@ -235,7 +235,7 @@ public class AircraftSelectManager : MonoBehaviour
 			
 			case AircraftProfile.Availability.FaceBookLike:
 			case AircraftProfile.Availability.PutRating:
-				if(Global.gameMode == Global.GameMode.Offline) {
+				if(!Global.playOnlineMode) {
 					btnFreeUnlock.SetActive(true);
 				} else { 
 					btnTakeOff.SetActive(true);
@@ -255,7 +255,7 @@ public class AircraftSelectManager : MonoBehaviour
 
 			switch(currentProfile.availability){
 			case AircraftProfile.Availability.FullVersionOnly:
-				if(Global.gameMode == Global.GameMode.Offline) {
+				if(!Global.playOnlineMode) {
 					PurchaseCheck();
 				} else {
 					btnTakeOff.SetActive(true);
@@ -461,7 +461,7 @@ public class AircraftSelectManager : MonoBehaviour
 	{
 		// Outside the App Store build the full-version aircraft can only be reached by downloading
 		// the full version.
-		if (GlobalDist.platDist == GlobalDist.PlatformDistribution.AppStore) {
+		if (GlobalDist.platDist == GlobalDist.PlatformDistribution.IOS) {
 			
 			if(currentProfile.isOwned() == true) {
 				btnTakeOff.SetActive(true);

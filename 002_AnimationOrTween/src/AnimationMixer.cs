@@ -177,7 +177,7 @@ public class AnimationMixer : MonoBehaviour {
 		}
 		if(hasCanopy){
 			// Offline, the canopy is pushed to fully open each frame instead of being toggled.
-			if(Global.onlineMode==OnlineMode.Offline){
+			if(Global.onlineMode==Global.OnlineMode.OFFLINE){
 				animateTarget("canopy",10f,10f,1f,false);
 			}else{
 				animationLimitControl("canopy");
@@ -192,7 +192,7 @@ public class AnimationMixer : MonoBehaviour {
 	}
 
 	public void CanopyOpenAni(bool status,float speed){
-		if(hasCanopy && Global.onlineMode!=OnlineMode.Offline){
+		if(hasCanopy && Global.onlineMode!=Global.OnlineMode.OFFLINE){
 			PlayAnimationToggle("canopy",speed,status);
 		}
 		if(hasWings && !hasSwingWings){

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Global : MonoBehaviour {
 
-    public enum OnlineMode { Survival, Unlimited }
+    public enum OnlineMode { OFFLINE, Survival, Unlimited, NoFriendlyFire, ExistingAircrafts }
     public enum GameMode { FREE, FULL, DEV }
 
     public static GlobalDist.GameTitle gameTitle;

@@ -77,7 +77,7 @@ public class MissionManager : MonoBehaviour {
 		
 	void PlayerDestroyed ()
 	{
-		uiCam.SetCurrentPos(UICameraMode.BRIEFING_MODE);
+		uiCam.SetCurrentPos(4);
 		// DontRequireReceiver means the broadcast raises no error when no mission script handles
 		// MissionFailed.
 		BroadcastMessage("MissionFailed", SendMessageOptions.DontRequireReceiver);
@@ -86,7 +86,7 @@ public class MissionManager : MonoBehaviour {
 	System.Collections.IEnumerator MissionEnded ()
 	{
 		yield return new WaitForSeconds(10f);
-		uiCam.SetCurrentPos(UICameraMode.BRIEFING_MODE);
+		uiCam.SetCurrentPos(4);
 		
 		BroadcastMessage("MissionFailed");
 

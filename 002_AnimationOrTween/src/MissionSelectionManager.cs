@@ -257,7 +257,7 @@ public class MissionSelectionManager : MonoBehaviour
 				case MissionProfile.Availability.FullVersionOnly:
 					// A locked full-version mission is offered for download in DEMO, playable in
 					// DEV and shown locked otherwise.
-					if (Global.gameMode == Global.GameMode.DEMO)
+					if (Global.gameMode == Global.GameMode.FREE)
 					{
 						btnDownloadFullVersion.SetActive(true);
 					}
@@ -293,7 +293,7 @@ public class MissionSelectionManager : MonoBehaviour
 			{
 					// full version only mission. Show user to purchase the full version screen.
 				case MissionProfile.Availability.FullVersionOnly:
-					if (Global.gameMode == Global.GameMode.DEMO)
+					if (Global.gameMode == Global.GameMode.FREE)
 					{
 						btnDownloadFullVersion.SetActive(true);
 					}

@@ -64,7 +64,7 @@ public class NetworkStats : MonoBehaviour
 					nbWaiting+=roomList[i].playerCount;
 			}
 			string text = string.Empty;
-			if(Global.onlineMode==Global.MultiOrCoop.Multi)
+			if(Global.onlineMode==Global.OnlineMode.Survival)
 			{
 				text = nbPlaying.ToString()+" waiting\n";
 				text += nbWaiting.ToString()+" playing";

@@ -154,7 +154,7 @@ public class PausePanelScript : MonoBehaviour
 
             uiPauseMenu.gameObject.SetActive(true);
 
-            if (Global.onlineMode != OnlineMode.SOLO)
+            if (Global.onlineMode != Global.OnlineMode.OFFLINE)
             {
                 popAircraftList.items.Clear();
                 
@@ -175,7 +175,7 @@ public class PausePanelScript : MonoBehaviour
             {
                 popAircraftList.gameObject.SetActive(false);
 
-                if (Global.onlineMode == OnlineMode.SOLO)
+                if (Global.onlineMode == Global.OnlineMode.OFFLINE)
                 {
                     // Restart not support for single player mode now
                     buttonRestart.gameObject.SetActive(false);

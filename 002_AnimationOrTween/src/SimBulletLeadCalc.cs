@@ -20,7 +20,7 @@ public class SimBulletLeadCalc : MonoBehaviour
 		//Player invisible. No lead calculatio needed
 		if(GlobalNetwork.isNoOutsideView) return;
 
-		if (Global.onlineMode != SupporterClass.OnlineMode.Offline)
+		if (Global.onlineMode != Global.OnlineMode.OFFLINE)
 		{
 			radar.targetLayer = targetLayer;
 		}

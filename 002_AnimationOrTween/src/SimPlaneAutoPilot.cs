@@ -85,7 +85,7 @@ public class SimPlaneAutoPilot : MonoBehaviour
 			btnAuto.touchEventTarget = this.gameObject;
 		}
 		
-		if(Global.onlineMode == OnlineMode.Offline){			
+		if(Global.onlineMode == Global.OnlineMode.OFFLINE){			
 			// The delay lets the aircraft's altitude and speed settle before they are taken as
 			// targets.
 			Invoke("StartAutoPilot",0.5f);			
