@@ -23,6 +23,8 @@ namespace UnityEngine
 			Resources.assets.Clear();
 			Debug.log.Clear(); Debug.errors.Clear();
 			Physics.Reset();
+			RenderingState.Reset();
+			AudioListener.Reset();
 			levels = new string[0]; OnLevelLoad = null; frameTime = 1f / 60f;
 		}
 

@@ -19,8 +19,22 @@ namespace UnityEngine
 		internal bool enabledValue = true;
 		public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
 		public bool isTrigger;
-		public PhysicMaterial material;
 		public PhysicMaterial sharedMaterial;
+		PhysicMaterial materialInstance;
+		// As Unity: reading material gives the collider its own copy, named after the shared one + " (Instance)".
+		public PhysicMaterial material
+		{
+			get
+			{
+				if (materialInstance == null)
+				{
+					materialInstance = new PhysicMaterial();
+					materialInstance.name = (sharedMaterial != null ? sharedMaterial.name : "Default") + " (Instance)";
+				}
+				return materialInstance;
+			}
+			set { materialInstance = value; sharedMaterial = value; }
+		}
 
 		public Rigidbody attachedRigidbody
 		{

@@ -69,7 +69,8 @@ namespace UnityEngine
 		public static Object Load(string path) { Object o; return assets.TryGetValue(path, out o) ? o : null; }
 		public static Object Load(string path, Type type) { Object o = Load(path); return o != null && type.IsInstanceOfType(o) ? o : null; }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-		public static Object GetBuiltinResource(Type type, string path) { return Load(path, type); }
+		// The player always carries its built-in font.
+		public static Object GetBuiltinResource(Type type, string path) { return Load(path, type) ?? (type == typeof(Font) ? new Font { name = path } : null); }
 		public static void UnloadAsset(Object asset) { }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 	}
