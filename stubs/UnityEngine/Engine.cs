@@ -66,16 +66,6 @@ namespace UnityEngine
 			return SceneObjects().Find(g => g.name == path && g.activeInHierarchy);
 		}
 
-		internal static Type FindType(string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(name);
-				if (t != null) return t;
-			}
-			return null;
-		}
-
 		// --- lifecycle
 
 		internal static void Awaken(Component c, bool withEnable)
@@ -416,7 +406,6 @@ namespace UnityEngine
 			while (Time.timeScale > 0f && fixedAccumulator >= Time.fixedDeltaTime - 1e-6f)
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
-				Time.fixedTimeValue += Time.fixedDeltaTime;
 				Time.deltaTimeValue = Time.fixedDeltaTime;
 				Broadcast("FixedUpdate");
 				Physics.Simulate(Time.fixedDeltaTime);
@@ -424,7 +413,6 @@ namespace UnityEngine
 			}
 			Time.deltaTimeValue = dt * Time.timeScale;
 			Time.timeValue += Time.deltaTimeValue;
-			Time.frameCountValue++;
 			Broadcast("Update");
 			RunInvokes();
 			RunCoroutines(false);

@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public static class Host
 	{
-		internal static DateTime started = DateTime.UtcNow;
 		/// <summary>The build's scene list, for Application.LoadLevel(int) and loadedLevel.</summary>
 		public static string[] levels = new string[0];
 		/// <summary>Called after a level load has cleared the old scene: the host builds the new one here.</summary>

@@ -159,7 +159,6 @@ namespace UnityEngine
 	public partial class MeshCollider : Collider
 	{
 		public Mesh sharedMesh;
-		public bool convex;
 		internal override bool LocalBox(out Vector3 c, out Vector3 h)
 		{
 			if (sharedMesh == null) { c = Vector3.zero; h = Vector3.zero; return false; }
@@ -171,7 +170,6 @@ namespace UnityEngine
 	public static partial class Physics
 	{
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int AllLayers = -1;
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		static List<KeyValuePair<Collider, Collider>> ignored = new List<KeyValuePair<Collider, Collider>>();

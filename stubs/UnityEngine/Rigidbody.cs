@@ -22,17 +22,13 @@ namespace UnityEngine
 		Vector3 velocityValue, angularVelocityValue;
 		bool comSet;
 		Vector3 comValue;
-		bool sleeping;
-		bool hasMovePosition, hasMoveRotation;
-		Vector3 movePosition;
-		Quaternion moveRotation;
 		// Sums kept until the next step: forces (N), accelerations, impulses (N s), velocity changes.
 		Vector3 force, acceleration, impulse, velocityChange;
 		Vector3 torque, angularAcceleration, angularImpulse, angularVelocityChange;
 
 		public float mass { get { return massValue; } set { massValue = Mathf.Max(value, 1e-7f); } }
-		public Vector3 velocity { get { return velocityValue; } set { velocityValue = value; sleeping = false; } }
-		public Vector3 angularVelocity { get { return angularVelocityValue; } set { angularVelocityValue = value; sleeping = false; } }
+		public Vector3 velocity { get { return velocityValue; } set { velocityValue = value; } }
+		public Vector3 angularVelocity { get { return angularVelocityValue; } set { angularVelocityValue = value; } }
 
 		/// <summary>Local to the body (unscaled); unless set, the centre of its colliders' bounds.</summary>
 		public Vector3 centerOfMass
@@ -44,15 +40,10 @@ namespace UnityEngine
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void MovePosition(Vector3 p) { movePosition = p; hasMovePosition = true; }
-		public void MoveRotation(Quaternion r) { moveRotation = r; hasMoveRotation = true; }
-		public void Sleep() { sleeping = true; velocityValue = Vector3.zero; angularVelocityValue = Vector3.zero; }
-		public void WakeUp() { sleeping = false; }
 
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode mode)
 		{
-			sleeping = false;
 			switch (mode)
 			{
 			case ForceMode.Force: force += f; break;
@@ -68,7 +59,6 @@ namespace UnityEngine
 		public void AddTorque(Vector3 t) { AddTorque(t, ForceMode.Force); }
 		public void AddTorque(Vector3 t, ForceMode mode)
 		{
-			sleeping = false;
 			switch (mode)
 			{
 			case ForceMode.Force: torque += t; break;
@@ -179,9 +169,7 @@ namespace UnityEngine
 
 		internal void Step(float dt)
 		{
-			if (hasMovePosition) { transform.position = movePosition; hasMovePosition = false; }
-			if (hasMoveRotation) { transform.rotation = moveRotation; hasMoveRotation = false; }
-			if (isKinematic || sleeping) { ClearForces(); return; }
+			if (isKinematic) { ClearForces(); return; }
 			Joint held = Held;
 			if (held != null) { held.Hold(this); ClearForces(); return; }
 

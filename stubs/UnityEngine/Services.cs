@@ -7,16 +7,12 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static float timeValue, deltaTimeValue, fixedTimeValue;
-		internal static int frameCountValue;
+		internal static float timeValue, deltaTimeValue;
 		public static float time { get { return timeValue; } }
 		public static float deltaTime { get { return deltaTimeValue; } }
-		public static float fixedTime { get { return fixedTimeValue; } }
-		public static int frameCount { get { return frameCountValue; } }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
-		public static float realtimeSinceStartup { get { return (float)(DateTime.UtcNow - Host.started).TotalSeconds; } }
-		internal static void Reset() { timeValue = deltaTimeValue = fixedTimeValue = 0f; frameCountValue = 0; fixedDeltaTime = 0.02f; timeScale = 1f; }
+		internal static void Reset() { timeValue = deltaTimeValue = 0f; fixedDeltaTime = 0.02f; timeScale = 1f; }
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -82,9 +78,6 @@ namespace UnityEngine
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
-		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -99,12 +92,10 @@ namespace UnityEngine
 		internal static Vector3 accelerationValue = new Vector3(0f, 0f, -1f);
 
 		public static Vector3 mousePosition { get { return mousePositionValue; } }
-		public static bool GetMouseButton(int button) { return mouseNow[button]; }
 		public static bool GetMouseButtonDown(int button) { return mouseNow[button] && !mouseBefore[button]; }
 		public static bool GetMouseButtonUp(int button) { return !mouseNow[button] && mouseBefore[button]; }
 		public static Touch[] touches { get { return touchesValue; } }
 		public static int touchCount { get { return touchesValue.Length; } }
-		public static Touch GetTouch(int index) { return touchesValue[index]; }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static bool GetButton(string buttonName) { return buttons.Contains(buttonName); }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
