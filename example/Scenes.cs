@@ -71,12 +71,13 @@ public static class Scenes
 		managers.AddComponent<readmeManager>().camMover = mover;
 		managers.SetActive(true);
 
-		// The splash's background and the menu's buttons: colliders in front of the camera's places, each tapping the managers.
-		string[] buttons = { "backGround", "tapSinglePlayer", "tapMultiPlayer", "tapPilotProfile", "tapWebsite" };
+		// The splash's background, the menu's buttons and the readme's back button: colliders in front of the
+		// camera's places, each tapping the managers.
+		string[] buttons = { "backGround", "tapSinglePlayer", "tapMultiPlayer", "tapPilotProfile", "tapWebsite", "tapReadme", "tapBack" };
 		for (int i = 0; i < buttons.Length; i++)
 		{
 			GameObject button = new GameObject(buttons[i]);
-			button.transform.position = i == 0 ? Vector3.zero : new Vector3(20f, 5f - 2f * i, 0f);
+			button.transform.position = i == 0 ? Vector3.zero : i == 6 ? new Vector3(40f, 0f, 0f) : new Vector3(20f, 5f - 2f * i, 0f);
 			button.AddComponent<BoxCollider>().size = new Vector3(4f, 1.5f, 0.2f);
 			TouchReceiver receiver = button.AddComponent<TouchReceiver>();
 			receiver.allowTap = true;

@@ -36,6 +36,20 @@ public class MenuTests
 		Assert.Equal("", message.text);
 		Assert.False(message.gameObject.activeSelf);
 		Assert.Empty(Debug.errors);
+
+		// The other scenes' ReturnMessageManager does the same with its own text.
+		Host.Reset();
+		PlayerPrefs.SetString(Utils.keyReturnMessage, "Connection lost");
+		GameObject manager = new GameObject("ReturnMessageManager");
+		manager.SetActive(false);
+		ReturnMessageManager returns = manager.AddComponent<ReturnMessageManager>();
+		returns.returnMessage = new GameObject("Text").AddComponent<TextMesh>();
+		manager.SetActive(true);
+		Host.Frame();
+		Assert.Equal("Connection lost", returns.returnMessage.text);
+		Assert.False(PlayerPrefs.HasKey(Utils.keyReturnMessage));
+		Host.Run(5.1f);
+		Assert.False(returns.returnMessage.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -75,7 +89,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void MenuTapsOpenTheirPagesAndSinglePlayerStaysOffline()
+	public void MenuTapsOpenPagesAndReadmeAndSinglePlayerStaysOffline()
 	{
 		Scenes.Start();
 		Host.Run(3.1f);
@@ -83,6 +97,10 @@ public class MenuTests
 		Scenes.ClickButton("backGround");
 		Scenes.ClickButton("tapWebsite");
 		Assert.Equal(GlobalDist.WebsiteURL, Application.openedURL);
+		Scenes.ClickButton("tapReadme");
+		Assert.Equal(2, Camera.main.GetComponent<CameraMover>().GetCurrentPos());
+		Scenes.ClickButton("tapBack");
+		Assert.Equal(1, Camera.main.GetComponent<CameraMover>().GetCurrentPos());
 		Global.playOnlineMode = true;
 		Scenes.ClickButton("tapSinglePlayer");
 		Assert.False(Global.playOnlineMode);
