@@ -527,4 +527,227 @@ public static class Scenes
 		receiver.touchEventTarget = target;
 		return button;
 	}
+
+	// ---- Instruments, HUD, cameras and views (issue 13): the cockpit of the player's aircraft and the view rig of
+	// `main`.
+
+	public const string spectatorPath = "MainPrefabs/CameraPivots/SpectatorPivot";
+
+	/// <summary>The flight as `main` starts it, with the cockpit on the player's aircraft and the view rig in the
+	/// scene; the view settings are those that boot's PlatformSettings stored.</summary>
+	public static void StartCockpitFlight(string aircraftName)
+	{
+		StartFlight(aircraftName);
+		GameObject settings = new GameObject("PlatformSettings");
+		settings.SetActive(false);
+		settings.AddComponent<PlatformSettings>().sunLight = new GameObject("Sun").AddComponent<Light>();
+		settings.SetActive(true);
+		Object.Destroy(settings);
+		Cockpit((GameObject)Resources.Load(playerPath + aircraftName));
+		Views();
+	}
+
+	/// <summary>The cockpit of a player aircraft prefab: its fuel system, the instrument panel (g meter with its
+	/// sprung weight, climb, fuel, GPS, turn and vario gauges), the flight data readout and the supersonic
+	/// effect, the pilot's head that looks around (the cockpit camera's mount point) and the tail camera's
+	/// mount point.</summary>
+	public static GameObject Cockpit(GameObject aircraftObject)
+	{
+		SimAircraft aircraft = aircraftObject.GetComponent<SimAircraft>();
+		GameObject panel = FlightPart(aircraftObject, "Panel", new Vector3(0f, 0.5f, 4f));
+		GameObject head = FlightPart(aircraftObject, "Head", new Vector3(0f, 1f, 3f));
+		FlightPart(head, "CockpitMount", Vector3.zero).tag = "CamMount1";
+		FlightPart(aircraftObject, "TailMount", new Vector3(0f, 4f, -25f)).tag = "CamMount2";
+		string[] names = { "GWeight", "GNeedle", "VSINeedle", "FuelNeedle", "FlowNeedle", "QuantityNeedle", "Ball", "TurnNeedle", "VarioNeedle" };
+		Transform[] parts = new Transform[names.Length];
+		for (int i = 0; i < names.Length; i++) parts[i] = FlightPart(panel, names[i], Vector3.zero).transform;
+		TextMesh[] texts = new TextMesh[4];
+		for (int i = 0; i < texts.Length; i++) texts[i] = FlightPart(panel, "GPSText" + i, Vector3.zero).AddComponent<TextMesh>();
+
+		Transform engine = aircraftObject.transform.Find("Engine");
+		SimFuelConsumption fuel = aircraftObject.AddComponent<SimFuelConsumption>();
+		fuel.aircraftRigid = aircraft.myRigid;
+		fuel.simTurbineEngine = engine.GetComponent<SimTurbineEngine>();
+		fuel.simJetThrust = engine.GetComponent<SimJetThrust>();
+		fuel.simHeliRotor = aircraftObject.GetComponentInChildren<SimHeliRotor>();
+		fuel.dropTankRacks = new GameObject[0];
+		fuel.maxIntFuel = 1000f;
+		fuel.flowRate_idle_kg_per_hour = 300f;
+
+		// The g meter's weight: 1 kg on a spring that sags it 1 m for each g along the panel's down axis.
+		Rigidbody weight = parts[0].gameObject.AddComponent<Rigidbody>();
+		weight.mass = 1f;
+		SpringJoint spring = parts[0].gameObject.AddComponent<SpringJoint>();
+		spring.connectedBody = aircraft.myRigid;
+		spring.spring = 9.81f;
+		Gmeter g = panel.AddComponent<Gmeter>();
+		g.tweight = parts[0];
+		g.tNeedle = parts[1];
+		VSI vsi = panel.AddComponent<VSI>();
+		vsi.aircraft = aircraft;
+		vsi.indicator = parts[2];
+		FUEL gauge = panel.AddComponent<FUEL>();
+		gauge.fuelCons = fuel;
+		gauge.tNeedle = parts[3];
+		// The flow and quantity needles turn counter-clockwise over their dials.
+		float[] dial = { 0f, 15f, 30f, 45f, 60f, 75f, 90f, 105f, 120f, 135f, 150f };
+		FUEL_FLOW flow = panel.AddComponent<FUEL_FLOW>();
+		flow.simFuelConsump = fuel;
+		flow.objIndicator = parts[4].gameObject;
+		flow.UnitPerDash = 1000f;
+		flow.dataTable = dial;
+		flow.isReverse = true;
+		FUEL_QUAN quantity = panel.AddComponent<FUEL_QUAN>();
+		quantity.simFuelConsump = fuel;
+		quantity.objIndicator = parts[5].gameObject;
+		quantity.UnitPerDash = 200f;
+		quantity.dataTable = dial;
+		quantity.isReverse = true;
+		GPSsimple gps = panel.AddComponent<GPSsimple>();
+		gps.aircraft = aircraft;
+		gps.turnPoints = new Transform[1];
+		gps.textTrack = texts[0];
+		gps.textTP = texts[1];
+		gps.textDist = texts[2];
+		gps.textBrg = texts[3];
+		TurnCoordinator turn = panel.AddComponent<TurnCoordinator>();
+		turn.aircraft = aircraft;
+		turn.tball = parts[6];
+		turn.tTurnIndicator = parts[7];
+		GameObject varioObject = parts[8].gameObject;
+		varioObject.AddComponent<AudioSource>();
+		SimVario vario = varioObject.AddComponent<SimVario>();
+		vario.myRigid = aircraft.myRigid;
+		vario.aircraft = aircraft;
+		vario.indicator = parts[8];
+		vario.varioMinLift = 0.5f;
+		aircraftObject.AddComponent<ShowFlightData>().aircraft = aircraft;
+		GameObject boom = FlightPart(aircraftObject, "SonicBoom", Vector3.zero);
+		boom.AddComponent<AudioSource>();
+		boom.AddComponent<SuoerSonicEffect>().aircraft = aircraft;
+
+		head.AddComponent<CameraMountZoomPan>();
+		head.AddComponent<CameraMountBodyMove>().simLandingGear = aircraft.simLandingGear;
+		return aircraftObject;
+	}
+
+	/// <summary>The view rig of `main`. The world cameras are the cockpit camera (0), the tower camera (1) and the
+	/// tail camera (2), each tagged as the main camera while it is on, zooming and shaking; the cockpit and tail
+	/// cameras ride mounts that follow their mount points; the tail camera carries the outside screen's camera;
+	/// the cine camera's pivot follows the aircraft and looks at it. The in-flight panel gets the view and
+	/// zoom-pan buttons, the head-look pad and the outside screen's display; the scene gets the black-out
+	/// screen, the HUD, the home waypoint and the spectator's camera pivot for the pause menu.</summary>
+	public static void Views()
+	{
+		GameObject cams = GameObject.FindGameObjectWithTag("CamManager");
+		CameraManager manager = cams.GetComponent<CameraManager>();
+		CameraController chase = manager.cameraControllers[0], cockpit = manager.cameraControllers[1], tower = manager.cameraControllers[2];
+		cams.SetActive(false);
+		manager.cameraControllers = new CameraController[] { cockpit, tower, chase };
+		chase.name = "cameraTail";
+		ViewMount(cams, cockpit, "CamMount1", false);
+		ViewMount(cams, chase, "CamMount2", true);
+		ViewMount(cams, tower, null, false);
+		GameObject cinePivot = ViewMount(cams, manager.cineviewController, null, false);
+		cinePivot.AddComponent<CameraMountZoomPan>();
+		SmoothFollowCS follow = cinePivot.AddComponent<SmoothFollowCS>();
+		follow.targetTag = "Player";
+		ViewModeController mode = cinePivot.AddComponent<ViewModeController>();
+		mode.tCamera = manager.cineviewController.transform;
+		mode.smoothFollow = follow;
+		GameObject outside = FlightPart(chase.gameObject, "cameraOutside", Vector3.zero);
+		outside.AddComponent<Camera>();
+		outside.AddComponent<OUTSIDE_SCR_control>().auto_off_If_Inside = false;
+
+		GameObject inFlight = GameObject.Find("InFlightPanel");
+		inFlight.SetActive(false);
+		FlightButton(inFlight, "tapView", new Vector3(7f, 2f, 0f), Vector3.one, cams);
+		FlightButton(inFlight, "tapZoomPan", new Vector3(7f, 0f, 0f), Vector3.one, cams);
+		GameObject pad = FlightButton(inFlight, "ZoomPanPad", new Vector3(3f, 0f, 0f), new Vector3(4f, 4f, 0.2f), null);
+		pad.tag = "uiZoomPanPad";
+		TouchReceiver padReceiver = pad.GetComponent<TouchReceiver>();
+		padReceiver.allowTap = false;
+		padReceiver.allowDrag = true;
+		padReceiver.autoCenter = true;
+		padReceiver.travelLimitMin = new Vector2(-2f, -2f);
+		padReceiver.travelLimitMax = new Vector2(2f, 2f);
+		TouchReceiverZoomPanExtension zoomPan = pad.AddComponent<TouchReceiverZoomPanExtension>();
+		zoomPan.touchInput = GameObject.FindGameObjectWithTag("UICamera").GetComponent<TouchInput>();
+		zoomPan.touchPanel = padReceiver;
+		FlightPart(inFlight, "displayRWR", new Vector3(-7f, 4f, 0f)).AddComponent<Renderer>();
+		// The spectator's buttons and readouts, hidden until a spectator takes them.
+		string[] spectatorUI = { "uiControlViewAircraft", "uiControlViewGround", "uiDisplayALT", "uiDisplayCamHDG" };
+		for (int i = 0; i < spectatorUI.Length; i++)
+		{
+			GameObject part = i < 2 ? FlightButton(inFlight, spectatorUI[i].Replace("uiControl", "tap"), new Vector3(-7f, 1f - 2f * i, 0f), Vector3.one, null)
+				: FlightPart(inFlight, spectatorUI[i], new Vector3(0f, 2f * i, 0f));
+			part.tag = spectatorUI[i];
+			if (i >= 2) part.AddComponent<TextMesh>();
+			part.AddComponent<Renderer>().enabled = false;
+		}
+		inFlight.GetComponent<PausePanelScript>().Spectator_CameraPivot_prefab = SpectatorPrefab();
+
+		GameObject blackOut = FlightPart(cams, "BlackOut", Vector3.zero);
+		blackOut.AddComponent<AudioSource>();
+		BlackOutRedOutController black = blackOut.AddComponent<BlackOutRedOutController>();
+		black.renderer = blackOut.AddComponent<Renderer>();
+		black.renderer.material = new Material(Shader.Find("Transparent/Diffuse"));
+		black.renderer1 = FlightPart(blackOut, "BlackOutEdge", Vector3.zero).AddComponent<Renderer>();
+
+		// The HUD of each side: it waits, off, for the network settings (or the offline room) to start it.
+		GameObject net = GameObject.Find("GameManagerNET_" + Global.onlineMode);
+		net.SetActive(false);
+		GameObject sync = FlightPart(net, "GameNetworkSettingSync", Vector3.zero);
+		sync.AddComponent<PhotonView>();
+		sync.AddComponent<GameNetworkSettingSync>();
+		for (int side = 1; side <= 2; side++)
+		{
+			GameObject hud = FlightPart(sync, "HUD_side" + side, Vector3.zero);
+			hud.AddComponent<GameSideInitial>().mySide = side;
+			HUDHightLightScript markers = FlightPart(hud, "Markers", Vector3.zero).AddComponent<HUDHightLightScript>();
+			markers.layerMask = 1 << 9;
+			markers.objectTag = "ShowAll";
+			markers.updateTime = 0.5f;
+			markers.cacheTargetColliders = new Collider[0];
+		}
+		FlightPart(GameObject.FindGameObjectWithTag("FlightEnvironment"), "wpHome", new Vector3(3000f, 0f, -1400f)).tag = "wpHome";
+
+		cams.SetActive(true);
+		inFlight.SetActive(true);
+		net.SetActive(true);
+	}
+
+	// A world camera's mount: a parent that follows the tagged mount point (when a tag is given), with the camera
+	// under it, zooming and shaking, and tagged as the main camera.
+	static GameObject ViewMount(GameObject cams, CameraController camera, string mountPointTag, bool delayMode)
+	{
+		GameObject mount = FlightPart(cams, camera.name + "Mount", Vector3.zero);
+		camera.transform.parent = mount.transform;
+		camera.tag = "MainCamera";
+		camera.gameObject.AddComponent<CameraZoomController>();
+		camera.gameObject.AddComponent<cameraShaking>().maxMagnitude = 0.02f;
+		if (mountPointTag == null) return mount;
+		CameraMountScript script = mount.AddComponent<CameraMountScript>();
+		script.mountPointTag = mountPointTag;
+		script.delayMode = delayMode;
+		return mount;
+	}
+
+	/// <summary>The spectator's camera pivot (the pause menu's spectator view): it follows an aircraft or a ground
+	/// unit, the view buttons step through them, and it carries the tail camera's mount point, which the tail
+	/// camera's mount finds once the player's aircraft is gone.</summary>
+	public static GameObject SpectatorPrefab()
+	{
+		GameObject pivot = Host.Prefab(spectatorPath);
+		pivot.tag = "CamPivot2";
+		GameObject pan = FlightPart(pivot, "SpectatorPan", Vector3.zero);
+		FlightPart(pan, "SpectatorMount", new Vector3(0f, 5f, -30f)).tag = "CamMount2";
+		SmoothFollowCS follow = pivot.AddComponent<SmoothFollowCS>();
+		follow.targetTag = "Aircraft";
+		SpectatorController spectator = pivot.AddComponent<SpectatorController>();
+		spectator.gameDist = GlobalDist.gameDist;
+		spectator.smoothFollow = follow;
+		spectator.mountZoomPan = pan.AddComponent<CameraMountZoomPan>();
+		return pivot;
+	}
 }

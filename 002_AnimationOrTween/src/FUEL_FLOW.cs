@@ -42,14 +42,7 @@ public class FUEL_FLOW : MonoBehaviour
 	{
 		// This lerps toward targetAngle, which changes only every 0.1 s, so the needle keeps
 		// moving smoothly between samples.
-		angle = Mathf.LerpAngle (angle, targetAngle, Time.deltaTime);
-
-		// The angle is negated after the lerp, so on the next step the lerp starts from the
-		// negated value.
-		if (isReverse)
-		{
-			angle = -angle;
-		}
+		angle = Mathf.LerpAngle (angle, isReverse ? -targetAngle : targetAngle, Time.deltaTime);
 		
 		switch (RotateAxis)
 		{

@@ -41,12 +41,7 @@ public class FUEL_QUAN : MonoBehaviour
 
 	void FixedUpdate () 	//animate indicator while maintaining readout accuracy
 	{
-		angle = Mathf.LerpAngle (angle, targetAngle, Time.deltaTime);
-		
-		if (isReverse)
-		{
-			angle = -angle;
-		}
+		angle = Mathf.LerpAngle (angle, isReverse ? -targetAngle : targetAngle, Time.deltaTime);
 		
 		switch (RotateAxis)
 		{

@@ -46,7 +46,7 @@ public class GPSsimple : MonoBehaviour
 
 		// The track is the signed angle of the velocity from world forward about world up, mapped
 		// to 0-360.
-		trk = Mathf.RoundToInt (ContAngle (Vector3.forward, aircraft.myRigid.velocity, Vector3.up));
+		trk = Mathf.RoundToInt (ContAngle (Vector3.forward, Vector3.Scale(aircraft.myRigid.velocity, new Vector3(1, 0, 1)), Vector3.up));
 		if (trk < 0)
 			trk = trk + 360;
 		

@@ -112,6 +112,7 @@ public class Global : MonoBehaviour {
 
     public static void tailCamMountDelayMode(bool mode)
     {
-       
+        GameObject tailCamera = GameObject.Find("cameraTail");
+        if (tailCamera) tailCamera.transform.parent.GetComponent<CameraMountScript>().delayMode = mode;
         }
     }

@@ -41,12 +41,12 @@ public class OUTSIDE_SCR_control : MonoBehaviour
 	{
 		Destroy(gameObject);
 	}
-	void DisableCameras()
+	void DisableCamera()
 	{
-		camState=camera.enabled;
+		if(camera.enabled) camState=true;
 		camera.enabled=false;
 	}
-	void EnableCameras()
+	void EnableCamera()
 	{
 		camera.enabled=camState;
 	}

@@ -234,8 +234,10 @@ namespace UnityEngine
 			foreach (Rigidbody b in bodies)
 				if (b.Live && b.Dynamic) WheelCollider.Push(b, dt);
 			foreach (Component j in Joint.All()) if (j is SpringJoint) ((SpringJoint)j).Pull(dt);
-			// Free bodies first, so that a held body follows where its connected body ends the step.
-			foreach (Rigidbody b in bodies) if (b.Live && b.Held == null) b.Step(dt);
+			// Free bodies first, so that a held body follows where its connected body ends the step. A body under
+			// another body's transform keeps its world place at the step's start, as in Unity: its parent's step does not carry it.
+			List<Vector3> places = bodies.ConvertAll(b => b.transform.position);
+			for (int i = 0; i < bodies.Count; i++) if (bodies[i].Live && bodies[i].Held == null) { bodies[i].transform.position = places[i]; bodies[i].Step(dt); }
 			foreach (Rigidbody b in bodies) if (b.Live && b.Held != null) b.Step(dt);
 			Contacts(bodies);
 		}

@@ -1,0 +1,134 @@
+using UnityEngine;
+using Xunit;
+
+// J26-J27: the cockpit's instruments and HUD, the cameras and views of the flight scene `main`, run through the
+// game's own components.
+public class CockpitTests
+{
+	// A finger on the flight UI, through TouchInput: down on the named control, moved by `move` (world units of the
+	// UI camera), then lifted. The device reports each touch for one frame.
+	static void Touch(string name, Vector2 move)
+	{
+		Camera ui = GameObject.FindGameObjectWithTag("UICamera").camera;
+		Vector3 at = GameObject.Find(name).transform.position;
+		Fingers(ui, TouchPhase.Began, at);
+		Host.Frame();
+		Fingers(ui, TouchPhase.Moved, at + (Vector3)move);
+		Fingers(ui, TouchPhase.Moved, at + (Vector3)move);
+		Fingers(ui, TouchPhase.Ended, at + (Vector3)move);
+	}
+
+	// Two fingers on the named pad, spread apart by `spread` world units over a few frames, then lifted.
+	static void Pinch(string name, float spread)
+	{
+		Camera ui = GameObject.FindGameObjectWithTag("UICamera").camera;
+		Vector3 at = GameObject.Find(name).transform.position;
+		Fingers(ui, TouchPhase.Began, at, at + Vector3.left);
+		for (int i = 1; i <= 5; i++) Fingers(ui, TouchPhase.Moved, at + Vector3.right * (0.1f * i), at + Vector3.left * (1f + spread * i / 5f));
+		Fingers(ui, TouchPhase.Ended, at, at + Vector3.left);
+	}
+
+	static void Fingers(Camera ui, TouchPhase phase, params Vector3[] at)
+	{
+		Touch[] touches = new Touch[at.Length];
+		for (int i = 0; i < at.Length; i++) touches[i] = new Touch { fingerId = i, position = ui.WorldToScreenPoint(at[i]), phase = phase };
+		Host.Touches(touches);
+		Host.Frame();
+	}
+
+	// The flight up to the start panel's tap: the player's aircraft, with its cockpit, on its spawn spot.
+	static GameObject Spawn(string aircraft)
+	{
+		Scenes.StartCockpitFlight(aircraft);
+		Host.Run(5f);
+		Touch("tapStart", Vector2.zero);
+		return GameObject.FindGameObjectWithTag("Player");
+	}
+
+	static Transform Part(GameObject jet, string name) { return jet.transform.Find("Panel/" + name); }
+
+	static void Needle(float angle, GameObject jet, string name)
+	{
+		Assert.InRange(Mathf.DeltaAngle(angle, Part(jet, name).localEulerAngles.z), -2f, 2f);
+	}
+
+	[Fact]
+	public void CockpitGaugesShowTheClimbingJetAndAHardPullBlacksOut()
+	{
+		GameObject jet = Spawn(Scenes.jetName);
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		SimFuelConsumption fuel = jet.GetComponent<SimFuelConsumption>();
+		Touch("throttle", new Vector2(0f, 4f));
+		Host.Run(35f);
+
+		// Climbing out: about 1 g, the climb rate in feet per minute, fuel, flow and quantity, track and home.
+		Assert.InRange(jet.GetComponentInChildren<Gmeter>().g, 0.9f, 1.6f);
+		float fpm = aircraft.verticalSpeed * 196.85f;
+		Assert.True(fpm > 300f);
+		Needle(Mathf.Clamp(180f * fpm / 6000f, -180f, 180f), jet, "VSINeedle");
+		Needle(fuel.totalFuel * 2.2f / 7000f * 320f, jet, "FuelNeedle");
+		Needle(-fuel.flowRate_kg_per_hour / 1000f * 15f, jet, "FlowNeedle");
+		Needle(-fuel.currentIntFuel * 0.81f * GlobalDifficulty.fuelConsumptionScale * 2.2f / 200f * 15f, jet, "QuantityNeedle");
+		Vector3 v = aircraft.myRigid.velocity;
+		string track = Part(jet, "GPSText0").GetComponent<TextMesh>().text;
+		Assert.Equal(3, track.Length);
+		Assert.InRange(Mathf.DeltaAngle(int.Parse(track), Mathf.Atan2(v.x, v.z) * Mathf.Rad2Deg), -3f, 3f);
+		float nm = Vector3.Distance(jet.transform.position, GameObject.FindGameObjectWithTag("wpHome").transform.position) * 0.000539957f;
+		Assert.Equal(string.Format("{0: 0.0}", System.Math.Round(nm, 1)), Part(jet, "GPSText2").GetComponent<TextMesh>().text);
+
+		// Nose down to gain speed, then a full pull: about 5 g, and the pilot blacks out; the HUD goes.
+		BlackOutRedOutController blackOut = Object.FindObjectOfType<BlackOutRedOutController>();
+		Host.Acceleration(new Vector3(0f, 0.5f, 0f));
+		Host.Run(14f);
+		Assert.False(blackOut.renderer.enabled);
+		Host.Acceleration(new Vector3(0f, -1f, 0f));
+		Host.Run(6f);
+		Assert.InRange(GlobalGameSession.gLoad, 3.5f, 6f);
+		Assert.True(blackOut.renderer.enabled);
+		Assert.InRange(blackOut.alfa, 0.7f, 1f);
+		Assert.Equal(0f, blackOut.redOut);
+		Assert.False(GlobalGameSession.displayHUD);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void ViewTapsStepFromCockpitToTailAndCineViewsHeadLookFollowsThePadAndPinchZooms()
+	{
+		GlobalInput.inputHeadYawSense = 2f;
+		GameObject jet = Spawn(Scenes.jetName);
+		Host.Run(1f);
+		GlobalInput.LoadDefault2();
+		Assert.Equal("CockpitCamera", Camera.main.name);
+		Assert.Equal(80f, Camera.main.fieldOfView);
+
+		// Head look: a drag to the right on the pad turns the head, and the cockpit camera with it.
+		CameraMountZoomPan head = jet.GetComponentInChildren<CameraMountZoomPan>();
+		Touch("ZoomPanPad", new Vector2(1f, 0f));
+		Assert.Equal(0f, head.x);
+		Assert.Equal(2f * 5f * 50f * 0.25f, head.y, 1);
+		Host.Frame();
+		Assert.Equal(head.transform.eulerAngles.y, Camera.main.transform.eulerAngles.y, 1);
+
+		// A pinch outwards zooms in; the zoom-pan button resets the head and the zoom.
+		Pinch("ZoomPanPad", 1f);
+		Assert.InRange(Camera.main.fieldOfView, 30f, 79f);
+		Touch("tapZoomPan", Vector2.zero);
+		Assert.Equal(80f, Camera.main.fieldOfView);
+		Assert.Equal(0f, head.y);
+
+		// The view button: the tail camera on its mount behind the jet, the cine camera looking at the jet, the
+		// cockpit again.
+		Touch("tapView", Vector2.zero);
+		Host.Run(0.1f);
+		Assert.Equal("cameraTail", Camera.main.name);
+		Assert.True(Vector3.Distance(jet.transform.TransformPoint(new Vector3(0f, 4f, -25f)), Camera.main.transform.position) < 0.01f);
+		Touch("tapView", Vector2.zero);
+		Host.Run(0.1f);
+		Assert.Equal("CineCamera", Camera.main.name);
+		Vector3 toJet = jet.transform.position - Camera.main.transform.position;
+		Assert.True(Vector3.Angle(Camera.main.transform.forward, toJet) < 1f);
+		Touch("tapView", Vector2.zero);
+		Assert.Equal("CockpitCamera", Camera.main.name);
+		Assert.Empty(Debug.errors);
+	}
+}
