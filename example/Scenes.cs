@@ -623,7 +623,7 @@ public static class Scenes
 		vario.varioMinLift = 0.5f;
 		aircraftObject.AddComponent<ShowFlightData>().aircraft = aircraft;
 		GameObject boom = FlightPart(aircraftObject, "SonicBoom", Vector3.zero);
-		boom.AddComponent<AudioSource>();
+		boom.AddComponent<AudioSource>().clip = new AudioClip { length = 3f };
 		boom.AddComponent<SuoerSonicEffect>().aircraft = aircraft;
 
 		head.AddComponent<CameraMountZoomPan>();

@@ -131,4 +131,79 @@ public class CockpitTests
 		Assert.Equal("CockpitCamera", Camera.main.name);
 		Assert.Empty(Debug.errors);
 	}
+
+	// The outside screen's camera rides the tail camera: off with it in the other views (CameraManager's
+	// DisableCamera/EnableCamera), and its display shows only in the tail view.
+	[Fact]
+	public void OutsideScreenCameraAndDisplayGoOffAndOnWithTheTailView()
+	{
+		Spawn(Scenes.jetName);
+		Host.Run(1f);
+		Camera outside = GameObject.Find("cameraOutside").camera;
+		Renderer display = GameObject.Find("displayRWR").renderer;
+		Assert.False(outside.enabled);
+		Assert.False(display.enabled);
+		Touch("tapView", Vector2.zero);
+		Host.Run(0.6f);
+		Assert.True(outside.enabled);
+		Assert.True(display.enabled);
+		Touch("tapView", Vector2.zero);
+		Host.Run(0.6f);
+		Assert.False(outside.enabled);
+		Assert.False(display.enabled);
+		Assert.Empty(Debug.errors);
+	}
+
+	// Global.tailCamMountDelayMode: the spectator (from the pause menu) takes the tail camera's mount off delay mode
+	// and the tail camera rides the spectator's pivot; a restart puts it back and returns to the first view.
+	[Fact]
+	public void SpectatorTakesTheTailMountOffDelayModeAndRestartPutsItBack()
+	{
+		Spawn(Scenes.jetName);
+		Host.Run(1f);
+		CameraMountScript tailMount = GameObject.Find("cameraTail").transform.parent.GetComponent<CameraMountScript>();
+		Assert.True(tailMount.delayMode);
+		Touch("tapPause", Vector2.zero);
+		Host.Run(0.5f);
+		GameObject.Find("InFlightPanel").SendMessage("btnSpectator");
+		Host.Run(2f);
+		Assert.Null(GameObject.FindGameObjectWithTag("Player"));
+		Assert.False(tailMount.delayMode);
+		Assert.Equal("cameraTail", Camera.main.name);
+		GameObject spectator = GameObject.FindGameObjectWithTag("CamPivot2");
+		Assert.True(Vector3.Distance(spectator.transform.Find("SpectatorPan/SpectatorMount").position, Camera.main.transform.position) < 0.01f);
+		TextMesh alt = GameObject.FindGameObjectWithTag("uiDisplayALT").GetComponent<TextMesh>();
+		Assert.Equal("Camera ALT: " + string.Format("{0:0}", spectator.transform.position.y - GameObject.FindGameObjectWithTag("SeaLevel").transform.position.y) + " m", alt.text);
+
+		GameObject.FindGameObjectWithTag("FlightEnvironment").BroadcastMessage("GameRestart");
+		Host.Run(1f);
+		Assert.True(tailMount.delayMode);
+		Assert.Equal("CockpitCamera", Camera.main.name);
+		Assert.Empty(Debug.errors);
+	}
+
+	// Past Mach 1 the boom plays once and the main camera shakes, fading, for its count of ticks; below Mach 1 it
+	// rearms.
+	[Fact]
+	public void PastMachOneTheBoomPlaysOnceAndTheCameraShakes()
+	{
+		GameObject jet = Spawn(Scenes.jetName);
+		Host.Run(1f);
+		SuoerSonicEffect boom = jet.GetComponentInChildren<SuoerSonicEffect>();
+		cameraShaking shaking = Camera.main.GetComponent<cameraShaking>();
+		jet.transform.position += Vector3.up * 3000f;
+		jet.rigidbody.velocity = jet.transform.forward * 350f;
+		Host.Frames(3);
+		Assert.True(boom.isSuperSonic);
+		Assert.True(boom.audio.isPlaying);
+		Assert.InRange(shaking.counter, 1f, 5f);
+		Assert.NotEqual(Vector3.zero, Camera.main.transform.localPosition);
+		Host.Run(0.5f);
+		Assert.Equal(0f, shaking.counter);
+		Assert.Equal(Vector3.zero, Camera.main.transform.localPosition);
+		jet.rigidbody.velocity = jet.transform.forward * 300f;
+		Host.Frames(3);
+		Assert.False(boom.isSuperSonic);
+		Assert.Empty(Debug.errors);
+	}
 }
