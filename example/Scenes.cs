@@ -750,4 +750,19 @@ public static class Scenes
 		spectator.mountZoomPan = pan.AddComponent<CameraMountZoomPan>();
 		return pivot;
 	}
+
+	/// <summary>A fly-by: WaypointCam's points (the holder at `at`, its children at `points`, world places) and a
+	/// camera with FlyCam at the origin that flies through them.</summary>
+	public static FlyCam FlyBy(Vector3 at, Vector3[] points)
+	{
+		GameObject path = new GameObject("Waypoints");
+		path.SetActive(false);
+		path.transform.position = at;
+		for (int i = 0; i < points.Length; i++) FlightPart(path, "Waypoint" + i, Vector3.zero).transform.position = points[i];
+		path.AddComponent<WaypointCam>();
+		path.SetActive(true);
+		GameObject cam = new GameObject("FlyByCamera");
+		cam.AddComponent<Camera>();
+		return cam.AddComponent<FlyCam>();
+	}
 }

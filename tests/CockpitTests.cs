@@ -206,4 +206,45 @@ public class CockpitTests
 		Assert.False(boom.isSuperSonic);
 		Assert.Empty(Debug.errors);
 	}
+
+	// Below -2 g (as the g meter hands it on) the screen reds out; back within the limits it clears.
+	[Fact]
+	public void NegativeGRedsOutAndTheScreenClearsWhenTheLoadReturns()
+	{
+		Spawn(Scenes.jetName);
+		BlackOutRedOutController blackOut = Object.FindObjectOfType<BlackOutRedOutController>();
+		for (int i = 0; i < 300; i++) { GlobalGameSession.gLoad = -3f; Host.Frame(); }
+		Assert.True(blackOut.renderer.enabled);
+		Color red = blackOut.renderer.material.GetColor("_Color");
+		Assert.InRange(red.r, 0.9f, 1f);
+		Assert.InRange(red.a, 0.9f, 1f);
+		Assert.Equal(0f, red.g);
+		Host.Run(10f);
+		Assert.False(blackOut.renderer.enabled);
+		Assert.True(GlobalGameSession.displayHUD);
+		Assert.Empty(Debug.errors);
+	}
+
+	// The fly-by camera turns towards each of WaypointCam's points in turn (the holder's own place first), moving
+	// on when it is within magnitudeMax, and starts again after the last.
+	[Fact]
+	public void FlyCamVisitsTheWaypointsInTurnAndStartsAgain()
+	{
+		Host.Reset();
+		FlyCam cam = Scenes.FlyBy(new Vector3(0f, 0f, 100f), new Vector3[] { new Vector3(100f, 0f, 100f), new Vector3(100f, 0f, 0f) });
+		float[] nearest = { 1000f, 1000f, 1000f };
+		int visitsToFirst = 0;
+		bool atFirst = false;
+		for (int i = 0; i < 120 * 60; i++)
+		{
+			Host.Frame();
+			for (int w = 0; w < 3; w++) nearest[w] = Mathf.Min(nearest[w], Vector3.Distance(cam.transform.position, WaypointCam.waypoints[w].position));
+			bool near = Vector3.Distance(cam.transform.position, WaypointCam.waypoints[0].position) < cam.magnitudeMax;
+			if (near && !atFirst) visitsToFirst++;
+			atFirst = near;
+		}
+		Assert.Equal(3, WaypointCam.waypoints.Length);
+		Assert.True(visitsToFirst >= 2);
+		foreach (float d in nearest) Assert.True(d < cam.magnitudeMax);
+	}
 }
