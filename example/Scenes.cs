@@ -652,6 +652,7 @@ public static class Scenes
 		cinePivot.AddComponent<CameraMountZoomPan>();
 		SmoothFollowCS follow = cinePivot.AddComponent<SmoothFollowCS>();
 		follow.targetTag = "Player";
+		manager.cineviewController.transform.parent = FlightPart(cinePivot, "CineArm", new Vector3(0f, 3f, -20f)).transform;
 		ViewModeController mode = cinePivot.AddComponent<ViewModeController>();
 		mode.tCamera = manager.cineviewController.transform;
 		mode.smoothFollow = follow;

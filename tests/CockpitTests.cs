@@ -247,4 +247,33 @@ public class CockpitTests
 		Assert.True(visitsToFirst >= 2);
 		foreach (float d in nearest) Assert.True(d < cam.magnitudeMax);
 	}
+
+	// Without outside views the view taps go from the cockpit to the cine camera's chase mode, which trails the
+	// flying jet, then its flight-path mode, placed five seconds ahead of the jet, each looking at the jet.
+	[Fact]
+	public void CineChaseTrailsTheFlyingJetAndFlightPathViewWaitsAheadOfIt()
+	{
+		GameObject jet = Spawn(Scenes.jetName);
+		Touch("throttle", new Vector2(0f, 4f));
+		Host.Run(35f);
+		GlobalNetwork.isNoOutsideView = true;
+		Touch("tapView", Vector2.zero);
+		Host.Run(2f);
+		Transform cine = Camera.main.transform;
+		Assert.Equal("CineCamera", cine.name);
+		Vector3 behind = jet.transform.position - cine.position;
+		Assert.InRange(behind.z, 15f, 25f);
+
+		Vector3 velocity = jet.rigidbody.velocity;
+		Touch("tapView", Vector2.zero);
+		Vector3 ahead = cine.parent.parent.position - jet.transform.position;
+		Assert.InRange(Vector3.Angle(ahead, velocity), 0f, 5f);
+		Assert.InRange(ahead.magnitude, velocity.magnitude * 4.5f, velocity.magnitude * 5.5f);
+		Host.Run(1f);
+		Assert.True(Vector3.Angle(cine.forward, jet.transform.position - cine.position) < 10f);
+		Touch("tapView", Vector2.zero);
+		GlobalNetwork.isNoOutsideView = false;
+		Assert.Equal("CockpitCamera", Camera.main.name);
+		Assert.Empty(Debug.errors);
+	}
 }
