@@ -538,6 +538,8 @@ public static class Scenes
 	public static void StartCockpitFlight(string aircraftName)
 	{
 		StartFlight(aircraftName);
+		// The side that the aircraft select hands on from the aircraft's profile.
+		Global.playerSide = 1;
 		GameObject settings = new GameObject("PlatformSettings");
 		settings.SetActive(false);
 		settings.AddComponent<PlatformSettings>().sunLight = new GameObject("Sun").AddComponent<Light>();
@@ -555,7 +557,7 @@ public static class Scenes
 	{
 		SimAircraft aircraft = aircraftObject.GetComponent<SimAircraft>();
 		GameObject panel = FlightPart(aircraftObject, "Panel", new Vector3(0f, 0.5f, 4f));
-		GameObject head = FlightPart(aircraftObject, "Head", new Vector3(0f, 1f, 3f));
+		GameObject head = FlightPart(FlightPart(aircraftObject, "Seat", new Vector3(0f, 1f, 3f)), "Head", Vector3.zero);
 		FlightPart(head, "CockpitMount", Vector3.zero).tag = "CamMount1";
 		FlightPart(aircraftObject, "TailMount", new Vector3(0f, 4f, -25f)).tag = "CamMount2";
 		string[] names = { "GWeight", "GNeedle", "VSINeedle", "FuelNeedle", "FlowNeedle", "QuantityNeedle", "Ball", "TurnNeedle", "VarioNeedle" };

@@ -69,6 +69,8 @@ public class CockpitTests
 		Needle(fuel.totalFuel * 2.2f / 7000f * 320f, jet, "FuelNeedle");
 		Needle(-fuel.flowRate_kg_per_hour / 1000f * 15f, jet, "FlowNeedle");
 		Needle(-fuel.currentIntFuel * 0.81f * GlobalDifficulty.fuelConsumptionScale * 2.2f / 200f * 15f, jet, "QuantityNeedle");
+		Needle(-Mathf.Clamp(aircraft.vFuseAngularLocal.y * 10f, -60f, 60f), jet, "TurnNeedle");
+		Assert.InRange(Mathf.DeltaAngle(120f, Part(jet, "VarioNeedle").localEulerAngles.y), -2f, 2f);
 		Vector3 v = aircraft.myRigid.velocity;
 		string track = Part(jet, "GPSText0").GetComponent<TextMesh>().text;
 		Assert.Equal(3, track.Length);
@@ -108,6 +110,10 @@ public class CockpitTests
 		Assert.Equal(2f * 5f * 50f * 0.25f, head.y, 1);
 		Host.Frame();
 		Assert.Equal(head.transform.eulerAngles.y, Camera.main.transform.eulerAngles.y, 1);
+		// Looking far aside, the pilot leans (0.25 m at most); with the gear down he sits 0.05 m higher.
+		Host.Run(3f);
+		Assert.Equal(0.25f, head.transform.localPosition.x, 2);
+		Assert.Equal(0.05f, head.transform.localPosition.y, 2);
 
 		// A pinch outwards zooms in; the zoom-pan button resets the head and the zoom.
 		Pinch("ZoomPanPad", 1f);
@@ -274,6 +280,24 @@ public class CockpitTests
 		Touch("tapView", Vector2.zero);
 		GlobalNetwork.isNoOutsideView = false;
 		Assert.Equal("CockpitCamera", Camera.main.name);
+		Assert.Empty(Debug.errors);
+	}
+
+	// The HUDs start hidden; the offline room's settings start the player's side's HUD and remove the other side's,
+	// or both when the session has no HUD.
+	[Fact]
+	public void RoomSettingsStartThePlayersSideHudAndRemoveTheOthers()
+	{
+		Spawn(Scenes.jetName);
+		Assert.Null(GameObject.Find("HUD_side2"));
+		HUDHightLightScript markers = GameObject.Find("HUD_side1").GetComponentInChildren<HUDHightLightScript>();
+		Assert.True(markers.HUD_active);
+
+		GlobalNetwork.isNoHUD = true;
+		Spawn(Scenes.jetName);
+		GlobalNetwork.isNoHUD = false;
+		Assert.Null(GameObject.Find("HUD_side1"));
+		Assert.Null(GameObject.Find("HUD_side2"));
 		Assert.Empty(Debug.errors);
 	}
 }
