@@ -557,7 +557,8 @@ public static class Scenes
 	{
 		SimAircraft aircraft = aircraftObject.GetComponent<SimAircraft>();
 		GameObject panel = FlightPart(aircraftObject, "Panel", new Vector3(0f, 0.5f, 4f));
-		GameObject head = FlightPart(FlightPart(aircraftObject, "Seat", new Vector3(0f, 1f, 3f)), "Head", Vector3.zero);
+		GameObject seat = FlightPart(aircraftObject, "Seat", new Vector3(0f, 1f, 3f));
+		GameObject head = FlightPart(seat, "Head", Vector3.zero);
 		FlightPart(head, "CockpitMount", Vector3.zero).tag = "CamMount1";
 		FlightPart(aircraftObject, "TailMount", new Vector3(0f, 4f, -25f)).tag = "CamMount2";
 		string[] names = { "GWeight", "GNeedle", "VSINeedle", "FuelNeedle", "FlowNeedle", "QuantityNeedle", "Ball", "TurnNeedle", "VarioNeedle" };
@@ -628,6 +629,14 @@ public static class Scenes
 		boom.AddComponent<AudioSource>().clip = new AudioClip { length = 3f };
 		boom.AddComponent<SuoerSonicEffect>().aircraft = aircraft;
 
+		// A helicopter's autopilot; while it flies, tilting the device pans the pilot's view.
+		if (aircraft.isHeli)
+		{
+			SimHeliAutoPilot autoPilot = FlightPart(aircraftObject, "AutoPilot", Vector3.zero).AddComponent<SimHeliAutoPilot>();
+			autoPilot.simAircraft = aircraft;
+			autoPilot.simAircraftControl = aircraftObject.GetComponent<SimAircraftControl>();
+			seat.AddComponent<CameraMountAccelPan>().heliAutoPilot = autoPilot;
+		}
 		head.AddComponent<CameraMountZoomPan>();
 		head.AddComponent<CameraMountBodyMove>().simLandingGear = aircraft.simLandingGear;
 		return aircraftObject;
@@ -666,6 +675,7 @@ public static class Scenes
 		inFlight.SetActive(false);
 		FlightButton(inFlight, "tapView", new Vector3(7f, 2f, 0f), Vector3.one, cams);
 		FlightButton(inFlight, "tapZoomPan", new Vector3(7f, 0f, 0f), Vector3.one, cams);
+		FlightButton(inFlight, "tapAuto", new Vector3(7f, -1.5f, 0f), Vector3.one, null).tag = "uiControlAuto";
 		GameObject pad = FlightButton(inFlight, "ZoomPanPad", new Vector3(3f, 0f, 0f), new Vector3(4f, 4f, 0.2f), null);
 		pad.tag = "uiZoomPanPad";
 		TouchReceiver padReceiver = pad.GetComponent<TouchReceiver>();

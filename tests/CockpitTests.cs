@@ -300,4 +300,31 @@ public class CockpitTests
 		Assert.Null(GameObject.Find("HUD_side2"));
 		Assert.Empty(Debug.errors);
 	}
+
+	// While the helicopter's autopilot flies, tilting the device pans the pilot's view, building up each step up to
+	// its limits; the autopilot's stop resets the view.
+	[Fact]
+	public void TiltPansTheHelicopterPilotsViewWhileTheAutopilotFlies()
+	{
+		GameObject heli = Spawn(Scenes.heliName);
+		Transform seat = heli.transform.Find("Seat");
+		Host.Acceleration(new Vector3(0.1f, 0.1f, 0f));
+		Host.Run(1f);
+		Assert.Equal(Vector3.zero, seat.localEulerAngles);
+		Touch("tapAuto", Vector2.zero);
+		Assert.True(heli.GetComponentInChildren<SimHeliAutoPilot>().activate);
+		CameraMountAccelPan pan = seat.GetComponent<CameraMountAccelPan>();
+		float x = pan.x, y = pan.y;
+		Host.Run(0.2f);
+		Assert.Equal(x + 10f * InputModuleController.elevatorControl, pan.x, 2);
+		Assert.Equal(y + 10f * InputModuleController.aileronControl, pan.y, 2);
+		Assert.NotEqual(0f, pan.x);
+		Assert.Equal(Mathf.Repeat(pan.x, 360f), seat.localEulerAngles.x, 2);
+		Host.Run(10f);
+		Assert.Equal(90f, Mathf.Abs(pan.x));
+		Touch("tapAuto", Vector2.zero);
+		Assert.Equal(0f, pan.x);
+		Assert.Equal(Vector3.zero, seat.localEulerAngles);
+		Assert.Empty(Debug.errors);
+	}
 }
