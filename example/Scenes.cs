@@ -637,6 +637,19 @@ public static class Scenes
 			autoPilot.simAircraftControl = aircraftObject.GetComponent<SimAircraftControl>();
 			seat.AddComponent<CameraMountAccelPan>().heliAutoPilot = autoPilot;
 		}
+		else
+		{
+			// A jet's autopilot, whose pitch and bank commands the HUD's bars show while it flies.
+			SimPlaneAutoPilot autoPilot = FlightPart(aircraftObject, "AutoPilot", Vector3.zero).AddComponent<SimPlaneAutoPilot>();
+			autoPilot.simAircraft = aircraft;
+			autoPilot.simAircraftControl = aircraftObject.GetComponent<SimAircraftControl>();
+			SimHUDPitchBank_bar_controller bars = panel.AddComponent<SimHUDPitchBank_bar_controller>();
+			bars.planeAutoPilot = autoPilot;
+			bars.tPitchBar = FlightPart(panel, "PitchBar", Vector3.zero).transform;
+			bars.tBankBar = FlightPart(panel, "BankBar", Vector3.zero).transform;
+			bars.tPitchBar.gameObject.AddComponent<Renderer>();
+			bars.tBankBar.gameObject.AddComponent<Renderer>();
+		}
 		head.AddComponent<CameraMountZoomPan>();
 		head.AddComponent<CameraMountBodyMove>().simLandingGear = aircraft.simLandingGear;
 		return aircraftObject;

@@ -327,4 +327,26 @@ public class CockpitTests
 		Assert.Equal(Vector3.zero, seat.localEulerAngles);
 		Assert.Empty(Debug.errors);
 	}
+
+	// The HUD's pitch and bank bars show the jet's autopilot commands while it flies, and hide when it stops.
+	[Fact]
+	public void HudBarsShowTheJetAutopilotsCommandsWhileItFlies()
+	{
+		GameObject jet = Spawn(Scenes.jetName);
+		Touch("throttle", new Vector2(0f, 4f));
+		Host.Run(35f);
+		Transform pitchBar = Part(jet, "PitchBar"), bankBar = Part(jet, "BankBar");
+		Assert.False(pitchBar.renderer.enabled);
+		Touch("tapAuto", Vector2.zero);
+		Host.Run(2f);
+		SimPlaneAutoPilot autoPilot = jet.GetComponentInChildren<SimPlaneAutoPilot>();
+		Assert.True(autoPilot.activate);
+		Assert.True(pitchBar.renderer.enabled && bankBar.renderer.enabled);
+		Assert.Equal(autoPilot.outPitch * 0.03f, pitchBar.localPosition.y, 4);
+		Assert.Equal(autoPilot.outRoll * -0.03f, bankBar.localPosition.x, 4);
+		Assert.NotEqual(0f, pitchBar.localPosition.y);
+		Touch("tapAuto", Vector2.zero);
+		Assert.False(pitchBar.renderer.enabled || bankBar.renderer.enabled);
+		Assert.Empty(Debug.errors);
+	}
 }
