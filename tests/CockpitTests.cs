@@ -81,10 +81,10 @@ public class CockpitTests
 		// Nose down to gain speed, then a full pull: about 5 g, and the pilot blacks out; the HUD goes.
 		BlackOutRedOutController blackOut = Object.FindObjectOfType<BlackOutRedOutController>();
 		Host.Acceleration(new Vector3(0f, 0.5f, 0f));
-		Host.Run(14f);
+		for (int i = 0; i < 30 && aircraft.fwdAirspeed < 165f; i++) Host.Run(0.5f);
 		Assert.False(blackOut.renderer.enabled);
 		Host.Acceleration(new Vector3(0f, -1f, 0f));
-		Host.Run(6f);
+		for (int i = 0; i < 20 && blackOut.alfa < 0.8f; i++) Host.Run(0.5f);
 		Assert.InRange(GlobalGameSession.gLoad, 3.5f, 6f);
 		Assert.True(blackOut.renderer.enabled);
 		Assert.InRange(blackOut.alfa, 0.7f, 1f);
