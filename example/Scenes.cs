@@ -533,19 +533,28 @@ public static class Scenes
 
 	public const string spectatorPath = "MainPrefabs/CameraPivots/SpectatorPivot";
 
-	/// <summary>The flight as `main` starts it, with the cockpit on the player's aircraft and the view rig in the
-	/// scene; the view settings are those that boot's PlatformSettings stored.</summary>
+	/// <summary>The flight as `main` starts it, with the cockpit on the player aircraft and the view rig in the
+	/// scene, also when `main` loads again.</summary>
 	public static void StartCockpitFlight(string aircraftName)
 	{
 		StartFlight(aircraftName);
-		// The side that the aircraft select hands on from the aircraft's profile.
+		Host.OnLevelLoad += CockpitFlight;
+		CockpitFlight("main");
+	}
+
+	// What `main` holds for the cockpit and views, with the view settings that boot's PlatformSettings stored and the
+	// side that the aircraft select hands on from the aircraft's profile.
+	static void CockpitFlight(string level)
+	{
+		if (level != "main") return;
 		Global.playerSide = 1;
 		GameObject settings = new GameObject("PlatformSettings");
 		settings.SetActive(false);
 		settings.AddComponent<PlatformSettings>().sunLight = new GameObject("Sun").AddComponent<Light>();
 		settings.SetActive(true);
 		Object.Destroy(settings);
-		Cockpit((GameObject)Resources.Load(playerPath + aircraftName));
+		Cockpit((GameObject)Resources.Load(playerPath + jetName));
+		Cockpit((GameObject)Resources.Load(playerPath + heliName));
 		Views();
 	}
 
