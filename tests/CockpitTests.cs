@@ -96,6 +96,7 @@ public class CockpitTests
 	[Fact]
 	public void ViewTapsStepFromCockpitToTailAndCineViewsHeadLookFollowsThePadAndPinchZooms()
 	{
+		// The head-look yaw sensitivity as the control settings left it (GlobalInput, which CameraMountZoomPan reads).
 		GlobalInput.inputHeadYawSense = 2f;
 		GameObject jet = Spawn(Scenes.jetName);
 		Host.Run(1f);
@@ -103,7 +104,8 @@ public class CockpitTests
 		Assert.Equal("CockpitCamera", Camera.main.name);
 		Assert.Equal(80f, Camera.main.fieldOfView);
 
-		// Head look: a drag to the right on the pad turns the head, and the cockpit camera with it.
+		// Head look: a drag to the right on the pad turns the head, and the cockpit camera with it: a quarter of the
+		// pad's travel, times 50, times the stored pan sensitivity (5), times the head-look sensitivity (2).
 		CameraMountZoomPan head = jet.GetComponentInChildren<CameraMountZoomPan>();
 		Touch("ZoomPanPad", new Vector2(1f, 0f));
 		Assert.Equal(0f, head.x);
