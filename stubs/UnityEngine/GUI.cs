@@ -34,6 +34,8 @@ namespace UnityEngine
 		/// <summary>Host side, not Unity API: the text of the button the host pressed. The first GUI.Button
 		/// with this text returns true and clears it, as one click does.</summary>
 		public static string pressedButton;
+		/// <summary>Host side, not Unity API: the text of the last label drawn, which a host may read.</summary>
+		public static string lastLabel;
 
 		public delegate void WindowFunction(int id);
 
@@ -43,8 +45,8 @@ namespace UnityEngine
 
 		public static GUISkin skin { get { return skinValue; } set { skinValue = value ?? new GUISkin(); } }
 
-		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
+		public static void Label(Rect position, string text) { lastLabel = text; }
+		public static void Label(Rect position, string text, GUIStyle style) { lastLabel = text; }
 		public static void DrawTexture(Rect position, Texture image) { }
 
 		public static bool Button(Rect position, string text)
@@ -73,7 +75,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			pressedButton = null; color = Color.white; skinValue = new GUISkin();
+			pressedButton = null; lastLabel = null; color = Color.white; skinValue = new GUISkin();
 			focused = "";
 			Event.current = new Event();
 		}
