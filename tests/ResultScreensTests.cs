@@ -125,6 +125,7 @@ public class ResultScreensTests
 		Host.Frame();
 		Assert.False(controls.tapPauseResumeRecorder.activeSelf);
 		Assert.Equal("start\nrecord\nvideo", controls.lblStartStopRecordVideo.text);
+		Assert.True(controls.btnFaceCamOnOff.activeSelf);
 
 		// Creating a room from the empty room list: once it settles the buttons hide, and auto-start does not record.
 		PhotonNetwork.ConnectUsingSettings(Global.gameVersion);

@@ -1,6 +1,7 @@
 // Stand-in for Unity 4's immediate-mode GUI (GUI, GUILayout, GUIStyle, Event) and the touch keyboard: nothing is
 // drawn and nothing is typed. Buttons return false unless the host pressed one (GUI.pressedButton); text
-// fields return their text; a window's function runs once. Not Unity's code.
+// fields return their text; a window's function runs once; the last label's text is kept (GUI.lastLabel).
+// Not Unity's code.
 namespace UnityEngine
 {
 	public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
