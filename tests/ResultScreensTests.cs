@@ -40,6 +40,7 @@ public class ResultScreensTests
 		result.btnOK();
 		Host.Frame();
 		Assert.Equal("aircrafts", Application.loadedLevelName);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
@@ -177,5 +178,6 @@ public class ResultScreensTests
 		Application.LoadLevel("intro");
 		Host.Frame();
 		Assert.Equal("purchase", Global.PreviousSceneName);
+		Assert.Empty(Debug.errors);
 	}
 }
