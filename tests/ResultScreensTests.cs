@@ -36,7 +36,7 @@ public class ResultScreensTests
 		Assert.Equal("2.5", result.txtGgain.text);
 		Assert.Equal(6, PlayerPrefs.GetInt("offline_profile_total_points"));
 		Assert.Equal(0, PlayerPrefs.GetInt("online_profile_total_points"));
-		Assert.Equal(GlobalPilotProfile.profileMaxG, PlayerPrefs.GetFloat("profileMaxG"));
+		Assert.Equal(4.5f + 2.5f, PlayerPrefs.GetFloat("profileMaxG"));
 		result.btnOK();
 		Host.Frame();
 		Assert.Equal("aircrafts", Application.loadedLevelName);
