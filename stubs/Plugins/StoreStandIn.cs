@@ -26,4 +26,10 @@ public class StoreStandIn : MonoBehaviour
 	{
 		SendMessageUpwards("PurchaseCompleted", productId, SendMessageOptions.DontRequireReceiver);
 	}
+
+	// FOR TESTS ONLY: a test calls this to play the store answering product data with its price.
+	public void AnswerPriceForTest(string price)
+	{
+		SendMessageUpwards("UpdatePrice", price, SendMessageOptions.DontRequireReceiver);
+	}
 }
