@@ -56,7 +56,13 @@ public class AircraftSelectTests
 	public void OwnershipServerRefusesAndOnlyACompletedPurchaseUnlocks()
 	{
 		AircraftSelectManager m = OpenAircrafts(Global.GameMode.FREE, false);
-		Host.Run(1f);
+		// The device-register server's five answers (the request fails: nothing answers) unlock nothing.
+		for (int i = 0; i < 500 && Debug.log.FindAll(l => l == "Log: WWW response: ").Count < 5; i++)
+		{
+			System.Threading.Thread.Sleep(10);
+			Host.Frame();
+		}
+		Assert.Equal(5, Debug.log.FindAll(l => l == "Log: WWW response: ").Count);
 		Assert.False(AircraftProfile.isOwned("jet_F100D_player"));
 		Assert.False(AircraftProfile.isOwned("heli_AH-1G_player"));
 		Scenes.ClickButton("btnNext");

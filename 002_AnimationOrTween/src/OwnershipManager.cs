@@ -56,7 +56,7 @@ public class OwnershipManager : MonoBehaviour {
 		
 		case "KOREA":
 			AircraftProfile.MarkItemAsOwned("jet_F-86F_player");
-			AircraftProfile.MarkItemAsOwned("jet_MIG-15bis_player");
+			AircraftProfile.MarkItemAsOwned("jet_Mig-15bis_player");
 			break;
 		}
 		
