@@ -5,7 +5,7 @@ using Xunit;
 public class AircraftSelectTests
 {
 	// From the boot to the aircrafts scene with the aircraft list that the mission's filter gives.
-	static AircraftSelectManager OpenAircrafts(Global.GameMode mode, bool online)
+	static AircraftSelectManager OpenAircrafts(Global.GameMode mode, bool online, int index = 0)
 	{
 		PhotonNetwork.HostReset();
 		Scenes.Start();
@@ -14,7 +14,7 @@ public class AircraftSelectTests
 		Global.gameMode = mode;
 		Global.playOnlineMode = online;
 		Global.onlineMode = Global.OnlineMode.Unlimited;
-		Global.ViewingAircraftIndex = 0;
+		Global.ViewingAircraftIndex = index;
 		Scenes.MissionAircraftFilters(null);
 		Application.LoadLevel("aircrafts");
 		Host.Frames(2);
@@ -84,6 +84,150 @@ public class AircraftSelectTests
 		Assert.True(AircraftProfile.isOwned("jet_F100D_player"));
 		Assert.False(PlayerPrefs.HasKey("jet_F100D_player_IAP_Purchased"));
 		Assert.True(PlayerPrefs.HasKey(GlobalSecurity.StringEnc("jet_F100D_player_IAP_Purchased")));
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void LockedAircraftOffersFreeUnlockOrDownloadOfflineAndTakeOffOnline()
+	{
+		// The free edition's filter gives three aircraft; a remembered index past the end shows the last.
+		PhotonNetwork.HostReset();
+		Scenes.Start();
+		Global.gameMode = Global.GameMode.FREE;
+		Global.playOnlineMode = false;
+		Global.onlineMode = Global.OnlineMode.Unlimited;
+		Global.ViewingAircraftIndex = 7;
+		Application.platform = RuntimePlatform.OSXPlayer;
+		Scenes.MissionAircraftFilters(null);
+		Application.LoadLevel("aircrafts");
+		Host.Frames(2);
+		AircraftSelectManager m = Object.FindObjectOfType<AircraftSelectManager>();
+		Assert.Equal(3, Global.available_aircraft_list.Length);
+		Assert.Equal("AH-1G Cobra", Shown(m));
+		Assert.True(m.btnFreeUnlock.activeSelf);
+		Assert.False(m.btnTakeOff.activeSelf);
+		Scenes.ClickButton("btnFreeUnlock");
+		Assert.Equal(0, m.camMover.GetCurrentPos());
+		Scenes.ClickButton("btnLike");
+		Assert.Equal(GlobalDist.FaceBookPageURL, Application.openedURL);
+		Assert.Equal(0, PlayerPrefs.GetInt(Utils.keyAircraftLock + "9.display_ah-1_prefab"));
+		Scenes.ClickButton("btnAbortBonus");
+		Assert.Equal(1, m.camMover.GetCurrentPos());
+		Assert.True(m.btnTakeOff.activeSelf);
+		Assert.False(m.btnFreeUnlock.activeSelf);
+
+		// Outside the App Store the full-version aircraft sends to the full version's download.
+		GlobalDist.platDist = GlobalDist.PlatformDistribution.GOO;
+		Scenes.ClickButton("btnNext");
+		Scenes.ClickButton("btnNext");
+		Assert.Equal("F-100D Super Sabre", Shown(m));
+		Assert.True(m.btnDownloadFullVersion.activeSelf);
+		Assert.False(m.btnTakeOff.activeSelf);
+		Assert.False(m.btnBuy.activeSelf);
+
+		// Online every aircraft takes off.
+		Global.playOnlineMode = true;
+		Scenes.ClickButton("btnPrev");
+		Scenes.ClickButton("btnNext");
+		Assert.True(m.btnTakeOff.activeSelf);
+		Assert.False(m.btnDownloadFullVersion.activeSelf);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void UpgradeSceneBuysProductsOnlyThroughACompletedPurchase()
+	{
+		GlobalDist.platDist = GlobalDist.PlatformDistribution.IOS;
+		AircraftSelectManager m = OpenAircrafts(Global.GameMode.FULL, false, 3);
+		Assert.Equal("MIG-21PFL Fishbed", Shown(m));
+		Assert.True(m.btnUpgrade.activeSelf);
+		Scenes.ClickButton("btnUpgrade");
+		Assert.Equal("mig21_upgrade", Application.loadedLevelName);
+		Host.Frame();
+		Mig21UpgradeManager u = Object.FindObjectOfType<Mig21UpgradeManager>();
+		Assert.True(u.productPurchaseButtons[1].activeSelf);
+		Assert.False(u.productInstalledTexts[1].activeSelf);
+		Scenes.ClickButton("mig21_gunpod");
+		Scenes.ClickButton("tapRestorePurchase");
+		Assert.True(u.productPurchaseButtons[1].activeSelf);
+		Assert.False(Mig21UpgradeManager.checkOwner("mig21_gunpod"));
+
+		u.GetComponent<StoreStandIn>().CompletePurchaseForTest("mig21_gunpod");
+		Assert.False(u.productPurchaseButtons[1].activeSelf);
+		Assert.True(u.productInstalledTexts[1].activeSelf);
+		Assert.True(u.productPurchaseButtons[0].activeSelf);
+		Assert.True(Mig21UpgradeManager.checkOwner("mig21_gunpod"));
+		Scenes.ClickButton("tapBack");
+		Assert.Equal("aircrafts", Application.loadedLevelName);
+		Host.Frame();
+		Assert.Equal("MIG-21PFL Fishbed", Shown(Object.FindObjectOfType<AircraftSelectManager>()));
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void ExistingAircraftsModeFixesLoadoutAndGroundsTheLastCrashedAircraft()
+	{
+		AircraftSelectManager m = OpenAircrafts(Global.GameMode.FULL, false, 1);
+		PlayerPrefs.SetInt("jet_F100D_player_loadout_selected", 1);
+		Global.onlineMode = Global.OnlineMode.ExistingAircrafts;
+		PlayerPrefs.SetString(GlobalKey.lastCrashAircraftName, "jet_F100D_player");
+		Scenes.ClickButton("btnPrev");
+		Scenes.ClickButton("btnNext");
+		Assert.Equal(2, m.currentLoadOutIndex);
+		Assert.Equal("4x M39, 4x Mk.82", m.txtArmament.text);
+		Scenes.ClickButton("btnTakeOff");
+		Assert.True(m.goDamageMessage.activeSelf);
+		Host.Run(5.1f);
+		Assert.False(m.goDamageMessage.activeSelf);
+		Assert.Equal("aircrafts", Application.loadedLevelName);
+
+		Global.playOnlineMode = true;
+		Scenes.ClickButton("btnPrev");
+		Scenes.ClickButton("btnNext");
+		Assert.Equal(0, m.currentLoadOutIndex);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void BackGoesToSinglePlayerForKoreaOfflineElseOnline()
+	{
+		OpenAircrafts(Global.GameMode.FULL, false);
+		Global.gameTitle = GlobalDist.GameTitle.KOREA;
+		Scenes.ClickButton("btnAbort");
+		Assert.Equal("single_player", Application.loadedLevelName);
+		Assert.Equal("aircrafts", Global.PreviousSceneName);
+		Assert.Equal(1, PlayerPrefs.GetInt(Utils.keySkipSplash));
+
+		OpenAircrafts(Global.GameMode.FULL, true);
+		Global.gameTitle = GlobalDist.GameTitle.KOREA;
+		Scenes.ClickButton("btnAbort");
+		Assert.Equal("online", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void LocationSelectStepsWithinTwoLocationsAndFliesFromTheChosenOne()
+	{
+		PhotonNetwork.HostReset();
+		Scenes.Start();
+		Application.platform = RuntimePlatform.OSXPlayer;
+		Application.LoadLevel("locations");
+		Host.Frames(2);
+		LocationsSelectManager l = Object.FindObjectOfType<LocationsSelectManager>();
+		Assert.False(l.btnBack.gameObject.activeSelf);
+		Scenes.ClickButton("btnNext");
+		Assert.Equal(1, l.camMover.GetCurrentPos());
+		Assert.False(l.btnNext.gameObject.activeSelf);
+		Scenes.ClickButton("btnBack");
+		Assert.Equal(0, l.position);
+		Assert.False(l.btnBack.gameObject.activeSelf);
+		Scenes.ClickButton("btnNext");
+		Scenes.ClickButton("btnFly");
+		Assert.False(l.controls.activeSelf);
+		Assert.Equal(3, l.camMover.GetCurrentPos());
+		Host.Run(3.1f);
+		Assert.Equal("location_khe_sanh", PlayerPrefs.GetString(Utils.keyLocationName));
+		Assert.Equal("location_khe_sanh", Global.TerrainPrefabName);
+		Assert.Equal(2, Application.loadedLevel);
 		Assert.Empty(Debug.errors);
 	}
 }

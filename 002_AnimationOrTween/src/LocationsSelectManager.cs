@@ -78,6 +78,7 @@ public class LocationsSelectManager : MonoBehaviour
 				yield return new WaitForSeconds(3.0f);
 				
 				PlayerPrefs.SetString(Utils.keyLocationName  , locationNames[position]);
+				Global.TerrainPrefabName = locationNames[position];
 				Application.LoadLevel(2);
 			break;
 			
