@@ -38,6 +38,7 @@ public class AircraftSelectTests
 		Scenes.ClickButton("btnPrev");
 		Scenes.ClickButton("btnPrev");
 		Assert.Equal("Mig-15Bis Fagot", Shown(m));
+		Assert.Equal("N-37D, 2x NR-23", m.txtArmament.text);
 		Scenes.ClickButton("btnNext");
 		Scenes.ClickButton("btnNext");
 		Assert.Equal("F-100D Super Sabre", Shown(m));
@@ -137,7 +138,6 @@ public class AircraftSelectTests
 	[Fact]
 	public void UpgradeSceneBuysProductsOnlyThroughACompletedPurchase()
 	{
-		GlobalDist.platDist = GlobalDist.PlatformDistribution.IOS;
 		AircraftSelectManager m = OpenAircrafts(Global.GameMode.FULL, false, 3);
 		Assert.Equal("MIG-21PFL Fishbed", Shown(m));
 		Assert.True(m.btnUpgrade.activeSelf);
