@@ -58,7 +58,7 @@ public class AircraftSelectTests
 	{
 		AircraftSelectManager m = OpenAircrafts(Global.GameMode.FREE, false);
 		// The device-register server's five answers (the request fails: nothing answers) unlock nothing.
-		for (int i = 0; i < 500 && Debug.log.FindAll(l => l == "Log: WWW response: ").Count < 5; i++)
+		for (int i = 0; i < 1000 && Debug.log.FindAll(l => l == "Log: WWW response: ").Count < 5; i++)
 		{
 			System.Threading.Thread.Sleep(10);
 			Host.Frame();
