@@ -46,8 +46,8 @@ public class CameraMountZoomPan : MonoBehaviour {
 		t = transform;
 		v3Org = t.localEulerAngles;
 		t.localScale = new Vector3(1,1,1);
-		pitchGlobalSense = GlobalInput.inputHeadPitchSense;
-		yawGlobalSense = GlobalInput.inputHeadYawSense;
+		pitchGlobalSense = UtilsForControlSettings.getSense(UtilsForControlSettings.keyLookPitchSens, 1.0f);
+		yawGlobalSense = UtilsForControlSettings.getSense(UtilsForControlSettings.keyLookYawSens, 1.0f);
 
 		if(UtilsForControlSettings.getInvert(UtilsForControlSettings.keyLookPitchInvert, false)) pitchGlobalSense = -pitchGlobalSense;
 		if(UtilsForControlSettings.getInvert(UtilsForControlSettings.keyLookYawInvert, false)) yawGlobalSense = -yawGlobalSense;

@@ -145,7 +145,7 @@ public class MissionListing : MonoBehaviour
             Global.available_location_list_for_heavys = profile.takeOffLocationsForHeavy;
         }
 
-        Global.onlineMode = profile.onlineMode;
+        Global.onlineMode = Global.playOnlineMode ? profile.onlineMode : Global.OnlineMode.OFFLINE;
 
         Global.TerrainPrefabName = profile.location_prefab_name;
 

@@ -21,10 +21,6 @@ public class menuManager : MonoBehaviour {
 		Everyplay.ReadyForRecording += ReadyForRecording;
 	}
 	
-	void Destroy(){
-		Everyplay.ReadyForRecording -= ReadyForRecording;
-	}
-	
 	void ReadyForRecording(bool enabled){
 	}
 	
@@ -50,6 +46,7 @@ public class menuManager : MonoBehaviour {
 	
 	void OnDestroy()
 	{
+		Everyplay.ReadyForRecording -= ReadyForRecording;
 		Global.PreviousSceneName = Application.loadedLevelName;
 	}
 	
