@@ -3,7 +3,7 @@ using UnityEngine;
 
 public static class Scenes
 {
-	public static readonly string[] levels = { "boot", "intro", "single_player", "network_settings", "pilot_profile", "view_replay", "purchase" };
+	public static readonly string[] levels = { "boot", "intro", "single_player", "network_settings", "pilot_profile", "view_replay", "purchase", "online", "network_private_settings" };
 
 	/// <summary>Resets the engine and builds each level as it loads, starting with boot.</summary>
 	public static void Start()
@@ -19,6 +19,9 @@ public static class Scenes
 	{
 		if (level == "boot") Boot();
 		if (level == "intro") Intro();
+		if (level == "network_settings") NetworkSettings();
+		if (level == "network_private_settings") NetworkPrivateSettings();
+		if (level == "online") Online();
 	}
 
 	public static void Boot()
@@ -94,5 +97,201 @@ public static class Scenes
 		Host.Run(0.1f);
 		Vector3 screen = Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position);
 		Host.Click(new Vector2(screen.x, screen.y));
+	}
+
+	static T Part<T>(GameObject parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go.AddComponent<T>();
+	}
+
+	/// <summary>The network_settings scene: public or private play and the callsign.</summary>
+	public static GameObject NetworkSettings()
+	{
+		GameObject scene = new GameObject("PublicPrivateSceneController");
+		scene.SetActive(false);
+		PublicPrivateSceneController controller = scene.AddComponent<PublicPrivateSceneController>();
+		controller.txtCallSign = Part<UIInput>(scene, "txtCallSign");
+		controller.chkPublic = Part<UIToggle>(scene, "chkPublic");
+		controller.chkPrivate = Part<UIToggle>(scene, "chkPrivate");
+		controller.pnlLoading = new GameObject("pnlLoading");
+		controller.pnlLoading.transform.parent = scene.transform;
+		controller.pnlLoading.SetActive(false);
+		scene.SetActive(true);
+		return scene;
+	}
+
+	/// <summary>The network_private_settings scene: the private room's rules, code and size.</summary>
+	public static GameObject NetworkPrivateSettings()
+	{
+		GameObject scene = new GameObject("PrivateSettingsController");
+		scene.SetActive(false);
+		PrivateSettingsController controller = scene.AddComponent<PrivateSettingsController>();
+		controller.chkPlayerCollision = Part<UIToggle>(scene, "chkPlayerCollision");
+		controller.chkFriendlyFires = Part<UIToggle>(scene, "chkFriendlyFires");
+		controller.chkUnlimitedFuel = Part<UIToggle>(scene, "chkUnlimitedFuel");
+		controller.chkUnlimitedAmmo = Part<UIToggle>(scene, "chkUnlimitedAmmo");
+		controller.chkUnlimitedCannon = Part<UIToggle>(scene, "chkUnlimitedCannon");
+		controller.chkNoHUD = Part<UIToggle>(scene, "chkNoHUD");
+		controller.chkNoDamage = Part<UIToggle>(scene, "chkNoDamage");
+		controller.txtNetworkCode = Part<UIInput>(scene, "txtNetworkCode");
+		controller.lblMaxPlayer = Part<UILabel>(scene, "lblMaxPlayer");
+		controller.pnlLoading = new GameObject("pnlLoading");
+		controller.pnlLoading.transform.parent = scene.transform;
+		controller.pnlLoading.SetActive(false);
+		scene.SetActive(true);
+		return scene;
+	}
+
+	/// <summary>The online missions' profiles (index 0 is the debug profile the selection never shows) and
+	/// their modes; the offline training profile carries its own game rules.</summary>
+	public static readonly string[] onlineMissions = { "Debug", "Survival", "Dogfight", "Escort", "Training" };
+	static readonly Global.OnlineMode[] onlineMissionModes = { Global.OnlineMode.Unlimited, Global.OnlineMode.Survival,
+		Global.OnlineMode.Unlimited, Global.OnlineMode.NoFriendlyFire, Global.OnlineMode.OFFLINE };
+
+	/// <summary>The online scene: the mission selection with its room size and difficulty popups and the
+	/// players-online display, which connects to the cloud of the selected mission's version.</summary>
+	public static GameObject Online()
+	{
+		for (int i = 0; i < onlineMissions.Length; i++)
+		{
+			GameObject prefab = Host.Prefab("OnlineMissionProfiles/" + onlineMissions[i]);
+			MissionProfile profile = prefab.AddComponent<MissionProfile>();
+			profile.availability = MissionProfile.Availability.Free;
+			profile.locked = false;
+			profile.missionIndex = i;
+			profile.missionPrefabName = onlineMissions[i] + "Mission";
+			profile.location_prefab_name = "Islands";
+			profile.title = onlineMissions[i];
+			profile.onlineMode = onlineMissionModes[i];
+			profile.takeOffLocations = new string[] { "Airbase" };
+			profile.takeOffLocationsForFighter = new string[] { "Airbase" };
+			profile.startHour = 6 + i;
+			profile.startMin = 30;
+			if (profile.onlineMode == Global.OnlineMode.OFFLINE)
+			{
+				GameParamSettings rules = prefab.AddComponent<GameParamSettings>();
+				rules.isUnlimitedAmmo = true;
+				rules.isNoDamage = true;
+				rules.isEasyFlightModel = true;
+			}
+		}
+
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		CameraMover mover = cam.AddComponent<CameraMover>();
+		mover.positions = new Transform[] { new GameObject("posSelect").transform, new GameObject("posLeave").transform };
+		mover.positions[1].position = new Vector3(20f, 0f, 0f);
+
+		GameObject scene = new GameObject("MissionSelection");
+		scene.SetActive(false);
+		scene.AddComponent<AudioSource>();
+		MissionSelectionManager missions = scene.AddComponent<MissionSelectionManager>();
+		missions.myComponent = missions;
+		missions.myDist = GlobalDist.GameDistribution.USAF;
+		missions.camMover = mover;
+		missions.missionProfilePrefabPath = "OnlineMissionProfiles/";
+		missions.missionProfile_prefab_name = onlineMissions;
+		missions.txtTitle = Part<TextMesh>(scene, "txtTitle");
+		missions.txtObjective = Part<TextMesh>(scene, "txtObjective");
+		missions.txtEquipment = Part<TextMesh>(scene, "txtEquipment");
+		missions.txtReward = Part<TextMesh>(scene, "txtReward");
+		string[] buttons = { "btnFreeUnlock", "btnLocked", "btnContinue", "btnDownloadFullVersion", "btnNext", "btnPrev" };
+		GameObject[] made = new GameObject[buttons.Length];
+		for (int i = 0; i < buttons.Length; i++)
+		{
+			made[i] = new GameObject(buttons[i]);
+			made[i].transform.parent = scene.transform;
+		}
+		missions.btnFreeUnlock = made[0]; missions.btnLocked = made[1]; missions.btnContinue = made[2];
+		missions.btnDownloadFullVersion = made[3]; missions.btnNext = made[4]; missions.btnPrev = made[5];
+
+		OnlineGameRoomController room = scene.AddComponent<OnlineGameRoomController>();
+		room.popRoomSizeSelector = Part<UIPopupList>(scene, "popRoomSizeSelector");
+		room.popRoomSizeSelector.items.AddRange(new string[] { "2 players", "4 players", "6 players", "8 players" });
+		room.popRoomSizeSelector.value = "6 players";
+		room.roomSizeOptions = new int[] { 2, 4, 6, 8 };
+		room.popGameDifficultySelector = Part<UIPopupList>(scene, "popGameDifficultySelector");
+		room.popGameDifficultySelector.items.AddRange(new string[] { "semi-arcade", "hardcore", "iron man" });
+		room.popGameDifficultySelector.value = "semi-arcade";
+
+		TextMesh players = Part<TextMesh>(scene, "NetworkStats");
+		players.text = "connecting...";
+		players.gameObject.AddComponent<Renderer>();
+		players.gameObject.AddComponent<NetworkStats>().textDisplay = players;
+		scene.SetActive(true);
+		return scene;
+	}
+
+	/// <summary>A list view of the lobby: a grid and the item prefab that each row is cloned from.</summary>
+	static ListViewController ListView(GameObject parent, string name, string itemPrefab)
+	{
+		GameObject item = Host.Prefab(itemPrefab);
+		UILabel label = Part<UILabel>(item, "lblItemName");
+		item.AddComponent<RoomItemController>().lblItemName = label;
+		ListViewController list = Part<ListViewController>(parent, name);
+		list.uiGrid = Part<UIGrid>(list.gameObject, "Grid");
+		list.uiGrid.arrangement = UIGrid.Arrangement.Vertical;
+		list.uiGrid.cellHeight = 40f;
+		list.item_prefab = item;
+		return list;
+	}
+
+	/// <summary>The online part of the flight scene's FlightEnvironment (the rest of `main` is the flight's):
+	/// the session's GameManager, the lobby of the unlimited mode, the survival mode's waiting room, the room
+	/// manager that relays reports, the spawn spot manager, the text and chat displays, and spawn spots.</summary>
+	public static GameObject OnlineFlightEnvironment()
+	{
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		CameraMover mover = cam.AddComponent<CameraMover>();
+		mover.positions = new Transform[5];
+		for (int i = 0; i < mover.positions.Length; i++)
+			mover.positions[i] = new GameObject("camPos" + i).transform;
+
+		GameObject env = new GameObject("FlightEnvironment");
+		env.tag = "FlightEnvironment";
+		env.SetActive(false);
+		env.AddComponent<PhotonView>();
+		GameManager game = env.AddComponent<GameManager>();
+		game.cameraMover = mover;
+		game.takeoffClearanceUI = new GameObject("TakeoffClearance");
+		game.takeoffClearanceUI.transform.parent = env.transform;
+
+		GameObject lobby = new GameObject("SelectRoomToJoin");
+		lobby.transform.parent = env.transform;
+		lobby.SetActive(false);
+		lobby.AddComponent<SelectRoomToJoinController>();
+		GameManagerNET unlimited = env.AddComponent<GameManagerNET>();
+		unlimited.myOnlineMode = Global.OnlineMode.Unlimited;
+		unlimited.uiSelectRoomToJoin = lobby.AddComponent<UIRoot>();
+		unlimited.lstRoomList = ListView(lobby, "RoomList", "UI/RoomItem");
+
+		GameObject waiting = new GameObject("SurvivalMode");
+		waiting.transform.parent = env.transform;
+		waiting.SetActive(false);
+		GameManagerNETSurvival survival = env.AddComponent<GameManagerNETSurvival>();
+		survival.myOnlineMode = Global.OnlineMode.Survival;
+		survival.uiSurvivalMode = waiting.AddComponent<UIRoot>();
+		survival.lstOpponentList = ListView(waiting, "OpponentList", "UI/OpponentItem");
+		survival.btnExit = Part<UIButton>(waiting, "btnExit");
+
+		env.AddComponent<RoomManagerNET>();
+		env.AddComponent<SpawnSpotManagerNET>();
+		Part<NaviText>(env, "NaviText").guiStyle = new GUIStyle();
+		Part<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
+
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject spot = new GameObject("spawnSpot_Airbase_fighter_" + i);
+			spot.tag = "spawnSpot";
+			spot.transform.parent = env.transform;
+			spot.transform.position = new Vector3(200f * i, 50f, 0f);
+		}
+		env.SetActive(true);
+		return env;
 	}
 }

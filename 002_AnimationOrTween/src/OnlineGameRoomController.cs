@@ -22,8 +22,7 @@ public class OnlineGameRoomController : MonoBehaviour
 		}
 		else
 		{
-			// The difficulty is read under a version-suffixed key, while OnOptionChanged saves it
-			// without the suffix and the room size key has none at all.
+			// The difficulty is saved and read under a version-suffixed key; the room size key has none.
 			if (PlayerPrefs.HasKey("popGameDifficultySelector_" + Global.gameVersion))
 			{
 				popGameDifficultySelector.value = PlayerPrefs.GetString("popGameDifficultySelector_" + Global.gameVersion);
@@ -33,7 +32,7 @@ public class OnlineGameRoomController : MonoBehaviour
 		
 			// Copies the selectors' values into Global even when nothing was saved, so their
 			// default values are used.
-			Global.gameDifficultySelector   = popGameDifficultySelector.value;
+			Global.gameDifficultySelector   = popGameDifficultySelector.value.Replace(' ' , '_');
 			Global.maxPlayerPerRoomSelector = popRoomSizeSelector.value;
 		}
 	}
@@ -62,7 +61,7 @@ public class OnlineGameRoomController : MonoBehaviour
 			return;
 		}
 		
-		PlayerPrefs.SetString("popGameDifficultySelector", popGameDifficultySelector.value);
+		PlayerPrefs.SetString("popGameDifficultySelector_" + Global.gameVersion, popGameDifficultySelector.value);
 		PlayerPrefs.SetString("popRoomSizeSelector"      , popRoomSizeSelector.value);
 		
 		
