@@ -59,4 +59,83 @@ public class OnlineTests
 		Assert.Equal(version, Global.composeGameVersion());
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void PrivateRoomRulesAreSavedForUnlimitedAndForcedUnsavedForNoFriendlyFire()
+	{
+		Scenes.Start();
+		PhotonNetwork.HostReset();
+		Host.Run(3.1f);
+		PublicPrivateSceneController settings = OpenNetworkSettings();
+		settings.chkPublic.value = false;
+		settings.chkPrivate.value = true;
+		settings.SendMessage("btnContinue");
+		Host.Frames(2);
+		Assert.True(GlobalNetwork.isPrivateGame);
+		Assert.Equal("", Global.gameDifficultySelector);
+		Assert.Equal(0, PlayerPrefs.GetInt("isPublicSelected", 1));
+
+		// Private rooms take no difficulty; the dogfight mission goes on to the private settings.
+		Selection().SendMessage("TouchTap", "btnNext");
+		Selection().GetComponent<OnlineGameRoomController>().OnOptionChanged();
+		Assert.False(PlayerPrefs.HasKey("popRoomSizeSelector"));
+		Selection().SendMessage("TouchTap", "btnContinue");
+		Host.Run(1.1f);
+		Host.Frame();
+		Assert.Equal("network_private_settings", Application.loadedLevelName);
+		PrivateSettingsController rules = Object.FindObjectOfType(typeof(PrivateSettingsController)) as PrivateSettingsController;
+		Assert.Equal("private", rules.txtNetworkCode.value);
+		rules.txtNetworkCode.value = "squad7";
+		rules.chkUnlimitedFuel.value = true;
+		for (int i = 0; i < 8; i++) rules.SendMessage("btnPlus");
+		Assert.Equal("10", rules.lblMaxPlayer.text);
+		rules.SendMessage("btnBack");
+		Host.Frames(2);
+		Assert.Equal("squad7", PlayerPrefs.GetString("NetworkCode"));
+		Assert.Equal(1, PlayerPrefs.GetInt("isUnlimitedFuel"));
+		Assert.Equal(10, PlayerPrefs.GetInt("MaxPlayersPerRoom"));
+
+		// The escort mission (NoFriendlyFire) forces collisions and friendly fire on, damage on, and keeps
+		// what is changed out of the saved settings.
+		Selection().SendMessage("TouchTap", "btnNext");
+		Assert.Equal(Global.OnlineMode.NoFriendlyFire, Global.onlineMode);
+		Selection().SendMessage("TouchTap", "btnContinue");
+		Host.Run(1.1f);
+		Host.Frame();
+		rules = Object.FindObjectOfType(typeof(PrivateSettingsController)) as PrivateSettingsController;
+		Assert.Equal("squad7", rules.txtNetworkCode.value);
+		Assert.True(rules.chkUnlimitedFuel.value);
+		Assert.True(rules.chkFriendlyFires.value);
+		Assert.False(rules.chkNoDamage.value);
+		Assert.False(rules.chkPlayerCollision.enabled);
+		rules.chkUnlimitedAmmo.value = true;
+		rules.SendMessage("btnContinue");
+		Host.Frame();
+		Assert.Equal("aircrafts", Application.loadedLevelName);
+		Assert.True(GlobalNetwork.isUnlimitedAmmo);
+		Assert.Equal(0, PlayerPrefs.GetInt("isUnlimitedAmmo"));
+		Assert.Equal(1, PlayerPrefs.GetInt("isAllowFriendlyFires"));
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void OfflineTrainingProfileAppliesItsOwnGameRules()
+	{
+		Scenes.Start();
+		PhotonNetwork.HostReset();
+		Global.playOnlineMode = false;
+		GlobalNetwork.isUnlimitedAmmo = false;
+		Application.LoadLevel("online");
+		Host.Frames(2);
+		Assert.Equal("", Global.gameDifficultySelector);
+		for (int i = 0; i < 3; i++) Selection().SendMessage("TouchTap", "btnNext");
+		Assert.False(GlobalNetwork.isUnlimitedAmmo);
+		Host.Frame();
+		Assert.Equal(Global.OnlineMode.OFFLINE, Global.onlineMode);
+		Assert.Equal("TrainingMission", Global.SelectedMissionPrefabName);
+		Assert.Equal(10f, GlobalDifficulty.startHour);
+		Assert.True(GlobalNetwork.isUnlimitedAmmo);
+		Assert.True(GlobalNetwork.isNoDamage);
+		Assert.Empty(Debug.errors);
+	}
 }
