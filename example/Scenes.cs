@@ -282,7 +282,10 @@ public static class Scenes
 		env.AddComponent<RoomManagerNET>();
 		env.AddComponent<SpawnSpotManagerNET>();
 		Part<NaviText>(env, "NaviText").guiStyle = new GUIStyle();
-		Part<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
+		ChatBraretia chat = Part<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
+		chat.tapChat = Part<Renderer>(chat.gameObject, "tapChat").gameObject.AddComponent<TouchReceiver>();
+		chat.tapChat2 = Part<Renderer>(chat.gameObject, "tapChat2").gameObject.AddComponent<TouchReceiver>();
+		chat.tapChat.touchEventTarget = chat.tapChat2.touchEventTarget = chat.gameObject;
 
 		for (int i = 0; i < 4; i++)
 		{

@@ -15,6 +15,42 @@ public class OnlineTests
 
 	static GameObject Selection() { return GameObject.Find("MissionSelection"); }
 
+	/// <summary>Public play as "Viper" in a fighter from the Airbase on the online mission at that index (1 survival,
+	/// 2 dogfight), then the flight scene's online part, once its Starts have run.</summary>
+	static GameObject EnterFlight(int mission)
+	{
+		Scenes.Start();
+		PhotonNetwork.HostReset();
+		Host.Run(3.1f);
+		PublicPrivateSceneController settings = OpenNetworkSettings();
+		settings.txtCallSign.value = "Viper";
+		settings.chkPublic.value = true;
+		settings.SendMessage("btnContinue");
+		Host.Frames(2);
+		for (int i = 1; i < mission; i++) Selection().SendMessage("TouchTap", "btnNext");
+		Global.SetAircraftType(AircraftProfile.AcfType.fighter);
+		Global.PlayerAircraftName = "F-4";
+		Host.Prefab("F-4_network");
+		Application.LoadLevel("main");
+		Host.Frame();
+		GameObject env = Scenes.OnlineFlightEnvironment();
+		Host.Frame();
+		return env;
+	}
+
+	/// <summary>The text that the flight's NaviText shows now.</summary>
+	static string Shown(GameObject env)
+	{
+		NaviText text = env.GetComponentInChildren<NaviText>();
+		return (string)typeof(NaviText).GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(text);
+	}
+
+	static string[] Rows(GameObject list)
+	{
+		UILabel[] labels = list.GetComponentsInChildren<UILabel>();
+		return System.Array.ConvertAll(labels, l => l.text);
+	}
+
 	[Fact]
 	public void PublicSetupPicksDifficultyAndTheReopenedSceneComposesTheSameRoomVersion()
 	{
@@ -136,6 +172,91 @@ public class OnlineTests
 		Assert.Equal(10f, GlobalDifficulty.startHour);
 		Assert.True(GlobalNetwork.isUnlimitedAmmo);
 		Assert.True(GlobalNetwork.isNoDamage);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void LobbyListsRoomsOfItsVersionOnlyJoinsOneAndRefusesTheBannedRoom()
+	{
+		GameObject env = EnterFlight(2);
+		string version = Global.composeGameVersion();
+		PhotonNetwork.HostAddRoom(version, "room_12.5_Ace", 6, "Ace", "Bolt");
+		PhotonNetwork.HostAddRoom(version, "room_40.1_Ghost", 2, "Ghost");
+		PhotonNetwork.HostAddRoom("VIETNAM_3.2_3_plc_Unlimited_semi-arcade", "room_9.9_Old", 6, "Old");
+		env.BroadcastMessage("GameStart");
+		Host.Run(1.2f);
+		GameObject lobby = env.transform.Find("SelectRoomToJoin").gameObject;
+		Assert.True(lobby.activeSelf);
+		Assert.Equal(new[] { "ROOM #0 (2/6) BY Ace", "ROOM #1 (1/2) BY Ghost" }, Rows(lobby));
+
+		PlayerPrefs.SetString(Utils.keyBanFromRoomName, "room_40.1_Ghost");
+		RoomItemController[] rows = lobby.GetComponentsInChildren<RoomItemController>();
+		rows[1].SendMessage("btnJoinRoom");
+		Host.Frame();
+		Assert.Null(PhotonNetwork.room);
+		Assert.Equal("You are banned from this room.", Shown(env));
+
+		rows[0].SendMessage("btnJoinRoom");
+		Host.Frame();
+		Assert.Equal("room_12.5_Ace", PhotonNetwork.room.name);
+		Assert.Equal("Viper", PhotonNetwork.player.name);
+		Assert.False(PhotonNetwork.isMasterClient);
+		Assert.False(lobby.activeSelf);
+		Assert.Contains("RPC_RequestSpawnSpot(Viper, Airbase, fighter)", PhotonNetwork.HostSent);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void FullRoomIsRefreshedNotJoinedAndNewRoomSpawnsItsMaster()
+	{
+		GameObject env = EnterFlight(2);
+		PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "room_3.0_Ace", 2, "Ace", "Bolt");
+		env.BroadcastMessage("GameStart");
+		Host.Run(1.2f);
+		GameObject lobby = env.transform.Find("SelectRoomToJoin").gameObject;
+		lobby.GetComponentInChildren<RoomItemController>().SendMessage("btnJoinRoom");
+		Host.Frame();
+		Assert.Null(PhotonNetwork.room);
+		Assert.Equal("Room full, unable to join.", Shown(env));
+		Assert.Empty(Rows(lobby));
+		Host.Run(1.1f);
+		Assert.Single(Rows(lobby));
+
+		lobby.SendMessage("btnNewRoom");
+		Host.Frame();
+		Assert.StartsWith("room_", PhotonNetwork.room.name);
+		Assert.EndsWith("_Viper", PhotonNetwork.room.name);
+		Assert.Equal(GlobalNetwork.MaxPlayersPerRoom, PhotonNetwork.room.maxPlayers);
+		Assert.True(PhotonNetwork.isMasterClient);
+		Host.Run(1.1f);
+		GameManager game = env.GetComponent<GameManager>();
+		Assert.Equal(new Vector3(0f, 50f, 0f), game.player.transform.position);
+		Assert.Equal("spawnSpot_Airbase_fighter_0", (string)game.player.GetComponent<PhotonView>().instantiationData[0]);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void NetworkStatsCountsWaitingAndPlayingPlayersOfTheSelectedMissionsCloud()
+	{
+		Scenes.Start();
+		PhotonNetwork.HostReset();
+		Global.playOnlineMode = true;
+		GlobalNetwork.NetworkCode = "plc";
+		Application.LoadLevel("online");
+		Host.Frames(2);
+		TextMesh stats = GameObject.Find("NetworkStats").GetComponent<TextMesh>();
+		Assert.Equal("connecting...", stats.text);
+		Assert.Equal(Global.OnlineMode.Survival, Global.onlineMode);
+		PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "1.5", 6, "Ace", "Bolt");
+		PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "2.5", 6, "Ghost", "Hawk", "Ice").open = false;
+		Host.Run(2f);
+		Assert.Equal("2 waiting\n3 playing", stats.text);
+
+		// The dogfight mission's cloud is another version: it has one player, in an open room.
+		Selection().SendMessage("TouchTap", "btnNext");
+		PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "3.5", 6, "Jet");
+		Host.Run(2f);
+		Assert.Equal("1 playing", stats.text);
 		Assert.Empty(Debug.errors);
 	}
 }

@@ -228,7 +228,17 @@ public static class PhotonNetwork
 		}
 	}
 
+	/// <summary>An RPC leaving this client for the other clients of its room (none offline).</summary>
+	internal static void Sent(string methodName, object[] args)
+	{
+		if (offline || currentRoom == null) return;
+		HostSent.Add(methodName + "(" + string.Join(", ", Array.ConvertAll(args ?? new object[0], a => a == null ? "null" : a.ToString())) + ")");
+	}
+
 	// ---- Host side, not PUN API: tests and the example play the cloud and the other clients with these.
+
+	/// <summary>The RPCs this client sent to the other clients, as "Method(arg, ...)", oldest first.</summary>
+	public static readonly List<string> HostSent = new List<string>();
 
 	/// <summary>Forgets every room, player and queued callback; a new local player, disconnected.</summary>
 	public static void HostReset()
@@ -236,6 +246,7 @@ public static class PhotonNetwork
 		rooms.Clear();
 		callbacks.Clear();
 		instantiated.Clear();
+		HostSent.Clear();
 		localPlayer = new PhotonPlayer(true, -1, "");
 		isConnected = false;
 		offline = false;

@@ -70,9 +70,10 @@ public class PhotonView : UnityEngine.MonoBehaviour
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
 	{
 		if (!PhotonNetwork.CanSend(methodName)) return;
-		if (target == PhotonTargets.All || target == PhotonTargets.AllBuffered || (target == PhotonTargets.MasterClient && PhotonNetwork.isMasterClient))
-			Deliver(PhotonNetwork.player, methodName, parameters);
+		bool here = target == PhotonTargets.All || target == PhotonTargets.AllBuffered || (target == PhotonTargets.MasterClient && PhotonNetwork.isMasterClient);
 		// Others and OthersBuffered go to other clients only: none of them runs here.
+		if (!(here && target == PhotonTargets.MasterClient)) PhotonNetwork.Sent(methodName, parameters);
+		if (here) Deliver(PhotonNetwork.player, methodName, parameters);
 	}
 
 	public void RPC(string methodName, PhotonPlayer targetPlayer, params object[] parameters)
@@ -80,6 +81,7 @@ public class PhotonView : UnityEngine.MonoBehaviour
 		if (!PhotonNetwork.CanSend(methodName)) return;
 		if (targetPlayer != null && targetPlayer.isLocal)
 			Deliver(PhotonNetwork.player, methodName, parameters);
+		else if (targetPlayer != null) PhotonNetwork.Sent(methodName, parameters);
 	}
 
 	/// <summary>Calls the [RPC] method of that name on each MonoBehaviour of this GameObject whose
