@@ -259,4 +259,94 @@ public class OnlineTests
 		Assert.Equal("1 playing", stats.text);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void SurvivalMatchCountsDownSpawnsEachPlayerAndReportsTheLastOneFlyingAsVictor()
+	{
+		GameObject env = EnterFlight(1);
+		int victories = GlobalPilotProfile.online_profile_victory;
+		env.BroadcastMessage("GameStart");
+		Host.Frames(2);
+		Assert.True(env.transform.Find("SurvivalMode").gameObject.activeSelf);
+		Assert.True(PhotonNetwork.isMasterClient);
+		Assert.Equal(GlobalNetwork.MaxPlayersPerRoom_survival, PhotonNetwork.room.maxPlayers);
+
+		PhotonPlayer ace = PhotonNetwork.HostAddPlayer("Ace");
+		Host.Run(2.5f);
+		Assert.Equal("Battle will start in 29 seconds.", Shown(env));
+		Assert.Contains("RPC_ReportText(Battle will start in 29 seconds.)", PhotonNetwork.HostSent);
+		Assert.True(PhotonNetwork.room.open);
+		Host.Run(25f);
+		Assert.False(PhotonNetwork.room.open);
+		Host.Run(4f);
+		GameManager game = env.GetComponent<GameManager>();
+		Assert.Equal(new Vector3(0f, 50f, 0f), game.player.transform.position);
+		Assert.Contains("RPC_SpawnPlayerAt(spawnSpot_Airbase_fighter_1)", PhotonNetwork.HostSent);
+		Assert.False(env.transform.Find("SurvivalMode").gameObject.activeSelf);
+		Assert.Equal(false, PhotonNetwork.player.customProperties["isDestroyed"]);
+
+		// Ace, spawned on its own client, flies until it is shot down; then this client is the last one flying.
+		ace.SetCustomProperties(new System.Collections.Hashtable { { "isDestroyed", false } });
+		Host.Run(6f);
+		Assert.Equal(0, GlobalGameSession.my_victories);
+		ace.SetCustomProperties(new System.Collections.Hashtable { { "isDestroyed", true } });
+		Host.Run(3f);
+		Assert.Equal(1, GlobalGameSession.my_victories);
+		Assert.Equal(victories + 1, GlobalPilotProfile.online_profile_victory);
+		Assert.StartsWith("Victory is yours!", Shown(env));
+		Assert.Contains("RPC_VictoryReport(Viper)", PhotonNetwork.HostSent);
+		Host.Run(5f);
+		Assert.Equal("Exit battle to restart.", Shown(env));
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void SurvivalAutoMatchJoinsAnOpenRoomAndKillAndRescueReportsTravelBothWays()
+	{
+		GameObject env = EnterFlight(1);
+		string version = Global.composeGameVersion();
+		PhotonNetwork.HostAddRoom(version, "11.0", 2, "Hawk", "Ice");
+		PhotonNetwork.HostAddRoom(version, "12.0", 6, "Jet").open = false;
+		PhotonNetwork.HostAddRoom(version, "13.0", 6, "Ace");
+		env.BroadcastMessage("GameStart");
+		Host.Run(0.5f);
+		Assert.Equal("13.0", PhotonNetwork.room.name);
+		Assert.False(PhotonNetwork.isMasterClient);
+		Assert.Equal(new[] { "PLAYER #0 Ace (1)", "PLAYER #1 Viper (2)" }, Rows(env.transform.Find("SurvivalMode").gameObject));
+
+		// The master's countdown and spawn order arrive from Ace.
+		PhotonView view = env.GetComponent<PhotonView>();
+		PhotonPlayer ace = PhotonNetwork.playerList[0];
+		PhotonNetwork.HostRPC(view, ace, "RPC_ReportText", "Battle will start in 3 seconds.");
+		Assert.Equal("Battle will start in 3 seconds.", Shown(env));
+		PhotonNetwork.HostRPC(view, ace, "RPC_SpawnPlayerAt", "spawnSpot_Airbase_fighter_1");
+		Assert.Equal(new Vector3(200f, 50f, 0f), env.GetComponent<GameManager>().player.transform.position);
+
+		// Ace's report of its kill by this client credits it here.
+		int kills = GlobalPilotProfile.online_profile_AA_Kills;
+		PhotonNetwork.HostRPC(view, ace, "RPC_ReportKillCreditTo", ace, PhotonNetwork.player, 1);
+		Assert.Equal(1, GlobalGameSession.my_Air_kills);
+		Assert.Equal(kills + 1, GlobalPilotProfile.online_profile_AA_Kills);
+		ChatBraretia chat = env.GetComponentInChildren<ChatBraretia>();
+		Assert.Equal("Ace killed by Viper", chat.messages[chat.messages.Count - 1]);
+		Assert.StartsWith("Air target kill credit +1", Shown(env));
+		// A rescue on the other side is not shown here.
+		PhotonNetwork.HostRPC(view, ace, "RPC_PilotRescued", Global.playerSide + 1);
+		Assert.StartsWith("Air target kill credit +1", Shown(env));
+
+		// This client's reports go out to the others: its own downing credited to Ace, a rescue, a landed chute.
+		env.BroadcastMessage("AIR_kill_report", ace);
+		Assert.Contains("RPC_ReportKillCreditTo(Viper, Ace, 1)", PhotonNetwork.HostSent);
+		Assert.Equal(1, GlobalGameSession.my_Air_kills);
+		Assert.Equal("Viper killed by Ace", chat.messages[chat.messages.Count - 1]);
+		GameObject pilot = new GameObject("DownedPilot");
+		env.BroadcastMessage("PilotRescued", pilot);
+		Assert.Contains("RPC_PilotRescued(" + Global.playerSide + ")", PhotonNetwork.HostSent);
+		Assert.Equal("Pilot is rescued!", Shown(env));
+		Host.Frame();
+		Assert.True(pilot == null);
+		env.BroadcastMessage("PlayerParachuteLanded");
+		Assert.Contains("RPC_PlayerParachuteLanded(Viper, " + Global.playerSide + ")", PhotonNetwork.HostSent);
+		Assert.Empty(Debug.errors);
+	}
 }
