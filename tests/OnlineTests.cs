@@ -77,6 +77,7 @@ public class OnlineTests
 		Assert.Equal(Global.OnlineMode.Unlimited, Global.onlineMode);
 		Assert.Equal(4, GlobalNetwork.MaxPlayersPerRoom);
 		Assert.True(GlobalNetwork.isNoHUD);
+		Assert.True(GlobalNetwork.isNoHUD);
 		string version = Global.composeGameVersion();
 		Assert.Equal("VIETNAM_3.3_3_plc_Unlimited_iron_man", version);
 		Host.Run(1.1f);
@@ -92,6 +93,8 @@ public class OnlineTests
 		room = Selection().GetComponent<OnlineGameRoomController>();
 		Assert.Equal("iron man", room.popGameDifficultySelector.value);
 		Assert.Equal("4 players", room.popRoomSizeSelector.value);
+		Assert.Equal(4, GlobalNetwork.MaxPlayersPerRoom);
+		Assert.True(GlobalNetwork.isNoHUD);
 		Assert.Equal(version, Global.composeGameVersion());
 		Assert.Empty(Debug.errors);
 	}

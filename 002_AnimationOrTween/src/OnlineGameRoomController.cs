@@ -22,12 +22,14 @@ public class OnlineGameRoomController : MonoBehaviour
 		}
 		else
 		{
-			// The difficulty is saved and read under a version-suffixed key; the room size key has none.
+			// The difficulty is saved and read under a version-suffixed key, the room size key has none;
+			// what is read back is applied as a change of the popups applies it.
 			if (PlayerPrefs.HasKey("popGameDifficultySelector_" + Global.gameVersion))
 			{
 				popGameDifficultySelector.value = PlayerPrefs.GetString("popGameDifficultySelector_" + Global.gameVersion);
 				
 				popRoomSizeSelector.value       = PlayerPrefs.GetString("popRoomSizeSelector");
+				OnOptionChanged();
 			}	
 		
 			// Copies the selectors' values into Global even when nothing was saved, so their
