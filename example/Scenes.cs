@@ -99,7 +99,7 @@ public static class Scenes
 		Host.Click(new Vector2(screen.x, screen.y));
 	}
 
-	static T Part<T>(GameObject parent, string name) where T : Component
+	static T NetChild<T>(GameObject parent, string name) where T : Component
 	{
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent.transform;
@@ -112,9 +112,9 @@ public static class Scenes
 		GameObject scene = new GameObject("PublicPrivateSceneController");
 		scene.SetActive(false);
 		PublicPrivateSceneController controller = scene.AddComponent<PublicPrivateSceneController>();
-		controller.txtCallSign = Part<UIInput>(scene, "txtCallSign");
-		controller.chkPublic = Part<UIToggle>(scene, "chkPublic");
-		controller.chkPrivate = Part<UIToggle>(scene, "chkPrivate");
+		controller.txtCallSign = NetChild<UIInput>(scene, "txtCallSign");
+		controller.chkPublic = NetChild<UIToggle>(scene, "chkPublic");
+		controller.chkPrivate = NetChild<UIToggle>(scene, "chkPrivate");
 		controller.pnlLoading = new GameObject("pnlLoading");
 		controller.pnlLoading.transform.parent = scene.transform;
 		controller.pnlLoading.SetActive(false);
@@ -128,15 +128,15 @@ public static class Scenes
 		GameObject scene = new GameObject("PrivateSettingsController");
 		scene.SetActive(false);
 		PrivateSettingsController controller = scene.AddComponent<PrivateSettingsController>();
-		controller.chkPlayerCollision = Part<UIToggle>(scene, "chkPlayerCollision");
-		controller.chkFriendlyFires = Part<UIToggle>(scene, "chkFriendlyFires");
-		controller.chkUnlimitedFuel = Part<UIToggle>(scene, "chkUnlimitedFuel");
-		controller.chkUnlimitedAmmo = Part<UIToggle>(scene, "chkUnlimitedAmmo");
-		controller.chkUnlimitedCannon = Part<UIToggle>(scene, "chkUnlimitedCannon");
-		controller.chkNoHUD = Part<UIToggle>(scene, "chkNoHUD");
-		controller.chkNoDamage = Part<UIToggle>(scene, "chkNoDamage");
-		controller.txtNetworkCode = Part<UIInput>(scene, "txtNetworkCode");
-		controller.lblMaxPlayer = Part<UILabel>(scene, "lblMaxPlayer");
+		controller.chkPlayerCollision = NetChild<UIToggle>(scene, "chkPlayerCollision");
+		controller.chkFriendlyFires = NetChild<UIToggle>(scene, "chkFriendlyFires");
+		controller.chkUnlimitedFuel = NetChild<UIToggle>(scene, "chkUnlimitedFuel");
+		controller.chkUnlimitedAmmo = NetChild<UIToggle>(scene, "chkUnlimitedAmmo");
+		controller.chkUnlimitedCannon = NetChild<UIToggle>(scene, "chkUnlimitedCannon");
+		controller.chkNoHUD = NetChild<UIToggle>(scene, "chkNoHUD");
+		controller.chkNoDamage = NetChild<UIToggle>(scene, "chkNoDamage");
+		controller.txtNetworkCode = NetChild<UIInput>(scene, "txtNetworkCode");
+		controller.lblMaxPlayer = NetChild<UILabel>(scene, "lblMaxPlayer");
 		controller.pnlLoading = new GameObject("pnlLoading");
 		controller.pnlLoading.transform.parent = scene.transform;
 		controller.pnlLoading.SetActive(false);
@@ -194,10 +194,10 @@ public static class Scenes
 		missions.camMover = mover;
 		missions.missionProfilePrefabPath = "OnlineMissionProfiles/";
 		missions.missionProfile_prefab_name = onlineMissions;
-		missions.txtTitle = Part<TextMesh>(scene, "txtTitle");
-		missions.txtObjective = Part<TextMesh>(scene, "txtObjective");
-		missions.txtEquipment = Part<TextMesh>(scene, "txtEquipment");
-		missions.txtReward = Part<TextMesh>(scene, "txtReward");
+		missions.txtTitle = NetChild<TextMesh>(scene, "txtTitle");
+		missions.txtObjective = NetChild<TextMesh>(scene, "txtObjective");
+		missions.txtEquipment = NetChild<TextMesh>(scene, "txtEquipment");
+		missions.txtReward = NetChild<TextMesh>(scene, "txtReward");
 		string[] buttons = { "btnFreeUnlock", "btnLocked", "btnContinue", "btnDownloadFullVersion", "btnNext", "btnPrev" };
 		GameObject[] made = new GameObject[buttons.Length];
 		for (int i = 0; i < buttons.Length; i++)
@@ -209,15 +209,15 @@ public static class Scenes
 		missions.btnDownloadFullVersion = made[3]; missions.btnNext = made[4]; missions.btnPrev = made[5];
 
 		OnlineGameRoomController room = scene.AddComponent<OnlineGameRoomController>();
-		room.popRoomSizeSelector = Part<UIPopupList>(scene, "popRoomSizeSelector");
+		room.popRoomSizeSelector = NetChild<UIPopupList>(scene, "popRoomSizeSelector");
 		room.popRoomSizeSelector.items.AddRange(new string[] { "2 players", "4 players", "6 players", "8 players" });
 		room.popRoomSizeSelector.value = "6 players";
 		room.roomSizeOptions = new int[] { 2, 4, 6, 8 };
-		room.popGameDifficultySelector = Part<UIPopupList>(scene, "popGameDifficultySelector");
+		room.popGameDifficultySelector = NetChild<UIPopupList>(scene, "popGameDifficultySelector");
 		room.popGameDifficultySelector.items.AddRange(new string[] { "semi-arcade", "hardcore", "iron man" });
 		room.popGameDifficultySelector.value = "semi-arcade";
 
-		TextMesh players = Part<TextMesh>(scene, "NetworkStats");
+		TextMesh players = NetChild<TextMesh>(scene, "NetworkStats");
 		players.text = "connecting...";
 		players.gameObject.AddComponent<Renderer>();
 		players.gameObject.AddComponent<NetworkStats>().textDisplay = players;
@@ -226,13 +226,13 @@ public static class Scenes
 	}
 
 	/// <summary>A list view of the lobby: a grid and the item prefab that each row is cloned from.</summary>
-	static ListViewController ListView(GameObject parent, string name, string itemPrefab)
+	static ListViewController LobbyListView(GameObject parent, string name, string itemPrefab)
 	{
 		GameObject item = Host.Prefab(itemPrefab);
-		UILabel label = Part<UILabel>(item, "lblItemName");
+		UILabel label = NetChild<UILabel>(item, "lblItemName");
 		item.AddComponent<RoomItemController>().lblItemName = label;
-		ListViewController list = Part<ListViewController>(parent, name);
-		list.uiGrid = Part<UIGrid>(list.gameObject, "Grid");
+		ListViewController list = NetChild<ListViewController>(parent, name);
+		list.uiGrid = NetChild<UIGrid>(list.gameObject, "Grid");
 		list.uiGrid.arrangement = UIGrid.Arrangement.Vertical;
 		list.uiGrid.cellHeight = 40f;
 		list.item_prefab = item;
@@ -268,7 +268,7 @@ public static class Scenes
 		GameManagerNET unlimited = env.AddComponent<GameManagerNET>();
 		unlimited.myOnlineMode = Global.OnlineMode.Unlimited;
 		unlimited.uiSelectRoomToJoin = lobby.AddComponent<UIRoot>();
-		unlimited.lstRoomList = ListView(lobby, "RoomList", "UI/RoomItem");
+		unlimited.lstRoomList = LobbyListView(lobby, "RoomList", "UI/RoomItem");
 
 		GameObject waiting = new GameObject("SurvivalMode");
 		waiting.transform.parent = env.transform;
@@ -276,15 +276,15 @@ public static class Scenes
 		GameManagerNETSurvival survival = env.AddComponent<GameManagerNETSurvival>();
 		survival.myOnlineMode = Global.OnlineMode.Survival;
 		survival.uiSurvivalMode = waiting.AddComponent<UIRoot>();
-		survival.lstOpponentList = ListView(waiting, "OpponentList", "UI/OpponentItem");
-		survival.btnExit = Part<UIButton>(waiting, "btnExit");
+		survival.lstOpponentList = LobbyListView(waiting, "OpponentList", "UI/OpponentItem");
+		survival.btnExit = NetChild<UIButton>(waiting, "btnExit");
 
 		env.AddComponent<RoomManagerNET>();
 		env.AddComponent<SpawnSpotManagerNET>();
-		Part<NaviText>(env, "NaviText").guiStyle = new GUIStyle();
-		ChatBraretia chat = Part<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
-		chat.tapChat = Part<Renderer>(chat.gameObject, "tapChat").gameObject.AddComponent<TouchReceiver>();
-		chat.tapChat2 = Part<Renderer>(chat.gameObject, "tapChat2").gameObject.AddComponent<TouchReceiver>();
+		NetChild<NaviText>(env, "NaviText").guiStyle = new GUIStyle();
+		ChatBraretia chat = NetChild<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
+		chat.tapChat = NetChild<Renderer>(chat.gameObject, "tapChat").gameObject.AddComponent<TouchReceiver>();
+		chat.tapChat2 = NetChild<Renderer>(chat.gameObject, "tapChat2").gameObject.AddComponent<TouchReceiver>();
 		chat.tapChat.touchEventTarget = chat.tapChat2.touchEventTarget = chat.gameObject;
 
 		for (int i = 0; i < 4; i++)

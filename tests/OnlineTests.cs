@@ -108,6 +108,12 @@ public class OnlineTests
 		PublicPrivateSceneController settings = OpenNetworkSettings();
 		settings.chkPublic.value = false;
 		settings.chkPrivate.value = true;
+		settings.SendMessage("btnBack");
+		Host.Frame();
+		Assert.Equal("intro", Application.loadedLevelName);
+		Assert.Equal(1, PlayerPrefs.GetInt(Utils.keySkipSplash));
+		settings = OpenNetworkSettings();
+		Assert.True(settings.chkPrivate.value);
 		settings.SendMessage("btnContinue");
 		Host.Frames(2);
 		Assert.True(GlobalNetwork.isPrivateGame);
