@@ -77,7 +77,6 @@ public class OnlineTests
 		Assert.Equal(Global.OnlineMode.Unlimited, Global.onlineMode);
 		Assert.Equal(4, GlobalNetwork.MaxPlayersPerRoom);
 		Assert.True(GlobalNetwork.isNoHUD);
-		Assert.True(GlobalNetwork.isNoHUD);
 		string version = Global.composeGameVersion();
 		Assert.Equal("VIETNAM_3.3_3_plc_Unlimited_iron_man", version);
 		Host.Run(1.1f);
@@ -85,7 +84,6 @@ public class OnlineTests
 
 		// Opening both scenes again reads everything back.
 		settings = OpenNetworkSettings();
-		Host.Frame();
 		Assert.True(settings.chkPublic.value);
 		Assert.Equal("Maverick-O", settings.txtCallSign.value);
 		settings.SendMessage("btnContinue");
