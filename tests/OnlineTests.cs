@@ -275,6 +275,7 @@ public class OnlineTests
 		env.BroadcastMessage("GameStart");
 		Host.Frames(2);
 		Assert.True(env.transform.Find("SurvivalMode").gameObject.activeSelf);
+		Assert.False(env.transform.Find("SelectRoomToJoin").gameObject.activeSelf);
 		Assert.True(PhotonNetwork.isMasterClient);
 		Assert.Equal(GlobalNetwork.MaxPlayersPerRoom_survival, PhotonNetwork.room.maxPlayers);
 
@@ -312,6 +313,7 @@ public class OnlineTests
 	{
 		GameObject env = EnterFlight(1);
 		string version = Global.composeGameVersion();
+		Assert.Equal("VIETNAM_3.3_2_plc_Survival_", version);
 		PhotonNetwork.HostAddRoom(version, "11.0", 2, "Hawk", "Ice");
 		PhotonNetwork.HostAddRoom(version, "12.0", 6, "Jet").open = false;
 		PhotonNetwork.HostAddRoom(version, "13.0", 6, "Ace");
