@@ -95,4 +95,156 @@ public static class Scenes
 		Vector3 screen = Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position);
 		Host.Click(new Vector2(screen.x, screen.y));
 	}
+
+	// ---- The AI's prefabs (issue 14), as their prefab files hold them, and the ground they work over.
+	// Layers as the code reads them: 8 terrain, 10 the player or a target, 12 transports, 13 AI, 21 personnel.
+
+	static GameObject Child(Transform parent, string name, Vector3 localPosition)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		go.transform.localPosition = localPosition;
+		return go;
+	}
+
+	/// <summary>The ground under the AI: sea level, a flat terrain on layer 8 and the flight environment that
+	/// shows texts and takes rescue reports.</summary>
+	public static GameObject AIRange()
+	{
+		new GameObject("SeaLevel").tag = "SeaLevel";
+		GameObject ground = new GameObject("Terrain");
+		ground.layer = 8;
+		ground.transform.position = new Vector3(0f, -5f, 0f);
+		ground.AddComponent<BoxCollider>().size = new Vector3(200000f, 10f, 200000f);
+		GameObject env = new GameObject("FlightEnvironment");
+		env.tag = "FlightEnvironment";
+		env.AddComponent<NaviText>();
+		env.AddComponent<RoomManagerNET>();
+		return env;
+	}
+
+	/// <summary>A plain target where the code needs the player or an enemy: a box with a rigid body that does
+	/// not fall, tagged and layered as the code looks it up.</summary>
+	public static GameObject Target(string name, string tag, int layer, Vector3 position)
+	{
+		GameObject go = new GameObject(name);
+		go.tag = tag;
+		go.layer = layer;
+		go.transform.position = position;
+		go.AddComponent<BoxCollider>().size = new Vector3(10f, 4f, 10f);
+		go.AddComponent<Rigidbody>().useGravity = false;
+		return go;
+	}
+
+	/// <summary>The AI fighter prefab "AI_Aircraft": AIPlane's modes over its actions, the autopilot they set and
+	/// the radars that find its enemies ("Aircraft" on layer 10). Its airframe carries no flight model: the
+	/// rigid body keeps the velocity it has.</summary>
+	public static GameObject AIAircraft()
+	{
+		GameObject root = Host.Prefab("AI_Aircraft");
+		root.tag = "AI";
+		root.layer = 13;
+		Transform r = root.transform;
+		GameObject apGo = Child(r, "AutoPilot", Vector3.zero);
+		GameObject radarGo = Child(r, "Radar", Vector3.zero);
+		GameObject attackGo = Child(radarGo.transform, "ActionAttack", Vector3.zero);
+		GameObject friendGo = Child(r, "FriendlyRadar", Vector3.zero);
+		GameObject weapons = Child(r, "Weapons", Vector3.zero);
+		GameObject takeoffGo = Child(r, "ActionTakeOff", Vector3.zero);
+		GameObject enrouteGo = Child(r, "ActionWayPoint", Vector3.zero);
+		GameObject climbGo = Child(r, "ActionClimb", Vector3.zero);
+		GameObject brainGo = Child(r, "Brain", Vector3.zero);
+		GameObject defenseGo = Child(r, "ActionDefense", Vector3.zero);
+		string[] brainNames = { "Level", "RollLeft", "RollRight" };
+		GameObject[] brain = new GameObject[3];
+		for (int i = 0; i < 3; i++) brain[i] = Child(brainGo.transform, brainNames[i], Vector3.zero);
+		string[] defenseNames = { "LowDive", "BarrelRoll", "Loop", "Dive" };
+		GameObject[] defense = new GameObject[4];
+		for (int i = 0; i < 4; i++) defense[i] = Child(defenseGo.transform, defenseNames[i], Vector3.zero);
+
+		Rigidbody rb = root.AddComponent<Rigidbody>();
+		rb.useGravity = false;
+		rb.mass = 10000f;
+		root.AddComponent<BoxCollider>().size = new Vector3(10f, 3f, 12f);
+		SimAircraft aircraft = root.AddComponent<SimAircraft>();
+		aircraft.myRigid = rb;
+		SimAircraftControl control = root.AddComponent<SimAircraftControl>();
+		control.aircraft = aircraft;
+		root.AddComponent<AircraftMasterSetting>();
+		AITeamWork team = root.AddComponent<AITeamWork>();
+		SimPlaneAutoPilot ap = apGo.AddComponent<SimPlaneAutoPilot>();
+		ap.simAircraft = aircraft;
+		ap.simAircraftControl = control;
+		SimRadar radar = radarGo.AddComponent<SimRadar>();
+		radar.targetLayer = 1 << 10;
+		radar.radarBlockLayer = 1 << 8;
+		radar.scanFreq = 2f;
+		GameObject flash = Child(weapons.transform, "MuzzleFlash", new Vector3(0f, 0f, 6f));
+		weapons.AddComponent<GOEnableOnEnable>().enableTarget = flash;
+		flash.SetActive(false);
+		SimRadar friendly = friendGo.AddComponent<SimRadar>();
+		friendly.targetLayer = 1 << 13;
+		friendly.targetTag = "AI";
+		friendly.radarRange = 150f;
+
+		ActionTakeOff takeoff = takeoffGo.AddComponent<ActionTakeOff>();
+		takeoff.aircraft = aircraft; takeoff.autopilot = ap; takeoff.controls = control;
+		ActionWayPoint enroute = enrouteGo.AddComponent<ActionWayPoint>();
+		enroute.aircraft = aircraft; enroute.autopilot = ap; enroute.control = control;
+		ActionClimb climb = climbGo.AddComponent<ActionClimb>();
+		climb.aircraft = aircraft; climb.auto = ap; climb.control = control;
+		ActionTrackTarget attack = attackGo.AddComponent<ActionTrackTarget>();
+		attack.aircraft = aircraft; attack.control = control; attack.auto = ap; attack.simRadar = radar;
+		attack.friendlyRadar = friendly; attack.aiTeamWork = team; attack.weaponGroup = weapons;
+		AIPlane plane = root.AddComponent<AIPlane>();
+		plane.radar = radar; plane.actionEnrouteWaypoint = enroute; plane.actionClimb = climb; plane.actionAttack = attack;
+		plane.autopilot = ap; plane.aircraft = aircraft; plane.aircraftControl = control;
+		attack.aiPlane = plane;
+
+		// The externally driven brain: its actions 1-3 are the rolls and the levelling that a barrel roll calls.
+		ActionLevel level = brain[0].AddComponent<ActionLevel>();
+		level.autopilot = ap; level.aircraft = aircraft;
+		for (int i = 1; i < 3; i++)
+		{
+			ActionRoll roll = brain[i].AddComponent<ActionRoll>();
+			roll.autopilot = ap; roll.aircraft = aircraft; roll.maintainALT = true;
+			roll.bankAngle = i == 1 ? 60f : -60f;
+		}
+		ActionController ac = brainGo.AddComponent<ActionController>();
+		ac.pilotActions = new GameObject[] { enrouteGo, brain[1], brain[2], brain[0] };
+
+		ActionDive lowDive = defense[0].AddComponent<ActionDive>();
+		lowDive.autopilot = ap; lowDive.aircraft = aircraft; lowDive.control = control; lowDive.reportCompleted = true;
+		lowDive.dive_delta_ALT = 200f;
+		ActionBarrelRoll barrel = defense[1].AddComponent<ActionBarrelRoll>();
+		barrel.control = control; barrel.aircraft = aircraft; barrel.auto = ap; barrel.ac = ac;
+		ActionLoop loop = defense[2].AddComponent<ActionLoop>();
+		loop.autopilot = ap; loop.aircraft = aircraft; loop.reportComplete = true;
+		ActionDive dive = defense[3].AddComponent<ActionDive>();
+		dive.autopilot = ap; dive.aircraft = aircraft; dive.control = control; dive.reportCompleted = true;
+		ActionDefense def = defenseGo.AddComponent<ActionDefense>();
+		def.aircraft = aircraft;
+		def.lowALT_actions = new GameObject[] { defense[0] };
+		def.midALT_actions = new GameObject[] { defense[1] };
+		def.highALT_actions = new GameObject[] { defense[2], defense[3] };
+
+		foreach (GameObject g in new GameObject[] { enrouteGo, climbGo, attackGo, brainGo, defenseGo }) g.SetActive(false);
+		foreach (GameObject g in brain) g.SetActive(false);
+		foreach (GameObject g in defense) g.SetActive(false);
+		return root;
+	}
+
+	/// <summary>A scene's spawn point for a network prefab: AutoSceneSpawn with the waypoints it hands on.</summary>
+	public static AutoSceneSpawn SceneSpawn(GameObject prefab, Vector3 position, Transform[] wayPoints)
+	{
+		GameObject go = new GameObject("AutoSceneSpawn_" + prefab.name);
+		go.SetActive(false);
+		go.transform.position = position;
+		AutoSceneSpawn spawn = go.AddComponent<AutoSceneSpawn>();
+		spawn.objectNetworkPrefab = prefab;
+		spawn.delaySpawn = 0f;
+		spawn.wayPoints = wayPoints;
+		go.SetActive(true);
+		return spawn;
+	}
 }
