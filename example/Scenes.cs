@@ -247,4 +247,89 @@ public static class Scenes
 		go.SetActive(true);
 		return spawn;
 	}
+
+	/// <summary>The gun's round "AI/Bullet": a SimBullet that bursts into "AI/Splash" where it hits.</summary>
+	public static GameObject Bullet()
+	{
+		GameObject splash = Host.Prefab("AI/Splash");
+		splash.AddComponent<TimedDestroy>().timeOut = 2f;
+		GameObject bullet = Host.Prefab("AI/Bullet");
+		bullet.AddComponent<BoxCollider>().isTrigger = true;
+		SimBullet round = bullet.AddComponent<SimBullet>();
+		round.splashExplosive = splash;
+		bullet.AddComponent<TimedDestroy>().timeOut = 4f;
+		return bullet;
+	}
+
+	/// <summary>A gunner (ground or on board) with its turret gun; it aims at what it finds on the target layers.</summary>
+	public static AIGunner Gunner(Transform parent, string name, Vector3 localPosition, Rigidbody platform)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		go.transform.parent = parent;
+		go.transform.localPosition = localPosition;
+		GameObject gunGo = Child(go.transform, "Gun", Vector3.zero);
+		SimMachineGun gun = gunGo.AddComponent<SimMachineGun>();
+		gun.goBullet = Bullet();
+		gun.bulletOutAtMuzzle = false;
+		gun.mySide = -1;
+		gun.collidersToIgnore = new Collider[0];
+		gun.aircraftRig = platform;
+		AIGunner gunner = go.AddComponent<AIGunner>();
+		gunner.tGun = gunGo.transform;
+		gunner.platformRig = platform;
+		gunner.targetLayer = 1 << 10;
+		gunner.range = 1500f;
+		go.SetActive(true);
+		return gunner;
+	}
+
+	/// <summary>The dogfighter prefab "AI_DogFighter": AI_PilotDogFight chases its gunner's target through the
+	/// autopilot. Like AI_Aircraft, its airframe keeps the velocity it has.</summary>
+	public static GameObject DogFighter()
+	{
+		GameObject root = Host.Prefab("AI_DogFighter");
+		root.tag = "AI";
+		root.layer = 13;
+		Transform r = root.transform;
+		GameObject apGo = Child(r, "AutoPilot", Vector3.zero);
+		GameObject pilotGo = Child(r, "Pilot", Vector3.zero);
+		GameObject targetLooker = Child(pilotGo.transform, "TargetLooker", Vector3.zero);
+		GameObject homeLooker = Child(pilotGo.transform, "HomeLooker", Vector3.zero);
+		Rigidbody rb = root.AddComponent<Rigidbody>();
+		rb.useGravity = false;
+		rb.mass = 8000f;
+		root.AddComponent<BoxCollider>().size = new Vector3(10f, 3f, 12f);
+		SimAircraft aircraft = root.AddComponent<SimAircraft>();
+		aircraft.myRigid = rb;
+		SimAircraftControl control = root.AddComponent<SimAircraftControl>();
+		control.aircraft = aircraft;
+		root.AddComponent<AircraftMasterSetting>();
+		SimPlaneAutoPilot ap = apGo.AddComponent<SimPlaneAutoPilot>();
+		ap.simAircraft = aircraft;
+		ap.simAircraftControl = control;
+		AI_PilotDogFight pilot = pilotGo.AddComponent<AI_PilotDogFight>();
+		pilot.aircraft = aircraft;
+		pilot.AP = ap;
+		pilot.tTargetLooker = targetLooker.transform;
+		pilot.tHomeLooker = homeLooker.transform;
+		pilot.gunner = Gunner(r, "Gunner", new Vector3(0f, 0f, 6f), rb);
+		return root;
+	}
+
+	/// <summary>The wingman prefab "AI_Wingman": AI_FixedWing_Aircraft on a character controller, following the
+	/// first object tagged as its leader.</summary>
+	public static GameObject Wingman(string leaderTag)
+	{
+		GameObject root = Host.Prefab("AI_Wingman");
+		root.layer = 13;
+		AI_FixedWing_Aircraft wing = root.AddComponent<AI_FixedWing_Aircraft>();
+		wing.charController = root.AddComponent<CharacterController>();
+		wing.followThis_GO_Tag = leaderTag;
+		wing.terrainLayer = 1 << 8;
+		wing.minTargetDistance = 300f;
+		wing.targetTrackingSpd = 150f;
+		wing.moveDirection = new Vector3(0f, 0f, 150f);
+		return root;
+	}
 }

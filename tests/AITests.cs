@@ -46,4 +46,32 @@ public class AITests
 		Assert.True(ap.setBankAngle < 0f && ap.outRoll > 0f);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void DogFighterChasesAndShootsItsEnemyAndTheWingmanKeepsWithIt()
+	{
+		Offline();
+		GameObject enemy = Scenes.Target("Enemy", "Player", 10, new Vector3(-400f, 1800f, 700f));
+		enemy.rigidbody.velocity = new Vector3(0f, 0f, 150f);
+		GameObject leader = (GameObject)Object.Instantiate(Scenes.DogFighter(), new Vector3(0f, 1500f, 0f), Quaternion.identity);
+		leader.rigidbody.velocity = new Vector3(0f, 0f, 150f);
+		GameObject wingman = (GameObject)Object.Instantiate(Scenes.Wingman("AI"), new Vector3(100f, 1500f, -2000f), Quaternion.identity);
+		AI_PilotDogFight pilot = leader.GetComponentInChildren<AI_PilotDogFight>();
+		SimPlaneAutoPilot ap = leader.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(3.5f);
+		Assert.Same(enemy.transform, pilot.myTarget);
+		Assert.True(ap.headingLCK);
+		Assert.InRange(ap.setHeadingVector.y, 300f, 340f);
+		Assert.Equal(1800f, ap.setASL, 0);
+		Assert.Equal(160f, ap.setAirSpeed, 1);
+		Transform gun = pilot.gunner.tGun;
+		Assert.True(Vector3.Angle(gun.forward, enemy.transform.position - gun.position) < 10f);
+		Host.Run(2f);
+		Assert.NotEmpty(System.Array.FindAll(Object.FindObjectsOfType<SimBullet>(), b => b.mySide == -1));
+		// The wingman, 2 km behind, closes up at full speed and slows to its tracking speed beside the leader.
+		Host.Run(5f);
+		Assert.True(Vector3.Distance(wingman.transform.position, leader.transform.position) < 300f);
+		Assert.Equal(150f, wingman.GetComponent<AI_FixedWing_Aircraft>().targetFwdSpeed);
+		Assert.Empty(Debug.errors);
+	}
 }

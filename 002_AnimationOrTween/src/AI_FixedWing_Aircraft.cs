@@ -176,8 +176,7 @@ public class AI_FixedWing_Aircraft : MonoBehaviour {
 		}
 		
 		if(flightPhase == FlightPhase.TargetTracking && followThis_GO_Tag != null) {
-			// Uses Vector2, so only x and y count and depth z is ignored.
-			float tDist = Vector2.Distance(tTarget.position, transform.position);
+			float tDist = Vector3.Distance(tTarget.position, transform.position);
 			if(tDist > minTargetDistance) {
 				targetFwdSpeed = maxFwdSpeed;
 			} else {
