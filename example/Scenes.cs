@@ -191,6 +191,7 @@ public static class Scenes
 		takeoff.aircraft = aircraft; takeoff.autopilot = ap; takeoff.controls = control;
 		ActionWayPoint enroute = enrouteGo.AddComponent<ActionWayPoint>();
 		enroute.aircraft = aircraft; enroute.autopilot = ap; enroute.control = control;
+		enroute.waypoints = new Transform[0];
 		ActionClimb climb = climbGo.AddComponent<ActionClimb>();
 		climb.aircraft = aircraft; climb.auto = ap; climb.control = control;
 		ActionTrackTarget attack = attackGo.AddComponent<ActionTrackTarget>();
@@ -228,7 +229,24 @@ public static class Scenes
 		def.midALT_actions = new GameObject[] { defense[1] };
 		def.highALT_actions = new GameObject[] { defense[2], defense[3] };
 
-		foreach (GameObject g in new GameObject[] { enrouteGo, climbGo, attackGo, brainGo, defenseGo }) g.SetActive(false);
+		// A heat seeker held under the wing until ActionFireMissile fires it.
+		GameObject missile = Child(r, "Missile", new Vector3(3f, -1f, 0f));
+		GameObject trail = Child(missile.transform, "Trail", Vector3.zero);
+		Rigidbody mrb = missile.AddComponent<Rigidbody>();
+		mrb.useGravity = false;
+		mrb.mass = 85f;
+		missile.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 3f);
+		missile.AddComponent<FixedJoint>().connectedBody = rb;
+		SimHeatSeekMissile seeker = missile.AddComponent<SimHeatSeekMissile>();
+		seeker.trailRender = trail;
+		seeker.tLooker = Child(missile.transform, "Looker", Vector3.zero).transform;
+		seeker.collidersToIgnore = new Collider[0];
+		ActionFireMissile fireMissile = attackGo.AddComponent<ActionFireMissile>();
+		fireMissile.actionTrackTarget = attack;
+		fireMissile.weaponPods = new GameObject[] { missile };
+		fireMissile.firingRangeMin = 300f;
+
+		foreach (GameObject g in new GameObject[] { enrouteGo, climbGo, attackGo, defenseGo }) g.SetActive(false);
 		foreach (GameObject g in brain) g.SetActive(false);
 		foreach (GameObject g in defense) g.SetActive(false);
 		return root;

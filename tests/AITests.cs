@@ -10,6 +10,14 @@ public class AITests
 		PhotonNetwork.HostReset();
 		PhotonNetwork.offlineMode = true;
 		Scenes.AIRange();
+		Random.seed = 14;
+	}
+
+	static GameObject Fighter(Vector3 position, Vector3 velocity)
+	{
+		GameObject ai = (GameObject)Object.Instantiate(Scenes.AIAircraft(), position, Quaternion.identity);
+		ai.rigidbody.velocity = velocity;
+		return ai;
 	}
 
 	static Transform Point(string name, Vector3 position)
@@ -44,6 +52,7 @@ public class AITests
 		Assert.Same(wp1, route.currentWP);
 		Assert.Equal(1200f, ap.setASL, 1);
 		Assert.True(ap.setBankAngle < 0f && ap.outRoll > 0f);
+		foreach (string e in Debug.errors) System.Console.WriteLine(e);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -72,6 +81,38 @@ public class AITests
 		Host.Run(5f);
 		Assert.True(Vector3.Distance(wingman.transform.position, leader.transform.position) < 300f);
 		Assert.Equal(150f, wingman.GetComponent<AI_FixedWing_Aircraft>().targetFwdSpeed);
+		foreach (string e in Debug.errors) System.Console.WriteLine(e);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void AIPlaneAttacksWhatItsRadarFindsThenReturnsToItsRoute()
+	{
+		Offline();
+		GameObject bandit = Scenes.Target("Bandit", "Aircraft", 10, new Vector3(0f, 3050f, 1500f));
+		bandit.rigidbody.velocity = new Vector3(0f, 0f, 150f);
+		GameObject ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 200f));
+		AIPlane plane = ai.GetComponent<AIPlane>();
+		Host.Run(12f);
+		Assert.Equal(AIPlane.AIMode.Attacking, plane.aiMode);
+		Assert.True(plane.tallyTarget);
+		ActionTrackTarget attack = plane.actionAttack;
+		Assert.True(attack.gameObject.activeSelf);
+		Assert.Same(bandit.transform, attack.myTarget);
+		Assert.Same(attack.myTarget.gameObject, ai.GetComponent<AITeamWork>().targetEngaging);
+		Assert.True(ai.transform.Find("Weapons/MuzzleFlash").gameObject.activeSelf);
+		SimHeatSeekMissile missile = Object.FindObjectOfType<SimHeatSeekMissile>();
+		Assert.Same(bandit.transform, missile.myTarget);
+		Assert.Null(missile.transform.parent);
+		Assert.True(missile.rigidbody.velocity.z > 200f);
+
+		// The bandit is gone: the track ends and the plane goes back to its route and its radar watch.
+		Object.Destroy(bandit);
+		Host.Run(2f);
+		Assert.False(attack.gameObject.activeSelf);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		Assert.True(plane.actionEnrouteWaypoint.gameObject.activeSelf);
+		foreach (string e in Debug.errors) System.Console.WriteLine(e);
 		Assert.Empty(Debug.errors);
 	}
 }
