@@ -208,7 +208,7 @@ public static class Scenes
 		for (int i = 1; i < 3; i++)
 		{
 			ActionRoll roll = brain[i].AddComponent<ActionRoll>();
-			roll.autopilot = ap; roll.aircraft = aircraft; roll.maintainALT = true;
+			roll.autopilot = ap; roll.aircraft = aircraft;
 			roll.bankAngle = i == 1 ? 60f : -60f;
 		}
 		ActionController ac = brainGo.AddComponent<ActionController>();

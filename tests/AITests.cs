@@ -115,4 +115,110 @@ public class AITests
 		foreach (string e in Debug.errors) System.Console.WriteLine(e);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void DefenseFliesTheManoeuvreOfItsAltitudeBandAndReportsItsEnd()
+	{
+		// Low band: a dive of 200 m, ended by the altitude the sinking airframe reaches.
+		Offline();
+		GameObject ai = Fighter(new Vector3(0f, 1500f, 0f), new Vector3(0f, -40f, 150f));
+		AIPlane plane = ai.GetComponent<AIPlane>();
+		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(6f);
+		GameObject defense = ai.transform.Find("ActionDefense").gameObject;
+		defense.SetActive(true);
+		Assert.True(defense.transform.Find("LowDive").gameObject.activeSelf);
+		float alt = ai.GetComponent<SimAircraft>().altitude;
+		Assert.Equal(alt - 200f, ap.setASL, 1);
+		Assert.False(ap.enable_AutoThrottle);
+		Host.Run(5.5f);
+		Assert.False(defense.activeSelf);
+		Assert.False(defense.transform.Find("LowDive").gameObject.activeSelf);
+		Assert.True(ap.enable_AutoThrottle);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		Assert.Empty(Debug.errors);
+
+		// Middle band: a barrel roll through the brain's rolls, its stages passed as the airframe pitches up,
+		// rolls past 90 degrees and levels.
+		Offline();
+		ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 250f));
+		ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		ActionController brain = ai.GetComponentInChildren<ActionController>();
+		Host.Run(6f);
+		defense = ai.transform.Find("ActionDefense").gameObject;
+		defense.SetActive(true);
+		GameObject barrel = defense.transform.Find("BarrelRoll").gameObject;
+		Assert.True(barrel.activeSelf);
+		Assert.Equal(0f, ai.GetComponent<SimAircraftControl>().inputThrottle);
+		ai.transform.rotation = Quaternion.Euler(-55f, 0f, 0f);
+		Host.Run(0.3f);
+		Assert.False(ap.enableElevatorControl);
+		Assert.InRange(brain.brainActionIndex, 1, 2);
+		Assert.True(brain.pilotActions[brain.brainActionIndex].activeSelf);
+		Assert.Equal(brain.brainActionIndex == 1 ? 60f : -60f, ap.setBankAngle);
+		ai.transform.rotation = Quaternion.Euler(0f, 0f, 95f);
+		Host.Run(0.3f);
+		ai.transform.rotation = Quaternion.identity;
+		Host.Run(0.3f);
+		Assert.Equal(3, brain.brainActionIndex);
+		Assert.True(ap.enableElevatorControl);
+		Assert.Equal(0f, ap.setBankAngle);
+		Assert.True(barrel.activeSelf);
+		Host.Run(1f);
+		Assert.False(barrel.activeSelf);
+		Assert.False(defense.activeSelf);
+		Assert.True(ap.enable_AutoThrottle);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void BarrelRollAndLoopRefusedAtLowSpeedLeaveTheAutopilotAsItWas()
+	{
+		Offline();
+		GameObject ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 150f));
+		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(6f);
+		GameObject defense = ai.transform.Find("ActionDefense").gameObject;
+		defense.SetActive(true);
+		Assert.False(defense.activeSelf);
+		Assert.False(defense.transform.Find("BarrelRoll").gameObject.activeSelf);
+		Assert.True(ap.enable_AutoThrottle);
+
+		Offline();
+		ai = Fighter(new Vector3(0f, 6000f, 0f), new Vector3(0f, 0f, 150f));
+		ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(6f);
+		defense = ai.transform.Find("ActionDefense").gameObject;
+		ActionDefense def = defense.GetComponent<ActionDefense>();
+		def.highALT_actions = new GameObject[] { def.highALT_actions[0] };
+		float asl = ap.setASL;
+		defense.SetActive(true);
+		Assert.False(defense.activeSelf);
+		Assert.Equal(10f, ap.maxPitchAngle);
+		Assert.Equal(70f, ap.maxBankAngle);
+		Assert.Equal(asl, ap.setASL);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void AIPlaneClimbsAwayFromTheGroundThenGoesBackToItsRoute()
+	{
+		Offline();
+		GameObject ai = Fighter(new Vector3(0f, 300f, 0f), new Vector3(0f, 10f, 200f));
+		AIPlane plane = ai.GetComponent<AIPlane>();
+		plane.minAGL = 500f;
+		Host.Run(6f);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		plane.testDefend = true;
+		Host.Run(3f);
+		Assert.Equal(AIPlane.AIMode.Climb, plane.aiMode);
+		Assert.True(plane.actionClimb.gameObject.activeSelf);
+		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Assert.InRange(ap.setASL - ai.GetComponent<SimAircraft>().altitude, 990f, 1000f);
+		Assert.Equal(1f, ai.GetComponent<SimAircraftControl>().inputThrottle);
+		Host.Run(0.6f);
+		Assert.False(plane.actionClimb.gameObject.activeSelf);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		Assert.Empty(Debug.errors);
+	}
 }

@@ -103,6 +103,11 @@ public class AIPlane : MonoBehaviour {
 		aiMode =  AIMode.Enrouting;
 	}
 	
+	void OnDefendCompleted()
+	{
+		aiMode = AIMode.Enrouting;
+	}
+	
 	
 	void CheckDefense ()
 	{

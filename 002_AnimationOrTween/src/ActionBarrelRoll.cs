@@ -11,11 +11,10 @@ public class ActionBarrelRoll : MonoBehaviour {
 	
 	void OnEnable ()
 	{
-		// SetActive(false) does not stop the rest of OnEnable; the throttle cut and invokes below
-		// still run, then OnDisable reports completion.
 		if (aircraft.fwdAirspeed < minSpeed)		//not able to do barrel roll at too low a speed
 		{
 			gameObject.SetActive(false);		
+			return;
 		}
 		
 		auto.enable_AutoThrottle = false;

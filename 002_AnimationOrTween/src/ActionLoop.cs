@@ -12,11 +12,10 @@ public class ActionLoop : MonoBehaviour {
 	
 	void OnEnable ()
 	{
-		// SetActive(false) here still lets the settings below apply; OnDisable runs first, then
-		// the loop overrides are set.
 		if (aircraft.fwdAirspeed < minSpeed)		//not able to do a loop at too low a speed
 		{
 			gameObject.SetActive(false);		
+			return;
 		}
 		
 		autopilot.maxPitchAngle = 180;
