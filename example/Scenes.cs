@@ -20,6 +20,7 @@ public static class Scenes
 		if (level == "boot") Boot();
 		if (level == "intro") Intro();
 		if (level == "main") Flight();
+		if (level == "main") MissionParts();
 		if (level == "network_settings") NetworkSettings();
 		if (level == "network_private_settings") NetworkPrivateSettings();
 		if (level == "online") Online();
@@ -1531,5 +1532,293 @@ public static class Scenes
 		controls.pausePanel = pausePanel;
 		manager.SetActive(true);
 		return controls;
+	}
+
+	// ---- The missions (issue 15): Mission1..Mission10 as their prefab files hold them, the parts of `main` and of
+	// the player aircraft that they work with, and the dynamic mission and the turn-point course.
+
+	/// <summary>Sets what the mission select and the aircraft select hand to the flight for single play (the
+	/// mission, its terrain and take-off location, the aircraft), then loads `main`.</summary>
+	public static void StartMission(string missionName, string aircraftName)
+	{
+		StartFlight(aircraftName);
+		Global.SelectedMissionPrefabName = missionName;
+		Global.onlineMode = Global.OnlineMode.OFFLINE;
+	}
+
+	/// <summary>What `main` holds for the missions: the NaviText on the flight environment that the missions'
+	/// radio (showTexts, sent upwards) reaches, the end-game button that the mission shows when it is won, the
+	/// mission prefabs, and on the player aircraft the aim spot that waypoints see, the body that triggers see,
+	/// the damage model, and on the helicopter the seats and the hoist.</summary>
+	public static void MissionParts()
+	{
+		GameObject env = GameObject.Find("FlightEnvironment");
+		env.AddComponent<NaviText>().guiStyle = new GUIStyle();
+		GameObject endGame = FlightButton(GameObject.Find("InFlightPanel"), "tapMenu", new Vector3(7f, 2f, 0f), Vector3.one, GameObject.Find("InFlightPanel"));
+		endGame.tag = "uiControlInflightEndGame";
+
+		foreach (string name in new string[] { jetName, heliName })
+		{
+			GameObject player = (GameObject)Resources.Load(playerPath + name);
+			GameObject aim = FlightPart(player, "AimSpot", Vector3.zero);
+			aim.tag = "aimSpotUSA";
+			aim.AddComponent<BoxCollider>().isTrigger = true;
+			GameObject body = FlightPart(player, "TriggerBody", Vector3.zero);
+			body.tag = "Aircraft";
+			BoxCollider reach = body.AddComponent<BoxCollider>();
+			reach.size = new Vector3(16f, 4f, 12f);
+			reach.isTrigger = true;
+			SimDamagablePart damage = player.AddComponent<SimDamagablePart>();
+			damage.unitType = GlobalPilotProfile.UnitType.AIR;
+		}
+		GameObject heli = (GameObject)Resources.Load(playerPath + heliName);
+		SimTransportable transport = heli.AddComponent<SimTransportable>();
+		transport.aircraft_rig = heli.rigidbody;
+		transport.seats = new Transform[] { FlightPart(heli, "Seat1", new Vector3(-0.5f, 0f, 0f)).transform, FlightPart(heli, "Seat2", new Vector3(0.5f, 0f, 0f)).transform };
+		transport.deploySpots = new Transform[] { FlightPart(heli, "Deploy1", new Vector3(-4f, -1f, 0f)).transform, FlightPart(heli, "Deploy2", new Vector3(4f, -1f, 0f)).transform };
+		GameObject hoist = FlightPart(heli, "Hoist", new Vector3(0f, -2.5f, 0f));
+		hoist.tag = "Hoist";
+		hoist.AddComponent<BoxCollider>().isTrigger = true;
+
+		Mission1(); Sling("Mission2", 2, true); Sling("Mission3", 1, false);
+		for (int n = 4; n <= 10; n++) Attack(n);
+		DynMission();
+		CompetitionCourse();
+	}
+
+	/// <summary>A mission's root: the spawn spots of its take-off location, MissionManager over its waypoints.</summary>
+	static MissionManager MissionRoot(string name, out GameObject mission)
+	{
+		mission = MissionPrefab(name, "Danang");
+		return mission.AddComponent<MissionManager>();
+	}
+
+	/// <summary>A waypoint: a 200 m trigger box that MissionManager shows while it is the current one.</summary>
+	static WayPoint MissionWayPoint(GameObject mission, int index, WayPoint.WaypointMode mode, Vector3 position, GameObject[] targets)
+	{
+		GameObject go = FlightPart(mission, "WP" + index, position);
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = new Vector3(200f, 200f, 200f);
+		box.isTrigger = true;
+		WayPoint wp = go.AddComponent<WayPoint>();
+		wp.waypointMode = mode;
+		wp.DestroyTargets = targets ?? new GameObject[0];
+		return wp;
+	}
+
+	/// <summary>A ground or air unit that the missions count: a box with its damage model, side 2 unless given,
+	/// that reports its end to the mission and goes.</summary>
+	static GameObject MissionUnit(GameObject parent, string name, Vector3 position, float side)
+	{
+		GameObject go = FlightPart(parent, name, position);
+		go.layer = 10;
+		go.AddComponent<BoxCollider>().size = new Vector3(6f, 3f, 6f);
+		SimDamagablePart damage = go.AddComponent<SimDamagablePart>();
+		damage.mySide = side;
+		damage.sendDestroyMessageUpward = true;
+		damage.autoDestroy = true;
+		return go;
+	}
+
+	static GameObject[] MissionUnits(GameObject parent, string name, Vector3 position, int count)
+	{
+		GameObject[] units = new GameObject[count];
+		for (int i = 0; i < count; i++) units[i] = MissionUnit(parent, name + (i + 1), position + new Vector3(i * 20f, 0f, 0f), 2f);
+		return units;
+	}
+
+	/// <summary>Mission1, troop transport: the escort groups, two grunts to carry (layer 21) at the pickup, the
+	/// landing zone (ReLoad), and the waypoints pickup (full), landing zone (emptied) and home.</summary>
+	static void Mission1()
+	{
+		GameObject mission;
+		MissionManager manager = MissionRoot("Mission1", out mission);
+		Mission1 script = mission.AddComponent<Mission1>();
+		script.Fighters = FlightPart(mission, "Fighters", new Vector3(0f, 500f, 0f));
+		FlightPart(script.Fighters, "AI_F-4_escort", Vector3.zero);
+		script.Helis = FlightPart(mission, "Helis", new Vector3(100f, 0f, -1300f));
+		FlightPart(script.Helis, "AI_UH-1B_gunship", Vector3.zero);
+		script.Troops = FlightPart(mission, "Troops", new Vector3(500f, 0f, 0f));
+		for (int i = 0; i < 2; i++)
+		{
+			// A grunt: the personnel (layer 21, DownedPilot as the transport takes them) that waits for its ride.
+			GameObject grunt = FlightPart(script.Troops, "Grunt" + (i + 1), new Vector3(i * 3f, 1f, 0f));
+			grunt.tag = "DownedPilot";
+			grunt.layer = 21;
+			grunt.AddComponent<BoxCollider>().size = new Vector3(1f, 2f, 1f);
+			grunt.AddComponent<Rigidbody>().isKinematic = true;
+			grunt.AddComponent<TimedDestroy>().timeOut = 3600f;
+			AI_Downed_Pilot pilot = grunt.AddComponent<AI_Downed_Pilot>();
+			pilot.go_A_WaitForRescue = FlightPart(grunt, "Wait", Vector3.zero);
+			pilot.go_B_WaveForRescue = FlightPart(grunt, "Wave", Vector3.zero);
+			pilot.go_C_RunForRescue = FlightPart(grunt, "Run", Vector3.zero);
+			pilot.go_D_OnBoard = FlightPart(grunt, "OnBoard", Vector3.zero);
+			pilot.go_E_Release = FlightPart(grunt, "Release", Vector3.zero);
+		}
+		GameObject lz = FlightPart(mission, "LandingZone", new Vector3(0f, 0f, 2000f));
+		lz.tag = "ReLoad";
+		BoxCollider zone = lz.AddComponent<BoxCollider>();
+		zone.size = new Vector3(60f, 20f, 60f);
+		zone.isTrigger = true;
+		manager.wayPoints = new WayPoint[] {
+			MissionWayPoint(mission, 0, WayPoint.WaypointMode.TransportableFulled, new Vector3(500f, 0f, 0f), null),
+			MissionWayPoint(mission, 1, WayPoint.WaypointMode.TransportableEmptied, lz.transform.localPosition, null),
+			MissionWayPoint(mission, 2, WayPoint.WaypointMode.Reach, new Vector3(0f, 0f, -800f), null) };
+	}
+
+	/// <summary>Mission2 and Mission3, sling loads: for each load the pickup (reach), the hook-up (done by the
+	/// hoist), the drop zone (reach) and the release (done by the hoist), then home. The cargo carries the
+	/// HoistAttacher; the drop zone is the object named DropOffZone.</summary>
+	static void Sling(string name, int loads, bool two)
+	{
+		GameObject mission;
+		MissionManager manager = MissionRoot(name, out mission);
+		if (two) mission.AddComponent<Mission2>(); else mission.AddComponent<Mission3>();
+		GameObject drop = FlightPart(mission, "DropOffZone", new Vector3(0f, 0f, 2000f));
+		BoxCollider zone = drop.AddComponent<BoxCollider>();
+		zone.size = new Vector3(60f, 20f, 60f);
+		zone.isTrigger = true;
+		System.Collections.Generic.List<WayPoint> wps = new System.Collections.Generic.List<WayPoint>();
+		string[] cargoNames = { "Howitzer", "Truck" };
+		for (int i = 0; i < loads; i++)
+		{
+			Vector3 at = new Vector3(800f + i * 300f, 1f, 0f);
+			GameObject cargo = FlightPart(mission, cargoNames[i], at);
+			cargo.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
+			cargo.AddComponent<Rigidbody>().mass = 500f;
+			HoistAttacher attacher = cargo.AddComponent<HoistAttacher>();
+			attacher.goCargo = cargo;
+			attacher.lineRenderer = cargo.AddComponent<LineRenderer>();
+			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.Reach, at, null));
+			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.DoNothing, at, null));
+			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.Reach, drop.transform.localPosition, null));
+			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.DoNothing, drop.transform.localPosition, null));
+		}
+		wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.Reach, new Vector3(0f, 0f, -800f), null));
+		manager.wayPoints = wps.ToArray();
+	}
+
+	/// <summary>Missions 4 to 10, strikes and escorts: reach the area, destroy its units, (reach the second area,
+	/// destroy its units,) and home. Mission4 holds back a second gunship; Mission7 and Mission8 a spotter plane
+	/// with its three routes; Mission9 the MiG waves and their triggers; Mission10 the two B-52s (side 1), whose
+	/// loss ends the mission.</summary>
+	static void Attack(int n)
+	{
+		GameObject mission;
+		MissionManager manager = MissionRoot("Mission" + n, out mission);
+		bool twoAreas = n != 5 && n != 6;
+		GameObject units = FlightPart(mission, "Targets", Vector3.zero);
+		GameObject[] first = MissionUnits(units, "Target_A", new Vector3(0f, 2f, 2000f), 2);
+		GameObject[] second = twoAreas ? MissionUnits(units, "Target_B", new Vector3(2000f, 2f, 2000f), 2) : null;
+		System.Collections.Generic.List<WayPoint> wps = new System.Collections.Generic.List<WayPoint>();
+		wps.Add(MissionWayPoint(mission, 0, WayPoint.WaypointMode.Reach, new Vector3(0f, 0f, 1500f), null));
+		wps.Add(MissionWayPoint(mission, 1, WayPoint.WaypointMode.Destroy, new Vector3(0f, 0f, 2000f), first));
+		if (twoAreas)
+		{
+			wps.Add(MissionWayPoint(mission, 2, WayPoint.WaypointMode.Reach, new Vector3(2000f, 0f, 1500f), null));
+			wps.Add(MissionWayPoint(mission, 3, WayPoint.WaypointMode.Destroy, new Vector3(2000f, 0f, 2000f), second));
+		}
+		wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.Reach, new Vector3(0f, 0f, -800f), null));
+		manager.wayPoints = wps.ToArray();
+
+		switch (n)
+		{
+			case 4: mission.AddComponent<Mission4>().secondGunship = FlightPart(mission, "AI_UH-1B_second", new Vector3(100f, 0f, -1300f)); break;
+			case 5: mission.AddComponent<Mission5>(); break;
+			case 6: mission.AddComponent<Mission6>(); break;
+			case 7: case 8:
+				GameObject birdDog = FlightPart(mission, "AI_O-1_BirdDog", new Vector3(0f, 300f, 0f));
+				birdDog.layer = 13;
+				AI_FixedWing_Aircraft fac = birdDog.AddComponent<AI_FixedWing_Aircraft>();
+				fac.charController = birdDog.AddComponent<CharacterController>();
+				fac.terrainLayer = 1 << 8;
+				fac.followThis_GO_Tag = null;
+				fac.moveDirection = new Vector3(0f, 0f, 50f);
+				Transform[] groups = new Transform[3];
+				for (int i = 0; i < 3; i++) groups[i] = FlightPart(mission, "AI_WP_Group_" + (i + 1), new Vector3(i * 1000f, 300f, 2000f)).transform;
+				if (n == 7)
+				{
+					Mission7 m7 = mission.AddComponent<Mission7>();
+					m7.AI_BirdDog = fac; m7.AI_WP_Group_1 = groups[0]; m7.AI_WP_Group_2 = groups[1]; m7.AI_WP_Group_3 = groups[2];
+				}
+				else
+				{
+					Mission8 m8 = mission.AddComponent<Mission8>();
+					m8.AI_BirdDog = fac; m8.AI_WP_Group_1 = groups[0]; m8.AI_WP_Group_2 = groups[1]; m8.AI_WP_Group_3 = groups[2];
+				}
+				break;
+			case 9:
+				mission.AddComponent<Mission9>();
+				// The first wave's end brings the second wave; the second's end opens the way home, where the
+				// success is counted.
+				GameObject wave2 = FlightPart(mission, "Bogies", new Vector3(2000f, 500f, 3000f));
+				GameObject rtb = FlightPart(mission, "RTB", new Vector3(0f, 0f, -800f));
+				BoxCollider home = rtb.AddComponent<BoxCollider>();
+				home.size = new Vector3(200f, 200f, 200f);
+				TriggerController win = rtb.AddComponent<TriggerController>();
+				win.triggerCondition = TriggerController.TriggerConditions.Proximity;
+				win.missionResult = TriggerController.MissionResult.Success;
+				win.nextMissionIndex = 10;
+				win.displayTexts = new string[] { "FALCON ONE, welcome home." };
+				TriggerController waves = FlightPart(mission, "MiGsDown", Vector3.zero).AddComponent<TriggerController>();
+				waves.triggerCondition = TriggerController.TriggerConditions.ObjectCount;
+				waves.objectGroup = first;
+				waves.enableTarget = wave2;
+				waves.displayTexts = new string[] { "Second wave inbound!" };
+				TriggerController clear = wave2.AddComponent<TriggerController>();
+				clear.triggerCondition = TriggerController.TriggerConditions.ObjectCount;
+				clear.objectGroup = second;
+				clear.enableTarget = rtb;
+				clear.displayTexts = new string[0];
+				break;
+			case 10:
+				mission.AddComponent<Mission10>();
+				GameObject rose = FlightPart(mission, "ROSE", new Vector3(0f, 3000f, 0f));
+				foreach (string b52 in new string[] { "AI_B-52_lead", "AI_B-52_wing" })
+					MissionUnit(rose, b52, new Vector3(b52.EndsWith("lead") ? 0f : 60f, 0f, 0f), 1f).GetComponent<SimDamagablePart>().endMissionWhenDestroyed = true;
+				break;
+		}
+	}
+
+	/// <summary>The dynamic mission "Dyn_Mission": Dyn_MissionController over the primary targets of both sides
+	/// (ObjectInfo), two of side 1 and two of side 2.</summary>
+	static void DynMission()
+	{
+		GameObject mission = MissionPrefab("Dyn_Mission", "Danang");
+		Dyn_MissionController dyn = mission.AddComponent<Dyn_MissionController>();
+		dyn.gameDist = GlobalDist.GameDistribution.USAF;
+		dyn.missionObjective = new string[] { "Destroy the enemy's primary targets.", "Protect your own." };
+		for (int side = 1; side <= 2; side++)
+			foreach (GameObject unit in MissionUnits(mission, "Primary_" + side + "_", new Vector3(0f, 2f, 1000f * side), 2))
+			{
+				unit.GetComponent<SimDamagablePart>().mySide = side;
+				unit.AddComponent<ObjectInfo>().myObjectiveType = side == 1 ? ObjectInfo.ObjectiveType.PrimarySide1 : ObjectInfo.ObjectiveType.PrimarySide2;
+			}
+	}
+
+	/// <summary>The turn-point course "Competition": the start point, TurnPointManager over three turn points
+	/// (100 m trigger boxes) in order, and the competition manager (tag CompetitionManager) that takes the
+	/// reports.</summary>
+	static void CompetitionCourse()
+	{
+		GameObject course = MissionPrefab("Competition", "Danang");
+		GameObject start = FlightPart(course, "StartPoint", new Vector3(0f, 300f, -500f));
+		start.tag = "wpStartPoint";
+		TurnPointManager manager = course.AddComponent<TurnPointManager>();
+		manager.startPoint = start.transform;
+		manager.TurnPoints = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			manager.TurnPoints[i] = FlightPart(course, "TP" + (i + 1), new Vector3(1000f * i, 0f, 1000f));
+			BoxCollider box = manager.TurnPoints[i].AddComponent<BoxCollider>();
+			box.size = new Vector3(100f, 100f, 100f);
+			box.isTrigger = true;
+			manager.TurnPoints[i].AddComponent<TurnPoint>();
+		}
+		GameObject competition = FlightPart(course, "CompetitionManager", Vector3.zero);
+		competition.tag = "CompetitionManager";
+		competition.AddComponent<PhotonView>();
+		CompetitionManagerNET net = competition.AddComponent<CompetitionManagerNET>();
+		net.tapRaceStart = FlightPart(competition, "tapRaceStart", Vector3.zero);
 	}
 }

@@ -77,6 +77,7 @@ public class Mission1 : MonoBehaviour
         texts = new string[1];
         texts[0] = "Mission #1 completed.";
         SendMessageUpwards("showTexts", texts);
+        SendMessageUpwards("UnlockMission", 2);
     }
     
     void MissionFailed()

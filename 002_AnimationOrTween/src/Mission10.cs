@@ -105,12 +105,12 @@ public class Mission10 : MonoBehaviour
 	/// <summary>
 	/// Each hook or cargo event moves the waypoint chain forward through WaypointCompleted.
 	/// </summary>
-	void HookAttached()
+	void HoistAttached()
 	{
 		BroadcastMessage("WaypointCompleted");
 	}
 	
-	void DroppedCargo()
+	void HoistReleased()
 	{
 		BroadcastMessage("WaypointCompleted");
 	}

@@ -102,12 +102,12 @@ public class Mission4 : MonoBehaviour
 	/// <summary>
 	/// Hook and cargo events each move the waypoint chain forward.
 	/// </summary>
-	void HookAttached()
+	void HoistAttached()
 	{
 		BroadcastMessage("WaypointCompleted");
 	}
 	
-	void DroppedCargo()
+	void HoistReleased()
 	{
 		BroadcastMessage("WaypointCompleted");
 	}

@@ -73,12 +73,12 @@ public class Mission5 : MonoBehaviour
 	/// <summary>
 	/// Attaching the hook and dropping cargo both count as finishing the current waypoint.
 	/// </summary>
-	void HookAttached()
+	void HoistAttached()
 	{
 		BroadcastMessage("WaypointCompleted");
 	}
 	
-	void DroppedCargo()
+	void HoistReleased()
 	{
 		BroadcastMessage("WaypointCompleted");
 	}

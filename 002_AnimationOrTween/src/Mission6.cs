@@ -76,12 +76,12 @@ public class Mission6 : MonoBehaviour
 	/// Hook and cargo events each advance the waypoint chain by one step, so a single pickup and
 	/// drop moves it forward twice.
 	/// </summary>
-	void HookAttached()
+	void HoistAttached()
 	{
 		BroadcastMessage("WaypointCompleted");
 	}
 	
-	void DroppedCargo()
+	void HoistReleased()
 	{
 		BroadcastMessage("WaypointCompleted");
 	}

@@ -145,12 +145,12 @@ public class Mission7 : MonoBehaviour
 		SendMessageUpwards("showTexts", texts);
 	}
 	
-	void HookAttached()
+	void HoistAttached()
 	{
 		BroadcastMessage("WaypointCompleted");
 	}
 	
-	void DroppedCargo()
+	void HoistReleased()
 	{
 		BroadcastMessage("WaypointCompleted");
 	}

@@ -122,12 +122,12 @@ public class Mission9 : MonoBehaviour
 	/// <summary>
 	/// Hook and cargo events both advance the current waypoint.
 	/// </summary>
-	void HookAttached()
+	void HoistAttached()
 	{
 		BroadcastMessage("WaypointCompleted");
 	}
 	
-	void DroppedCargo()
+	void HoistReleased()
 	{
 		BroadcastMessage("WaypointCompleted");
 	}

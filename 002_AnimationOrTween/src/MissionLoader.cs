@@ -85,7 +85,8 @@ public class MissionLoader : MonoBehaviour
 	
 	System.Collections.IEnumerator UnlockMission (int missionIndex)
 	{
-		string missionKeyName = Utils.keyMissionLock + missionIndex;
+		// The mission select reads mission N's lock under N+1 (its index 0 is the debug profile).
+		string missionKeyName = Utils.keyMissionLock + (missionIndex + 1);
 
 		yield return new WaitForSeconds(1f);
 		// The notice is shown only on the first unlock, when the key is absent or still 1; the key
@@ -94,6 +95,6 @@ public class MissionLoader : MonoBehaviour
 		{
 			BroadcastMessage("showText", "Unlocked Mission #" + missionIndex);
 		}
-		PlayerPrefs.SetInt(Utils.keyMissionLock + missionIndex, 0);
+		PlayerPrefs.SetInt(missionKeyName, 0);
 	}
 }

@@ -108,6 +108,7 @@ public class SimTransportable : MonoBehaviour
 				// The collecting client becomes owner of the passenger.
 				other.BroadcastMessage("SetOwnerPlayer", PhotonNetwork.player, SendMessageOptions.DontRequireReceiver);
 				flightEnvironment.BroadcastMessage("showText","Passenger is onboard.");
+				if(availableSeat == 0) flightEnvironment.BroadcastMessage("TransportableFulled", SendMessageOptions.DontRequireReceiver);
 			}
 		}
 		
@@ -140,6 +141,7 @@ public class SimTransportable : MonoBehaviour
 		passengers.Clear();
 		if(!isRemote){
 			flightEnvironment.BroadcastMessage("showText","Passengers released.");
+			flightEnvironment.BroadcastMessage("TransportableEmptied", SendMessageOptions.DontRequireReceiver);
 			BroadcastMessage("UpdateMass");
 		}
 		// Seats free up only after every passenger has left.

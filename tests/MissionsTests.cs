@@ -1,0 +1,88 @@
+using UnityEngine;
+using Xunit;
+
+// J30: the missions in the flight scene `main` (MissionManager, Mission1..Mission10, waypoints, triggers, the
+// dynamic mission, the turn-point course) and the unlock of the next mission in the mission select.
+public class MissionsTests
+{
+	// A mission's flight up to the start panel's tap (which sends MissionStart), through the UI camera.
+	static GameObject Fly(string mission, string aircraft)
+	{
+		Scenes.StartMission(mission, aircraft);
+		Host.Run(5f);
+		Tap("tapStart");
+		return GameObject.FindGameObjectWithTag("Player");
+	}
+
+	// A finger on a flight UI button, seen by the UI camera's TouchInput.
+	static void Tap(string button)
+	{
+		Vector3 at = GameObject.FindGameObjectWithTag("UICamera").camera.WorldToScreenPoint(GameObject.Find(button).transform.position);
+		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
+		{
+			Host.Touches(new Touch { fingerId = 0, position = at, phase = phase });
+			Host.Frame();
+		}
+		Host.Touches();
+	}
+
+	// The player's aircraft brought to a place of the mission, at rest on the ground, and a moment there.
+	static void Move(GameObject player, float x, float z, float seconds)
+	{
+		player.transform.position = new Vector3(x, player.transform.position.y, z);
+		player.rigidbody.velocity = Vector3.zero;
+		Host.Run(seconds);
+	}
+
+	// What the missions last sent to the radio (NaviText on the flight environment) with showTexts.
+	static string[] Radio()
+	{
+		NaviText navi = GameObject.FindGameObjectWithTag("FlightEnvironment").GetComponent<NaviText>();
+		return (string[])typeof(NaviText).GetField("multi_texts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(navi);
+	}
+
+	static MissionManager Manager() { return Object.FindObjectOfType<MissionManager>(); }
+
+	// A hit as a round or a crash delivers it: full damage from the given side.
+	static void Hit(GameObject unit, float side) { unit.BroadcastMessage("Damage", new Vector2(1000f, side)); }
+
+	static CameraMover UICamera() { return GameObject.FindGameObjectWithTag("UICamera").GetComponent<CameraMover>(); }
+
+	[Fact]
+	public void MissionOneWonUnlocksMissionTwoInTheMissionSelect()
+	{
+		GameObject heli = Fly("Mission1", Scenes.heliName);
+		Host.Run(6f);
+		Assert.Equal("This HQ, welcome to your first mission.", Radio()[0]);
+		Assert.True(GameObject.Find("Troops").activeSelf);
+
+		Move(heli, 497f, 0f, 1f);
+		Assert.Equal(1, Manager().currentWP);
+		Assert.Equal("Loading troop.", Radio()[1]);
+		Move(heli, 0f, 2000f, 6f);
+		Assert.Equal(2, Manager().currentWP);
+		Assert.Equal("Troop deployed. Clear for Return To Base.", Radio()[1]);
+		Assert.False(GameObject.Find("uiControlInflightEndGame") != null);
+		Move(heli, 0f, -800f, 1.5f);
+		Assert.Equal("Mission #1 completed.", Radio()[0]);
+		Assert.Equal(0, PlayerPrefs.GetInt(Utils.keyMissionLock + "3"));
+
+		// The end-game button that the won mission shows opens the menu; its end game leads to the result.
+		Tap("tapMenu");
+		Host.Run(0.3f);
+		GameObject.Find("InFlightPanel").SendMessage("btnEndGame");
+		Host.Frames(2);
+		Assert.Equal("session_result", Application.loadedLevelName);
+		Assert.Equal("2", Object.FindObjectOfType<MissionResultController>().txtRescues.text);
+		Assert.Empty(Debug.errors);
+
+		Application.LoadLevel("missions");
+		Host.Frames(2);
+		MissionSelectionManager select = Object.FindObjectOfType<MissionSelectionManager>();
+		select.SendMessage("TouchTap", "btnNext");
+		Host.Frame();
+		Assert.Equal("mission2", select.txtTitle.text);
+		Assert.True(select.btnContinue.activeSelf);
+		Assert.False(select.btnFreeUnlock.activeSelf);
+	}
+}
