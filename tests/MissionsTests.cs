@@ -85,4 +85,43 @@ public class MissionsTests
 		Assert.True(select.btnContinue.activeSelf);
 		Assert.False(select.btnFreeUnlock.activeSelf);
 	}
+
+	// Missions 2 and 3: each sling load is the pickup, the hook-up (HoistAttached from the cargo), the drop zone
+	// and the release there (HoistReleased); the last drop and home win the mission and open the next.
+	[Fact]
+	public void SlingMissionsCountHookUpAndReleaseOfEachLoadAndOpenTheNext()
+	{
+		foreach (int loads in new[] { 2, 1 })
+		{
+			string name = loads == 2 ? "Mission2" : "Mission3";
+			GameObject heli = Fly(name, Scenes.heliName);
+			Host.Run(4f);
+			Assert.Equal("Welcome to Mission #" + (4 - loads) + ".", Radio()[0]);
+			for (int i = 0; i < loads; i++)
+			{
+				GameObject cargo = GameObject.Find(i == 0 ? "Howitzer" : "Truck");
+				Vector3 at = cargo.transform.position;
+				Move(heli, at.x + 30f, at.z, 0.5f);
+				Assert.Equal(4 * i + 1, Manager().currentWP);
+				heli.transform.position = at + new Vector3(0f, 2.8f, 0f);
+				Host.Run(0.5f);
+				Assert.Equal(HoistAttacher.HoistStatus.Attached, cargo.GetComponent<HoistAttacher>().hoistStatus);
+				Assert.Equal(4 * i + 2, Manager().currentWP);
+				Assert.Equal("Sling attached and secured.", Radio()[0]);
+				// Flown with the load under it to the drop zone.
+				Vector3 drop = new Vector3(-cargo.transform.position.x, 0f, 2000f - cargo.transform.position.z);
+				heli.transform.position += drop;
+				cargo.transform.position += drop;
+				Host.Run(0.5f);
+				Assert.Equal(4 * i + 3, Manager().currentWP);
+				Host.Run(3.5f);
+				Assert.Equal(4 * i + 4, Manager().currentWP);
+				Assert.Equal("Equipment dropped!", Radio()[0]);
+			}
+			Move(heli, 0f, -800f, 1.5f);
+			Assert.Equal("Mission #" + (4 - loads) + " completed succesfully.", Radio()[0]);
+			Assert.Equal(0, PlayerPrefs.GetInt(Utils.keyMissionLock + (6 - loads)));
+			Assert.Empty(Debug.errors);
+		}
+	}
 }
