@@ -26,11 +26,13 @@ public class MissionsTests
 		Host.Touches();
 	}
 
-	// The player's aircraft brought to a place of the mission, at rest on the ground, and a moment there.
+	// The player's aircraft brought to a place of the mission: a helicopter sets down there at rest, a jet (in the
+	// air since its start) passes over it at 50 m.
 	static void Move(GameObject player, float x, float z, float seconds)
 	{
-		player.transform.position = new Vector3(x, player.transform.position.y, z);
-		player.rigidbody.velocity = Vector3.zero;
+		bool flying = player.transform.position.y > 50f;
+		player.transform.position = new Vector3(x, flying ? 50f : player.transform.position.y, z);
+		if (!flying) player.rigidbody.velocity = Vector3.zero;
 		Host.Run(seconds);
 	}
 
@@ -122,6 +124,42 @@ public class MissionsTests
 			Assert.Equal("Mission #" + (4 - loads) + " completed succesfully.", Radio()[0]);
 			Assert.Equal(0, PlayerPrefs.GetInt(Utils.keyMissionLock + (6 - loads)));
 			Assert.Empty(Debug.errors);
+		}
+	}
+
+	// Missions 4 to 10: reach each area, destroy its units (counted by the Destroy waypoint once all are gone),
+	// then home; each mission's own parts follow its waypoints, and a win opens the next mission.
+	[Fact]
+	public void StrikeMissionsCountTheirAreasAndTargetsAndOpenTheNext()
+	{
+		for (int n = 4; n <= 10; n++)
+		{
+			GameObject player = Fly("Mission" + n, n <= 6 ? Scenes.heliName : Scenes.jetName);
+			// Past the units' 60 s of grace against damage.
+			Host.Run(57f);
+			Assert.Equal("Welcome to Mission #" + n + ".", Radio()[0]);
+			string[] areas = n == 5 || n == 6 ? new[] { "A" } : new[] { "A", "B" };
+			for (int a = 0; a < areas.Length; a++)
+			{
+				Move(player, 2000f * a, 1500f, 0.5f);
+				Assert.Equal(2 * a + 1, Manager().currentWP);
+				Hit(GameObject.Find("Target_" + areas[a] + "1"), 1f);
+				Host.Run(1.5f);
+				Assert.Equal(2 * a + 1, Manager().currentWP);
+				Hit(GameObject.Find("Target_" + areas[a] + "2"), 1f);
+				Host.Run(2.5f);
+				Assert.Equal(2 * a + 2, Manager().currentWP);
+				if (n == 4 && a == 0) Assert.True(GameObject.Find("AI_UH-1B_second") != null);
+				if (n == 4 && a == 0) Assert.Equal("We send another Huey Gunship to help you guys out, Over!", Radio()[9]);
+				if (n == 7 || n == 8) Assert.Equal("AI_WP_Group_" + (a + 2), GameObject.Find("AI_O-1_BirdDog").GetComponent<AI_FixedWing_Aircraft>().tTarget.name);
+				if (n == 9) Assert.True(GameObject.Find(a == 0 ? "Bogies" : "RTB") != null);
+			}
+			Move(player, 0f, -800f, 1.5f);
+			// Mission9's way home is also its success trigger, whose welcome follows the completion.
+			Assert.Equal(n == 9 ? "FALCON ONE, welcome home." : "Mission #" + n + " completed succesfully.", Radio()[0]);
+			Assert.Equal(n < 10 ? 0 : 1, PlayerPrefs.GetInt(Utils.keyMissionLock + (n + 2), 1));
+			Assert.Equal(n == 9 ? 1 : 0, GlobalGameSession.my_victories);
+			Assert.True(Debug.errors.Count == 0, "mission " + n + ": " + string.Join("\n", Debug.errors));
 		}
 	}
 }
