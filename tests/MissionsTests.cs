@@ -162,4 +162,44 @@ public class MissionsTests
 			Assert.True(Debug.errors.Count == 0, "mission " + n + ": " + string.Join("\n", Debug.errors));
 		}
 	}
+
+	// The player shot down: the mission fails on the radio, the UI camera goes to the player-down place, and the
+	// session's result counts the death.
+	[Fact]
+	public void PlayerDownFailsTheMissionAndTheResultCountsTheDeath()
+	{
+		GameObject heli = Fly("Mission5", Scenes.heliName);
+		Host.Run(60f);
+		Hit(heli, 2f);
+		Host.Run(1f);
+		Assert.Equal(new[] { "Player helicopter destroyed.", "Mission failed!" }, Radio());
+		Assert.Equal(4, UICamera().currentIndex);
+		Assert.Equal(UICamera().positions[4].position.x, UICamera().transform.position.x, 1);
+		Assert.Equal(0, Manager().currentWP);
+
+		Tap("tapPause");
+		Host.Run(0.3f);
+		GameObject.Find("InFlightPanel").SendMessage("btnEndGame");
+		Host.Frames(2);
+		MissionResultController result = Object.FindObjectOfType<MissionResultController>();
+		Assert.Equal("1", result.txtDeaths.text);
+		Assert.Equal("0", result.txtVictories.text);
+		Assert.False(PlayerPrefs.HasKey(Utils.keyMissionLock + "7"));
+	}
+
+	// Mission10's bombers: losing one is told at once, and ten seconds later MissionManager ends the mission as
+	// failed (UI camera to the player-down place, the player's engine off and its autopilot on).
+	[Fact]
+	public void LosingABomberEndsMissionTenAsFailed()
+	{
+		GameObject jet = Fly("Mission10", Scenes.jetName);
+		Host.Run(57f);
+		Hit(GameObject.Find("AI_B-52_lead"), 2f);
+		Host.Run(1f);
+		Assert.Equal("B-52 shot downed!.........\nMission failed!", GUI.lastLabel);
+		Assert.Equal(1, UICamera().currentIndex);
+		Host.Run(10f);
+		Assert.Equal(4, UICamera().currentIndex);
+		Assert.False(jet.GetComponentInChildren<SimTurbineEngine>().engineON);
+	}
 }

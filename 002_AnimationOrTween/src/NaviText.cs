@@ -58,6 +58,7 @@ public class NaviText : MonoBehaviour
     public void showTexts(string[] texts)
     {
         multi_texts = texts;
+        multi_text_counter = 0;
 
         int charater_count = 0;
         foreach (string txt in texts)
