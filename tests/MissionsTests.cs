@@ -202,4 +202,27 @@ public class MissionsTests
 		Assert.Equal(4, UICamera().currentIndex);
 		Assert.False(jet.GetComponentInChildren<SimTurbineEngine>().engineON);
 	}
+
+	// The dynamic mission judges the end from the player's side (set by the aircraft select): a player of side 2
+	// wins when side 1 has lost its primary targets, and loses when its own are gone.
+	[Fact]
+	public void DynamicMissionJudgesTheEndForThePlayersSide()
+	{
+		foreach (int lost in new[] { 1, 2 })
+		{
+			GlobalDist.gameDist = GlobalDist.GameDistribution.USAF;
+			Global.playerSide = 2;
+			Fly("Dyn_Mission", Scenes.heliName);
+			Host.Run(3f);
+			Assert.Equal("Destroy the enemy's primary targets.", Radio()[0]);
+			Host.Run(54f);
+			Hit(GameObject.Find("Primary_" + lost + "_1"), 3 - lost);
+			Hit(GameObject.Find("Primary_" + lost + "_2"), 3 - lost);
+			Host.Run(5f);
+			Assert.Equal(lost == 1 ? "Main Objective Accomplished!" : "Main Objective Failed!", Radio()[0]);
+			Assert.Equal(lost == 1 ? 1 : 0, GlobalGameSession.my_victories);
+			Assert.Null(Object.FindObjectOfType<Dyn_MissionController>());
+			Global.playerSide = 0;
+		}
+	}
 }

@@ -43,6 +43,7 @@ public class Dyn_MissionController : MonoBehaviour
 		}
 		
 		FlightEnv = GameObject.FindGameObjectWithTag("FlightEnvironment");
+		mySide = Global.playerSide;
 
 		// The first scan runs at once and then every 2 seconds, so the target lists are filled
 		// before any win or loss check.
