@@ -1548,8 +1548,8 @@ public static class Scenes
 
 	/// <summary>What `main` holds for the missions: the NaviText on the flight environment that the missions'
 	/// radio (showTexts, sent upwards) reaches, the end-game button that the mission shows when it is won, the
-	/// mission prefabs, and on the player aircraft the aim spot that waypoints see, the body that triggers see,
-	/// the damage model, and on the helicopter the seats and the hoist.</summary>
+	/// mission prefabs, and on the player aircraft the aim spot that waypoints see, the bodies that triggers and turn
+	/// points see, the damage model, and on the helicopter the seats and the hoist.</summary>
 	public static void MissionParts()
 	{
 		GameObject env = GameObject.Find("FlightEnvironment");
@@ -1568,6 +1568,7 @@ public static class Scenes
 			BoxCollider reach = body.AddComponent<BoxCollider>();
 			reach.size = new Vector3(16f, 4f, 12f);
 			reach.isTrigger = true;
+			player.AddComponent<BoxCollider>().isTrigger = true;
 			SimDamagablePart damage = player.AddComponent<SimDamagablePart>();
 			damage.unitType = GlobalPilotProfile.UnitType.AIR;
 		}
@@ -1725,7 +1726,18 @@ public static class Scenes
 		{
 			case 4: mission.AddComponent<Mission4>().secondGunship = FlightPart(mission, "AI_UH-1B_second", new Vector3(100f, 0f, -1300f)); break;
 			case 5: mission.AddComponent<Mission5>(); break;
-			case 6: mission.AddComponent<Mission6>(); break;
+			case 6:
+				mission.AddComponent<Mission6>();
+				// The navigation route: the first point tells the task, the second shows the colored smoke.
+				GameObject route = FlightPart(mission, "NavPoints", Vector3.zero);
+				GameObject smoke = FlightPart(mission, "ColoredSmoke", new Vector3(0f, 0f, 4000f));
+				smoke.SetActive(false);
+				GameObject np1 = FlightPart(route, "NP1", new Vector3(0f, 0f, 1500f));
+				GameObject np2 = FlightPart(route, "NP2", new Vector3(0f, 0f, 4000f));
+				FlightPart(np1, "Briefing", Vector3.zero).AddComponent<TextOnEnable>().texts = new string[] { "Mark the bunkers with colored smoke." };
+				FlightPart(np2, "Smoke", Vector3.zero).AddComponent<GOEnableOnEnable>().enableTarget = smoke;
+				route.AddComponent<PlayerWaypointController>().waypoints = new Transform[] { np1.transform, np2.transform };
+				break;
 			case 7: case 8:
 				GameObject birdDog = FlightPart(mission, "AI_O-1_BirdDog", new Vector3(0f, 300f, 0f));
 				birdDog.layer = 13;

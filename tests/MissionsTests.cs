@@ -135,9 +135,10 @@ public class MissionsTests
 		for (int n = 4; n <= 10; n++)
 		{
 			GameObject player = Fly("Mission" + n, n <= 6 ? Scenes.heliName : Scenes.jetName);
-			// Past the units' 60 s of grace against damage.
-			Host.Run(57f);
+			Host.Run(4f);
 			Assert.Equal("Welcome to Mission #" + n + ".", Radio()[0]);
+			// Past the units' 60 s of grace against damage.
+			Host.Run(53f);
 			string[] areas = n == 5 || n == 6 ? new[] { "A" } : new[] { "A", "B" };
 			for (int a = 0; a < areas.Length; a++)
 			{
@@ -223,6 +224,52 @@ public class MissionsTests
 			Assert.Equal(lost == 1 ? 1 : 0, GlobalGameSession.my_victories);
 			Assert.Null(Object.FindObjectOfType<Dyn_MissionController>());
 			Global.playerSide = 0;
+		}
+	}
+
+	// Mission6's navigation route: ten seconds in, its first point shows and tells its text; passing within
+	// 1.5 km of it brings the next, which shows the colored smoke.
+	[Fact]
+	public void NavigationPointsAdvanceAsThePlayerPassesThem()
+	{
+		GameObject heli = Fly("Mission6", Scenes.heliName);
+		Host.Run(4f);
+		Assert.False(GameObject.Find("NP1") != null);
+		Host.Run(2f);
+		Assert.True(GameObject.Find("NP1") != null);
+		Assert.Equal(new[] { "Mark the bunkers with colored smoke." }, Radio());
+		Assert.False(GameObject.Find("ColoredSmoke") != null);
+		Move(heli, 0f, 200f, 1.2f);
+		Assert.False(GameObject.Find("NP1") != null);
+		Assert.True(GameObject.Find("NP2") != null);
+		Assert.True(GameObject.Find("ColoredSmoke") != null);
+		Assert.Equal(1, Object.FindObjectOfType<PlayerWaypointController>().iWP);
+	}
+
+	// The turn-point course in competition mode (the stored setting): only the current turn point is out, each
+	// counts once and in order, and the last finishes the race; without the setting the course stays hidden.
+	[Fact]
+	public void TurnPointsAreFlownInOrderInCompetitionModeOnly()
+	{
+		foreach (int mode in new[] { 1, 0 })
+		{
+			Scenes.StartMission("Competition", Scenes.heliName);
+			PlayerPrefs.SetInt(Utils.keyCompetitionMode, mode);
+			Host.Run(5f);
+			GameObject heli = GameObject.FindGameObjectWithTag("Player");
+			TurnPointManager course = Object.FindObjectOfType<TurnPointManager>();
+			Assert.Equal(mode == 1, course.TurnPoints[0].activeSelf);
+			if (mode == 0) { Assert.False(course.TurnPoints[1].activeSelf || course.TurnPoints[2].activeSelf); continue; }
+			Move(heli, 1000f, 1000f, 0.5f);
+			Assert.Equal(0, course.currentTP);
+			for (int i = 0; i < 3; i++)
+			{
+				Move(heli, 1000f * i, 1000f, 0.5f);
+				Assert.True(course.TurnPoints[i].GetComponent<TurnPoint>().isReached);
+			}
+			Assert.Equal(2, course.currentTP);
+			Assert.True(course.isFinished);
+			Assert.Equal("Race finished!", GUI.lastLabel);
 		}
 	}
 }
