@@ -67,7 +67,9 @@ public class MissionsTests
 		Assert.False(GameObject.Find("uiControlInflightEndGame") != null);
 		Move(heli, 0f, -800f, 1.5f);
 		Assert.Equal("Mission #1 completed.", Radio()[0]);
+		// Mission 2 stands at index 2 of the select, whose lock key is numbered from 1 (index 0 is the debug profile).
 		Assert.Equal(0, PlayerPrefs.GetInt(Utils.keyMissionLock + "3"));
+		Assert.Equal("Unlocked Mission #2", GUI.lastLabel);
 
 		// The end-game button that the won mission shows opens the menu; its end game leads to the result.
 		Tap("tapMenu");
