@@ -3,7 +3,7 @@ using UnityEngine;
 
 public static class Scenes
 {
-	public static readonly string[] levels = { "boot", "intro", "single_player", "network_settings", "pilot_profile", "view_replay", "purchase", "main" };
+	public static readonly string[] levels = { "boot", "intro", "main", "single_player", "network_settings", "pilot_profile", "view_replay", "purchase", "session_result", "aircrafts", "mig21_upgrade", "locations", "missions", "online", "network_private_settings" };
 
 	/// <summary>Resets the engine and builds each level as it loads, starting with boot.</summary>
 	public static void Start()
@@ -20,6 +20,20 @@ public static class Scenes
 		if (level == "boot") Boot();
 		if (level == "intro") Intro();
 		if (level == "main") Flight();
+		if (level == "main") MissionParts();
+		if (level == "network_settings") NetworkSettings();
+		if (level == "network_private_settings") NetworkPrivateSettings();
+		if (level == "online") Online();
+		if (level == "intro") { ControlSettings(); Difficulty(); }
+		if (level == "pilot_profile") PilotProfile();
+		if (level == "single_player") SinglePlayer();
+		if (level == "missions") Missions();
+		if (level == "aircrafts") Aircrafts();
+		if (level == "mig21_upgrade") Mig21Upgrade();
+		if (level == "locations") Locations();
+		if (level == "session_result") SessionResult();
+		if (level == "view_replay") ViewReplay();
+		if (level == "purchase") Purchase();
 	}
 
 	public static void Boot()
@@ -95,6 +109,261 @@ public static class Scenes
 		Host.Run(0.1f);
 		Vector3 screen = Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position);
 		Host.Click(new Vector2(screen.x, screen.y));
+	}
+
+	// ---- The AI's prefabs (issue 14), as their prefab files hold them, and the ground they work over.
+	// Layers as the code reads them: 8 terrain, 10 the player or a target, 12 transports, 13 AI, 21 personnel.
+
+	static GameObject Child(Transform parent, string name, Vector3 localPosition)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		go.transform.localPosition = localPosition;
+		return go;
+	}
+
+	/// <summary>The ground under the AI: sea level, a flat terrain on layer 8 and the flight environment that
+	/// shows texts and takes rescue reports.</summary>
+	public static GameObject AIRange()
+	{
+		new GameObject("SeaLevel").tag = "SeaLevel";
+		GameObject ground = new GameObject("Terrain");
+		ground.layer = 8;
+		ground.transform.position = new Vector3(0f, -5f, 0f);
+		ground.AddComponent<BoxCollider>().size = new Vector3(200000f, 10f, 200000f);
+		GameObject env = new GameObject("FlightEnvironment");
+		env.tag = "FlightEnvironment";
+		env.AddComponent<NaviText>();
+		env.AddComponent<RoomManagerNET>();
+		return env;
+	}
+
+	/// <summary>A plain target where the code needs the player or an enemy: a box with a rigid body that does
+	/// not fall, tagged and layered as the code looks it up.</summary>
+	public static GameObject Target(string name, string tag, int layer, Vector3 position)
+	{
+		GameObject go = new GameObject(name);
+		go.tag = tag;
+		go.layer = layer;
+		go.transform.position = position;
+		go.AddComponent<BoxCollider>().size = new Vector3(10f, 4f, 10f);
+		go.AddComponent<Rigidbody>().useGravity = false;
+		return go;
+	}
+
+	/// <summary>The AI fighter prefab "AI_Aircraft": AIPlane's modes over its actions, the autopilot they set and
+	/// the radars that find its enemies ("Aircraft" on layer 10). Its airframe carries no flight model: the
+	/// rigid body keeps the velocity it has.</summary>
+	public static GameObject AIAircraft()
+	{
+		GameObject root = Host.Prefab("AI_Aircraft");
+		root.tag = "AI";
+		root.layer = 13;
+		Transform r = root.transform;
+		GameObject apGo = Child(r, "AutoPilot", Vector3.zero);
+		GameObject radarGo = Child(r, "Radar", Vector3.zero);
+		GameObject attackGo = Child(radarGo.transform, "ActionAttack", Vector3.zero);
+		GameObject friendGo = Child(r, "FriendlyRadar", Vector3.zero);
+		GameObject weapons = Child(r, "Weapons", Vector3.zero);
+		GameObject takeoffGo = Child(r, "ActionTakeOff", Vector3.zero);
+		GameObject enrouteGo = Child(r, "ActionWayPoint", Vector3.zero);
+		GameObject climbGo = Child(r, "ActionClimb", Vector3.zero);
+		GameObject brainGo = Child(r, "Brain", Vector3.zero);
+		GameObject defenseGo = Child(r, "ActionDefense", Vector3.zero);
+		string[] brainNames = { "Level", "RollLeft", "RollRight" };
+		GameObject[] brain = new GameObject[3];
+		for (int i = 0; i < 3; i++) brain[i] = Child(brainGo.transform, brainNames[i], Vector3.zero);
+		string[] defenseNames = { "LowDive", "BarrelRoll", "Loop", "Dive" };
+		GameObject[] defense = new GameObject[4];
+		for (int i = 0; i < 4; i++) defense[i] = Child(defenseGo.transform, defenseNames[i], Vector3.zero);
+
+		Rigidbody rb = root.AddComponent<Rigidbody>();
+		rb.useGravity = false;
+		rb.mass = 10000f;
+		root.AddComponent<BoxCollider>().size = new Vector3(10f, 3f, 12f);
+		SimAircraft aircraft = root.AddComponent<SimAircraft>();
+		aircraft.myRigid = rb;
+		SimAircraftControl control = root.AddComponent<SimAircraftControl>();
+		control.aircraft = aircraft;
+		root.AddComponent<AircraftMasterSetting>();
+		AITeamWork team = root.AddComponent<AITeamWork>();
+		SimPlaneAutoPilot ap = apGo.AddComponent<SimPlaneAutoPilot>();
+		ap.simAircraft = aircraft;
+		ap.simAircraftControl = control;
+		SimRadar radar = radarGo.AddComponent<SimRadar>();
+		radar.targetLayer = 1 << 10;
+		radar.radarBlockLayer = 1 << 8;
+		radar.scanFreq = 2f;
+		GameObject flash = Child(weapons.transform, "MuzzleFlash", new Vector3(0f, 0f, 6f));
+		weapons.AddComponent<GOEnableOnEnable>().enableTarget = flash;
+		flash.SetActive(false);
+		SimRadar friendly = friendGo.AddComponent<SimRadar>();
+		friendly.targetLayer = 1 << 13;
+		friendly.targetTag = "AI";
+		friendly.radarRange = 150f;
+
+		ActionTakeOff takeoff = takeoffGo.AddComponent<ActionTakeOff>();
+		takeoff.aircraft = aircraft; takeoff.autopilot = ap; takeoff.controls = control;
+		ActionWayPoint enroute = enrouteGo.AddComponent<ActionWayPoint>();
+		enroute.aircraft = aircraft; enroute.autopilot = ap; enroute.control = control;
+		enroute.waypoints = new Transform[0];
+		ActionClimb climb = climbGo.AddComponent<ActionClimb>();
+		climb.aircraft = aircraft; climb.auto = ap; climb.control = control;
+		ActionTrackTarget attack = attackGo.AddComponent<ActionTrackTarget>();
+		attack.aircraft = aircraft; attack.control = control; attack.auto = ap; attack.simRadar = radar;
+		attack.friendlyRadar = friendly; attack.aiTeamWork = team; attack.weaponGroup = weapons;
+		AIPlane plane = root.AddComponent<AIPlane>();
+		plane.radar = radar; plane.actionEnrouteWaypoint = enroute; plane.actionClimb = climb; plane.actionAttack = attack;
+		plane.autopilot = ap; plane.aircraft = aircraft; plane.aircraftControl = control;
+		attack.aiPlane = plane;
+
+		// The externally driven brain: its actions 1-3 are the rolls and the levelling that a barrel roll calls.
+		ActionLevel level = brain[0].AddComponent<ActionLevel>();
+		level.autopilot = ap; level.aircraft = aircraft;
+		for (int i = 1; i < 3; i++)
+		{
+			ActionRoll roll = brain[i].AddComponent<ActionRoll>();
+			roll.autopilot = ap; roll.aircraft = aircraft;
+			roll.bankAngle = i == 1 ? 60f : -60f;
+		}
+		ActionController ac = brainGo.AddComponent<ActionController>();
+		ac.pilotActions = new GameObject[] { enrouteGo, brain[1], brain[2], brain[0] };
+
+		ActionDive lowDive = defense[0].AddComponent<ActionDive>();
+		lowDive.autopilot = ap; lowDive.aircraft = aircraft; lowDive.control = control; lowDive.reportCompleted = true;
+		lowDive.dive_delta_ALT = 200f;
+		ActionBarrelRoll barrel = defense[1].AddComponent<ActionBarrelRoll>();
+		barrel.control = control; barrel.aircraft = aircraft; barrel.auto = ap; barrel.ac = ac;
+		ActionLoop loop = defense[2].AddComponent<ActionLoop>();
+		loop.autopilot = ap; loop.aircraft = aircraft; loop.reportComplete = true;
+		ActionDive dive = defense[3].AddComponent<ActionDive>();
+		dive.autopilot = ap; dive.aircraft = aircraft; dive.control = control; dive.reportCompleted = true;
+		ActionDefense def = defenseGo.AddComponent<ActionDefense>();
+		def.aircraft = aircraft;
+		def.lowALT_actions = new GameObject[] { defense[0] };
+		def.midALT_actions = new GameObject[] { defense[1] };
+		def.highALT_actions = new GameObject[] { defense[2], defense[3] };
+
+		// A heat seeker held under the wing until ActionFireMissile fires it.
+		GameObject missile = Child(r, "Missile", new Vector3(3f, -1f, 0f));
+		GameObject trail = Child(missile.transform, "Trail", Vector3.zero);
+		Rigidbody mrb = missile.AddComponent<Rigidbody>();
+		mrb.useGravity = false;
+		mrb.mass = 85f;
+		missile.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 3f);
+		missile.AddComponent<FixedJoint>().connectedBody = rb;
+		SimHeatSeekMissile seeker = missile.AddComponent<SimHeatSeekMissile>();
+		seeker.trailRender = trail;
+		seeker.tLooker = Child(missile.transform, "Looker", Vector3.zero).transform;
+		seeker.collidersToIgnore = new Collider[0];
+		ActionFireMissile fireMissile = attackGo.AddComponent<ActionFireMissile>();
+		fireMissile.actionTrackTarget = attack;
+		fireMissile.weaponPods = new GameObject[] { missile };
+		fireMissile.firingRangeMin = 300f;
+
+		foreach (GameObject g in new GameObject[] { enrouteGo, climbGo, attackGo, defenseGo }) g.SetActive(false);
+		foreach (GameObject g in brain) g.SetActive(false);
+		foreach (GameObject g in defense) g.SetActive(false);
+		return root;
+	}
+
+	/// <summary>A scene's spawn point for a network prefab: AutoSceneSpawn with the waypoints it hands on.</summary>
+	public static AutoSceneSpawn SceneSpawn(GameObject prefab, Vector3 position, Transform[] wayPoints)
+	{
+		GameObject go = new GameObject("AutoSceneSpawn_" + prefab.name);
+		go.SetActive(false);
+		go.transform.position = position;
+		AutoSceneSpawn spawn = go.AddComponent<AutoSceneSpawn>();
+		spawn.objectNetworkPrefab = prefab;
+		spawn.delaySpawn = 0f;
+		spawn.wayPoints = wayPoints;
+		go.SetActive(true);
+		return spawn;
+	}
+
+	/// <summary>The gun's round "AI/Bullet": a SimBullet that bursts into "AI/Splash" where it hits.</summary>
+	public static GameObject Bullet()
+	{
+		GameObject splash = Host.Prefab("AI/Splash");
+		splash.AddComponent<TimedDestroy>().timeOut = 2f;
+		GameObject bullet = Host.Prefab("AI/Bullet");
+		bullet.AddComponent<BoxCollider>().isTrigger = true;
+		SimBullet round = bullet.AddComponent<SimBullet>();
+		round.splashExplosive = splash;
+		bullet.AddComponent<TimedDestroy>().timeOut = 4f;
+		return bullet;
+	}
+
+	/// <summary>A gunner (ground or on board) with its turret gun; it aims at what it finds on the target layers.</summary>
+	public static AIGunner Gunner(Transform parent, string name, Vector3 localPosition, Rigidbody platform)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		go.transform.parent = parent;
+		go.transform.localPosition = localPosition;
+		GameObject gunGo = Child(go.transform, "Gun", Vector3.zero);
+		SimMachineGun gun = gunGo.AddComponent<SimMachineGun>();
+		gun.goBullet = Bullet();
+		gun.bulletOutAtMuzzle = false;
+		gun.mySide = -1;
+		gun.collidersToIgnore = new Collider[0];
+		gun.aircraftRig = platform;
+		AIGunner gunner = go.AddComponent<AIGunner>();
+		gunner.tGun = gunGo.transform;
+		gunner.platformRig = platform;
+		gunner.targetLayer = 1 << 10;
+		gunner.range = 1500f;
+		go.SetActive(true);
+		return gunner;
+	}
+
+	/// <summary>The dogfighter prefab "AI_DogFighter": AI_PilotDogFight chases its gunner's target through the
+	/// autopilot. Like AI_Aircraft, its airframe keeps the velocity it has.</summary>
+	public static GameObject DogFighter()
+	{
+		GameObject root = Host.Prefab("AI_DogFighter");
+		root.tag = "AI";
+		root.layer = 13;
+		Transform r = root.transform;
+		GameObject apGo = Child(r, "AutoPilot", Vector3.zero);
+		GameObject pilotGo = Child(r, "Pilot", Vector3.zero);
+		GameObject targetLooker = Child(pilotGo.transform, "TargetLooker", Vector3.zero);
+		GameObject homeLooker = Child(pilotGo.transform, "HomeLooker", Vector3.zero);
+		Rigidbody rb = root.AddComponent<Rigidbody>();
+		rb.useGravity = false;
+		rb.mass = 8000f;
+		root.AddComponent<BoxCollider>().size = new Vector3(10f, 3f, 12f);
+		SimAircraft aircraft = root.AddComponent<SimAircraft>();
+		aircraft.myRigid = rb;
+		SimAircraftControl control = root.AddComponent<SimAircraftControl>();
+		control.aircraft = aircraft;
+		root.AddComponent<AircraftMasterSetting>();
+		SimPlaneAutoPilot ap = apGo.AddComponent<SimPlaneAutoPilot>();
+		ap.simAircraft = aircraft;
+		ap.simAircraftControl = control;
+		AI_PilotDogFight pilot = pilotGo.AddComponent<AI_PilotDogFight>();
+		pilot.aircraft = aircraft;
+		pilot.AP = ap;
+		pilot.tTargetLooker = targetLooker.transform;
+		pilot.tHomeLooker = homeLooker.transform;
+		pilot.gunner = Gunner(r, "Gunner", new Vector3(0f, 0f, 6f), rb);
+		return root;
+	}
+
+	/// <summary>The wingman prefab "AI_Wingman": AI_FixedWing_Aircraft on a character controller, following the
+	/// first object tagged as its leader.</summary>
+	public static GameObject Wingman(string leaderTag)
+	{
+		GameObject root = Host.Prefab("AI_Wingman");
+		root.layer = 13;
+		AI_FixedWing_Aircraft wing = root.AddComponent<AI_FixedWing_Aircraft>();
+		wing.charController = root.AddComponent<CharacterController>();
+		wing.followThis_GO_Tag = leaderTag;
+		wing.terrainLayer = 1 << 8;
+		wing.minTargetDistance = 300f;
+		wing.targetTrackingSpd = 150f;
+		wing.moveDirection = new Vector3(0f, 0f, 150f);
+		return root;
 	}
 
 	// ---- The flight scene `main` (issue 10) and the prefabs that it loads through Resources.
@@ -526,6 +795,1046 @@ public static class Scenes
 		receiver.allowDrag = false;
 		receiver.touchEventTarget = target;
 		return button;
+	}
+
+	static T NetChild<T>(GameObject parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go.AddComponent<T>();
+	}
+
+	/// <summary>The network_settings scene: public or private play and the callsign.</summary>
+	public static GameObject NetworkSettings()
+	{
+		GameObject scene = new GameObject("PublicPrivateSceneController");
+		scene.SetActive(false);
+		PublicPrivateSceneController controller = scene.AddComponent<PublicPrivateSceneController>();
+		controller.txtCallSign = NetChild<UIInput>(scene, "txtCallSign");
+		controller.chkPublic = NetChild<UIToggle>(scene, "chkPublic");
+		controller.chkPrivate = NetChild<UIToggle>(scene, "chkPrivate");
+		controller.pnlLoading = new GameObject("pnlLoading");
+		controller.pnlLoading.transform.parent = scene.transform;
+		controller.pnlLoading.SetActive(false);
+		scene.SetActive(true);
+		return scene;
+	}
+
+	/// <summary>The network_private_settings scene: the private room's rules, code and size.</summary>
+	public static GameObject NetworkPrivateSettings()
+	{
+		GameObject scene = new GameObject("PrivateSettingsController");
+		scene.SetActive(false);
+		PrivateSettingsController controller = scene.AddComponent<PrivateSettingsController>();
+		controller.chkPlayerCollision = NetChild<UIToggle>(scene, "chkPlayerCollision");
+		controller.chkFriendlyFires = NetChild<UIToggle>(scene, "chkFriendlyFires");
+		controller.chkUnlimitedFuel = NetChild<UIToggle>(scene, "chkUnlimitedFuel");
+		controller.chkUnlimitedAmmo = NetChild<UIToggle>(scene, "chkUnlimitedAmmo");
+		controller.chkUnlimitedCannon = NetChild<UIToggle>(scene, "chkUnlimitedCannon");
+		controller.chkNoHUD = NetChild<UIToggle>(scene, "chkNoHUD");
+		controller.chkNoDamage = NetChild<UIToggle>(scene, "chkNoDamage");
+		controller.txtNetworkCode = NetChild<UIInput>(scene, "txtNetworkCode");
+		controller.lblMaxPlayer = NetChild<UILabel>(scene, "lblMaxPlayer");
+		controller.pnlLoading = new GameObject("pnlLoading");
+		controller.pnlLoading.transform.parent = scene.transform;
+		controller.pnlLoading.SetActive(false);
+		scene.SetActive(true);
+		return scene;
+	}
+
+	/// <summary>The online missions' profiles (index 0 is the debug profile the selection never shows) and
+	/// their modes; the offline training profile carries its own game rules.</summary>
+	public static readonly string[] onlineMissions = { "Debug", "Survival", "Dogfight", "Escort", "Training" };
+	static readonly Global.OnlineMode[] onlineMissionModes = { Global.OnlineMode.Unlimited, Global.OnlineMode.Survival,
+		Global.OnlineMode.Unlimited, Global.OnlineMode.NoFriendlyFire, Global.OnlineMode.OFFLINE };
+
+	/// <summary>The online scene: the mission selection with its room size and difficulty popups and the
+	/// players-online display, which connects to the cloud of the selected mission's version.</summary>
+	public static GameObject Online()
+	{
+		for (int i = 0; i < onlineMissions.Length; i++)
+		{
+			GameObject prefab = Host.Prefab("OnlineMissionProfiles/" + onlineMissions[i]);
+			MissionProfile profile = prefab.AddComponent<MissionProfile>();
+			profile.availability = MissionProfile.Availability.Free;
+			profile.locked = false;
+			profile.missionIndex = i;
+			profile.missionPrefabName = onlineMissions[i] + "Mission";
+			profile.location_prefab_name = "Islands";
+			profile.title = onlineMissions[i];
+			profile.onlineMode = onlineMissionModes[i];
+			profile.takeOffLocations = new string[] { "Airbase" };
+			profile.takeOffLocationsForFighter = new string[] { "Airbase" };
+			profile.startHour = 6 + i;
+			profile.startMin = 30;
+			if (profile.onlineMode == Global.OnlineMode.OFFLINE)
+			{
+				GameParamSettings rules = prefab.AddComponent<GameParamSettings>();
+				rules.isUnlimitedAmmo = true;
+				rules.isNoDamage = true;
+				rules.isEasyFlightModel = true;
+			}
+		}
+
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		CameraMover mover = cam.AddComponent<CameraMover>();
+		mover.positions = new Transform[] { new GameObject("posSelect").transform, new GameObject("posLeave").transform };
+		mover.positions[1].position = new Vector3(20f, 0f, 0f);
+
+		GameObject scene = new GameObject("MissionSelection");
+		scene.SetActive(false);
+		scene.AddComponent<AudioSource>();
+		MissionSelectionManager missions = scene.AddComponent<MissionSelectionManager>();
+		missions.myComponent = missions;
+		missions.myDist = GlobalDist.GameDistribution.USAF;
+		missions.camMover = mover;
+		missions.missionProfilePrefabPath = "OnlineMissionProfiles/";
+		missions.missionProfile_prefab_name = onlineMissions;
+		missions.txtTitle = NetChild<TextMesh>(scene, "txtTitle");
+		missions.txtObjective = NetChild<TextMesh>(scene, "txtObjective");
+		missions.txtEquipment = NetChild<TextMesh>(scene, "txtEquipment");
+		missions.txtReward = NetChild<TextMesh>(scene, "txtReward");
+		string[] buttons = { "btnFreeUnlock", "btnLocked", "btnContinue", "btnDownloadFullVersion", "btnNext", "btnPrev" };
+		GameObject[] made = new GameObject[buttons.Length];
+		for (int i = 0; i < buttons.Length; i++)
+		{
+			made[i] = new GameObject(buttons[i]);
+			made[i].transform.parent = scene.transform;
+		}
+		missions.btnFreeUnlock = made[0]; missions.btnLocked = made[1]; missions.btnContinue = made[2];
+		missions.btnDownloadFullVersion = made[3]; missions.btnNext = made[4]; missions.btnPrev = made[5];
+
+		OnlineGameRoomController room = scene.AddComponent<OnlineGameRoomController>();
+		room.popRoomSizeSelector = NetChild<UIPopupList>(scene, "popRoomSizeSelector");
+		room.popRoomSizeSelector.items.AddRange(new string[] { "2 players", "4 players", "6 players", "8 players" });
+		room.popRoomSizeSelector.value = "6 players";
+		room.roomSizeOptions = new int[] { 2, 4, 6, 8 };
+		room.popGameDifficultySelector = NetChild<UIPopupList>(scene, "popGameDifficultySelector");
+		room.popGameDifficultySelector.items.AddRange(new string[] { "semi-arcade", "hardcore", "iron man" });
+		room.popGameDifficultySelector.value = "semi-arcade";
+
+		TextMesh players = NetChild<TextMesh>(scene, "NetworkStats");
+		players.text = "connecting...";
+		players.gameObject.AddComponent<Renderer>();
+		players.gameObject.AddComponent<NetworkStats>().textDisplay = players;
+		scene.SetActive(true);
+		return scene;
+	}
+
+	/// <summary>A list view of the lobby: a grid and the item prefab that each row is cloned from.</summary>
+	static ListViewController LobbyListView(GameObject parent, string name, string itemPrefab)
+	{
+		GameObject item = Host.Prefab(itemPrefab);
+		UILabel label = NetChild<UILabel>(item, "lblItemName");
+		item.AddComponent<RoomItemController>().lblItemName = label;
+		ListViewController list = NetChild<ListViewController>(parent, name);
+		list.uiGrid = NetChild<UIGrid>(list.gameObject, "Grid");
+		list.uiGrid.arrangement = UIGrid.Arrangement.Vertical;
+		list.uiGrid.cellHeight = 40f;
+		list.item_prefab = item;
+		return list;
+	}
+
+	/// <summary>The online part of the flight scene's FlightEnvironment (the rest of `main` is the flight's):
+	/// the session's GameManager, the lobby of the unlimited mode, the survival mode's waiting room, the room
+	/// manager that relays reports, the spawn spot manager, the text and chat displays, and spawn spots.</summary>
+	public static GameObject OnlineFlightEnvironment()
+	{
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		CameraMover mover = cam.AddComponent<CameraMover>();
+		mover.positions = new Transform[5];
+		for (int i = 0; i < mover.positions.Length; i++)
+			mover.positions[i] = new GameObject("camPos" + i).transform;
+
+		GameObject env = new GameObject("FlightEnvironment");
+		env.tag = "FlightEnvironment";
+		env.SetActive(false);
+		env.AddComponent<PhotonView>();
+		GameManager game = env.AddComponent<GameManager>();
+		game.cameraMover = mover;
+		game.takeoffClearanceUI = new GameObject("TakeoffClearance");
+		game.takeoffClearanceUI.transform.parent = env.transform;
+
+		GameObject lobby = new GameObject("SelectRoomToJoin");
+		lobby.transform.parent = env.transform;
+		lobby.SetActive(false);
+		lobby.AddComponent<SelectRoomToJoinController>();
+		GameManagerNET unlimited = env.AddComponent<GameManagerNET>();
+		unlimited.myOnlineMode = Global.OnlineMode.Unlimited;
+		unlimited.uiSelectRoomToJoin = lobby.AddComponent<UIRoot>();
+		unlimited.lstRoomList = LobbyListView(lobby, "RoomList", "UI/RoomItem");
+
+		GameObject waiting = new GameObject("SurvivalMode");
+		waiting.transform.parent = env.transform;
+		waiting.SetActive(false);
+		GameManagerNETSurvival survival = env.AddComponent<GameManagerNETSurvival>();
+		survival.myOnlineMode = Global.OnlineMode.Survival;
+		survival.uiSurvivalMode = waiting.AddComponent<UIRoot>();
+		survival.lstOpponentList = LobbyListView(waiting, "OpponentList", "UI/OpponentItem");
+		survival.btnExit = NetChild<UIButton>(waiting, "btnExit");
+
+		env.AddComponent<RoomManagerNET>();
+		env.AddComponent<SpawnSpotManagerNET>();
+		NetChild<NaviText>(env, "NaviText").guiStyle = new GUIStyle();
+		ChatBraretia chat = NetChild<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
+		chat.tapChat = NetChild<Renderer>(chat.gameObject, "tapChat").gameObject.AddComponent<TouchReceiver>();
+		chat.tapChat2 = NetChild<Renderer>(chat.gameObject, "tapChat2").gameObject.AddComponent<TouchReceiver>();
+		chat.tapChat.touchEventTarget = chat.tapChat2.touchEventTarget = chat.gameObject;
+
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject spot = new GameObject("spawnSpot_Airbase_fighter_" + i);
+			spot.tag = "spawnSpot";
+			spot.transform.parent = env.transform;
+			spot.transform.position = new Vector3(200f * i, 50f, 0f);
+		}
+		env.SetActive(true);
+		return env;
+	}
+
+	/// <summary>The intro scene's control settings: the main menu's button to them, the stick and head-look page
+	/// (camera place 5) and the more-settings head-look page (place 6), each with its own manager.</summary>
+	public static void ControlSettings()
+	{
+		CameraMover mover = Camera.main.GetComponent<CameraMover>();
+		MenuButton("tapInputSettings", new Vector3(25f, -5f, 0f), GameObject.Find("Managers"), null);
+
+		GameObject page = new GameObject("ControlSettings");
+		page.SetActive(false);
+		controlSettingsManager settings = page.AddComponent<controlSettingsManager>();
+		settings.camMover = mover;
+		TouchSlideBar[] bars = new TouchSlideBar[6];
+		TouchCheckBox[] boxes = new TouchCheckBox[6];
+		TouchProgressBar[] progress = new TouchProgressBar[6];
+		string[] rows = { "Roll", "Pitch", "Yaw", "Throttle", "HeadPitch", "HeadYaw" };
+		for (int i = 0; i < rows.Length; i++)
+		{
+			bars[i] = MenuSlideBar("slide" + rows[i], new Vector3(99f, 4f - i, 0f), page);
+			boxes[i] = MenuCheckBox("check" + rows[i], new Vector3(103f, 4f - i, 0f), page);
+			progress[i] = MenuWidget<TouchProgressBar>("bar" + rows[i], page);
+		}
+		settings.touchRollSens = bars[0]; settings.touchPitchSens = bars[1]; settings.touchYawSens = bars[2];
+		settings.touchThrottleSens = bars[3]; settings.touchHeadPitchSens = bars[4]; settings.touchHeadYawSens = bars[5];
+		settings.touchRollInvert = boxes[0]; settings.touchPitchInvert = boxes[1]; settings.touchYawInvert = boxes[2];
+		settings.touchThrottleInvert = boxes[3]; settings.touchHeadPitchInvert = boxes[4]; settings.touchHeadYawInvert = boxes[5];
+		settings.touchProgRoll = progress[0]; settings.touchProgPitch = progress[1]; settings.touchProgYaw = progress[2];
+		settings.touchProgThrottle = progress[3]; settings.touchHeadProgPitch = progress[4]; settings.touchHeadProgYaw = progress[5];
+		MenuButton("tapBack", new Vector3(96f, -4f, 0f), page, page);
+		MenuButton("tapDefaultSettings", new Vector3(100f, -4f, 0f), page, page);
+		MenuButton("tapMoreSettings", new Vector3(104f, -4f, 0f), page, page);
+		page.SetActive(true);
+
+		GameObject more = new GameObject("ControlSettingsMore");
+		more.SetActive(false);
+		controlSettingsManagerMore look = more.AddComponent<controlSettingsManagerMore>();
+		look.camMover = mover;
+		look.touchPitchSens = MenuSlideBar("slideLookPitch", new Vector3(119f, 2f, 0f), more);
+		look.touchYawSens = MenuSlideBar("slideLookYaw", new Vector3(119f, 1f, 0f), more);
+		look.touchPitchInvert = MenuCheckBox("checkLookPitch", new Vector3(123f, 2f, 0f), more);
+		look.touchYawInvert = MenuCheckBox("checkLookYaw", new Vector3(123f, 1f, 0f), more);
+		look.touchProgPitch = MenuWidget<TouchProgressBar>("barLookPitch", more);
+		look.touchProgYaw = MenuWidget<TouchProgressBar>("barLookYaw", more);
+		MenuButton("tapBack", new Vector3(116f, -4f, 0f), more, more);
+		MenuButton("tapDefaultSettings", new Vector3(120f, -4f, 0f), more, more);
+		more.SetActive(true);
+	}
+
+	/// <summary>The intro scene's difficulty page (camera place 7), where single player leads outside Korea.</summary>
+	public static void Difficulty()
+	{
+		GameObject page = new GameObject("Difficulty");
+		page.SetActive(false);
+		page.AddComponent<difficultyManager>().camMover = Camera.main.GetComponent<CameraMover>();
+		string[] buttons = { "tapTraining", "tapEasy", "tapHard", "tapRealistic" };
+		for (int i = 0; i < buttons.Length; i++)
+			MenuButton(buttons[i], new Vector3(140f, 3f - 2f * i, 0f), page, page);
+		MenuButton("tapBack", new Vector3(136f, -5f, 0f), page, page);
+		page.SetActive(true);
+	}
+
+	/// <summary>The pilot_profile scene: the NGUI panel with its game-mode popup, callsign field and stat labels.</summary>
+	public static PilotProfileSceneController PilotProfile()
+	{
+		GameObject panel = new GameObject("PilotProfile");
+		panel.SetActive(false);
+		PilotProfileSceneController profile = panel.AddComponent<PilotProfileSceneController>();
+		profile.popGameMode = MenuWidget<UIPopupList>("popGameMode", panel);
+		profile.popGameMode.items.AddRange(new[] { "Offline", "Online" });
+		profile.inCallsign = MenuWidget<UIInput>("inCallsign", panel);
+		profile.txtMaxG = MenuWidget<UILabel>("txtMaxG", panel);
+		profile.txtAirkills = MenuWidget<UILabel>("txtAirkills", panel);
+		profile.txtGndkills = MenuWidget<UILabel>("txtGndkills", panel);
+		profile.txtFriendlykills = MenuWidget<UILabel>("txtFriendlykills", panel);
+		profile.txtDeaths = MenuWidget<UILabel>("txtDeaths", panel);
+		profile.txtEjections = MenuWidget<UILabel>("txtEjections", panel);
+		profile.txtRescued = MenuWidget<UILabel>("txtRescued", panel);
+		profile.txtVictory = MenuWidget<UILabel>("txtVictory", panel);
+		profile.txtTotalPoint = MenuWidget<UILabel>("txtTotalPoint", panel);
+		panel.SetActive(true);
+		return profile;
+	}
+
+	/// <summary>The single_player scene: campaign and difficulty popups and one mission listing per campaign, whose
+	/// mission prefabs carry a MissionProfile and an AircraftFilter.</summary>
+	public static SinglePlayerSceneController SinglePlayer()
+	{
+		GameObject panel = new GameObject("SinglePlayer");
+		panel.SetActive(false);
+		SinglePlayerSceneController controller = panel.AddComponent<SinglePlayerSceneController>();
+		controller.avail_campaigns = new[] { "Pusan Perimeter", "MiG Alley" };
+		controller.popCampaign = MenuWidget<UIPopupList>("popCampaign", panel);
+		controller.popDiff = MenuWidget<UIPopupList>("popDiff", panel);
+		controller.popDiff.items.AddRange(new[] { "Arcade", "Easy", "Hard", "Realistic" });
+		for (int c = 0; c < controller.avail_campaigns.Length; c++)
+		{
+			MissionListing listing = MenuWidget<MissionListing>("Campaign" + c, panel);
+			listing.campaign_index = c;
+			listing.popMission = MenuWidget<UIPopupList>("popMission", listing.gameObject);
+			listing.lblMissionDesc = MenuWidget<UILabel>("lblMissionDesc", listing.gameObject);
+			listing.goMissions = new GameObject[3];
+			for (int m = 0; m < 3; m++)
+			{
+				GameObject mission = Host.Prefab("single_player/campaign" + c + "_mission" + (m + 1));
+				MissionProfile profile = mission.AddComponent<MissionProfile>();
+				profile.missionPrefabName = "mission_c" + c + "_m" + (m + 1);
+				profile.location_prefab_name = c == 0 ? "terrain_pusan" : "terrain_yalu";
+				profile.takeOffLocations = new[] { "K-" + (c + 1) + m };
+				profile.objective = "Objective " + (m + 1);
+				profile.startHour = 6 + m;
+				profile.startMin = 30;
+				AircraftFilter filter = mission.AddComponent<AircraftFilter>();
+				filter.gameDist = GlobalDist.GameDistribution.USAF;
+				filter.aircraftList = new[] { "1.display_h-19_prefab", "2.display_h-34_prefab" };
+				listing.goMissions[m] = mission;
+			}
+		}
+		panel.SetActive(true);
+		return controller;
+	}
+
+	/// <summary>The missions scene: the mission selector with its texts and buttons under a camera with the touch
+	/// chain, and the mission profile prefabs that it loads from Resources (index 0 is the debug profile).</summary>
+	public static MissionSelectionManager Missions()
+	{
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		CameraMover mover = cam.AddComponent<CameraMover>();
+		mover.positions = new[] { new GameObject("pos0").transform, new GameObject("pos1").transform };
+		mover.positions[1].position = new Vector3(20f, 0f, 0f);
+		cam.transform.position = new Vector3(0f, 0f, -10f);
+		TouchInput touch = cam.AddComponent<TouchInput>();
+		touch.firstCamera = cam.AddComponent<Camera>();
+		touch.RayLen = 100f;
+
+		// debug, a free mission, a rating-unlocked one (locked at first) and a locked full-version one.
+		MissionProfile.Availability[] availability = { MissionProfile.Availability.Free, MissionProfile.Availability.Free,
+			MissionProfile.Availability.PutRating, MissionProfile.Availability.FullVersionOnly };
+		string[] names = { "debug", "mission1", "mission2", "mission3" };
+		for (int i = 0; i < names.Length; i++)
+		{
+			MissionProfile profile = Host.Prefab("MissionProfiles/" + names[i]).AddComponent<MissionProfile>();
+			profile.availability = availability[i];
+			profile.locked = i >= 2;
+			profile.missionIndex = i;
+			profile.missionPrefabName = "Mission" + i;
+			profile.title = names[i];
+			profile.location_prefab_name = "terrain_" + names[i];
+			profile.takeOffLocations = new[] { "airbase_" + names[i] };
+			profile.startHour = 5 + i;
+		}
+
+		GameObject root = new GameObject("MissionSelectionManager");
+		root.SetActive(false);
+		root.AddComponent<AudioSource>();
+		MissionSelectionManager manager = root.AddComponent<MissionSelectionManager>();
+		manager.myComponent = manager;
+		manager.myDist = GlobalDist.GameDistribution.USAF;
+		manager.camMover = mover;
+		manager.missionProfilePrefabPath = "MissionProfiles/";
+		manager.missionProfile_prefab_name = names;
+		manager.txtTitle = MenuWidget<TextMesh>("txtTitle", root);
+		manager.txtObjective = MenuWidget<TextMesh>("txtObjective", root);
+		manager.txtEquipment = MenuWidget<TextMesh>("txtEquipment", root);
+		manager.txtReward = MenuWidget<TextMesh>("txtReward", root);
+		manager.btnContinue = MenuButton("btnContinue", new Vector3(0f, -3f, 0f), root, root);
+		manager.btnLocked = MenuButton("btnLocked", new Vector3(0f, -3f, 0f), root, root);
+		manager.btnFreeUnlock = MenuButton("btnFreeUnlock", new Vector3(0f, -3f, 0f), root, root);
+		manager.btnDownloadFullVersion = MenuButton("btnDownloadFullVersion", new Vector3(0f, -3f, 0f), root, root);
+		manager.btnPrev = MenuButton("btnPrev", new Vector3(-5f, 0f, 0f), root, root);
+		manager.btnNext = MenuButton("btnNext", new Vector3(5f, 0f, 0f), root, root);
+		MenuButton("btnAbort", new Vector3(-5f, -4f, 0f), root, root);
+		root.SetActive(true);
+		return manager;
+	}
+
+	/// <summary>A menu button: a collider that taps the target through its TouchReceiver.</summary>
+	static GameObject MenuButton(string name, Vector3 position, GameObject target, GameObject parent)
+	{
+		GameObject button = new GameObject(name);
+		if (parent != null) button.transform.parent = parent.transform;
+		button.transform.position = position;
+		button.AddComponent<BoxCollider>().size = new Vector3(3f, 0.8f, 0.2f);
+		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
+		receiver.allowTap = true;
+		receiver.allowDrag = false;
+		receiver.touchEventTarget = target;
+		return button;
+	}
+
+	/// <summary>A slide bar's knob, dragged along x through its TouchReceiver (0.1 of travel at the near plane).</summary>
+	static TouchSlideBar MenuSlideBar(string name, Vector3 position, GameObject parent)
+	{
+		GameObject knob = new GameObject(name);
+		knob.transform.parent = parent.transform;
+		knob.transform.position = position;
+		knob.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.2f);
+		TouchReceiver receiver = knob.AddComponent<TouchReceiver>();
+		receiver.DragYAxisAllow = false;
+		receiver.travelLimitMax = new Vector2(0.05f, 0.25f);
+		receiver.travelLimitMin = new Vector2(-0.05f, -0.25f);
+		TouchSlideBar bar = knob.AddComponent<TouchSlideBar>();
+		bar.touchSlideBar = receiver;
+		return bar;
+	}
+
+	/// <summary>A check box: its own tap flips it and shows or hides its tick.</summary>
+	static TouchCheckBox MenuCheckBox(string name, Vector3 position, GameObject parent)
+	{
+		GameObject box = MenuButton(name, position, null, parent);
+		box.AddComponent<Renderer>();
+		return box.AddComponent<TouchCheckBox>();
+	}
+
+	static T MenuWidget<T>(string name, GameObject parent) where T : Component
+	{
+		GameObject widget = new GameObject(name);
+		widget.transform.parent = parent.transform;
+		return widget.AddComponent<T>();
+	}
+
+	/// <summary>A menu camera with its places along x (20 apart) and the touch chain, as the menu scenes hold it.</summary>
+	static CameraMover MenuCamera(int places, int start)
+	{
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.SetActive(false);
+		CameraMover mover = cam.AddComponent<CameraMover>();
+		mover.positions = new Transform[places];
+		for (int i = 0; i < places; i++)
+		{
+			mover.positions[i] = new GameObject("pos" + i).transform;
+			mover.positions[i].position = new Vector3(i * 20f, 0f, 0f);
+		}
+		mover.currentIndex = start;
+		cam.transform.position = new Vector3(start * 20f, 0f, -10f);
+		TouchInput touch = cam.AddComponent<TouchInput>();
+		touch.firstCamera = cam.AddComponent<Camera>();
+		touch.RayLen = 100f;
+		cam.SetActive(true);
+		return mover;
+	}
+
+	/// <summary>A tappable button: a collider whose TouchReceiver taps the target by the button's name.</summary>
+	static GameObject TapButton(string name, Transform parent, Vector3 position, GameObject target)
+	{
+		GameObject button = new GameObject(name);
+		button.transform.parent = parent;
+		button.transform.position = position;
+		button.AddComponent<BoxCollider>().size = new Vector3(3f, 1.5f, 0.2f);
+		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
+		receiver.allowTap = true;
+		receiver.allowDrag = false;
+		receiver.touchEventTarget = target;
+		return button;
+	}
+
+	public const string aircraftDisplayPath = "Aircrafts/Display/";
+
+	/// <summary>The aircraft select scene: the display prefabs, the manager with its texts and buttons (camera
+	/// place 1), the free-unlock panel (place 0), the store receiver and the ownership check.</summary>
+	public static AircraftSelectManager Aircrafts()
+	{
+		AircraftDisplay("1.display_h-19_prefab", "H-19 Chickasaw", AircraftProfile.AcfType.heli, AircraftProfile.Availability.Free, false, "heli_H-19_player", "H19", 1, "", "2x M60 door guns");
+		AircraftDisplay("10.display_f-100d_prefab", "F-100D Super Sabre", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.FullVersionOnly, true, "jet_F100D_player", "F100D", 1, "", "4x M39 cannon", "4x M39, 2x AIM-9B", "4x M39, 4x Mk.82");
+		AircraftDisplay("9.display_ah-1_prefab", "AH-1G Cobra", AircraftProfile.AcfType.heli, AircraftProfile.Availability.FaceBookLike, true, "heli_AH-1G_player", "AH1G", 1, "", "M134 minigun", "2x XM158 rockets");
+		AircraftDisplay("14.display_MIG-21_prefab", "MIG-21PFL Fishbed", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.FullVersionOnly, true, "jet_MIG21_player", "MIG21", 2, "mig21_upgrade", "2x K-13", "GP-9 gun pod");
+		AircraftDisplay("26.display_Mig-15bis_prefab", "Mig-15Bis Fagot", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.PutRating, true, "jet_Mig-15bis_player", "MIG15", 2, "", "N-37D, 2x NR-23");
+
+		CameraMover mover = MenuCamera(3, 1);
+		GameObject go = new GameObject("AircraftSelectManager");
+		go.SetActive(false);
+		go.AddComponent<AudioSource>();
+		go.AddComponent<StoreStandIn>();
+		AircraftSelectManager manager = go.AddComponent<AircraftSelectManager>();
+		manager.camMover = mover;
+		manager.display_prefab_path = aircraftDisplayPath;
+		manager.displayPosition = new GameObject("DisplayPosition").transform;
+		manager.displayPosition.parent = go.transform;
+		manager.displayPosition.position = new Vector3(20f, -2f, 20f);
+		manager.txtTitle = new GameObject("txtTitle").AddComponent<TextMesh>();
+		manager.txtHistory = new GameObject("txtHistory").AddComponent<TextMesh>();
+		manager.txtArmament = new GameObject("txtArmament").AddComponent<TextMesh>();
+		manager.txtPerformance = new GameObject("txtPerformance").AddComponent<TextMesh>();
+		manager.txtPrice = new GameObject("txtPrice").AddComponent<TextMesh>();
+		manager.goLoadingCenter = new GameObject("goLoadingCenter");
+		manager.goDamageMessage = new GameObject("goDamageMessage");
+		string[] names = { "btnPrev", "btnNext", "btnTakeOff", "btnLocked", "btnFreeUnlock", "btnDownloadFullVersion", "btnLoadOut", "btnBuy", "btnRestorePurchase", "btnUpgrade", "btnAbort" };
+		GameObject[] buttons = new GameObject[names.Length];
+		for (int i = 0; i < names.Length; i++)
+			buttons[i] = TapButton(names[i], null, new Vector3(14f + 4f * (i % 4), 4f - 2f * (i / 4), 0f), go);
+		manager.btnPrev = buttons[0]; manager.btnNext = buttons[1]; manager.btnTakeOff = buttons[2]; manager.btnLocked = buttons[3];
+		manager.btnFreeUnlock = buttons[4]; manager.btnDownloadFullVersion = buttons[5]; manager.btnLoadout = buttons[6];
+		manager.btnBuy = buttons[7]; manager.btnRestorePurchase = buttons[8]; manager.btnUpgrade = buttons[9];
+		go.SetActive(true);
+
+		// The free-unlock panel at camera place 0: like, rate, or back to the aircraft.
+		GameObject panel = new GameObject("FreeUnlockPanel");
+		panel.SetActive(false);
+		FreeUnlockManager unlock = panel.AddComponent<FreeUnlockManager>();
+		unlock.btnRate = TapButton("btnRateMe", panel.transform, new Vector3(0f, 2f, 0f), go);
+		TapButton("btnLike", panel.transform, new Vector3(0f, 0f, 0f), go);
+		TapButton("btnAbortBonus", panel.transform, new Vector3(0f, -2f, 0f), go);
+		unlock.txtRateMe = new GameObject("txtRateMe");
+		unlock.txtLikeFacebook = new GameObject("txtLikeFacebook").AddComponent<TextMesh>();
+		panel.SetActive(true);
+
+		new GameObject("OwnershipManager").AddComponent<OwnershipManager>();
+		return manager;
+	}
+
+	/// <summary>One aircraft's display prefab: its profile on the root and a loadout child per armament.</summary>
+	static void AircraftDisplay(string name, string title, AircraftProfile.AcfType type, AircraftProfile.Availability availability, bool locked, string prefabName, string productId, int side, string upgradeScene, params string[] armaments)
+	{
+		GameObject root = Host.Prefab(aircraftDisplayPath + name);
+		GameObject weapons = new GameObject("Loadouts");
+		weapons.transform.parent = root.transform;
+		GameObject[] loadOuts = new GameObject[armaments.Length];
+		for (int i = 0; i < armaments.Length; i++)
+		{
+			loadOuts[i] = new GameObject("loadout" + i);
+			loadOuts[i].transform.parent = weapons.transform;
+		}
+		AircraftProfile profile = root.AddComponent<AircraftProfile>();
+		profile.title = title;
+		profile.acfType = type;
+		profile.availability = availability;
+		profile.locked = locked;
+		profile.prefab_Name = prefabName;
+		profile.IAP_prodID = productId;
+		profile.mySide = side;
+		profile.upgradeSceneName = upgradeScene;
+		profile.maxLoadOutConfig = armaments.Length;
+		profile.freeLoadoutID = armaments.Length - 1;
+		AircraftLoadout loadout = weapons.AddComponent<AircraftLoadout>();
+		loadout.Armaments = armaments;
+		loadout.loadOuts = loadOuts;
+	}
+
+	/// <summary>The aircraft lists that a mission profile prefab carries: one AircraftFilter per edition and
+	/// game mode; the one matching the build sets Global.available_aircraft_list when the profile starts.</summary>
+	public static GameObject MissionAircraftFilters(Transform missionProfile)
+	{
+		GameObject filters = new GameObject("AircraftFilters");
+		filters.SetActive(false);
+		filters.transform.parent = missionProfile;
+		string[] full = { "1.display_h-19_prefab", "10.display_f-100d_prefab", "9.display_ah-1_prefab", "14.display_MIG-21_prefab", "26.display_Mig-15bis_prefab" };
+		AircraftFilter filter = filters.AddComponent<AircraftFilter>();
+		filter.gameDist = GlobalDist.GameDistribution.USAF;
+		filter.aircraftList = full;
+		filter = filters.AddComponent<AircraftFilter>();
+		filter.gameDist = GlobalDist.GameDistribution.USAF;
+		filter.gameMode = Global.GameMode.FREE;
+		filter.aircraftList = new string[] { full[0], full[1], full[2] };
+		filter = filters.AddComponent<AircraftFilter>();
+		filter.gameDist = GlobalDist.GameDistribution.KOREA;
+		filter.aircraftList = new string[] { full[4] };
+		filters.SetActive(true);
+		return filters;
+	}
+
+	/// <summary>The MIG-21 upgrade scene (an aircraft's upgradeSceneName): a purchase button and an installed
+	/// text per product, restore and back, and the store receiver.</summary>
+	public static Mig21UpgradeManager Mig21Upgrade()
+	{
+		MenuCamera(1, 0);
+		GameObject go = new GameObject("Mig21UpgradeManager");
+		go.SetActive(false);
+		go.AddComponent<StoreStandIn>();
+		Mig21UpgradeManager manager = go.AddComponent<Mig21UpgradeManager>();
+		string[] products = { "mig21_r3s_missiles", "mig21_gunpod" };
+		manager.productPurchaseButtons = new GameObject[products.Length];
+		manager.productInstalledTexts = new GameObject[products.Length];
+		for (int i = 0; i < products.Length; i++)
+		{
+			manager.productPurchaseButtons[i] = TapButton(products[i], null, new Vector3(-4f, 2f - 2f * i, 0f), go);
+			manager.productInstalledTexts[i] = new GameObject(products[i] + "_installed");
+		}
+		TapButton("tapRestorePurchase", null, new Vector3(4f, 2f, 0f), go);
+		TapButton("tapBack", null, new Vector3(4f, 0f, 0f), go);
+		go.SetActive(true);
+		return manager;
+	}
+
+	/// <summary>The location select scene: two locations at camera places 0 and 1, place 3 for the fly-out;
+	/// its controls ride with the camera.</summary>
+	public static LocationsSelectManager Locations()
+	{
+		CameraMover mover = MenuCamera(4, 0);
+		GameObject go = new GameObject("LocationsSelectManager");
+		go.SetActive(false);
+		go.AddComponent<AudioSource>();
+		LocationsSelectManager manager = go.AddComponent<LocationsSelectManager>();
+		manager.camMover = mover;
+		manager.panel = new GameObject("LocationsPanel");
+		manager.controls = new GameObject("Controls");
+		manager.controls.transform.parent = mover.transform;
+		manager.controls.transform.localPosition = new Vector3(0f, 0f, 10f);
+		manager.btnBack = TapButton("btnBack", manager.controls.transform, mover.transform.position + new Vector3(-4f, 0f, 10f), go).GetComponent<TouchReceiver>();
+		manager.btnNext = TapButton("btnNext", manager.controls.transform, mover.transform.position + new Vector3(4f, 0f, 10f), go).GetComponent<TouchReceiver>();
+		manager.btnSelect = TapButton("btnFly", manager.controls.transform, mover.transform.position + new Vector3(0f, -3f, 10f), go).GetComponent<TouchReceiver>();
+		TapButton("btnMainMenu", manager.controls.transform, mover.transform.position + new Vector3(0f, 3f, 10f), go);
+		manager.locationNames = new string[] { "location_da_nang", "location_khe_sanh" };
+		go.SetActive(true);
+		return manager;
+	}
+
+	/// <summary>The session result: the result panel's labels; its OK button (NGUI) calls btnOK.</summary>
+	public static MissionResultController SessionResult()
+	{
+		GameObject panel = new GameObject("MissionResult");
+		panel.SetActive(false);
+		MissionResultController result = panel.AddComponent<MissionResultController>();
+		result.txtFriendlyKills = Label(panel, "txtFriendlyKills");
+		result.txtAirKill = Label(panel, "txtAirKill");
+		result.txtGroundKill = Label(panel, "txtGroundKill");
+		result.txtEjections = Label(panel, "txtEjections");
+		result.txtRescues = Label(panel, "txtRescues");
+		result.txtDeaths = Label(panel, "txtDeaths");
+		result.txtVictories = Label(panel, "txtVictories");
+		result.txtTotal = Label(panel, "txtTotal");
+		result.txtGgain = Label(panel, "txtGgain");
+		panel.SetActive(true);
+		return result;
+	}
+
+	static UILabel Label(GameObject parent, string name)
+	{
+		GameObject label = new GameObject(name);
+		label.transform.parent = parent.transform;
+		return label.AddComponent<UILabel>();
+	}
+
+	/// <summary>The replay settings: three check boxes and the loading panel; its NGUI buttons call the
+	/// controller's btn* handlers.</summary>
+	public static ViewReplaySceneController ViewReplay()
+	{
+		GameObject manager = new GameObject("ViewReplaySceneController");
+		manager.SetActive(false);
+		ViewReplaySceneController replay = manager.AddComponent<ViewReplaySceneController>();
+		replay.pnlLoading = new GameObject("pnlLoading");
+		replay.pnlLoading.SetActive(false);
+		replay.chkDontRecordHUD = new GameObject("chkDontRecordHUD").AddComponent<UIToggle>();
+		replay.chkAutoStartRecorder = new GameObject("chkAutoStartRecorder").AddComponent<UIToggle>();
+		replay.chkAutoStartFaceCam = new GameObject("chkAutoStartFaceCam").AddComponent<UIToggle>();
+		manager.SetActive(true);
+		return replay;
+	}
+
+	/// <summary>The purchase scene: the promotion page (place 0 of the camera, with its store and back buttons)
+	/// and the main place 1; the code window's black cover; the version in the corner.</summary>
+	public static GameObject Purchase()
+	{
+		CameraMover mover = TouchCamera("Main Camera", 2);
+
+		GameObject managers = new GameObject("Managers");
+		managers.SetActive(false);
+		purchaseManager purchase = managers.AddComponent<purchaseManager>();
+		purchase.loResFont = new Font();
+		purchase.blackCover = new GameObject("blackCover");
+		purchase.ReturnMessage = new GameObject("ReturnMessage").AddComponent<TextMesh>();
+		managers.AddComponent<promotionManager>().camMover = mover;
+		managers.AddComponent<VersionDisplayScript>().textStyle = new GUIStyle();
+		managers.SetActive(true);
+
+		TapButton(new GameObject("tapDownloadFullVersion"), new Vector3(0f, 2f, 0f), managers);
+		TapButton(new GameObject("tapBack"), new Vector3(0f, -2f, 0f), managers);
+		return managers;
+	}
+
+	/// <summary>A button at this place whose taps the touch chain sends to the target.</summary>
+	static void TapButton(GameObject button, Vector3 position, GameObject target)
+	{
+		button.transform.position = position;
+		button.AddComponent<BoxCollider>().size = new Vector3(4f, 1.5f, 0.2f);
+		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
+		receiver.allowTap = true;
+		receiver.allowDrag = false;
+		receiver.touchEventTarget = target;
+	}
+
+	/// <summary>A main camera whose places lie 20 apart along x, with the touch input that taps what it shows.</summary>
+	static CameraMover TouchCamera(string name, int places)
+	{
+		GameObject cam = new GameObject(name);
+		cam.tag = "MainCamera";
+		CameraMover mover = cam.AddComponent<CameraMover>();
+		mover.positions = new Transform[places];
+		for (int i = 0; i < places; i++)
+		{
+			mover.positions[i] = new GameObject(name + " pos" + i).transform;
+			mover.positions[i].position = new Vector3(i * 20f, 0f, 0f);
+		}
+		cam.transform.position = new Vector3(0f, 0f, -10f);
+		TouchInput touch = cam.AddComponent<TouchInput>();
+		touch.firstCamera = cam.AddComponent<Camera>();
+		touch.RayLen = 100f;
+		return mover;
+	}
+
+	/// <summary>The recorder controls of the multiplayer flight: under the game manager, which broadcasts
+	/// PhotonNetworkJoinedRoom when a room is joined; the pause panel it resumes; the HUD camera; and the
+	/// pause/resume tap seen by the UI camera.</summary>
+	public static EveryPlayController RecorderControls()
+	{
+		CameraMover mover = TouchCamera("UICamera", 5);
+		new GameObject("HUDCamera").AddComponent<Camera>().gameObject.AddComponent<EveryplayHudCamera>();
+
+		GameObject pause = new GameObject("PausePanel");
+		pause.SetActive(false);
+		PausePanelScript pausePanel = pause.AddComponent<PausePanelScript>();
+		pausePanel.uiPauseMenu = new GameObject("uiPauseMenu").AddComponent<UIRoot>();
+		pausePanel.cameraMover = mover;
+		pause.SetActive(true);
+
+		GameObject manager = new GameObject("GameManager");
+		manager.SetActive(false);
+		GameManagerNET net = manager.AddComponent<GameManagerNET>();
+		net.myOnlineMode = Global.onlineMode;
+		net.uiSelectRoomToJoin = new GameObject("uiSelectRoomToJoin").AddComponent<UIRoot>();
+		net.lstRoomList = new GameObject("lstRoomList").AddComponent<ListViewController>();
+		net.lstRoomList.uiGrid = new GameObject("uiGrid").AddComponent<UIGrid>();
+		GameObject recorder = new GameObject("EveryPlayController");
+		recorder.transform.parent = manager.transform;
+		EveryPlayController controls = recorder.AddComponent<EveryPlayController>();
+		controls.btnStartStopRecordVideo = new GameObject("btnStartStopRecordVideo");
+		controls.btnFaceCamOnOff = new GameObject("btnFaceCamOnOff");
+		controls.tapPauseResumeRecorder = new GameObject("tapPauseResumeRecorder");
+		controls.tapPauseResumeRecorder.AddComponent<Renderer>();
+		TapButton(controls.tapPauseResumeRecorder, Vector3.zero, recorder);
+		controls.material_Pause = new Material((Shader)null) { name = "Pause" };
+		controls.material_Resume = new Material((Shader)null) { name = "Resume" };
+		controls.lblFaceCamOnOff = Label(recorder, "lblFaceCamOnOff");
+		controls.lblStartStopRecordVideo = Label(recorder, "lblStartStopRecordVideo");
+		controls.pausePanel = pausePanel;
+		manager.SetActive(true);
+		return controls;
+	}
+
+	// ---- The missions (issue 15): Mission1..Mission10 as their prefab files hold them, the parts of `main` and of
+	// the player aircraft that they work with, and the dynamic mission and the turn-point course.
+
+	/// <summary>Sets what the mission select and the aircraft select hand to the flight for single play (the
+	/// mission, its terrain and take-off location, the aircraft), then loads `main`.</summary>
+	public static void StartMission(string missionName, string aircraftName)
+	{
+		StartFlight(aircraftName);
+		Global.SelectedMissionPrefabName = missionName;
+		Global.onlineMode = Global.OnlineMode.OFFLINE;
+	}
+
+	/// <summary>What `main` holds for the missions: the NaviText on the flight environment that the missions'
+	/// radio (showTexts, sent upwards) reaches, the end-game button that the mission shows when it is won, the
+	/// mission prefabs, and on the player aircraft the aim spot that waypoints see, the bodies that triggers and turn
+	/// points see, the damage model, and on the helicopter the seats and the hoist.</summary>
+	public static void MissionParts()
+	{
+		GameObject env = GameObject.Find("FlightEnvironment");
+		env.AddComponent<NaviText>().guiStyle = new GUIStyle();
+		GameObject endGame = FlightButton(GameObject.Find("InFlightPanel"), "tapMenu", new Vector3(7f, 2f, 0f), Vector3.one, GameObject.Find("InFlightPanel"));
+		endGame.tag = "uiControlInflightEndGame";
+
+		foreach (string name in new string[] { jetName, heliName })
+		{
+			GameObject player = (GameObject)Resources.Load(playerPath + name);
+			GameObject aim = FlightPart(player, "AimSpot", Vector3.zero);
+			aim.tag = "aimSpotUSA";
+			aim.AddComponent<BoxCollider>().isTrigger = true;
+			GameObject body = FlightPart(player, "TriggerBody", Vector3.zero);
+			body.tag = "Aircraft";
+			BoxCollider reach = body.AddComponent<BoxCollider>();
+			reach.size = new Vector3(16f, 4f, 12f);
+			reach.isTrigger = true;
+			player.AddComponent<BoxCollider>().isTrigger = true;
+			SimDamagablePart damage = player.AddComponent<SimDamagablePart>();
+			damage.unitType = GlobalPilotProfile.UnitType.AIR;
+		}
+		GameObject heli = (GameObject)Resources.Load(playerPath + heliName);
+		SimTransportable transport = heli.AddComponent<SimTransportable>();
+		transport.aircraft_rig = heli.rigidbody;
+		transport.seats = new Transform[] { FlightPart(heli, "Seat1", new Vector3(-0.5f, 0f, 0f)).transform, FlightPart(heli, "Seat2", new Vector3(0.5f, 0f, 0f)).transform };
+		transport.deploySpots = new Transform[] { FlightPart(heli, "Deploy1", new Vector3(-4f, -1f, 0f)).transform, FlightPart(heli, "Deploy2", new Vector3(4f, -1f, 0f)).transform };
+		GameObject hoist = FlightPart(heli, "Hoist", new Vector3(0f, -2.5f, 0f));
+		hoist.tag = "Hoist";
+		hoist.AddComponent<BoxCollider>().isTrigger = true;
+
+		Mission1(); Sling("Mission2", 2, true); Sling("Mission3", 1, false);
+		for (int n = 4; n <= 10; n++) Attack(n);
+		DynMission();
+		CompetitionCourse();
+	}
+
+	/// <summary>A mission's root: the spawn spots of its take-off location, MissionManager over its waypoints.</summary>
+	static MissionManager MissionRoot(string name, out GameObject mission)
+	{
+		mission = MissionPrefab(name, "Danang");
+		return mission.AddComponent<MissionManager>();
+	}
+
+	/// <summary>A waypoint: a 200 m trigger box that MissionManager shows while it is the current one.</summary>
+	static WayPoint MissionWayPoint(GameObject mission, int index, WayPoint.WaypointMode mode, Vector3 position, GameObject[] targets)
+	{
+		GameObject go = FlightPart(mission, "WP" + index, position);
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = new Vector3(200f, 200f, 200f);
+		box.isTrigger = true;
+		WayPoint wp = go.AddComponent<WayPoint>();
+		wp.waypointMode = mode;
+		wp.DestroyTargets = targets ?? new GameObject[0];
+		return wp;
+	}
+
+	/// <summary>A ground or air unit that the missions count: a box with its damage model, side 2 unless given,
+	/// that reports its end to the mission and goes.</summary>
+	static GameObject MissionUnit(GameObject parent, string name, Vector3 position, float side)
+	{
+		GameObject go = FlightPart(parent, name, position);
+		go.layer = 10;
+		go.AddComponent<BoxCollider>().size = new Vector3(6f, 3f, 6f);
+		SimDamagablePart damage = go.AddComponent<SimDamagablePart>();
+		damage.mySide = side;
+		damage.sendDestroyMessageUpward = true;
+		damage.autoDestroy = true;
+		return go;
+	}
+
+	static GameObject[] MissionUnits(GameObject parent, string name, Vector3 position, int count)
+	{
+		GameObject[] units = new GameObject[count];
+		for (int i = 0; i < count; i++) units[i] = MissionUnit(parent, name + (i + 1), position + new Vector3(i * 20f, 0f, 0f), 2f);
+		return units;
+	}
+
+	/// <summary>Mission1, troop transport: the escort groups, two grunts to carry (layer 21) at the pickup, the
+	/// landing zone (ReLoad), and the waypoints pickup (full), landing zone (emptied) and home.</summary>
+	static void Mission1()
+	{
+		GameObject mission;
+		MissionManager manager = MissionRoot("Mission1", out mission);
+		Mission1 script = mission.AddComponent<Mission1>();
+		script.Fighters = FlightPart(mission, "Fighters", new Vector3(0f, 500f, 0f));
+		FlightPart(script.Fighters, "AI_F-4_escort", Vector3.zero);
+		script.Helis = FlightPart(mission, "Helis", new Vector3(100f, 0f, -1300f));
+		FlightPart(script.Helis, "AI_UH-1B_gunship", Vector3.zero);
+		script.Troops = FlightPart(mission, "Troops", new Vector3(500f, 0f, 0f));
+		for (int i = 0; i < 2; i++)
+		{
+			// A grunt: the personnel (layer 21, DownedPilot as the transport takes them) that waits for its ride.
+			GameObject grunt = FlightPart(script.Troops, "Grunt" + (i + 1), new Vector3(i * 3f, 1f, 0f));
+			grunt.tag = "DownedPilot";
+			grunt.layer = 21;
+			grunt.AddComponent<BoxCollider>().size = new Vector3(1f, 2f, 1f);
+			grunt.AddComponent<Rigidbody>().isKinematic = true;
+			grunt.AddComponent<TimedDestroy>().timeOut = 3600f;
+			AI_Downed_Pilot pilot = grunt.AddComponent<AI_Downed_Pilot>();
+			pilot.go_A_WaitForRescue = FlightPart(grunt, "Wait", Vector3.zero);
+			pilot.go_B_WaveForRescue = FlightPart(grunt, "Wave", Vector3.zero);
+			pilot.go_C_RunForRescue = FlightPart(grunt, "Run", Vector3.zero);
+			pilot.go_D_OnBoard = FlightPart(grunt, "OnBoard", Vector3.zero);
+			pilot.go_E_Release = FlightPart(grunt, "Release", Vector3.zero);
+		}
+		GameObject lz = FlightPart(mission, "LandingZone", new Vector3(0f, 0f, 2000f));
+		lz.tag = "ReLoad";
+		BoxCollider zone = lz.AddComponent<BoxCollider>();
+		zone.size = new Vector3(60f, 20f, 60f);
+		zone.isTrigger = true;
+		manager.wayPoints = new WayPoint[] {
+			MissionWayPoint(mission, 0, WayPoint.WaypointMode.TransportableFulled, new Vector3(500f, 0f, 0f), null),
+			MissionWayPoint(mission, 1, WayPoint.WaypointMode.TransportableEmptied, lz.transform.localPosition, null),
+			MissionWayPoint(mission, 2, WayPoint.WaypointMode.Reach, new Vector3(0f, 0f, -800f), null) };
+	}
+
+	/// <summary>Mission2 and Mission3, sling loads: for each load the pickup (reach), the hook-up (done by the
+	/// hoist), the drop zone (reach) and the release (done by the hoist), then home. The cargo carries the
+	/// HoistAttacher; the drop zone is the object named DropOffZone.</summary>
+	static void Sling(string name, int loads, bool two)
+	{
+		GameObject mission;
+		MissionManager manager = MissionRoot(name, out mission);
+		if (two) mission.AddComponent<Mission2>(); else mission.AddComponent<Mission3>();
+		GameObject drop = FlightPart(mission, "DropOffZone", new Vector3(0f, 0f, 2000f));
+		BoxCollider zone = drop.AddComponent<BoxCollider>();
+		zone.size = new Vector3(60f, 20f, 60f);
+		zone.isTrigger = true;
+		System.Collections.Generic.List<WayPoint> wps = new System.Collections.Generic.List<WayPoint>();
+		string[] cargoNames = { "Howitzer", "Truck" };
+		for (int i = 0; i < loads; i++)
+		{
+			Vector3 at = new Vector3(800f + i * 300f, 1f, 0f);
+			GameObject cargo = FlightPart(mission, cargoNames[i], at);
+			cargo.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
+			cargo.AddComponent<Rigidbody>().mass = 500f;
+			HoistAttacher attacher = cargo.AddComponent<HoistAttacher>();
+			attacher.goCargo = cargo;
+			attacher.lineRenderer = cargo.AddComponent<LineRenderer>();
+			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.Reach, at, null));
+			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.DoNothing, at, null));
+			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.Reach, drop.transform.localPosition, null));
+			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.DoNothing, drop.transform.localPosition, null));
+		}
+		wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.Reach, new Vector3(0f, 0f, -800f), null));
+		manager.wayPoints = wps.ToArray();
+	}
+
+	/// <summary>Missions 4 to 10, strikes and escorts: reach the area, destroy its units, (reach the second area,
+	/// destroy its units,) and home. Mission4 holds back a second gunship; Mission7 and Mission8 a spotter plane
+	/// with its three routes; Mission9 the MiG waves and their triggers; Mission10 the two B-52s (side 1), whose
+	/// loss ends the mission.</summary>
+	static void Attack(int n)
+	{
+		GameObject mission;
+		MissionManager manager = MissionRoot("Mission" + n, out mission);
+		bool twoAreas = n != 5 && n != 6;
+		GameObject units = FlightPart(mission, "Targets", Vector3.zero);
+		GameObject[] first = MissionUnits(units, "Target_A", new Vector3(0f, 2f, 2000f), 2);
+		GameObject[] second = twoAreas ? MissionUnits(units, "Target_B", new Vector3(2000f, 2f, 2000f), 2) : null;
+		System.Collections.Generic.List<WayPoint> wps = new System.Collections.Generic.List<WayPoint>();
+		wps.Add(MissionWayPoint(mission, 0, WayPoint.WaypointMode.Reach, new Vector3(0f, 0f, 1500f), null));
+		wps.Add(MissionWayPoint(mission, 1, WayPoint.WaypointMode.Destroy, new Vector3(0f, 0f, 2000f), first));
+		if (twoAreas)
+		{
+			wps.Add(MissionWayPoint(mission, 2, WayPoint.WaypointMode.Reach, new Vector3(2000f, 0f, 1500f), null));
+			wps.Add(MissionWayPoint(mission, 3, WayPoint.WaypointMode.Destroy, new Vector3(2000f, 0f, 2000f), second));
+		}
+		wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.Reach, new Vector3(0f, 0f, -800f), null));
+		manager.wayPoints = wps.ToArray();
+
+		switch (n)
+		{
+			case 4: mission.AddComponent<Mission4>().secondGunship = FlightPart(mission, "AI_UH-1B_second", new Vector3(100f, 0f, -1300f)); break;
+			case 5: mission.AddComponent<Mission5>(); break;
+			case 6:
+				mission.AddComponent<Mission6>();
+				// The navigation route: the first point tells the task, the second shows the colored smoke.
+				GameObject route = FlightPart(mission, "NavPoints", Vector3.zero);
+				GameObject smoke = FlightPart(mission, "ColoredSmoke", new Vector3(0f, 0f, 4000f));
+				smoke.SetActive(false);
+				GameObject np1 = FlightPart(route, "NP1", new Vector3(0f, 0f, 1500f));
+				GameObject np2 = FlightPart(route, "NP2", new Vector3(0f, 0f, 4000f));
+				FlightPart(np1, "Briefing", Vector3.zero).AddComponent<TextOnEnable>().texts = new string[] { "Mark the bunkers with colored smoke." };
+				FlightPart(np2, "Smoke", Vector3.zero).AddComponent<GOEnableOnEnable>().enableTarget = smoke;
+				route.AddComponent<PlayerWaypointController>().waypoints = new Transform[] { np1.transform, np2.transform };
+				break;
+			case 7: case 8:
+				GameObject birdDog = FlightPart(mission, "AI_O-1_BirdDog", new Vector3(0f, 300f, 0f));
+				birdDog.layer = 13;
+				AI_FixedWing_Aircraft fac = birdDog.AddComponent<AI_FixedWing_Aircraft>();
+				fac.charController = birdDog.AddComponent<CharacterController>();
+				fac.terrainLayer = 1 << 8;
+				fac.followThis_GO_Tag = null;
+				fac.moveDirection = new Vector3(0f, 0f, 50f);
+				Transform[] groups = new Transform[3];
+				for (int i = 0; i < 3; i++) groups[i] = FlightPart(mission, "AI_WP_Group_" + (i + 1), new Vector3(i * 1000f, 300f, 2000f)).transform;
+				if (n == 7)
+				{
+					Mission7 m7 = mission.AddComponent<Mission7>();
+					m7.AI_BirdDog = fac; m7.AI_WP_Group_1 = groups[0]; m7.AI_WP_Group_2 = groups[1]; m7.AI_WP_Group_3 = groups[2];
+				}
+				else
+				{
+					Mission8 m8 = mission.AddComponent<Mission8>();
+					m8.AI_BirdDog = fac; m8.AI_WP_Group_1 = groups[0]; m8.AI_WP_Group_2 = groups[1]; m8.AI_WP_Group_3 = groups[2];
+				}
+				break;
+			case 9:
+				mission.AddComponent<Mission9>();
+				// The first wave's end brings the second wave; the second's end opens the way home, where the
+				// success is counted.
+				GameObject wave2 = FlightPart(mission, "Bogies", new Vector3(2000f, 500f, 3000f));
+				GameObject rtb = FlightPart(mission, "RTB", new Vector3(0f, 0f, -800f));
+				BoxCollider home = rtb.AddComponent<BoxCollider>();
+				home.size = new Vector3(200f, 200f, 200f);
+				TriggerController win = rtb.AddComponent<TriggerController>();
+				win.enableTargetName = win.disableTargetName = "";
+				win.triggerCondition = TriggerController.TriggerConditions.Proximity;
+				win.missionResult = TriggerController.MissionResult.Success;
+				win.nextMissionIndex = 10;
+				win.displayTexts = new string[] { "FALCON ONE, welcome home." };
+				TriggerController waves = FlightPart(mission, "MiGsDown", Vector3.zero).AddComponent<TriggerController>();
+				waves.enableTargetName = waves.disableTargetName = "";
+				waves.triggerCondition = TriggerController.TriggerConditions.ObjectCount;
+				waves.objectGroup = first;
+				waves.enableTarget = wave2;
+				waves.displayTexts = new string[] { "Second wave inbound!" };
+				TriggerController clear = wave2.AddComponent<TriggerController>();
+				clear.enableTargetName = clear.disableTargetName = "";
+				clear.triggerCondition = TriggerController.TriggerConditions.ObjectCount;
+				clear.objectGroup = second;
+				clear.enableTarget = rtb;
+				clear.displayTexts = new string[0];
+				break;
+			case 10:
+				mission.AddComponent<Mission10>();
+				GameObject rose = FlightPart(mission, "ROSE", new Vector3(0f, 3000f, 0f));
+				foreach (string b52 in new string[] { "AI_B-52_lead", "AI_B-52_wing" })
+					MissionUnit(rose, b52, new Vector3(b52.EndsWith("lead") ? 0f : 60f, 0f, 0f), 1f).GetComponent<SimDamagablePart>().endMissionWhenDestroyed = true;
+				break;
+		}
+	}
+
+	/// <summary>The dynamic mission "Dyn_Mission": Dyn_MissionController over the primary targets of both sides
+	/// (ObjectInfo), two of side 1 and two of side 2.</summary>
+	static void DynMission()
+	{
+		GameObject mission = MissionPrefab("Dyn_Mission", "Danang");
+		Dyn_MissionController dyn = mission.AddComponent<Dyn_MissionController>();
+		dyn.gameDist = GlobalDist.GameDistribution.USAF;
+		dyn.missionObjective = new string[] { "Destroy the enemy's primary targets.", "Protect your own." };
+		for (int side = 1; side <= 2; side++)
+			foreach (GameObject unit in MissionUnits(mission, "Primary_" + side + "_", new Vector3(0f, 2f, 1000f * side), 2))
+			{
+				unit.GetComponent<SimDamagablePart>().mySide = side;
+				unit.AddComponent<ObjectInfo>().myObjectiveType = side == 1 ? ObjectInfo.ObjectiveType.PrimarySide1 : ObjectInfo.ObjectiveType.PrimarySide2;
+			}
+	}
+
+	/// <summary>The turn-point course "Competition": the start point, TurnPointManager over three turn points
+	/// (100 m trigger boxes) in order, and the competition manager (tag CompetitionManager) that takes the
+	/// reports.</summary>
+	static void CompetitionCourse()
+	{
+		GameObject course = MissionPrefab("Competition", "Danang");
+		GameObject start = FlightPart(course, "StartPoint", new Vector3(0f, 300f, -500f));
+		start.tag = "wpStartPoint";
+		TurnPointManager manager = course.AddComponent<TurnPointManager>();
+		manager.startPoint = start.transform;
+		manager.TurnPoints = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			manager.TurnPoints[i] = FlightPart(course, "TP" + (i + 1), new Vector3(1000f * i, 0f, 1000f));
+			BoxCollider box = manager.TurnPoints[i].AddComponent<BoxCollider>();
+			box.size = new Vector3(100f, 100f, 100f);
+			box.isTrigger = true;
+			manager.TurnPoints[i].AddComponent<TurnPoint>();
+		}
+		GameObject competition = FlightPart(course, "CompetitionManager", Vector3.zero);
+		competition.tag = "CompetitionManager";
+		competition.AddComponent<PhotonView>();
+		CompetitionManagerNET net = competition.AddComponent<CompetitionManagerNET>();
+		net.tapRaceStart = FlightPart(competition, "tapRaceStart", Vector3.zero);
 	}
 
 	// ---- Instruments, HUD, cameras and views (issue 13): the cockpit of the player's aircraft and the view rig of

@@ -1,6 +1,7 @@
 // Stand-in for Unity 4's immediate-mode GUI (GUI, GUILayout, GUIStyle, Event) and the touch keyboard: nothing is
 // drawn and nothing is typed. Buttons return false unless the host pressed one (GUI.pressedButton); text
-// fields return their text; a window's function runs once. Not Unity's code.
+// fields return their text; a window's function runs once; the last label's text is kept (GUI.lastLabel).
+// Not Unity's code.
 namespace UnityEngine
 {
 	public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
@@ -34,6 +35,8 @@ namespace UnityEngine
 		/// <summary>Host side, not Unity API: the text of the button the host pressed. The first GUI.Button
 		/// with this text returns true and clears it, as one click does.</summary>
 		public static string pressedButton;
+		/// <summary>Host side, not Unity API: the text of the last label drawn, which a host may read.</summary>
+		public static string lastLabel;
 
 		public delegate void WindowFunction(int id);
 
@@ -43,8 +46,8 @@ namespace UnityEngine
 
 		public static GUISkin skin { get { return skinValue; } set { skinValue = value ?? new GUISkin(); } }
 
-		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
+		public static void Label(Rect position, string text) { lastLabel = text; }
+		public static void Label(Rect position, string text, GUIStyle style) { lastLabel = text; }
 		public static void DrawTexture(Rect position, Texture image) { }
 
 		public static bool Button(Rect position, string text)
@@ -73,7 +76,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			pressedButton = null; color = Color.white; skinValue = new GUISkin();
+			pressedButton = null; lastLabel = null; color = Color.white; skinValue = new GUISkin();
 			focused = "";
 			Event.current = new Event();
 		}

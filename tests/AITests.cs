@@ -1,0 +1,224 @@
+using UnityEngine;
+using Xunit;
+
+// J28-J29: the AI pilots, ground units, strike and rescue, run from the prefabs that example/Scenes.cs builds.
+public class AITests
+{
+	static void Offline()
+	{
+		Host.Reset();
+		PhotonNetwork.HostReset();
+		PhotonNetwork.offlineMode = true;
+		Scenes.AIRange();
+		Random.seed = 14;
+	}
+
+	static GameObject Fighter(Vector3 position, Vector3 velocity)
+	{
+		GameObject ai = (GameObject)Object.Instantiate(Scenes.AIAircraft(), position, Quaternion.identity);
+		ai.rigidbody.velocity = velocity;
+		return ai;
+	}
+
+	static Transform Point(string name, Vector3 position)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = position;
+		return go.transform;
+	}
+
+	[Fact]
+	public void AIPilotTakesOffThenFliesItsWaypoints()
+	{
+		Offline();
+		GameObject prefab = Scenes.AIAircraft();
+		prefab.rigidbody.velocity = new Vector3(0f, 0f, 200f);
+		Transform wp0 = Point("WP0", new Vector3(0f, 900f, 9000f)), wp1 = Point("WP1", new Vector3(6000f, 1200f, 14000f));
+		Scenes.SceneSpawn(prefab, new Vector3(0f, 500f, 0f), new Transform[] { wp0, wp1 });
+		Host.Run(3.1f);
+		GameObject ai = GameObject.Find("AI_Aircraft(Clone)_Enfield");
+		AIPlane plane = ai.GetComponent<AIPlane>();
+		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		ActionWayPoint route = plane.actionEnrouteWaypoint;
+		Assert.Equal(AIPlane.AIMode.Takeoff, plane.aiMode);
+		Host.Run(25f);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		Assert.False(ai.transform.Find("ActionTakeOff").gameObject.activeSelf);
+		Assert.Same(wp0, route.currentWP);
+		Assert.Equal(900f, ap.setASL, 1);
+		Assert.True(ap.outPitch > 0f);
+		Host.Run(17f);
+		Assert.Equal(1, route.wpIndex);
+		Assert.Same(wp1, route.currentWP);
+		Assert.Equal(1200f, ap.setASL, 1);
+		Assert.True(ap.setBankAngle < 0f && ap.outRoll > 0f);
+		foreach (string e in Debug.errors) System.Console.WriteLine(e);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void DogFighterChasesAndShootsItsEnemyAndTheWingmanKeepsWithIt()
+	{
+		Offline();
+		GameObject enemy = Scenes.Target("Enemy", "Player", 10, new Vector3(-400f, 1800f, 700f));
+		enemy.rigidbody.velocity = new Vector3(0f, 0f, 150f);
+		GameObject leader = (GameObject)Object.Instantiate(Scenes.DogFighter(), new Vector3(0f, 1500f, 0f), Quaternion.identity);
+		leader.rigidbody.velocity = new Vector3(0f, 0f, 150f);
+		GameObject wingman = (GameObject)Object.Instantiate(Scenes.Wingman("AI"), new Vector3(100f, 1500f, -2000f), Quaternion.identity);
+		AI_PilotDogFight pilot = leader.GetComponentInChildren<AI_PilotDogFight>();
+		SimPlaneAutoPilot ap = leader.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(3.5f);
+		Assert.Same(enemy.transform, pilot.myTarget);
+		Assert.True(ap.headingLCK);
+		Assert.InRange(ap.setHeadingVector.y, 300f, 340f);
+		Assert.Equal(1800f, ap.setASL, 0);
+		Assert.Equal(160f, ap.setAirSpeed, 1);
+		Transform gun = pilot.gunner.tGun;
+		Assert.True(Vector3.Angle(gun.forward, enemy.transform.position - gun.position) < 10f);
+		Host.Run(2f);
+		Assert.NotEmpty(System.Array.FindAll(Object.FindObjectsOfType<SimBullet>(), b => b.mySide == -1));
+		// The wingman, 2 km behind, closes up at full speed and slows to its tracking speed beside the leader.
+		Host.Run(5f);
+		Assert.True(Vector3.Distance(wingman.transform.position, leader.transform.position) < 300f);
+		Assert.Equal(150f, wingman.GetComponent<AI_FixedWing_Aircraft>().targetFwdSpeed);
+		foreach (string e in Debug.errors) System.Console.WriteLine(e);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void AIPlaneAttacksWhatItsRadarFindsThenReturnsToItsRoute()
+	{
+		Offline();
+		GameObject bandit = Scenes.Target("Bandit", "Aircraft", 10, new Vector3(0f, 3050f, 1500f));
+		bandit.rigidbody.velocity = new Vector3(0f, 0f, 150f);
+		GameObject ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 200f));
+		AIPlane plane = ai.GetComponent<AIPlane>();
+		Host.Run(12f);
+		Assert.Equal(AIPlane.AIMode.Attacking, plane.aiMode);
+		Assert.True(plane.tallyTarget);
+		ActionTrackTarget attack = plane.actionAttack;
+		Assert.True(attack.gameObject.activeSelf);
+		Assert.Same(bandit.transform, attack.myTarget);
+		Assert.Same(attack.myTarget.gameObject, ai.GetComponent<AITeamWork>().targetEngaging);
+		Assert.True(ai.transform.Find("Weapons/MuzzleFlash").gameObject.activeSelf);
+		SimHeatSeekMissile missile = Object.FindObjectOfType<SimHeatSeekMissile>();
+		Assert.Same(bandit.transform, missile.myTarget);
+		Assert.Null(missile.transform.parent);
+		Assert.True(missile.rigidbody.velocity.z > 200f);
+
+		// The bandit is gone: the track ends and the plane goes back to its route and its radar watch.
+		Object.Destroy(bandit);
+		Host.Run(2f);
+		Assert.False(attack.gameObject.activeSelf);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		Assert.True(plane.actionEnrouteWaypoint.gameObject.activeSelf);
+		foreach (string e in Debug.errors) System.Console.WriteLine(e);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void DefenseFliesTheManoeuvreOfItsAltitudeBandAndReportsItsEnd()
+	{
+		// Low band: a dive of 200 m, ended by the altitude the sinking airframe reaches.
+		Offline();
+		GameObject ai = Fighter(new Vector3(0f, 1500f, 0f), new Vector3(0f, -40f, 150f));
+		AIPlane plane = ai.GetComponent<AIPlane>();
+		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(6f);
+		GameObject defense = ai.transform.Find("ActionDefense").gameObject;
+		defense.SetActive(true);
+		Assert.True(defense.transform.Find("LowDive").gameObject.activeSelf);
+		float alt = ai.GetComponent<SimAircraft>().altitude;
+		Assert.Equal(alt - 200f, ap.setASL, 1);
+		Assert.False(ap.enable_AutoThrottle);
+		Host.Run(5.5f);
+		Assert.False(defense.activeSelf);
+		Assert.False(defense.transform.Find("LowDive").gameObject.activeSelf);
+		Assert.True(ap.enable_AutoThrottle);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		Assert.Empty(Debug.errors);
+
+		// Middle band: a barrel roll through the brain's rolls, its stages passed as the airframe pitches up,
+		// rolls past 90 degrees and levels.
+		Offline();
+		ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 250f));
+		ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		ActionController brain = ai.GetComponentInChildren<ActionController>();
+		Host.Run(6f);
+		defense = ai.transform.Find("ActionDefense").gameObject;
+		defense.SetActive(true);
+		GameObject barrel = defense.transform.Find("BarrelRoll").gameObject;
+		Assert.True(barrel.activeSelf);
+		Assert.Equal(0f, ai.GetComponent<SimAircraftControl>().inputThrottle);
+		ai.transform.rotation = Quaternion.Euler(-55f, 0f, 0f);
+		Host.Run(0.3f);
+		Assert.False(ap.enableElevatorControl);
+		Assert.InRange(brain.brainActionIndex, 1, 2);
+		Assert.True(brain.pilotActions[brain.brainActionIndex].activeSelf);
+		Assert.Equal(brain.brainActionIndex == 1 ? 60f : -60f, ap.setBankAngle);
+		ai.transform.rotation = Quaternion.Euler(0f, 0f, 95f);
+		Host.Run(0.3f);
+		ai.transform.rotation = Quaternion.identity;
+		Host.Run(0.3f);
+		Assert.Equal(3, brain.brainActionIndex);
+		Assert.True(ap.enableElevatorControl);
+		Assert.Equal(0f, ap.setBankAngle);
+		Assert.True(barrel.activeSelf);
+		Host.Run(1f);
+		Assert.False(barrel.activeSelf);
+		Assert.False(defense.activeSelf);
+		Assert.True(ap.enable_AutoThrottle);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void BarrelRollAndLoopRefusedAtLowSpeedLeaveTheAutopilotAsItWas()
+	{
+		Offline();
+		GameObject ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 150f));
+		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(6f);
+		GameObject defense = ai.transform.Find("ActionDefense").gameObject;
+		defense.SetActive(true);
+		Assert.False(defense.activeSelf);
+		Assert.False(defense.transform.Find("BarrelRoll").gameObject.activeSelf);
+		Assert.True(ap.enable_AutoThrottle);
+
+		Offline();
+		ai = Fighter(new Vector3(0f, 6000f, 0f), new Vector3(0f, 0f, 150f));
+		ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(6f);
+		defense = ai.transform.Find("ActionDefense").gameObject;
+		ActionDefense def = defense.GetComponent<ActionDefense>();
+		def.highALT_actions = new GameObject[] { def.highALT_actions[0] };
+		float asl = ap.setASL;
+		defense.SetActive(true);
+		Assert.False(defense.activeSelf);
+		Assert.Equal(10f, ap.maxPitchAngle);
+		Assert.Equal(70f, ap.maxBankAngle);
+		Assert.Equal(asl, ap.setASL);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void AIPlaneClimbsAwayFromTheGroundThenGoesBackToItsRoute()
+	{
+		Offline();
+		GameObject ai = Fighter(new Vector3(0f, 300f, 0f), new Vector3(0f, 10f, 200f));
+		AIPlane plane = ai.GetComponent<AIPlane>();
+		plane.minAGL = 500f;
+		Host.Run(6f);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		plane.testDefend = true;
+		Host.Run(3f);
+		Assert.Equal(AIPlane.AIMode.Climb, plane.aiMode);
+		Assert.True(plane.actionClimb.gameObject.activeSelf);
+		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Assert.InRange(ap.setASL - ai.GetComponent<SimAircraft>().altitude, 990f, 1000f);
+		Assert.Equal(1f, ai.GetComponent<SimAircraftControl>().inputThrottle);
+		Host.Run(0.6f);
+		Assert.False(plane.actionClimb.gameObject.activeSelf);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		Assert.Empty(Debug.errors);
+	}
+}
