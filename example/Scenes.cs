@@ -1277,4 +1277,118 @@ public static class Scenes
 		manager.SetActive(true);
 		return controls;
 	}
+
+	public const string observerPath = "MainPrefabs/Aircrafts/Observers/";
+
+	/// <summary>The online flight (J31, J32): the online part of `main` (OnlineFlightEnvironment) with the jet and its
+	/// networked wrapper, and what multiplayer play adds to them: on the flight environment's view the settings and
+	/// time sync, the master's spawn server and the mission relay; the sky, the HUD, the sea level, the wind manager,
+	/// the dynamic mission with two missions, a race, a master-only and an unlimited-only object; the chat's view and
+	/// its ban controller; the UI camera.</summary>
+	public static GameObject MultiplayerFlight()
+	{
+		JetPrefab(jetName);
+		NetworkPrefab(jetName);
+		NetworkAircraft(jetName);
+		GameObject sea = new GameObject("SeaLevel");
+		sea.tag = "SeaLevel";
+		sea.transform.position = new Vector3(0f, -2f, 0f);
+		GameObject ui = TouchCamera("UICamera", 5).gameObject;
+		ui.tag = "UICamera";
+		GameObject gear = FlightButton(ui, "tapGear", new Vector3(7f, -3f, 10f), Vector3.one, null);
+		gear.tag = "uiControlGear";
+		gear.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
+		GameObject env = OnlineFlightEnvironment();
+		env.SetActive(false);
+		env.AddComponent<GameNetworkSettingSync>();
+		env.AddComponent<MasterGeneralServerNET>();
+		env.AddComponent<Dyn_MissionPhotonView>();
+		GameObject sky = FlightPart(env, "SunMoon", Vector3.zero);
+		sky.AddComponent<SunMoonController>();
+		sky.AddComponent<GenericDayNightColorController>();
+		GameObject hud = FlightPart(env, "HUD", Vector3.zero);
+		hud.AddComponent<GameSideInitial>().mySide = Global.playerSide;
+		HUDHightLightScript markers = hud.AddComponent<HUDHightLightScript>();
+		markers.objectTag = "Aircraft";
+		markers.cacheTargetColliders = new Collider[0];
+		GameObject wind = FlightPart(env, "WindManager", Vector3.zero);
+		wind.tag = "WindManager";
+		wind.AddComponent<WindManagerNET>();
+		GameObject missions = FlightPart(env, "MissionManager", Vector3.zero);
+		missions.AddComponent<Dyn_MissionManagerNetwork>().MissionPrefabs = new GameObject[] { NetworkMission("Mission_Bridge"), NetworkMission("Mission_Depot") };
+		GameObject race = FlightPart(env, "Race", Vector3.zero);
+		race.AddComponent<PhotonView>();
+		CompetitionManagerNET competition = race.AddComponent<CompetitionManagerNET>();
+		competition.tapRaceStart = FlightPart(race, "tapRaceStart", Vector3.zero);
+		competition.tapRaceStart.SetActive(false);
+		FlightPart(env, "wpStartPoint", new Vector3(0f, 300f, 1000f)).tag = "wpStartPoint";
+		GameObject masterOnly = FlightPart(env, "MasterOnly", Vector3.zero);
+		masterOnly.AddComponent<DisableIfNotMasterClient>().target = FlightPart(masterOnly, "AIGenerator", Vector3.zero);
+		FlightPart(env, "UnlimitedOnly", Vector3.zero).AddComponent<DisableOnOnlineMode>();
+		GameObject chat = env.transform.Find("Chat").gameObject;
+		chat.AddComponent<PhotonView>();
+		chat.AddComponent<PlayerBanController>().FlightEnvironment = env;
+		env.SetActive(true);
+		return env;
+	}
+
+	/// <summary>The networked parts of an aircraft: the wrapper's message relay and observer prefab, the player
+	/// aircraft's state sender, and the observer that stands for another client's aircraft here (a body that
+	/// the wrapper moves, its owner's name, its gear and the relay of hits and radar warnings to its owner).</summary>
+	public static GameObject NetworkAircraft(string aircraftName)
+	{
+		GameObject net = (GameObject)Resources.Load(aircraftName + "_network");
+		PlayerManagerNET manager = net.GetComponent<PlayerManagerNET>();
+		manager.obsrvrPrefabPath = observerPath;
+		manager.obsrvrPrefabName = aircraftName;
+		net.AddComponent<PlayerMessageManagerNET>().playerManager = manager;
+		((GameObject)Resources.Load(playerPath + aircraftName)).AddComponent<StateSyncNET>();
+
+		GameObject observer = Host.Prefab(observerPath + aircraftName);
+		observer.tag = "Aircraft";
+		GameObject gearUp = FlightPart(observer, "GearUp", Vector3.zero);
+		GameObject gearDown = FlightPart(observer, "GearDown", Vector3.zero);
+		observer.AddComponent<BoxCollider>().size = new Vector3(11f, 2f, 16f);
+		Rigidbody body = observer.AddComponent<Rigidbody>();
+		body.mass = 10000f;
+		body.useGravity = false;
+		observer.AddComponent<OwnerInfo>();
+		observer.AddComponent<StateSyncRemoteNET>();
+		StateObserverController state = observer.AddComponent<StateObserverController>();
+		state.goLandingGearUp = gearUp;
+		state.goLandingGearDown = gearDown;
+		gearUp.SetActive(false);
+		return observer;
+	}
+
+	/// <summary>A dynamic mission: its targets keep their destroyed parts in step across the room.</summary>
+	static GameObject NetworkMission(string name)
+	{
+		GameObject mission = Host.Prefab(missionPath + name);
+		mission.tag = "LoadedMission";
+		GameObject targets = FlightPart(mission, "Targets_" + name, Vector3.zero);
+		targets.AddComponent<Dyn_MissionStaticSyncNetwork>();
+		FlightPart(targets, "Bunker", new Vector3(0f, 0f, 500f));
+		FlightPart(targets, "Radar", new Vector3(50f, 0f, 500f));
+		return mission;
+	}
+
+	/// <summary>A unit that the master spawns for the room (MasterGeneralServerNET): its networked wrapper builds
+	/// the actor here, moves it from the master's stream and keeps its health in step.</summary>
+	public static GameObject StaticUnitPrefab(string name)
+	{
+		GameObject actor = Host.Prefab("Actors/" + name);
+		actor.tag = "Aircraft";
+		actor.AddComponent<BoxCollider>().size = new Vector3(4f, 2f, 6f);
+		actor.AddComponent<Rigidbody>().useGravity = false;
+		actor.AddComponent<SimDamagablePart>().unitType = GlobalPilotProfile.UnitType.GND;
+		GameObject net = Host.Prefab(name);
+		net.AddComponent<PhotonView>();
+		StaticObjectManagerNET manager = net.AddComponent<StaticObjectManagerNET>();
+		manager.actorPrefab = actor;
+		manager.random_Y_Rotation = false;
+		net.AddComponent<SyncMovement>().objManager = manager;
+		net.AddComponent<SyncDamage>();
+		return net;
+	}
 }

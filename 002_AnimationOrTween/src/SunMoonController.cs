@@ -71,11 +71,11 @@ public class SunMoonController : MonoBehaviour {
 		GlobalDayNight.timeOfDay_min = minute;
 	}
 	
-	void SetSunMoonTimeHour(int _hour){
+	void SetSunMoonTimeHour(float _hour){
 	 	hour = _hour;
 	}
 	
-	void SetSunMoonTimeMintue(int _minute){
+	void SetSunMoonTimeMintue(float _minute){
 	 	minute = _minute;
 	}
 	

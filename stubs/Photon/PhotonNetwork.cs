@@ -290,6 +290,17 @@ public static class PhotonNetwork
 		return Build(owner, prefabName, position, rotation, data);
 	}
 
+	/// <summary>Another client's serialized state of that view arriving here: its components' OnPhotonSerializeView
+	/// read the values, in order.</summary>
+	public static void HostSerialize(PhotonView view, PhotonPlayer sender, params object[] data)
+	{
+		foreach (UnityEngine.MonoBehaviour mb in view.GetComponents<UnityEngine.MonoBehaviour>())
+		{
+			System.Reflection.MethodInfo m = mb.GetType().GetMethod("OnPhotonSerializeView", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			if (m != null) m.Invoke(mb, new object[] { new PhotonStream(false, data), new PhotonMessageInfo(sender, time) });
+		}
+	}
+
 	/// <summary>Another client's RPC on that view arriving here.</summary>
 	public static void HostRPC(PhotonView view, PhotonPlayer sender, string methodName, params object[] parameters)
 	{

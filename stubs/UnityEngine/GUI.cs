@@ -105,6 +105,8 @@ namespace UnityEngine
 		public bool done { get { return !active; } }
 		public bool wasCanceled { get { return false; } }
 
-		public static TouchScreenKeyboard Open(string text) { return new TouchScreenKeyboard { text = text ?? "" }; }
+		/// <summary>Host side, not Unity API: the keyboard opened last, for the host to type on and close.</summary>
+		public static TouchScreenKeyboard hostOpened;
+		public static TouchScreenKeyboard Open(string text) { return hostOpened = new TouchScreenKeyboard { text = text ?? "" }; }
 	}
 }

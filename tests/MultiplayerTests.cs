@@ -1,0 +1,71 @@
+using UnityEngine;
+using Xunit;
+
+// J31-J32: multiplayer in flight, chat and moderation, on the Photon stand-in's in-process cloud; the other
+// clients are played by its Host* methods.
+public class MultiplayerTests
+{
+	static PhotonPlayer ace;
+
+	/// <summary>The online flight of the jet as "Viper": Ace's room (Ace is master) is joined from the lobby,
+	/// or, with no room, a new room is made (this client is master). Returns the flight environment.</summary>
+	static GameObject Join(bool aceHasRoom)
+	{
+		Scenes.Start();
+		PhotonNetwork.HostReset();
+		Host.Run(3.1f);
+		Scenes.SelectFlight(Scenes.jetName);
+		Global.playOnlineMode = true;
+		GlobalPilotProfile.profileCallsign = "Viper";
+		GameObject env = Scenes.MultiplayerFlight();
+		Host.Frame();
+		if (aceHasRoom) PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "room_1.0_Ace", 6, "Ace");
+		env.BroadcastMessage("GameStart");
+		Host.Run(1.2f);
+		GameObject lobby = env.transform.Find("SelectRoomToJoin").gameObject;
+		if (aceHasRoom) lobby.GetComponentInChildren<RoomItemController>().SendMessage("btnJoinRoom");
+		else lobby.SendMessage("btnNewRoom");
+		Host.Frame();
+		ace = aceHasRoom ? PhotonNetwork.masterClient : null;
+		return env;
+	}
+
+	[Fact]
+	public void JoinerSpawnsAtTheMastersSpotTakesItsSettingsSeesAnotherAircraftMoveAndSendsItsHitsToTheOwner()
+	{
+		GameObject env = Join(true);
+		PhotonView view = env.GetComponent<PhotonView>();
+		Assert.Contains("RequestNetSettings(Viper)", PhotonNetwork.HostSent);
+		Assert.Contains("RequestTimeSync(Viper)", PhotonNetwork.HostSent);
+		Assert.Contains("RPC_RequestSpawnSpot(Viper, Danang, fighter)", PhotonNetwork.HostSent);
+
+		// The master's replies: its rules, its time of day, and a spawn spot.
+		PhotonNetwork.HostRPC(view, ace, "ReplyNetSettings", true, false, true, false, true, false);
+		PhotonNetwork.HostRPC(view, ace, "ReplyTimeSync", 18f, 45f);
+		PhotonNetwork.HostRPC(view, ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
+		Host.Run(1.5f);
+		Assert.True(GlobalNetwork.isNoDamage);
+		Assert.False(GlobalNetwork.isAllowFriendlyFires);
+		SunMoonController sky = env.GetComponentInChildren<SunMoonController>();
+		Assert.Equal(18f, sky.hour);
+		Assert.Equal(45f, sky.minute, 0);
+		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		Assert.Equal(200f, jet.transform.position.x, 1);
+		Assert.Equal(env.GetComponent<GameManager>().player.GetComponent<PlayerManagerNET>(), jet.GetComponent<StateSyncNET>().parentNETManager);
+
+		// Ace's aircraft, instantiated on its client, appears here as an observer and moves from Ace's stream.
+		GameObject aceNet = PhotonNetwork.HostInstantiate(ace, Scenes.jetName + "_network", Vector3.zero, Quaternion.identity, new object[] { "spawnSpot_Airbase_fighter_2" });
+		Host.Run(0.6f);
+		GameObject observer = aceNet.GetComponent<PlayerManagerNET>().player;
+		Assert.Equal("Ace", observer.GetComponent<OwnerInfo>().ownerName);
+		Assert.Equal(new Vector3(400f, 50f, 0f), observer.transform.position);
+		PhotonNetwork.HostSerialize(aceNet.GetComponent<PhotonView>(), ace, new Vector3(0f, 0f, 20f), Quaternion.identity, new Vector3(0f, 0f, 2f));
+		Host.Run(2f);
+		Assert.InRange(observer.transform.position.z, 15f, 30f);
+
+		// A hit on Ace's aircraft here goes to Ace.
+		observer.BroadcastMessage("Damage", new Vector2(25f, 2f));
+		Assert.Contains("RPC_Damage((25.0, 2.0))", PhotonNetwork.HostSent);
+		System.IO.File.WriteAllText("/tmp/i16err.txt", string.Join("\n", Debug.errors)); Assert.Empty(Debug.errors);
+	}
+}
