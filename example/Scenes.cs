@@ -1279,6 +1279,7 @@ public static class Scenes
 	}
 
 	public const string observerPath = "MainPrefabs/Aircrafts/Observers/";
+	public const string staticUnitName = "SAM_site_network";
 
 	/// <summary>The online flight (J31, J32): the online part of `main` (OnlineFlightEnvironment) with the jet and its
 	/// networked wrapper, and what multiplayer play adds to them: on the flight environment's view the settings and
@@ -1290,6 +1291,7 @@ public static class Scenes
 		JetPrefab(jetName);
 		NetworkPrefab(jetName);
 		NetworkAircraft(jetName);
+		StaticUnitPrefab(staticUnitName);
 		GameObject sea = new GameObject("SeaLevel");
 		sea.tag = "SeaLevel";
 		sea.transform.position = new Vector3(0f, -2f, 0f);

@@ -68,4 +68,69 @@ public class MultiplayerTests
 		Assert.Contains("RPC_Damage((25.0, 2.0))", PhotonNetwork.HostSent);
 		System.IO.File.WriteAllText("/tmp/i16err.txt", string.Join("\n", Debug.errors)); Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void MasterSpawnsRequestedUnitsSendsTheirHealthLoadsTheMissionAndAnswersALateJoinersStateRequest()
+	{
+		GameObject env = Join(false);
+		Assert.True(PhotonNetwork.isMasterClient);
+		env.BroadcastMessage("RequestSpawnSceneObject", new object[] { Quaternion.identity, new Vector3(0f, 2f, 300f), Scenes.staticUnitName, 2 });
+		Host.Run(1.5f);
+		StaticObjectManagerNET unit = (StaticObjectManagerNET)Object.FindObjectOfType(typeof(StaticObjectManagerNET));
+		Assert.Equal(new Vector3(0f, 0f, 300f), unit.actor.transform.position);
+		Assert.Null(unit.GetComponent<PhotonView>().owner);
+
+		// The countdown, then the mission the master picked, loaded on every client.
+		Host.Run(15f);
+		Assert.Contains("RPC_CountDown(1)", PhotonNetwork.HostSent);
+		Dyn_MissionManagerNetwork missions = env.GetComponentInChildren<Dyn_MissionManagerNetwork>();
+		Assert.Contains("RPC_LoadMission(" + missions.missionIndex + ")", PhotonNetwork.HostSent);
+		Transform targets = missions.currentMission.transform.GetChild(0);
+
+		// A hit on the unit after the spawn grace reaches the others as its health; a mission target destroyed
+		// here is destroyed there, and a late joiner is told of it.
+		Host.Run(Global.spawnGraceDamageTime);
+		unit.actor.BroadcastMessage("Damage", new Vector2(30f, 2f));
+		Host.Run(0.2f);
+		Assert.Contains("RPC_Damage(70)", PhotonNetwork.HostSent);
+		targets.Find("Bunker").SendMessageUpwards("SimDamageDestroyed", targets.Find("Bunker").gameObject);
+		Assert.Contains("RPC_SimDamagaDestroyed(" + targets.name + "/Bunker)", PhotonNetwork.HostSent);
+		PhotonPlayer ace = PhotonNetwork.HostAddPlayer("Ace");
+		PhotonNetwork.HostRPC(env.GetComponent<PhotonView>(), ace, "RPC_RequestObjectStates", ace, targets.name);
+		PhotonNetwork.HostRPC(env.GetComponent<PhotonView>(), ace, "RPC_RequestLoadMission", ace);
+		Assert.Contains("RPC_SyncInitStatus(" + targets.name + "/Bunker)", PhotonNetwork.HostSent);
+		Assert.Equal("RPC_LoadMission(" + missions.missionIndex + ")", PhotonNetwork.HostSent[PhotonNetwork.HostSent.Count - 1]);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void JoinerLoadsTheMastersMissionWithItsDestroyedTargetsAndFollowsItsUnitsStreamAndHealth()
+	{
+		GameObject env = Join(true);
+		PhotonView view = env.GetComponent<PhotonView>();
+		Host.Run(10.5f);
+		Assert.Contains("RPC_RequestLoadMission(Viper)", PhotonNetwork.HostSent);
+		PhotonNetwork.HostRPC(view, ace, "RPC_LoadMission", 1);
+		Dyn_MissionManagerNetwork missions = env.GetComponentInChildren<Dyn_MissionManagerNetwork>();
+		Assert.Equal("Mission_Depot(Clone)", missions.currentMission.name);
+		Assert.Contains("RPC_RequestObjectStates(Viper, Targets_Mission_Depot)", PhotonNetwork.HostSent);
+		Host.Frame();
+		PhotonNetwork.HostRPC(view, ace, "RPC_SyncInitStatus", "Targets_Mission_Depot/Bunker");
+		Host.Frame();
+		Transform targets = missions.currentMission.transform.GetChild(0);
+		Assert.Null(targets.Find("Bunker"));
+		Assert.NotNull(targets.Find("Radar"));
+
+		// The master's unit: built here from its data, moved by the master's stream, its health set by the master.
+		GameObject unit = PhotonNetwork.HostInstantiate(null, Scenes.staticUnitName, Vector3.zero, Quaternion.identity, new object[] { Quaternion.identity, new Vector3(0f, 2f, 300f), 12.5, 2 });
+		Host.Run(1.5f);
+		GameObject actor = unit.GetComponent<StaticObjectManagerNET>().actor;
+		Assert.Equal("SAM_site_network(Clone)~12.5", actor.name);
+		PhotonNetwork.HostSerialize(unit.GetComponent<PhotonView>(), ace, new Vector3(0f, 0f, 10f), Quaternion.identity, Vector3.zero);
+		Host.Run(2f);
+		Assert.InRange(actor.transform.position.z, 305f, 310.5f);
+		PhotonNetwork.HostRPC(unit.GetComponent<PhotonView>(), ace, "RPC_Damage", 40f);
+		Assert.Equal(40f, actor.GetComponent<SimDamagablePart>().health);
+		Assert.Empty(Debug.errors);
+	}
 }

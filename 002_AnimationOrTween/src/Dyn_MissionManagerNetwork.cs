@@ -150,6 +150,7 @@ public class Dyn_MissionManagerNetwork : MonoBehaviour
 	    currentMission.transform.parent = transform;
 	    currentMission.transform.localPosition = new Vector3(currentPos.x, currentPos.y , currentPos.z);
 	    currentMission.transform.localEulerAngles  = new Vector3(currentFwd.x, currentFwd.y , currentFwd.z);
+	    currentMission.BroadcastMessage("InitMission", SendMessageOptions.DontRequireReceiver);
     }
 
     void missionManager_RequestLoadMission(PhotonPlayer requester)

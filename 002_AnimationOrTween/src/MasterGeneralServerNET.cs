@@ -11,7 +11,7 @@ public class MasterGeneralServerNET : Photon.MonoBehaviour {
 		if(PhotonNetwork.offlineMode){
 			RPC_RequestSpawnSceneObject(objs);
 		}else{
-			photonView.RPC("RPC_RequestSpawnSceneObject",PhotonTargets.MasterClient,objs);
+			photonView.RPC("RPC_RequestSpawnSceneObject",PhotonTargets.MasterClient,(object)objs);
 		}
 	}
 	

@@ -22,7 +22,7 @@ public class SyncDamage : Photon.MonoBehaviour {
 	
 	void SyncHealth (float health) {
 		if (damagable!=null && !PhotonNetwork.offlineMode){
-			photonView.RPC("RPC_SyncHealth", PhotonTargets.Others,health);
+			photonView.RPC("RPC_Damage", PhotonTargets.Others,health);
 		}
 	}
 	
