@@ -66,7 +66,7 @@ public class MultiplayerTests
 		// A hit on Ace's aircraft here goes to Ace.
 		observer.BroadcastMessage("Damage", new Vector2(25f, 2f));
 		Assert.Contains("RPC_Damage((25.0, 2.0))", PhotonNetwork.HostSent);
-		System.IO.File.WriteAllText("/tmp/i16err.txt", string.Join("\n", Debug.errors)); Assert.Empty(Debug.errors);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
@@ -132,5 +132,94 @@ public class MultiplayerTests
 		PhotonNetwork.HostRPC(unit.GetComponent<PhotonView>(), ace, "RPC_Damage", 40f);
 		Assert.Equal(40f, actor.GetComponent<SimDamagablePart>().health);
 		Assert.Empty(Debug.errors);
+	}
+
+	/// <summary>Types a line on the chat's keyboard, opened by the chat tap, and closes it; the chat sends it on its next GUI pass.</summary>
+	static void Type(ChatBraretia chat, string text)
+	{
+		chat.SendMessage("TouchTap", "tapChat");
+		TouchScreenKeyboard.hostOpened.text = text;
+		TouchScreenKeyboard.hostOpened.active = false;
+		Host.Frame();
+	}
+
+	static string Last(ChatBraretia chat) { return chat.messages[chat.messages.Count - 1]; }
+
+	[Fact]
+	public void TypedChatReachesTheRoomOthersLinesShowHereAndABanFromTheMasterShutsThePlayerOutOfTheRoom()
+	{
+		GameObject env = Join(true);
+		ChatBraretia chat = env.GetComponentInChildren<ChatBraretia>();
+		Assert.Equal("Enter \"clr\" to empty chat box.", Last(chat));
+		Type(chat, "cover me at the bridge");
+		Assert.Contains("RPC_SendChatMessage(cover me at the bridge, " + Global.playerSide + ")", PhotonNetwork.HostSent);
+		Assert.Equal("[Viper(2)] cover me at the bridge", Last(chat));
+		PhotonView chatView = chat.GetComponent<PhotonView>();
+		PhotonNetwork.HostRPC(chatView, ace, "RPC_SendChatMessage", "on my way", Global.playerSide + 1);
+		Assert.Equal("[Ace(1)] on my way", Last(chat));
+
+		PhotonNetwork.HostRPC(chatView, ace, "RPC_Ban", PhotonNetwork.player.ID);
+		Assert.Equal("room_1.0_Ace", PlayerPrefs.GetString(Utils.keyBanFromRoomName));
+		Assert.Equal("You are banned from the room.", PlayerPrefs.GetString(Utils.keyReturnMessage));
+		Assert.Null(PhotonNetwork.room);
+		Assert.False(PhotonNetwork.connected);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void ChatCommandsAskTwiceBeforeABanRefuseSelfBansAndUnknownPlayersAndClearTheBox()
+	{
+		GameObject env = Join(true);
+		ChatBraretia chat = env.GetComponentInChildren<ChatBraretia>();
+		Type(chat, "admin_ban_command_placeholder 2");
+		Assert.Equal("You cannot ban yourself.", Last(chat));
+		Type(chat, "admin_ban_command_placeholder 1");
+		Assert.Equal("Type your request one more time to confirm.", Last(chat));
+		Assert.DoesNotContain("RPC_Ban(1)", PhotonNetwork.HostSent);
+		Type(chat, "admin_ban_command_placeholder 1");
+		Assert.Equal("Ban Ace order executed!", Last(chat));
+		Assert.Contains("RPC_Ban(1)", PhotonNetwork.HostSent);
+		Type(chat, "admin_ban_command_placeholder 9");
+		Assert.Equal("Cannot find Player ID: 9", chat.messages[chat.messages.Count - 2]);
+		Assert.Equal("[Viper(2)] admin_ban_command_placeholder 9", Last(chat));
+		Type(chat, "lsplayers");
+		Assert.Equal("Ace(1) | Viper(2) | ", Last(chat));
+		Type(chat, "clr");
+		Assert.Empty(chat.messages);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void OutsideUnlimitedOnlyLinesWithAPeriodCrossSidesAndLongLinesSplitInTwo()
+	{
+		GameObject env = Join(true);
+		Global.onlineMode = Global.OnlineMode.NoFriendlyFire;
+		ChatBraretia chat = env.GetComponentInChildren<ChatBraretia>();
+		PhotonView chatView = chat.GetComponent<PhotonView>();
+		int shown = chat.messages.Count;
+		PhotonNetwork.HostRPC(chatView, ace, "RPC_SendChatMessage", "enemy only", Global.playerSide + 1);
+		Assert.Equal(shown, chat.messages.Count);
+		PhotonNetwork.HostRPC(chatView, ace, "RPC_SendChatMessage", "good fight.", Global.playerSide + 1);
+		Assert.Equal("[Ace(1)] [ALL]: good fight.", Last(chat));
+		PhotonNetwork.HostRPC(chatView, ace, "RPC_SendChatMessage", new string('a', 45) + new string('b', 60), Global.playerSide);
+		Assert.Equal("[Ace(1)] " + new string('a', 45), chat.messages[chat.messages.Count - 2]);
+		Assert.Equal("[Ace] " + new string('b', 45), Last(chat));
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void AProhibitedWordIsWarnedOnceThenItsWriterIsBannedFromTheRoom()
+	{
+		GameObject env = Join(true);
+		ChatBraretia chat = env.GetComponentInChildren<ChatBraretia>();
+		Type(chat, "shit happens");
+		Assert.Equal("You will be banned immediately if this action is repeated.", Last(chat));
+		Assert.DoesNotContain("RPC_SendChatMessage", string.Join(" ", PhotonNetwork.HostSent));
+		Type(chat, "shit again");
+		Assert.Contains("RPC_Ban(2)", PhotonNetwork.HostSent);
+		Assert.Equal("room_1.0_Ace", PlayerPrefs.GetString(Utils.keyBanFromRoomName));
+		Assert.Null(PhotonNetwork.room);
+		// The ban shut this client out at once, so its announcement of the ban finds no room to go to.
+		Assert.StartsWith("Error: RPC_SendChatMessage: not in a room", Assert.Single(Debug.errors));
 	}
 }
