@@ -1280,6 +1280,7 @@ public static class Scenes
 
 	public const string observerPath = "MainPrefabs/Aircrafts/Observers/";
 	public const string staticUnitName = "SAM_site_network";
+	public const string windName = "Wind_network";
 
 	/// <summary>The online flight (J31, J32): the online part of `main` (OnlineFlightEnvironment) with the jet and its
 	/// networked wrapper, and what multiplayer play adds to them: on the flight environment's view the settings and
@@ -1292,6 +1293,9 @@ public static class Scenes
 		NetworkPrefab(jetName);
 		NetworkAircraft(jetName);
 		StaticUnitPrefab(staticUnitName);
+		GameObject windObject = Host.Prefab(windName);
+		windObject.AddComponent<PhotonView>();
+		windObject.AddComponent<WindObjectNET>().simWind = windObject.AddComponent<SimWind>();
 		GameObject sea = new GameObject("SeaLevel");
 		sea.tag = "SeaLevel";
 		sea.transform.position = new Vector3(0f, -2f, 0f);
@@ -1318,7 +1322,7 @@ public static class Scenes
 		wind.AddComponent<WindManagerNET>();
 		GameObject missions = FlightPart(env, "MissionManager", Vector3.zero);
 		missions.AddComponent<Dyn_MissionManagerNetwork>().MissionPrefabs = new GameObject[] { NetworkMission("Mission_Bridge"), NetworkMission("Mission_Depot") };
-		GameObject race = FlightPart(env, "Race", Vector3.zero);
+		GameObject race = FlightPart(env.transform.Find("NaviText").gameObject, "Race", Vector3.zero);
 		race.AddComponent<PhotonView>();
 		CompetitionManagerNET competition = race.AddComponent<CompetitionManagerNET>();
 		competition.tapRaceStart = FlightPart(race, "tapRaceStart", Vector3.zero);

@@ -9,11 +9,12 @@ public class MultiplayerTests
 
 	/// <summary>The online flight of the jet as "Viper": Ace's room (Ace is master) is joined from the lobby,
 	/// or, with no room, a new room is made (this client is master). Returns the flight environment.</summary>
-	static GameObject Join(bool aceHasRoom)
+	static GameObject Join(bool aceHasRoom, int competitionMode = 0)
 	{
 		Scenes.Start();
 		PhotonNetwork.HostReset();
 		Host.Run(3.1f);
+		PlayerPrefs.SetInt(Utils.keyCompetitionMode, competitionMode);
 		Scenes.SelectFlight(Scenes.jetName);
 		Global.playOnlineMode = true;
 		GlobalPilotProfile.profileCallsign = "Viper";
@@ -221,5 +222,88 @@ public class MultiplayerTests
 		Assert.Null(PhotonNetwork.room);
 		// The ban shut this client out at once, so its announcement of the ban finds no room to go to.
 		Assert.StartsWith("Error: RPC_SendChatMessage: not in a room", Assert.Single(Debug.errors));
+	}
+
+	[Fact]
+	public void OwnAircraftAnswersAStateRequestAndSendsItsGearWhileAnotherAircraftFollowsItsOwnersGear()
+	{
+		GameObject env = Join(true);
+		PhotonNetwork.HostRPC(env.GetComponent<PhotonView>(), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
+		Host.Run(1f);
+		GameObject net = env.GetComponent<GameManager>().player;
+		PhotonNetwork.HostRPC(net.GetComponent<PhotonView>(), ace, "RPC_InitialStateSync");
+		Assert.Contains("RPC_LandingGearDown()", PhotonNetwork.HostSent);
+		GameObject.FindGameObjectWithTag("Player").BroadcastMessage("TouchTap", "tapGear");
+		Assert.Equal("RPC_LandingGearUp()", PhotonNetwork.HostSent[PhotonNetwork.HostSent.Count - 1]);
+
+		GameObject aceNet = PhotonNetwork.HostInstantiate(ace, Scenes.jetName + "_network", Vector3.zero, Quaternion.identity, new object[] { "spawnSpot_Airbase_fighter_2" });
+		Host.Run(2.6f);
+		Assert.Contains("RPC_InitialStateSync()", PhotonNetwork.HostSent);
+		PhotonNetwork.HostRPC(aceNet.GetComponent<PhotonView>(), ace, "RPC_LandingGearUp");
+		StateObserverController observer = aceNet.GetComponent<PlayerManagerNET>().player.GetComponent<StateObserverController>();
+		Assert.True(observer.gearUp);
+		Assert.True(observer.goLandingGearUp.activeSelf);
+		Assert.False(observer.goLandingGearDown.activeSelf);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void MastersWindArrivesWithItsDirectionAndSpeedsUnderTheWindManager()
+	{
+		GameObject env = Join(true);
+		GameObject wind = PhotonNetwork.HostInstantiate(ace, Scenes.windName, Vector3.zero, Quaternion.identity, new object[] { (int)SimWind.WindDirection.NE, 12f, 3f });
+		SimWind simWind = wind.GetComponent<SimWind>();
+		Assert.Equal(SimWind.WindDirection.NE, simWind.windDir);
+		Assert.Equal(12f, simWind.vWindMax);
+		Assert.Equal(3f, simWind.vWindMin);
+		Assert.Equal(env.transform.Find("WindManager"), wind.transform.parent);
+		Assert.Equal(Scenes.windName + "(Clone)" + wind.GetComponent<PhotonView>().viewID.ID, wind.name);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void MasterOnlyPartsRunOnTheMasterAloneAndUnlimitedOnlyPartsInUnlimitedPlay()
+	{
+		GameObject env = Join(true);
+		Host.Frame();
+		Assert.False(env.transform.Find("MasterOnly/AIGenerator").gameObject.activeSelf);
+		Assert.True(env.transform.Find("UnlimitedOnly").gameObject.activeSelf);
+		PhotonNetwork.HostRemovePlayer(ace);
+		Host.Frame();
+		Assert.True(env.transform.Find("MasterOnly/AIGenerator").gameObject.activeSelf);
+
+		Global.onlineMode = Global.OnlineMode.Survival;
+		env = Scenes.MultiplayerFlight();
+		Host.Frame();
+		Assert.False(env.transform.Find("UnlimitedOnly").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void RaceMasterCountsDownClosesTheRoomStartsTheRaceAndResultsAreShared()
+	{
+		GameObject env = Join(false, 1);
+		Host.Run(4f);
+		GameObject race = env.transform.Find("NaviText/Race").gameObject;
+		Assert.True(race.transform.Find("tapRaceStart").gameObject.activeSelf);
+		PhotonPlayer bolt = PhotonNetwork.HostAddPlayer("Bolt");
+		race.SendMessage("TouchTap", "tapRaceStart");
+		Host.Run(20.5f);
+		Assert.Contains("CountDown(10)", PhotonNetwork.HostSent);
+		Assert.True(PhotonNetwork.room.open);
+		Host.Run(10f);
+		Assert.False(PhotonNetwork.room.open);
+		Assert.Contains("RaceStart()", PhotonNetwork.HostSent);
+		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		// Put on the start point, scattered by its actor number (1), and launched along its heading half a second ago.
+		Assert.Equal(20f, jet.transform.position.x, 1);
+		Assert.InRange(jet.transform.position.z, 1030f, 1040f);
+
+		race.BroadcastMessage("TurnPointReached", 3);
+		Assert.Contains("RPC_TurnPointReached(Viper has completed task#3)", PhotonNetwork.HostSent);
+		race.BroadcastMessage("RaceFinished");
+		Assert.Contains("RPC_RaceFinished(Viper has finished the race.)", PhotonNetwork.HostSent);
+		PhotonNetwork.HostRPC(race.GetComponent<PhotonView>(), bolt, "RPC_RaceFinished", "Bolt has finished the race.");
+		Assert.Equal("Bolt has finished the race.", env.GetComponentInChildren<NaviText>().GetType().GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(env.GetComponentInChildren<NaviText>()));
+		Assert.Empty(Debug.errors);
 	}
 }

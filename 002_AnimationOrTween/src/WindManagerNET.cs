@@ -11,4 +11,8 @@ public class WindManagerNET : MonoBehaviour {
 	void GenerateWinds( bool isOnline) {
 	}
 
+	void WindGenerated( SimWind.WindDirection dir) {
+		windDir = dir;
+	}
+
 }
