@@ -225,7 +225,7 @@ public class MultiplayerTests
 	}
 
 	[Fact]
-	public void OwnAircraftAnswersAStateRequestAndSendsItsGearWhileAnotherAircraftFollowsItsOwnersGear()
+	public void OwnAircraftAnswersAStateRequestAndSendsItsGearAndLossWhileAnotherAircraftFollowsItsOwnersGearAndLoss()
 	{
 		GameObject env = Join(true);
 		PhotonNetwork.HostRPC(env.GetComponent<PhotonView>(), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
@@ -244,6 +244,18 @@ public class MultiplayerTests
 		Assert.True(observer.gearUp);
 		Assert.True(observer.goLandingGearUp.activeSelf);
 		Assert.False(observer.goLandingGearDown.activeSelf);
+
+		// Destroyed: this client's aircraft tells the others; Ace's aircraft turns to its ruin here on Ace's word
+		// only.
+		GameObject.FindGameObjectWithTag("Player").BroadcastMessage("Destroyed");
+		Assert.Contains("RPC_Destroyed()", PhotonNetwork.HostSent);
+		PhotonNetwork.HostRPC(aceNet.GetComponent<PhotonView>(), PhotonNetwork.player, "RPC_Destroyed");
+		Host.Frame();
+		Assert.False(observer == null);
+		PhotonNetwork.HostRPC(aceNet.GetComponent<PhotonView>(), ace, "RPC_Destroyed");
+		Host.Frame();
+		Assert.True(observer == null);
+		Assert.NotNull(GameObject.Find(Scenes.jetName + "_ruin(Clone)"));
 		Assert.Empty(Debug.errors);
 	}
 
