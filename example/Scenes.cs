@@ -1340,7 +1340,7 @@ public static class Scenes
 
 	/// <summary>The networked parts of an aircraft: the wrapper's message relay and observer prefab, the player
 	/// aircraft's state sender, and the observer that stands for another client's aircraft here (a body that
-	/// the wrapper moves, its owner's name, its gear, its ruin and the relay of hits and radar warnings to its owner).</summary>
+	/// the wrapper moves, its owner's name, its gear, a missile, its ruin and the relay of hits and radar warnings to its owner).</summary>
 	public static GameObject NetworkAircraft(string aircraftName)
 	{
 		GameObject net = (GameObject)Resources.Load(aircraftName + "_network");
@@ -1360,6 +1360,8 @@ public static class Scenes
 		body.useGravity = false;
 		observer.AddComponent<OwnerInfo>();
 		observer.AddComponent<StateSyncRemoteNET>();
+		SimHeatSeekMissile missile = FlightPart(observer, "Missile", new Vector3(0f, -1f, 0f)).AddComponent<SimHeatSeekMissile>();
+		missile.trailRender = FlightPart(missile.gameObject, "Trail", Vector3.zero);
 		GameObject ruin = Host.Prefab(observerPath + aircraftName + "_ruin");
 		ruin.AddComponent<Rigidbody>().useGravity = false;
 		observer.AddComponent<SimDamagePartBlowUp>().ruin_prefab = ruin;

@@ -318,4 +318,23 @@ public class MultiplayerTests
 		Assert.Equal("Bolt has finished the race.", env.GetComponentInChildren<NaviText>().GetType().GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(env.GetComponentInChildren<NaviText>()));
 		Assert.Empty(Debug.errors);
 	}
+
+	// The master's unit, spawned at 71.3 s, is named "~71.3"; this client's aircraft is "~7" (its view ID).
+	[Fact]
+	public void AnotherAircraftsMissileLocksOnTheAircraftItsOwnerNamedNotOnAUnitWhoseNameStartsAlike()
+	{
+		GameObject env = Join(true);
+		GameObject unit = PhotonNetwork.HostInstantiate(null, Scenes.staticUnitName, Vector3.zero, Quaternion.identity, new object[] { Quaternion.identity, new Vector3(0f, 2f, 300f), 71.3, 2 });
+		Host.Run(1.5f);
+		PhotonNetwork.HostRPC(env.GetComponent<PhotonView>(), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
+		GameObject aceNet = PhotonNetwork.HostInstantiate(ace, Scenes.jetName + "_network", Vector3.zero, Quaternion.identity, new object[] { "spawnSpot_Airbase_fighter_2" });
+		Host.Run(1.5f);
+		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		PhotonNetwork.HostRPC(aceNet.GetComponent<PhotonView>(), ace, "RPC_SetHeatSeekTarget", jet.name);
+		SimHeatSeekMissile missile = aceNet.GetComponent<PlayerManagerNET>().player.GetComponentInChildren<SimHeatSeekMissile>();
+		Assert.EndsWith("~7", jet.name);
+		Assert.Equal("SAM_site_network(Clone)~71.3", unit.GetComponent<StaticObjectManagerNET>().actor.name);
+		Assert.Equal(jet.transform, missile.myTarget);
+		Assert.Empty(Debug.errors);
+	}
 }

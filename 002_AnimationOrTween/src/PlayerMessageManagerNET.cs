@@ -332,7 +332,7 @@ public class PlayerMessageManagerNET : Photon.MonoBehaviour {
 		Object[] myList = Object.FindObjectsOfType(typeof(Transform));
     	foreach(Object myObj in myList){
 			Transform target = (Transform)myObj;
-			if(target.name.Contains("~" + targetID)){
+			if(target.name.EndsWith("~" + targetID)){
 				return target;
 			}
 		}
