@@ -315,7 +315,8 @@ public class MultiplayerTests
 		race.BroadcastMessage("RaceFinished");
 		Assert.Contains("RPC_RaceFinished(Viper has finished the race.)", PhotonNetwork.HostSent);
 		PhotonNetwork.HostRPC(race.GetComponent<PhotonView>(), bolt, "RPC_RaceFinished", "Bolt has finished the race.");
-		Assert.Equal("Bolt has finished the race.", env.GetComponentInChildren<NaviText>().GetType().GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(env.GetComponentInChildren<NaviText>()));
+		NaviText text = env.GetComponentInChildren<NaviText>();
+		Assert.Equal("Bolt has finished the race.", typeof(NaviText).GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(text));
 		Assert.Empty(Debug.errors);
 	}
 
@@ -335,6 +336,32 @@ public class MultiplayerTests
 		Assert.EndsWith("~7", jet.name);
 		Assert.Equal("SAM_site_network(Clone)~71.3", unit.GetComponent<StaticObjectManagerNET>().actor.name);
 		Assert.Equal(jet.transform, missile.myTarget);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void OfflineTheSameFlightSpawnsWithoutTheCloudHidesTheChatAndServesItsOwnRequests()
+	{
+		Scenes.Start();
+		PhotonNetwork.HostReset();
+		Scenes.SelectFlight(Scenes.jetName);
+		GameObject env = Scenes.MultiplayerFlight();
+		Host.Frame();
+		env.BroadcastMessage("GameStart");
+		Host.Run(1.5f);
+		Assert.True(PhotonNetwork.offlineMode);
+		Assert.Equal("spawnSpot_Airbase_fighter_0", (string)env.GetComponent<GameManager>().player.GetComponent<PhotonView>().instantiationData[0]);
+		Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
+		ChatBraretia chat = env.GetComponentInChildren<ChatBraretia>();
+		Assert.False(chat.tapChat.renderer.enabled);
+		Assert.Empty(chat.messages);
+		TouchScreenKeyboard.hostOpened = null;
+		chat.SendMessage("TouchTap", "tapChat");
+		Assert.Null(TouchScreenKeyboard.hostOpened);
+		env.BroadcastMessage("RequestSpawnSceneObject", new object[] { Quaternion.identity, new Vector3(0f, 2f, 300f), Scenes.staticUnitName, 2 });
+		Assert.NotNull(Object.FindObjectOfType(typeof(StaticObjectManagerNET)));
+		Assert.True(env.transform.Find("MasterOnly/AIGenerator").gameObject.activeSelf);
+		Assert.Empty(PhotonNetwork.HostSent);
 		Assert.Empty(Debug.errors);
 	}
 }
