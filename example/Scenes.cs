@@ -527,4 +527,203 @@ public static class Scenes
 		receiver.touchEventTarget = target;
 		return button;
 	}
+
+	// ---- Aircraft systems (issue 11): the system buttons of the flight UI, the systems on the player aircraft
+	// prefabs, a carrier and a glider winch.
+
+	/// <summary>The flight of StartFlight with the systems of issue 11: their buttons in the flight UI and the
+	/// systems on both player aircraft prefabs, in place before the start tap spawns one.</summary>
+	public static void StartSystemsFlight(string aircraftName)
+	{
+		StartFlight(aircraftName);
+		SystemsUI();
+		JetSystems((GameObject)Resources.Load(playerPath + jetName));
+		HeliSystems((GameObject)Resources.Load(playerPath + heliName));
+	}
+
+	/// <summary>The in-flight panel's autopilot and hook buttons, the two ejection handles (pulled down), the
+	/// health and fuel texts; on the flight environment, the room's relay RoomManagerNET (ejection, landing,
+	/// catapult and crew messages).</summary>
+	public static void SystemsUI()
+	{
+		GameObject inFlight = GameObject.Find("InFlightPanel");
+		string[] names = { "tapAuto", "tapHook", "tapEject1", "tapEject2" };
+		string[] tags = { "uiControlAuto", "uiControlHook", "uiControlEject", "uiControlEject" };
+		Vector3[] places = { new Vector3(4f, 2f, 0f), new Vector3(4f, 0.5f, 0f), new Vector3(-3f, 1f, 0f), new Vector3(-1.5f, 1f, 0f) };
+		for (int i = 0; i < names.Length; i++)
+		{
+			GameObject button = FlightButton(inFlight, names[i], places[i], Vector3.one, null);
+			button.tag = tags[i];
+			button.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
+			if (i < 2) continue;
+			TouchReceiver handle = button.GetComponent<TouchReceiver>();
+			handle.allowDrag = true;
+			handle.DragXAxisAllow = false;
+			handle.travelLimitMin = new Vector2(0f, -1f);
+			handle.travelLimitMax = new Vector2(0f, 0f);
+		}
+		GameObject health = FlightPart(inFlight, "txtHealth", new Vector3(4f, -1f, 0f));
+		health.tag = "uiDisplayHealth";
+		health.AddComponent<TextMesh>();
+		GameObject fuel = FlightPart(inFlight, "txtFuel", new Vector3(4f, -2f, 0f));
+		fuel.AddComponent<TextMesh>();
+		fuel.AddComponent<Renderer>();
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		env.AddComponent<PhotonView>();
+		env.AddComponent<RoomManagerNET>();
+	}
+
+	/// <summary>The jet's systems: fuel with a drop tank, exhaust temperature, flaps, wheel brakes, air brake and
+	/// spoilers, the autopilot with its terrain-following radar, the arresting hook, the catapult data, damage
+	/// with its display, and the ejection seat. The hull collider on the aircraft itself is what the catapult,
+	/// the reload pad and the landing zone see.</summary>
+	public static void JetSystems(GameObject jet)
+	{
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		SimAircraftControl control = jet.GetComponent<SimAircraftControl>();
+		AnimationMixer mixer = jet.GetComponent<AnimationMixer>();
+		Rigidbody body = aircraft.myRigid;
+		GameObject engine = jet.transform.Find("Engine").gameObject;
+		SimTurbineEngine turbine = engine.GetComponent<SimTurbineEngine>();
+		jet.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1.5f, 16f);
+		Animation clips = jet.GetComponent<Animation>();
+		// The moving parts' clips hold at their ends (the gear's too), where AnimationMixer parks them.
+		foreach (string clip in new string[] { "gear", "flaps", "hook", "airbrakes", "spoilers" })
+			clips.AddClip(Clip(1f), clip);
+		mixer.hasFlaps = mixer.hasHook = mixer.hasAirbrakes = mixer.hasSpoilers = true;
+
+		SimFuelConsumption fuel = jet.AddComponent<SimFuelConsumption>();
+		fuel.simJetThrust = engine.GetComponent<SimJetThrust>();
+		fuel.simTurbineEngine = turbine;
+		fuel.aircraftRigid = body;
+		fuel.flowRate_idle_kg_per_hour = 600f;
+		GameObject rack = FlightPart(jet, "DropTankRack", new Vector3(0f, -1f, 0f));
+		FlightPart(rack, "DropTank", Vector3.zero).AddComponent<SimFuelDropTank>();
+		fuel.dropTankRacks = new GameObject[] { rack };
+		SimEngineExhaustTemp exhaust = engine.AddComponent<SimEngineExhaustTemp>();
+		exhaust.simAircraft = aircraft;
+		exhaust.turbineEngine = turbine;
+
+		SimFlaps flaps = jet.AddComponent<SimFlaps>();
+		flaps.aircraft = aircraft;
+		flaps.animationMixer = mixer;
+		flaps.airfoils = new SimAirfoil[] { control.ailLeft, control.ailRight };
+		flaps.flapsSoundSource = jet.AddComponent<AudioSource>();
+		flaps.flapsUpClip = new AudioClip();
+		flaps.flapsUpClip.length = 1f;
+		flaps.flapsDownClip = new AudioClip();
+		flaps.flapsDownClip.length = 3f;
+		foreach (WheelCollider wc in jet.GetComponentsInChildren<WheelCollider>())
+		{
+			WheelBrake brake = wc.gameObject.AddComponent<WheelBrake>();
+			brake.wc = wc;
+			brake.aircraft = aircraft;
+			brake.aircraftControl = control;
+			brake.maxBrakeTorque = 20000f;
+		}
+		SimAutoAirBrake airbrake = jet.AddComponent<SimAutoAirBrake>();
+		airbrake.animationMixer = mixer;
+		airbrake.aircraftControl = control;
+		airbrake.aircraft = aircraft;
+		airbrake.airspdMinActivate = 250f;
+		airbrake.airspdMinDeactivate = 230f;
+		SimAutoSpoilers spoilers = jet.AddComponent<SimAutoSpoilers>();
+		spoilers.animationMixer = mixer;
+		spoilers.aircraftControl = control;
+		spoilers.airfoils = new SimAirfoil[] { control.ailLeft, control.ailRight };
+
+		GameObject pilot = FlightPart(jet, "AutoPilot", Vector3.zero);
+		SimPlaneAutoPilot autoPilot = pilot.AddComponent<SimPlaneAutoPilot>();
+		autoPilot.simAircraft = aircraft;
+		autoPilot.simAircraftControl = control;
+		autoPilot.gainPitch = 0.005f;
+		autoPilot.gainPitchDamper = 5f;
+		autoPilot.limitStickControl = 0.3f;
+		GameObject radar = FlightPart(jet, "TFR", new Vector3(0f, 0f, 8f));
+		TFR_Display tfr = radar.AddComponent<TFR_Display>();
+		tfr.aircraftRig = body;
+		tfr.scanAngles = new float[] { 0f, 5f, 10f, 20f };
+		tfr.TFR_Display_Curve_Nodes = new Transform[4];
+		for (int i = 0; i < 4; i++) tfr.TFR_Display_Curve_Nodes[i] = FlightPart(radar, "CurveNode" + i, new Vector3(i * 0.1f, 0f, 0f)).transform;
+		tfr.TFR_Element_Renderer = FlightPart(radar, "TFR_Element", Vector3.zero);
+		tfr.radarReflectLayerMask = 1 << 8;
+		autoPilot.TFR_Radar = tfr;
+
+		GameObject hook = FlightPart(jet, "Hook", new Vector3(0f, -1.6f, -7f));
+		hook.tag = "PlayerHook";
+		BoxCollider hookBox = hook.AddComponent<BoxCollider>();
+		hookBox.size = new Vector3(0.5f, 0.5f, 1f);
+		hookBox.isTrigger = true;
+		SimAircraftHookControl hookControl = hook.AddComponent<SimAircraftHookControl>();
+		hookControl.animationMixer = mixer;
+		hookControl.hookDown = false;
+		SimArresterHook arrester = hook.AddComponent<SimArresterHook>();
+		arrester.aircraftRig = body;
+		arrester.tHookTop = FlightPart(hook, "HookTop", new Vector3(0f, 0.3f, 0.5f)).transform;
+		arrester.hookController = hookControl;
+		jet.AddComponent<SimCatapultData>().launchForce = 300000f;
+
+		SimDamagablePart damage = jet.AddComponent<SimDamagablePart>();
+		damage.unitType = GlobalPilotProfile.UnitType.AIR;
+		SimPlaneDamage planeDamage = jet.AddComponent<SimPlaneDamage>();
+		planeDamage.simDamagable = damage;
+		planeDamage.smokeFlames = new GameObject[0];
+		planeDamage.LeftWings = new GameObject[] { control.ailLeft.gameObject };
+		planeDamage.RightWings = new GameObject[] { control.ailRight.gameObject };
+		planeDamage.Engines = new GameObject[] { engine };
+		planeDamage.Elevators = new GameObject[] { control.eleLeft.gameObject };
+		jet.AddComponent<SimDamageDisplay>().damagablePart = damage;
+
+		EjectionSeatManager seat = FlightPart(jet, "EjectionSeat", new Vector3(0f, 0.5f, 3f)).AddComponent<EjectionSeatManager>();
+		seat.aircraftControl = control;
+		seat.platformRigid = body;
+		seat.gos_to_disable = new GameObject[0];
+		seat.prefab_ejection_seat = EjectionSeatPrefab("ejection_seat");
+	}
+
+	/// <summary>An ejection seat with its pilot: the seat, the seated pilot and the pilot under the open chute.</summary>
+	public static GameObject EjectionSeatPrefab(string name)
+	{
+		GameObject seat = Host.Prefab("MainPrefabs/Pilots/" + name);
+		seat.AddComponent<BoxCollider>().size = new Vector3(1f, 1.5f, 1f);
+		EjectionPilotController pilot = seat.AddComponent<EjectionPilotController>();
+		pilot.tCG = FlightPart(seat, "CG", Vector3.zero).transform;
+		pilot.goSeat = FlightPart(seat, "Seat", Vector3.zero);
+		pilot.go_1_PilotSeated = FlightPart(seat, "PilotSeated", Vector3.zero);
+		pilot.go_2_ChuteOpen = FlightPart(seat, "ChuteOpen", new Vector3(0f, 5f, 0f));
+		return seat;
+	}
+
+	/// <summary>The helicopter's systems: the hover autopilot, the rotor dust below it, fuel by the rotor's
+	/// lift, and damage.</summary>
+	public static void HeliSystems(GameObject heli)
+	{
+		SimAircraft aircraft = heli.GetComponent<SimAircraft>();
+		SimAircraftControl control = heli.GetComponent<SimAircraftControl>();
+		SimHeliRotor rotor = heli.GetComponentInChildren<SimHeliRotor>();
+		SimHeliAutoPilot autoPilot = FlightPart(heli, "AutoPilot", Vector3.zero).AddComponent<SimHeliAutoPilot>();
+		autoPilot.simAircraft = aircraft;
+		autoPilot.simAircraftControl = control;
+		SimRotorDust dust = FlightPart(heli, "RotorDust", Vector3.zero).AddComponent<SimRotorDust>();
+		dust.control = control;
+		dust.terrainMask = 1 << 8;
+		dust.peDustParticle = FlightPart(dust.gameObject, "Dust", Vector3.zero).AddComponent<ParticleEmitter>();
+
+		SimDamagablePart damage = heli.AddComponent<SimDamagablePart>();
+		damage.unitType = GlobalPilotProfile.UnitType.AIR;
+		SimHeliDamage heliDamage = heli.AddComponent<SimHeliDamage>();
+		heliDamage.simDamagable = damage;
+		heliDamage.smokeFlames = new GameObject[0];
+		heliDamage.rotors = new GameObject[] { rotor.gameObject };
+		heliDamage.engines = new GameObject[] { rotor.heliEngine.gameObject };
+		heli.AddComponent<SimDamageDisplay>().damagablePart = damage;
+	}
+
+	static AnimationClip Clip(float length)
+	{
+		AnimationClip clip = new AnimationClip();
+		clip.length = length;
+		clip.wrapMode = WrapMode.ClampForever;
+		return clip;
+	}
 }

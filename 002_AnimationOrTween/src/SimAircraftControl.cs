@@ -181,9 +181,7 @@ public class SimAircraftControl : MonoBehaviour
 		if (ailRight) ailRight.alpha_control = -aThis;
 		
 		if (eleLeft) eleLeft.alpha_control = v_angle_Right * pitchGain + pitchOffset;
-		// This reads eleLeft without checking it; after the elevator is damaged (eleLeft set to
-		// null) it will throw whenever eleRight is set.
-		if (eleRight) eleRight.alpha_control = eleLeft.alpha_control;
+		if (eleRight) eleRight.alpha_control = v_angle_Right * pitchGain + pitchOffset;
 		
 		if (rudder) rudder.alpha_control = inputRud * RuddInputGain;
 	}

@@ -52,7 +52,7 @@ public class SimAircraftHookControl : MonoBehaviour
 		{
 			inprogress = true;
 			animationMixer.HookUp(false, animationSpeed);
-			SendMessageUpwards("HookUp", animationSpeed, SendMessageOptions.DontRequireReceiver);
+			SendMessageUpwards("HookUpSync", animationSpeed, SendMessageOptions.DontRequireReceiver);
 			hookDown = false;
 			goTapHook.renderer.material.SetColor ("_Color", Color.yellow);
 			yield return new WaitForSeconds(10f / animationSpeed);
@@ -81,7 +81,7 @@ public class SimAircraftHookControl : MonoBehaviour
 		}
 		else
 		{
-			SendMessageUpwards("HookUp", animationSpeed, SendMessageOptions.DontRequireReceiver);
+			SendMessageUpwards("HookUpSync", animationSpeed, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

@@ -51,7 +51,7 @@ public class SimFlaps : MonoBehaviour {
 			BroadcastMessage("SetAutoTrimOffset",TakeOffTrim);
 			animationMixer.FlapsUp(false,animationSpeed);
 			flapsDown = true;
-			flapsSoundSource.PlayOneShot(flapsUpClip);
+			flapsSoundSource.PlayOneShot(flapsDownClip);
 			foreach ( SimAirfoil airfoil in airfoils) {
 				airfoil.flap_constant = flapsConstant;
 			}
@@ -63,7 +63,7 @@ public class SimFlaps : MonoBehaviour {
 			BroadcastMessage("SetAutoTrimOffset",0f);
 			animationMixer.FlapsUp(true,animationSpeed);
 			flapsDown = false;
-			flapsSoundSource.PlayOneShot(flapsDownClip);
+			flapsSoundSource.PlayOneShot(flapsUpClip);
 			foreach ( SimAirfoil airfoil in airfoils) {
 				airfoil.flap_constant = 0;
 			}

@@ -55,11 +55,11 @@ public class SimHeliAutoPilot : MonoBehaviour {
 		aircraftHeading =t.eulerAngles.y;
 		
 		if (activate == false) {
-			simAircraftControl.enablePilotInput = true;
+			simAircraftControl.enablePilotInput = simAircraftControl.enableThrottleInput = true;
 			return;
 		}
 		
-		simAircraftControl.enablePilotInput = false;
+		simAircraftControl.enablePilotInput = simAircraftControl.enableThrottleInput = false;
 		// Climb demand is altitude error minus vertical speed, which damps overshoot; clamped to
 		// the throttle limits.
 		outThrottle = Mathf.Min(Mathf.Max((setAGL - aircraftASL - simAircraft.verticalSpeed)* gainThrottle, limitThrottleMin),limitThrottleMax);

@@ -36,7 +36,7 @@ public class SimWinchLaunch : MonoBehaviour
 	
 	void TouchTap(string source)
 	{
-		if(source == "hook")
+		if(source == "tapHook")
 		{
 			FlightEnvironment.BroadcastMessage("ReleaseHook");
 		}
@@ -74,7 +74,7 @@ public class SimWinchLaunch : MonoBehaviour
 	{
 		if(glider)
 		{
-			glider.gameObject.BroadcastMessage("hookReleased", true);
+			glider.gameObject.BroadcastMessage("hookReleased", true, SendMessageOptions.DontRequireReceiver);
 			glider = null;
 			if (winchHook)
 			{

@@ -133,7 +133,7 @@ public class StateSyncNET : MonoBehaviour {
 			parentNETManager.photonView.RPC("RPC_LandingGearDown", PhotonTargets.Others);
 	}
 	
-	void HookUp(float animationSpeed)
+	void HookUpSync(float animationSpeed)
 	{	
 		if(PhotonNetwork.offlineMode==false && parentNETManager!=null)
 			parentNETManager.photonView.RPC("RPC_HookUp", PhotonTargets.Others, animationSpeed);			
