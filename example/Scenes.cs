@@ -662,6 +662,12 @@ public static class Scenes
 		arrester.tHookTop = FlightPart(hook, "HookTop", new Vector3(0f, 0.3f, 0.5f)).transform;
 		arrester.hookController = hookControl;
 		jet.AddComponent<SimCatapultData>().launchForce = 300000f;
+		GameObject cockpit = FlightPart(jet, "CockpitSound", new Vector3(0f, 0.5f, 3f));
+		AudioSource catapultSound = cockpit.AddComponent<AudioSource>();
+		catapultSound.clip = new AudioClip();
+		catapultSound.clip.length = 3f;
+		catapultSound.playOnAwake = false;
+		cockpit.AddComponent<CatapultCockpitSoundPlayer>();
 
 		SimDamagablePart damage = jet.AddComponent<SimDamagablePart>();
 		damage.unitType = GlobalPilotProfile.UnitType.AIR;
@@ -673,12 +679,31 @@ public static class Scenes
 		planeDamage.Engines = new GameObject[] { engine };
 		planeDamage.Elevators = new GameObject[] { control.eleLeft.gameObject };
 		jet.AddComponent<SimDamageDisplay>().damagablePart = damage;
+		jet.AddComponent<SimDamagePartBlowUp>().ruin_prefab = RuinPrefab("jet_ruin");
 
 		EjectionSeatManager seat = FlightPart(jet, "EjectionSeat", new Vector3(0f, 0.5f, 3f)).AddComponent<EjectionSeatManager>();
 		seat.aircraftControl = control;
 		seat.platformRigid = body;
 		seat.gos_to_disable = new GameObject[0];
 		seat.prefab_ejection_seat = EjectionSeatPrefab("ejection_seat");
+	}
+
+	/// <summary>What is left of a destroyed jet: the hull, breaking into its two wing fragments.</summary>
+	public static GameObject RuinPrefab(string name)
+	{
+		GameObject ruin = Host.Prefab("MainPrefabs/Ruins/" + name);
+		ruin.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1.5f, 16f);
+		ruin.AddComponent<Rigidbody>().mass = 8000f;
+		RuinedScript ruined = ruin.AddComponent<RuinedScript>();
+		ruined.CameraPivot_prefabs = new GameObject[0];
+		ruined.goParts = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			ruined.goParts[i] = FlightPart(ruin, "Wing" + i, new Vector3(i == 0 ? -3f : 3f, 0f, 0f));
+			ruined.goParts[i].AddComponent<BoxCollider>().size = new Vector3(5f, 0.3f, 3f);
+			ruined.goParts[i].AddComponent<FragmentScript>().CameraPivot_prefabs = new GameObject[0];
+		}
+		return ruin;
 	}
 
 	/// <summary>An ejection seat with its pilot: the seat, the seated pilot and the pilot under the open chute.</summary>
@@ -725,5 +750,165 @@ public static class Scenes
 		clip.length = length;
 		clip.wrapMode = WrapMode.ClampForever;
 		return clip;
+	}
+
+	/// <summary>The flight from a carrier: StartSystemsFlight with a carrier at sea (under way or not) as the
+	/// take-off location, on its catapult ("Catapult") or astern ("Recovery").</summary>
+	public static GameObject StartCarrierFlight(string location, bool underWay)
+	{
+		StartSystemsFlight(jetName);
+		GameObject carrier = Carrier(new Vector3(2000f, 0f, 0f), 90f, underWay);
+		Global.available_location_list = Global.available_location_list_for_fighters = new string[] { location };
+		Global.TakeoffLocation = location;
+		return carrier;
+	}
+
+	/// <summary>A carrier whose bow is its local -z, under the flight environment (whose room relay passes the
+	/// catapult's and crew's messages): the hull (a rigid body afloat, without gravity; SimCarrierMovement drives
+	/// it when under way), the deck on the ground layer, the wave and blast-door clips, a bow catapult with its
+	/// blocker, puller and shooter, two arresting wires astern with their crewman and the landing zone, the
+	/// catcher under the deck, and the take-off spots "Catapult" and "Recovery". The chat shows the deck's calls.</summary>
+	public static GameObject Carrier(Vector3 position, float heading, bool underWay)
+	{
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		GameObject carrier = new GameObject("Carrier");
+		carrier.SetActive(false);
+		carrier.transform.parent = env.transform;
+		carrier.transform.position = position;
+		Rigidbody hull = carrier.AddComponent<Rigidbody>();
+		hull.mass = 1000000f;
+		hull.drag = 0.05f;
+		hull.angularDrag = 100f;
+		hull.useGravity = false;
+		if (underWay) carrier.AddComponent<SimCarrierMovement>();
+		Animation clips = carrier.AddComponent<Animation>();
+		AnimationClip wave = Clip(10f);
+		wave.wrapMode = WrapMode.Loop;
+		clips.AddClip(wave, "wave");
+		clips.AddClip(Clip(1f), "blast_door_3");
+		clips.AddClip(Clip(1f), "blast_door_4");
+		SimCarrierAniMixer mixer = carrier.AddComponent<SimCarrierAniMixer>();
+		GameObject deck = FlightPart(carrier, "Deck", new Vector3(0f, 20f, 0f));
+		deck.layer = 8;
+		deck.AddComponent<BoxCollider>().size = new Vector3(40f, 2f, 300f);
+		GameObject catcher = FlightPart(carrier, "Catcher", new Vector3(0f, 5f, 0f));
+		BoxCollider catcherBox = catcher.AddComponent<BoxCollider>();
+		catcherBox.size = new Vector3(40f, 10f, 300f);
+		catcherBox.isTrigger = true;
+		catcherBox.enabled = false;
+		catcher.AddComponent<CatcherCollider>();
+
+		GameObject cat = FlightPart(carrier, "Catapult3", new Vector3(8f, 21f, -60f));
+		cat.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
+		BoxCollider catBox = cat.AddComponent<BoxCollider>();
+		catBox.size = new Vector3(6f, 4f, 12f);
+		catBox.center = new Vector3(0f, 2f, 0f);
+		catBox.isTrigger = true;
+		AudioSource launchSound = cat.AddComponent<AudioSource>();
+		launchSound.clip = new AudioClip();
+		launchSound.clip.length = 3f;
+		launchSound.playOnAwake = false;
+		SimCatapult catapult = cat.AddComponent<SimCatapult>();
+		catapult.catID = 3;
+		catapult.rigShip = hull;
+		catapult.carrierAnimationMixer = mixer;
+		catapult.blocker = FlightPart(cat, "Blocker", new Vector3(0f, 2f, 9.7f));
+		catapult.blocker.AddComponent<BoxCollider>().size = new Vector3(4f, 2f, 0.5f);
+		catapult.tPuller = FlightPart(carrier, "Puller", new Vector3(8f, 23f, -140f)).transform;
+		GameObject spot = FlightPart(carrier, "spawnSpot_Catapult_fighter_1", new Vector3(8f, 26f, -60f));
+		spot.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
+		AnimationClip[] crew;
+		SimCrewManShooter shooter = CrewMan(carrier, "Shooter", new Vector3(20f, 21f, -60f), out crew).AddComponent<SimCrewManShooter>();
+		shooter.catapult = catapult;
+		shooter.shooterID = 3;
+		shooter.clipIdle = crew[0];
+		shooter.clipForward = crew[1];
+		shooter.clipStop = crew[2];
+		shooter.clipMaxPower = crew[3];
+		shooter.clipLaunch = crew[4];
+
+		SimArresterWire[] wires = new SimArresterWire[2];
+		for (int i = 0; i < wires.Length; i++)
+		{
+			GameObject w = FlightPart(carrier, "Wire" + (i + 1), new Vector3(0f, 21.3f, 60f + 10f * i));
+			BoxCollider wireBox = w.AddComponent<BoxCollider>();
+			wireBox.size = new Vector3(30f, 0.6f, 0.6f);
+			wireBox.isTrigger = true;
+			AudioSource catchSound = w.AddComponent<AudioSource>();
+			catchSound.clip = launchSound.clip;
+			catchSound.playOnAwake = false;
+			wires[i] = w.AddComponent<SimArresterWire>();
+			wires[i].tLeftMail = FlightPart(w, "NailLeft", new Vector3(-15f, 0f, 0f)).transform;
+			wires[i].tRightNail = FlightPart(w, "NailRight", new Vector3(15f, 0f, 0f)).transform;
+			wires[i].wireRenderer1 = FlightPart(w, "Line1", Vector3.zero).AddComponent<LineRenderer>();
+			wires[i].wireRenderer2 = FlightPart(w, "Line2", Vector3.zero).AddComponent<LineRenderer>();
+		}
+		SimCrewmanArrester arrester = CrewMan(carrier, "Arrester", new Vector3(22f, 21f, 40f), out crew).AddComponent<SimCrewmanArrester>();
+		arrester.wires = wires;
+		arrester.clipIdle = crew[0];
+		arrester.clipForward = crew[1];
+		arrester.clipStop = crew[2];
+		arrester.clipLeft = crew[5];
+		GameObject zone = FlightPart(carrier, "LandingZone", new Vector3(0f, 26f, 80f));
+		BoxCollider zoneBox = zone.AddComponent<BoxCollider>();
+		zoneBox.size = new Vector3(40f, 10f, 140f);
+		zoneBox.isTrigger = true;
+		zone.AddComponent<SimArresterLandingZone>().eventMsgReceivers = new GameObject[] { arrester.gameObject };
+		GameObject recovery = FlightPart(carrier, "spawnSpot_Recovery_fighter_1", new Vector3(0f, 26f, 140f));
+		recovery.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
+		spot.tag = recovery.tag = "spawnSpot";
+
+		GameObject chat = FlightPart(env, "Chat", Vector3.zero);
+		chat.SetActive(false);
+		chat.AddComponent<AudioSource>().clip = launchSound.clip;
+		ChatBraretia chatBox = chat.AddComponent<ChatBraretia>();
+		chatBox.tapChat = FlightButton(chat, "tapChat", Vector3.zero, Vector3.one, chat).GetComponent<TouchReceiver>();
+		chatBox.tapChat2 = FlightButton(chat, "tapChat2", Vector3.zero, Vector3.one, chat).GetComponent<TouchReceiver>();
+		chatBox.tapChat.gameObject.AddComponent<Renderer>();
+		chatBox.tapChat2.gameObject.AddComponent<Renderer>();
+		chat.SetActive(true);
+		carrier.transform.eulerAngles = new Vector3(0f, heading, 0f);
+		carrier.SetActive(true);
+		return carrier;
+	}
+
+	// A deck crewman: his legacy animation holds his clips (idle, forward, stop, max power, launch, left).
+	static GameObject CrewMan(GameObject carrier, string name, Vector3 localPosition, out AnimationClip[] clips)
+	{
+		GameObject man = FlightPart(carrier, name, localPosition);
+		Animation animation = man.AddComponent<Animation>();
+		string[] names = { "idle", "forward", "stop", "maxpower", "launch", "left" };
+		clips = new AnimationClip[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			clips[i] = Clip(2f);
+			clips[i].name = names[i];
+			clips[i].wrapMode = WrapMode.Loop;
+			animation.AddClip(clips[i], names[i]);
+		}
+		animation.clip = clips[0];
+		return man;
+	}
+
+	/// <summary>A winch launch on the runway: a glider (the jet's airframe with its engine off, standing in the
+	/// scene, its tow hook under the nose) and the winch 1000 m ahead on the flight environment; the in-flight
+	/// panel's ready-for-takeoff button starts the tow and the hook button releases the line.</summary>
+	public static SimWinchLaunch WinchLaunch()
+	{
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		GameObject prefab = JetPrefab("glider");
+		prefab.GetComponentInChildren<SimTurbineEngine>().engineON = false;
+		FlightPart(prefab, "TowHook", new Vector3(0f, -1f, 6f));
+		GameObject glider = (GameObject)Object.Instantiate(prefab, new Vector3(0f, 5f, -1200f), Quaternion.identity);
+		GameObject winchObject = FlightPart(env, "Winch", new Vector3(0f, 1f, -200f));
+		winchObject.SetActive(false);
+		SimWinchLaunch winch = winchObject.AddComponent<SimWinchLaunch>();
+		winch.glider = glider.rigidbody;
+		winch.winchHook = glider.transform.Find("TowHook");
+		winch.powerFactor = 60000f;
+		winchObject.SetActive(true);
+		GameObject inFlight = GameObject.Find("InFlightPanel");
+		FlightButton(inFlight, "tapReadyForTakeoff", new Vector3(-3f, 3f, 0f), Vector3.one, inFlight);
+		return winch;
 	}
 }

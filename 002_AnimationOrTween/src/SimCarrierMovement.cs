@@ -13,6 +13,6 @@ public class SimCarrierMovement:MonoBehaviour {
 	/// Pushes the hull with a constant force every physics step.
 	/// </summary>
 	void FixedUpdate () {
-    rigidbody.AddRelativeForce(-t.forward*500000,ForceMode.Force);
+    rigidbody.AddForce(-t.forward*500000,ForceMode.Force);
 	}
 }

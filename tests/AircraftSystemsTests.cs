@@ -1,0 +1,432 @@
+using UnityEngine;
+using Xunit;
+
+// J18-J22: the aircraft systems in the flight scene `main` (engines and fuel, helicopters, autopilot, gear and
+// flaps, carrier and tow, damage and ejection), run through the game's own components.
+public class AircraftSystemsTests
+{
+	// A finger on the flight UI, through TouchInput: down on the named control, moved by `move` (world units
+	// of the UI camera), then lifted. The device reports each touch for one frame.
+	static void Touch(string name, Vector2 move)
+	{
+		Camera ui = GameObject.FindGameObjectWithTag("UICamera").camera;
+		Vector3 at = GameObject.Find(name).transform.position;
+		Finger(ui.WorldToScreenPoint(at), TouchPhase.Began);
+		Host.Frame();
+		Finger(ui.WorldToScreenPoint(at + (Vector3)move), TouchPhase.Moved);
+		Finger(ui.WorldToScreenPoint(at + (Vector3)move), TouchPhase.Moved);
+		Finger(ui.WorldToScreenPoint(at + (Vector3)move), TouchPhase.Ended);
+	}
+
+	static void Finger(Vector3 screen, TouchPhase phase)
+	{
+		Host.Touches(new Touch { fingerId = 0, position = screen, phase = phase });
+		Host.Frame();
+	}
+
+	// The start panel's tap, once terrain and mission are in: the player's aircraft on its spawn spot.
+	static GameObject TapStart()
+	{
+		Host.Run(5f);
+		Touch("tapStart", Vector2.zero);
+		return GameObject.FindGameObjectWithTag("Player");
+	}
+
+	static GameObject Spawn(string aircraft)
+	{
+		Scenes.StartSystemsFlight(aircraft);
+		return TapStart();
+	}
+
+	// Full throttle from the runway until the jet has lifted off and climbs away.
+	static SimAircraft TakeOff(GameObject jet)
+	{
+		Touch("throttle", new Vector2(0f, 4f));
+		Host.Run(25f);
+		return jet.GetComponent<SimAircraft>();
+	}
+
+	// ---- J18 engines and fuel, helicopters
+
+	[Fact]
+	public void ThrottleSpoolsEngineAndFuelBurnsDropTankFirstUntilEmptyTanksStopEngine()
+	{
+		Scenes.StartSystemsFlight(Scenes.jetName);
+		// The hardest fuel setting of the difficulty scene: a twentieth of the tanks' fuel.
+		GlobalDifficulty.fuelConsumptionScale = 50f;
+		try
+		{
+			GameObject jet = TapStart();
+			SimTurbineEngine engine = jet.GetComponentInChildren<SimTurbineEngine>();
+			SimJetThrust thrust = jet.GetComponentInChildren<SimJetThrust>();
+			SimEngineExhaustTemp exhaust = jet.GetComponentInChildren<SimEngineExhaustTemp>();
+			SimFuelConsumption fuel = jet.GetComponent<SimFuelConsumption>();
+			SimFuelDropTank tank = jet.GetComponentInChildren<SimFuelDropTank>();
+			Host.Run(1f);
+			Assert.InRange(engine.engineRPM, 950f, 1050f);
+			Assert.True(thrust.thrustForce < 100f);
+
+			Touch("throttle", new Vector2(0f, 4f));
+			Host.Run(4f);
+			Assert.True(engine.engineRPM > 5500f);
+			Assert.True(engine.afterBurner);
+			Assert.True(thrust.thrustForce > 60000f);
+			Assert.True(exhaust.exhaustTemp > 100f);
+
+			// The drop tank, found 5 s after start, empties before the internal fuel moves.
+			Host.Run(3f);
+			float inside = fuel.currentIntFuel, tankFuel = tank.currentFuel_L;
+			Host.Run(3f);
+			Assert.True(tank.currentFuel_L < tankFuel - 5f);
+			Assert.Equal(inside, fuel.currentIntFuel);
+			Host.Run(10f);
+			Assert.True(tank.currentFuel_L <= 0f);
+			Assert.True(fuel.currentIntFuel < inside);
+			Assert.True(engine.engineON);
+
+			Host.Run(40f);
+			Assert.False(engine.engineON);
+			Assert.Equal(0f, fuel.flowRate_L_per_second);
+			Host.Run(5f);
+			Assert.True(engine.engineRPM < 900f);
+			Assert.Empty(Debug.errors);
+		}
+		finally { GlobalDifficulty.fuelConsumptionScale = 2.5f; }
+	}
+
+	[Fact]
+	public void DroppedTankLeavesTheInternalFuelToBurn()
+	{
+		GameObject jet = Spawn(Scenes.jetName);
+		SimFuelConsumption fuel = jet.GetComponent<SimFuelConsumption>();
+		Host.Run(6f);
+		float inside = fuel.currentIntFuel;
+		Host.Run(2f);
+		Assert.Equal(inside, fuel.currentIntFuel);
+		// The weapons' pod fires its store, as for a bomb.
+		jet.transform.Find("DropTankRack").BroadcastMessage("Fire");
+		Host.Run(2.5f);
+		Assert.Null(jet.GetComponentInChildren<SimFuelDropTank>());
+		Assert.True(fuel.currentIntFuel < inside);
+		Assert.Equal(fuel.currentIntFuel, fuel.totalFuel);
+	}
+
+	[Fact]
+	public void CollectiveLiftsHelicopterOffAutopilotHoldsHoverAndDustShowsNearGround()
+	{
+		Scenes.StartSystemsFlight(Scenes.heliName);
+		PlayerPrefs.SetInt(Utils.keyDrawDust, 1);
+		GameObject heli = TapStart();
+		SimAircraft aircraft = heli.GetComponent<SimAircraft>();
+		ParticleEmitter dust = heli.GetComponentInChildren<SimRotorDust>().peDustParticle;
+		Host.Run(8f);
+		Assert.InRange(aircraft.altitudeAGL, 1f, 2f);
+		Assert.True(dust.gameObject.activeSelf);
+
+		Touch("throttle", new Vector2(0f, 4f));
+		Host.Run(4f);
+		Assert.InRange(aircraft.altitudeAGL, 10f, 40f);
+		Assert.True(dust.maxEmission > 1f);
+		Host.Run(6f);
+		Assert.True(aircraft.altitudeAGL > 60f);
+		Assert.False(dust.gameObject.activeSelf);
+
+		Touch("tapAuto", Vector2.zero);
+		Host.Run(10f);
+		float hover = aircraft.altitudeAGL;
+		Host.Run(10f);
+		Assert.InRange(aircraft.altitudeAGL, hover - 2f, hover + 2f);
+		Assert.InRange(aircraft.verticalSpeed, -0.5f, 0.5f);
+		Assert.InRange(heli.GetComponent<SimAircraftControl>().inputThrottle, 0.5f, 0.9f);
+		Assert.Empty(Debug.errors);
+	}
+
+	// ---- J19 autopilot and terrain following
+
+	[Fact]
+	public void AutopilotEngagedLowFollowsTheTerrainHoldingHeadingAndSpeed()
+	{
+		GameObject jet = Spawn(Scenes.jetName);
+		SimPlaneAutoPilot autoPilot = jet.GetComponentInChildren<SimPlaneAutoPilot>();
+		TFR_Display radar = jet.GetComponentInChildren<TFR_Display>();
+		Host.Run(1f);
+		Assert.False(autoPilot.activate);
+		SimAircraft aircraft = TakeOff(jet);
+		Touch("tapGear", Vector2.zero);
+		Host.Run(5f);
+		Assert.True(aircraft.altitudeAGL < radar.max_TFR_engage_ALT);
+
+		Touch("tapAuto", Vector2.zero);
+		Assert.True(autoPilot.activate && autoPilot.TFRModeOn && radar.isActive);
+		Assert.True(radar.TFR_Element_Renderer.activeSelf);
+		float speed = autoPilot.setAirSpeed, heading = jet.transform.eulerAngles.y;
+		Host.Run(40f);
+		// The radar's cue: the flat ground, min_TFR_AGL under the target, at each scan angle's range.
+		Assert.Equal(radar.min_TFR_AGL, radar.target_ASL, 1);
+		Assert.True(radar.TFR_Display_Curve_Nodes[1].localPosition.y != 0f);
+		Assert.InRange(aircraft.altitudeAGL, radar.target_ASL, radar.target_ASL + 20f);
+		Assert.InRange(aircraft.verticalSpeed, -1f, 1f);
+		Assert.InRange(aircraft.fwdAirspeed, speed - 2f, speed + 2f);
+		Assert.InRange(jet.transform.eulerAngles.y, heading - 3f, heading + 3f);
+
+		Touch("tapAuto", Vector2.zero);
+		Assert.False(autoPilot.activate || radar.isActive);
+		Assert.True(jet.GetComponent<SimAircraftControl>().enablePilotInput);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void AutopilotEngagedAboveTerrainFollowingHeightHoldsItsAltitude()
+	{
+		GameObject jet = Spawn(Scenes.jetName);
+		SimAircraft aircraft = TakeOff(jet);
+		Touch("tapGear", Vector2.zero);
+		Host.Run(25f);
+		Assert.True(aircraft.altitudeAGL > 304.8f);
+		Touch("tapAuto", Vector2.zero);
+		SimPlaneAutoPilot autoPilot = jet.GetComponentInChildren<SimPlaneAutoPilot>();
+		Assert.False(autoPilot.TFRModeOn);
+		Assert.Equal(aircraft.altitude, autoPilot.setASL, 0);
+		Host.Run(60f);
+		Assert.InRange(aircraft.altitude, autoPilot.setASL - 60f, autoPilot.setASL + 30f);
+		Assert.InRange(aircraft.verticalSpeed, -2f, 2f);
+		Assert.Empty(Debug.errors);
+	}
+
+	// ---- J20 gear, flaps, brakes, spoilers
+
+	[Fact]
+	public void GearTapRaisesAndLowersGearWithItsAnimationAndFlapsFollow()
+	{
+		GameObject jet = Spawn(Scenes.jetName);
+		SimAircraft aircraft = TakeOff(jet);
+		SimLandingGear gear = jet.GetComponent<SimLandingGear>();
+		SimAirfoil wing = jet.GetComponent<SimAircraftControl>().ailLeft;
+		AudioSource flapSound = jet.GetComponent<SimFlaps>().flapsSoundSource;
+		GameObject wheel = jet.transform.Find("WheelNose").gameObject;
+		Host.Run(5f);
+		Assert.True(gear.gearDown);
+
+		Touch("tapGear", Vector2.zero);
+		Host.Run(0.2f);
+		Assert.False(gear.gearDown);
+		Assert.True(wheel.activeSelf);
+		Host.Run(2f);
+		Assert.Equal(1f, jet.animation["gear"].time);
+		Assert.Equal(1f, jet.animation["flaps"].time);
+		Assert.False(flapSound.isPlaying);
+		Host.Run(2f);
+		Assert.False(wheel.activeSelf);
+		Assert.Equal(0f, wing.flap_constant);
+		float lift = wing.lift, drag = wing.drag;
+
+		Touch("tapGear", Vector2.zero);
+		Host.Run(0.2f);
+		Assert.True(gear.gearDown && wheel.activeSelf);
+		Assert.Equal(0.2f, wing.flap_constant);
+		Assert.True(wing.lift > lift * 1.1f);
+		Assert.True(wing.drag > drag * 2f);
+		Host.Run(2f);
+		Assert.Equal(0f, jet.animation["gear"].time);
+		Assert.Equal(0f, jet.animation["flaps"].time);
+		// The flaps-down sound is the long one.
+		Assert.True(flapSound.isPlaying);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void AtIdleSpoilersAndAirBrakeDeployAndBrakesStopTheRollBelowTheirSpeed()
+	{
+		GameObject jet = Spawn(Scenes.jetName);
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		SimAirfoil wing = jet.GetComponent<SimAircraftControl>().ailLeft;
+		WheelCollider wheel = jet.GetComponentInChildren<WheelCollider>();
+		Touch("throttle", new Vector2(0f, 4f));
+		Host.Run(8f);
+		Assert.Equal(0f, wing.spoiler_constant);
+		Assert.False(jet.GetComponent<SimAutoAirBrake>().AirbrakeDeploy);
+		Assert.True(aircraft.fwdAirspeed > 26f);
+		Assert.True(wheel.brakeTorque < 100f);
+
+		Touch("throttle", new Vector2(0f, -4f));
+		Host.Run(1.5f);
+		Assert.Equal(0.25f, wing.spoiler_constant);
+		Assert.True(jet.GetComponent<SimAutoAirBrake>().AirbrakeDeploy);
+		while (aircraft.fwdAirspeed > 25f) Host.Frame();
+		Host.Run(8f);
+		Assert.True(wheel.brakeTorque > 10000f);
+		Assert.True(aircraft.fwdAirspeed < 0.5f);
+		Assert.Empty(Debug.errors);
+	}
+
+	// ---- J21 carrier and tow
+
+	[Fact]
+	public void CatapultLaunchesTheJetOffTheDeck()
+	{
+		GameObject carrier = Scenes.StartCarrierFlight("Catapult", false);
+		GameObject jet = TapStart();
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		SimCatapult catapult = carrier.GetComponentInChildren<SimCatapult>();
+		ChatBraretia chat = Object.FindObjectOfType<ChatBraretia>();
+		Host.Frame();
+		Assert.Equal(SimCatapult.CatMode.Attach, catapult.catMode);
+		Assert.True(catapult.blocker.activeSelf);
+		Assert.Equal(new string[] { "IDLE your throttle!" }, chat.messages.ToArray());
+		Assert.Equal(1f, carrier.animation["blast_door_3"].time);
+		Host.Run(10f);
+		Assert.Equal(SimCatapult.CatMode.Rampup, catapult.catMode);
+		Assert.Equal("MAX POWER!", chat.messages[1]);
+
+		// Full power lights the afterburner, which tells the catapult (MaxPower): it launches 3 to 6 s later.
+		Touch("throttle", new Vector2(0f, 4f));
+		while (catapult.catMode == SimCatapult.CatMode.Rampup) Host.Frame();
+		Assert.True(jet.GetComponentInChildren<SimTurbineEngine>().afterBurner);
+		Assert.Equal(SimCatapult.CatMode.Launch, catapult.catMode);
+		Host.Run(2.5f);
+		Assert.True(catapult.blocker.activeSelf);
+		Assert.True(aircraft.fwdAirspeed < 5f);
+		while (catapult.blocker.activeSelf) Host.Frame();
+		Assert.True(jet.GetComponentInChildren<CatapultCockpitSoundPlayer>().audio.isPlaying);
+		Assert.True(catapult.audio.isPlaying);
+		Host.Run(3f);
+		Assert.Equal(SimCatapult.CatMode.Idle, catapult.catMode);
+		Host.Run(2f);
+		// Off the bow (local z -150) at flying speed.
+		Assert.True(aircraft.fwdAirspeed > aircraft.stallSpeed);
+		Assert.True(carrier.transform.InverseTransformPoint(jet.transform.position).z < -200f);
+		Assert.True(aircraft.altitude > 10f);
+		Assert.Equal(0f, carrier.animation["blast_door_3"].time);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void HookLoweredByItsTapCatchesWireThatStopsTheJetOnTheCarrierUnderWay()
+	{
+		GameObject carrier = Scenes.StartCarrierFlight("Recovery", true);
+		GameObject jet = TapStart();
+		Transform deck = carrier.transform;
+		SimAircraftHookControl hook = jet.GetComponentInChildren<SimAircraftHookControl>();
+		SimArresterWire wire = deck.Find("Wire2").GetComponent<SimArresterWire>();
+		Vector3 start = deck.position;
+		Assert.False(hook.hookDown);
+		Touch("tapHook", Vector2.zero);
+		Host.Run(0.5f);
+		Assert.True(hook.hookDown);
+		Assert.Equal(1f, jet.animation["hook"].time);
+
+		Touch("throttle", new Vector2(0f, 4f));
+		while (wire.tAircraft == null && deck.InverseTransformPoint(jet.transform.position).z > 0f) Host.Frame();
+		Assert.Equal(jet.transform, wire.tAircraft);
+		Assert.True(jet.GetComponent<SimAircraft>().fwdAirspeed > 25f);
+		Host.Run(4f);
+		Assert.True(jet.rigidbody.velocity.magnitude - carrier.rigidbody.velocity.magnitude < 10f);
+		Assert.InRange(deck.InverseTransformPoint(jet.transform.position).z, 0f, 60f);
+		Assert.Equal("left", deck.Find("Arrester").animation.clip.name);
+
+		// The carrier moves ahead, along its bow (local -z), at about 5 m/s by now.
+		Vector3 moved = deck.InverseTransformDirection(deck.position - start);
+		Assert.True(moved.z < -30f);
+		Assert.InRange(moved.x, -1f, 1f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void WinchTowsTheGliderUpAndTheHookTapReleasesIt()
+	{
+		Scenes.StartSystemsFlight(Scenes.jetName);
+		Host.Run(5f);
+		SimWinchLaunch winch = Scenes.WinchLaunch();
+		Rigidbody glider = winch.glider;
+		SimAircraft aircraft = glider.GetComponent<SimAircraft>();
+		Host.Run(3f);
+		Assert.True(winch.release);
+		Assert.Equal(0f, glider.velocity.magnitude, 1);
+
+		Touch("tapReadyForTakeoff", Vector2.zero);
+		Host.Run(18f);
+		Assert.False(winch.release);
+		Assert.True(aircraft.fwdAirspeed > 60f);
+		Assert.True(aircraft.altitudeAGL > 5f);
+		Touch("tapHook", Vector2.zero);
+		Assert.True(winch.release);
+		Assert.Null(winch.glider);
+		Assert.Null(winch.winchHook);
+		Assert.Empty(Debug.errors);
+	}
+
+	// ---- J22 damage, ejection, repair
+
+	[Fact]
+	public void HitsTakeHealthDownAndALostPartDegradesTheJetAsTheDisplayShows()
+	{
+		Random.seed = 11;
+		GameObject jet = Spawn(Scenes.jetName);
+		SimAircraft aircraft = TakeOff(jet);
+		SimDamagablePart part = jet.GetComponent<SimDamagablePart>();
+		SimAircraftControl control = jet.GetComponent<SimAircraftControl>();
+		TextMesh display = GameObject.FindWithTag("uiDisplayHealth").GetComponent<TextMesh>();
+		Assert.Equal("Health 100%", display.text);
+		// Hits are ignored during the spawn's grace time.
+		jet.BroadcastMessage("Damage", new Vector2(50f, 2f));
+		Host.Run(1f);
+		Assert.Equal(100f, part.health);
+		Host.Run(Global.spawnGraceDamageTime - 25f);
+
+		jet.BroadcastMessage("Damage", new Vector2(30f, 2f));
+		Host.Run(1.5f);
+		Assert.Equal(70f, part.health);
+		Assert.Equal("Health 70%", display.text);
+		// A hit from the own side is not counted.
+		jet.BroadcastMessage("Damage", new Vector2(30f, 1f));
+		Host.Run(1.5f);
+		Assert.Equal(70f, part.health);
+
+		jet.BroadcastMessage("Damage", new Vector2(65f, 2f));
+		Host.Run(1.5f);
+		Assert.InRange(part.health_percent, 1f, 5f);
+		Assert.Equal("Health " + part.health_percent + "%", display.text);
+		Assert.EndsWith("_Downed", jet.name);
+		Assert.False(jet.GetComponentInChildren<SimTurbineEngine>().engineON);
+		Assert.True(control.ailLeft == null || control.ailRight == null || control.eleLeft == null || !jet.transform.Find("Wings/WingLeft").gameObject.activeSelf);
+		// It burns down to nothing: the aircraft gives way to its ruin, which breaks apart.
+		Vector3 velocity = Vector3.zero;
+		while (jet != null) { velocity = jet.rigidbody.velocity; Host.Frame(); }
+		RuinedScript ruin = Object.FindObjectOfType<RuinedScript>();
+		Assert.True(Vector3.Distance(ruin.rigidbody.velocity, velocity) < 5f);
+		Host.Run(2f);
+		Assert.NotNull(ruin.goParts[0].rigidbody);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void BothHandlesEjectThePilotAndTheParachuteComesDown()
+	{
+		GameObject jet = Spawn(Scenes.jetName);
+		TakeOff(jet);
+		Host.Run(10f);
+		int ejections = GlobalGameSession.my_Eject;
+		Host.Button("Eject Left", true);
+		Host.Button("Eject Right", true);
+		Host.Frame();
+		Host.Button("Eject Left", false);
+		Host.Button("Eject Right", false);
+		Host.Frame();
+		EjectionSeatManager seat = jet.GetComponentInChildren<EjectionSeatManager>();
+		Assert.True(seat.isEjected);
+		Assert.Equal(ejections + 1, GlobalGameSession.my_Eject);
+		Assert.False(jet.GetComponent<SimAircraftControl>().enablePilotInput);
+		EjectionPilotController pilot = Object.FindObjectOfType<EjectionPilotController>();
+		Host.Run(1f);
+		Assert.Null(pilot.transform.parent);
+		Assert.Equal(4, GameObject.FindWithTag("UICamera").GetComponent<CameraMover>().GetCurrentPos());
+		Assert.True(pilot.rigidbody.velocity.y > 20f);
+		Host.Run(4f);
+		Assert.True(pilot.go_2_ChuteOpen.activeSelf);
+		Assert.Null(pilot.goSeat.transform.parent);
+		Host.Run(6f);
+		Assert.InRange(pilot.rigidbody.velocity.y, -10f, -8f);
+		Assert.InRange(pilot.rigidbody.velocity.x, -1f, 1f);
+		Assert.Empty(Debug.errors);
+	}
+}
