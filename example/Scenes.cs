@@ -911,4 +911,15 @@ public static class Scenes
 		FlightButton(inFlight, "tapReadyForTakeoff", new Vector3(-3f, 3f, 0f), Vector3.one, inFlight);
 		return winch;
 	}
+
+	/// <summary>A rearming and repair pad of side 1 on the runway, ahead of the fighters' spawn spot, in the
+	/// flight environment.</summary>
+	public static Reload ReloadPad()
+	{
+		GameObject pad = FlightPart(GameObject.FindWithTag("FlightEnvironment"), "ReloadPad", new Vector3(0f, 2f, -1330f));
+		BoxCollider box = pad.AddComponent<BoxCollider>();
+		box.size = new Vector3(30f, 6f, 20f);
+		box.isTrigger = true;
+		return pad.AddComponent<Reload>();
+	}
 }

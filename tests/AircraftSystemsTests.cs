@@ -429,4 +429,36 @@ public class AircraftSystemsTests
 		Assert.InRange(pilot.rigidbody.velocity.x, -1f, 1f);
 		Assert.Empty(Debug.errors);
 	}
+
+	// The pad's "Aircraft Reloaded & Repaired" goes up to a showText receiver that the flight scene keeps on a
+	// child of the flight environment (NaviText), so Unity logs that no one received it.
+	[Fact]
+	public void ReloadPadRepairsAndRefuelsTheJetRollingOntoIt()
+	{
+		GameObject jet = Spawn(Scenes.jetName);
+		Scenes.ReloadPad();
+		// The side that the aircraft select gives a USAF aircraft.
+		Global.playerSide = 1;
+		try
+		{
+			SimDamagablePart part = jet.GetComponent<SimDamagablePart>();
+			SimFuelConsumption fuel = jet.GetComponent<SimFuelConsumption>();
+			Host.Run(Global.spawnGraceDamageTime + 1f);
+			jet.BroadcastMessage("Damage", new Vector2(15f, 2f));
+			Host.Run(1.5f);
+			Assert.Equal(85f, part.health);
+			float inside = fuel.currentIntFuel;
+			Assert.True(inside < fuel.maxIntFuel);
+
+			Touch("throttle", new Vector2(0f, 4f));
+			while (jet.transform.position.z < -1355f) Host.Frame();
+			Touch("throttle", new Vector2(0f, -4f));
+			Host.Run(3f);
+			Assert.True(jet.rigidbody.velocity.magnitude < 30f);
+			Assert.Equal(100f, part.health);
+			Assert.Equal(100f, part.health_percent);
+			Assert.InRange(fuel.currentIntFuel, fuel.maxIntFuel - 2f, fuel.maxIntFuel);
+		}
+		finally { Global.playerSide = 0; }
+	}
 }
