@@ -573,8 +573,8 @@ public static class Scenes
 		env.AddComponent<RoomManagerNET>();
 	}
 
-	/// <summary>The jet's systems: fuel with a drop tank, exhaust temperature, flaps, wheel brakes, air brake and
-	/// spoilers, the autopilot with its terrain-following radar, the arresting hook, the catapult data, damage
+	/// <summary>The jet's systems: fuel with a drop tank, exhaust temperature, flaps, wheel brakes, canopy, air
+	/// brake and spoilers, the autopilot with its terrain-following radar, the arresting hook, the catapult data, damage
 	/// with its display, and the ejection seat. The hull collider on the aircraft itself is what the catapult,
 	/// the reload pad and the landing zone see.</summary>
 	public static void JetSystems(GameObject jet)
@@ -588,9 +588,9 @@ public static class Scenes
 		jet.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1.5f, 16f);
 		Animation clips = jet.GetComponent<Animation>();
 		// The moving parts' clips hold at their ends (the gear's too), where AnimationMixer parks them.
-		foreach (string clip in new string[] { "gear", "flaps", "hook", "airbrakes", "spoilers" })
+		foreach (string clip in new string[] { "gear", "flaps", "hook", "airbrakes", "spoilers", "canopy" })
 			clips.AddClip(Clip(1f), clip);
-		mixer.hasFlaps = mixer.hasHook = mixer.hasAirbrakes = mixer.hasSpoilers = true;
+		mixer.hasFlaps = mixer.hasHook = mixer.hasAirbrakes = mixer.hasSpoilers = mixer.hasCanopy = true;
 
 		SimFuelConsumption fuel = jet.AddComponent<SimFuelConsumption>();
 		fuel.simJetThrust = engine.GetComponent<SimJetThrust>();
@@ -627,6 +627,10 @@ public static class Scenes
 		airbrake.aircraft = aircraft;
 		airbrake.airspdMinActivate = 250f;
 		airbrake.airspdMinDeactivate = 230f;
+		SimAutoCanopy canopy = jet.AddComponent<SimAutoCanopy>();
+		canopy.aniMixer = mixer;
+		canopy.acf = aircraft;
+		canopy.wingLoads = new GameObject[] { FlightPart(jet, "WingLoads", Vector3.zero) };
 		SimAutoSpoilers spoilers = jet.AddComponent<SimAutoSpoilers>();
 		spoilers.animationMixer = mixer;
 		spoilers.aircraftControl = control;
@@ -916,9 +920,9 @@ public static class Scenes
 	/// flight environment.</summary>
 	public static Reload ReloadPad()
 	{
-		GameObject pad = FlightPart(GameObject.FindWithTag("FlightEnvironment"), "ReloadPad", new Vector3(0f, 2f, -1330f));
+		GameObject pad = FlightPart(GameObject.FindWithTag("FlightEnvironment"), "ReloadPad", new Vector3(0f, 2f, -1300f));
 		BoxCollider box = pad.AddComponent<BoxCollider>();
-		box.size = new Vector3(30f, 6f, 20f);
+		box.size = new Vector3(30f, 6f, 40f);
 		box.isTrigger = true;
 		return pad.AddComponent<Reload>();
 	}

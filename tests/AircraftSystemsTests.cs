@@ -241,8 +241,17 @@ public class AircraftSystemsTests
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
 		SimAirfoil wing = jet.GetComponent<SimAircraftControl>().ailLeft;
 		WheelCollider wheel = jet.GetComponentInChildren<WheelCollider>();
+		SimAutoCanopy canopy = jet.GetComponent<SimAutoCanopy>();
+		GameObject wingLoads = jet.transform.Find("WingLoads").gameObject;
+		Host.Run(1.5f);
+		Assert.True(canopy.isCanopyOpen);
+		Assert.False(wingLoads.activeSelf);
 		Touch("throttle", new Vector2(0f, 4f));
 		Host.Run(8f);
+		// Rolling, the canopy has closed and the weapon racks are on.
+		Assert.False(canopy.isCanopyOpen);
+		Assert.Equal(1f, jet.animation["canopy"].time);
+		Assert.True(wingLoads.activeSelf);
 		Assert.Equal(0f, wing.spoiler_constant);
 		Assert.False(jet.GetComponent<SimAutoAirBrake>().AirbrakeDeploy);
 		Assert.True(aircraft.fwdAirspeed > 26f);
@@ -458,6 +467,10 @@ public class AircraftSystemsTests
 			Assert.Equal(100f, part.health);
 			Assert.Equal(100f, part.health_percent);
 			Assert.InRange(fuel.currentIntFuel, fuel.maxIntFuel - 2f, fuel.maxIntFuel);
+			// Stopped on the pad, the canopy opens again.
+			Host.Run(5f);
+			Assert.True(jet.GetComponent<SimAutoCanopy>().isCanopyOpen);
+			Assert.Equal(0f, jet.animation["canopy"].time);
 		}
 		finally { Global.playerSide = 0; }
 	}
