@@ -474,4 +474,35 @@ public class AircraftSystemsTests
 		}
 		finally { Global.playerSide = 0; }
 	}
+
+	[Fact]
+	public void HelicopterHitHardLosesItsTailRotorSpinsAndLosesItsEngine()
+	{
+		GameObject heli = Spawn(Scenes.heliName);
+		SimHeliRotor rotor = heli.GetComponentInChildren<SimHeliRotor>();
+		SimTurbineEngine engine = heli.GetComponentInChildren<SimTurbineEngine>();
+		Touch("throttle", new Vector2(0f, 4f));
+		Host.Run(6f);
+		Touch("tapAuto", Vector2.zero);
+		Host.Run(Global.spawnGraceDamageTime);
+		Assert.InRange(heli.rigidbody.angularVelocity.y, -0.05f, 0.05f);
+
+		heli.BroadcastMessage("Damage", new Vector2(50f, 2f));
+		Host.Run(1f);
+		Assert.False(rotor.isRotorFailed);
+		// SimHeliDamage reads the health that the hits before this one left (SimDamagablePart applies each 0.1 s late).
+		heli.BroadcastMessage("Damage", new Vector2(35f, 2f));
+		Host.Run(1f);
+		Assert.False(rotor.isRotorFailed);
+		heli.BroadcastMessage("Damage", new Vector2(1f, 2f));
+		Host.Run(1f);
+		Assert.True(rotor.isRotorFailed);
+		Host.Run(2f);
+		Assert.True(Mathf.Abs(heli.rigidbody.angularVelocity.y) > 0.5f);
+		// The engine goes too: by the health's roll at once, or 5 to 10 s after the rotor.
+		Host.Run(9f);
+		Assert.False(engine.engineON);
+		Assert.Equal("Health " + heli.GetComponent<SimDamagablePart>().health_percent + "%", GameObject.FindWithTag("uiDisplayHealth").GetComponent<TextMesh>().text);
+		Assert.Empty(Debug.errors);
+	}
 }
