@@ -341,6 +341,20 @@ public class AircraftSystemsTests
 	}
 
 	[Fact]
+	public void RaisedHookRollsOverTheWires()
+	{
+		GameObject carrier = Scenes.StartCarrierFlight("Recovery", false);
+		GameObject jet = TapStart();
+		Touch("throttle", new Vector2(0f, 4f));
+		while (carrier.transform.InverseTransformPoint(jet.transform.position).z > 30f) Host.Frame();
+		Assert.False(jet.GetComponentInChildren<SimAircraftHookControl>().hookDown);
+		Assert.False(jet.transform.Find("Hook").collider.enabled);
+		Assert.Null(carrier.transform.Find("Wire1").GetComponent<SimArresterWire>().tAircraft);
+		Assert.Null(carrier.transform.Find("Wire2").GetComponent<SimArresterWire>().tAircraft);
+		Assert.True(jet.GetComponent<SimAircraft>().fwdAirspeed > 25f);
+	}
+
+	[Fact]
 	public void WinchTowsTheGliderUpAndTheHookTapReleasesIt()
 	{
 		Scenes.StartSystemsFlight(Scenes.jetName);
