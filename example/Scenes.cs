@@ -640,6 +640,7 @@ public static class Scenes
 		SimPlaneAutoPilot autoPilot = pilot.AddComponent<SimPlaneAutoPilot>();
 		autoPilot.simAircraft = aircraft;
 		autoPilot.simAircraftControl = control;
+		// Pitch gains for this airframe's strong elevator: with the defaults the altitude swings by hundreds of metres.
 		autoPilot.gainPitch = 0.005f;
 		autoPilot.gainPitchDamper = 5f;
 		autoPilot.limitStickControl = 0.3f;
@@ -723,8 +724,8 @@ public static class Scenes
 		return seat;
 	}
 
-	/// <summary>The helicopter's systems: the hover autopilot, the rotor dust below it, fuel by the rotor's
-	/// lift, and damage.</summary>
+	/// <summary>The helicopter's systems: the hover autopilot, the rotor dust below it, and damage (the main
+	/// rotor and the engine are its parts that fail) with its display.</summary>
 	public static void HeliSystems(GameObject heli)
 	{
 		SimAircraft aircraft = heli.GetComponent<SimAircraft>();

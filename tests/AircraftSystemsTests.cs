@@ -423,6 +423,24 @@ public class AircraftSystemsTests
 	}
 
 	[Fact]
+	public void EngineLostToAHitIsReportedOnTheFlightsText()
+	{
+		// A sequence in which the engine's own roll on the health fails it before the aircraft's damage does.
+		Random.seed = 5;
+		GameObject jet = Spawn(Scenes.jetName);
+		SimTurbineEngine engine = jet.GetComponentInChildren<SimTurbineEngine>();
+		NaviText navi = Object.FindObjectOfType<NaviText>();
+		Host.Run(Global.spawnGraceDamageTime + 1f);
+		for (int i = 0; i < 20 && engine.engineON; i++)
+		{
+			jet.BroadcastMessage("Damage", new Vector2(8f, 2f));
+			Host.Run(0.3f);
+		}
+		Assert.False(engine.engineON);
+		Assert.Equal("Engine damaged!", typeof(NaviText).GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(navi));
+	}
+
+	[Fact]
 	public void BothHandlesEjectThePilotAndTheParachuteComesDown()
 	{
 		GameObject jet = Spawn(Scenes.jetName);

@@ -64,6 +64,7 @@ public class SimTurbineEngine : MonoBehaviour
 	void Start ()
 	{
 		afterBurner = false;
+		FlightENV = GameObject.FindGameObjectWithTag("FlightEnvironment");
 	}
 		
 	void FixedUpdate () 
