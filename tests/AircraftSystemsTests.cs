@@ -441,7 +441,7 @@ public class AircraftSystemsTests
 	}
 
 	[Fact]
-	public void BothHandlesEjectThePilotAndTheParachuteComesDown()
+	public void BothEjectButtonsEjectThePilotAndTheParachuteComesDown()
 	{
 		GameObject jet = Spawn(Scenes.jetName);
 		TakeOff(jet);
