@@ -2234,4 +2234,404 @@ public static class Scenes
 		cam.AddComponent<Camera>();
 		return cam.AddComponent<FlyCam>();
 	}
+
+	// ---- Aircraft systems (issue 11): the system buttons of the flight UI, the systems on the player aircraft
+	// prefabs, a carrier and a glider winch.
+
+	/// <summary>The flight of StartFlight with the systems of issue 11: their buttons in the flight UI and the
+	/// systems on both player aircraft prefabs, in place before the start tap spawns one.</summary>
+	public static void StartSystemsFlight(string aircraftName)
+	{
+		StartFlight(aircraftName);
+		SystemsUI();
+		JetSystems((GameObject)Resources.Load(playerPath + jetName));
+		HeliSystems((GameObject)Resources.Load(playerPath + heliName));
+	}
+
+	/// <summary>The in-flight panel's autopilot and hook buttons, the two ejection handles (pulled down), the
+	/// health and fuel texts; on the flight environment, the room's relay RoomManagerNET (ejection, landing,
+	/// catapult and crew messages).</summary>
+	public static void SystemsUI()
+	{
+		GameObject inFlight = GameObject.Find("InFlightPanel");
+		string[] names = { "tapAuto", "tapHook", "tapEject1", "tapEject2" };
+		string[] tags = { "uiControlAuto", "uiControlHook", "uiControlEject", "uiControlEject" };
+		Vector3[] places = { new Vector3(4f, 2f, 0f), new Vector3(4f, 0.5f, 0f), new Vector3(-3f, 1f, 0f), new Vector3(-1.5f, 1f, 0f) };
+		for (int i = 0; i < names.Length; i++)
+		{
+			GameObject button = FlightButton(inFlight, names[i], places[i], Vector3.one, null);
+			button.tag = tags[i];
+			button.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
+			if (i < 2) continue;
+			TouchReceiver handle = button.GetComponent<TouchReceiver>();
+			handle.allowDrag = true;
+			handle.DragXAxisAllow = false;
+			handle.travelLimitMin = new Vector2(0f, -1f);
+			handle.travelLimitMax = new Vector2(0f, 0f);
+		}
+		GameObject health = FlightPart(inFlight, "txtHealth", new Vector3(4f, -1f, 0f));
+		health.tag = "uiDisplayHealth";
+		health.AddComponent<TextMesh>();
+		GameObject fuel = FlightPart(inFlight, "txtFuel", new Vector3(4f, -2f, 0f));
+		fuel.AddComponent<TextMesh>();
+		fuel.AddComponent<Renderer>();
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		env.AddComponent<PhotonView>();
+		env.AddComponent<RoomManagerNET>();
+	}
+
+	/// <summary>The jet's systems: fuel with a drop tank, exhaust temperature, flaps, wheel brakes, canopy, air
+	/// brake and spoilers, the autopilot with its terrain-following radar, the arresting hook, the catapult data, damage
+	/// with its display, and the ejection seat. The hull collider on the aircraft itself is what the catapult,
+	/// the reload pad and the landing zone see.</summary>
+	public static void JetSystems(GameObject jet)
+	{
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		SimAircraftControl control = jet.GetComponent<SimAircraftControl>();
+		AnimationMixer mixer = jet.GetComponent<AnimationMixer>();
+		Rigidbody body = aircraft.myRigid;
+		GameObject engine = jet.transform.Find("Engine").gameObject;
+		SimTurbineEngine turbine = engine.GetComponent<SimTurbineEngine>();
+		jet.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1.5f, 16f);
+		Animation clips = jet.GetComponent<Animation>();
+		// The moving parts' clips hold at their ends (the gear's too), where AnimationMixer parks them.
+		foreach (string clip in new string[] { "gear", "flaps", "hook", "airbrakes", "spoilers", "canopy" })
+			clips.AddClip(Clip(1f), clip);
+		mixer.hasFlaps = mixer.hasHook = mixer.hasAirbrakes = mixer.hasSpoilers = mixer.hasCanopy = true;
+
+		SimFuelConsumption fuel = jet.AddComponent<SimFuelConsumption>();
+		fuel.simJetThrust = engine.GetComponent<SimJetThrust>();
+		fuel.simTurbineEngine = turbine;
+		fuel.aircraftRigid = body;
+		fuel.flowRate_idle_kg_per_hour = 600f;
+		GameObject rack = FlightPart(jet, "DropTankRack", new Vector3(0f, -1f, 0f));
+		FlightPart(rack, "DropTank", Vector3.zero).AddComponent<SimFuelDropTank>();
+		fuel.dropTankRacks = new GameObject[] { rack };
+		SimEngineExhaustTemp exhaust = engine.AddComponent<SimEngineExhaustTemp>();
+		exhaust.simAircraft = aircraft;
+		exhaust.turbineEngine = turbine;
+
+		SimFlaps flaps = jet.AddComponent<SimFlaps>();
+		flaps.aircraft = aircraft;
+		flaps.animationMixer = mixer;
+		flaps.airfoils = new SimAirfoil[] { control.ailLeft, control.ailRight };
+		flaps.flapsSoundSource = jet.AddComponent<AudioSource>();
+		flaps.flapsUpClip = new AudioClip();
+		flaps.flapsUpClip.length = 1f;
+		flaps.flapsDownClip = new AudioClip();
+		flaps.flapsDownClip.length = 3f;
+		foreach (WheelCollider wc in jet.GetComponentsInChildren<WheelCollider>())
+		{
+			WheelBrake brake = wc.gameObject.AddComponent<WheelBrake>();
+			brake.wc = wc;
+			brake.aircraft = aircraft;
+			brake.aircraftControl = control;
+			brake.maxBrakeTorque = 20000f;
+		}
+		SimAutoAirBrake airbrake = jet.AddComponent<SimAutoAirBrake>();
+		airbrake.animationMixer = mixer;
+		airbrake.aircraftControl = control;
+		airbrake.aircraft = aircraft;
+		airbrake.airspdMinActivate = 250f;
+		airbrake.airspdMinDeactivate = 230f;
+		SimAutoCanopy canopy = jet.AddComponent<SimAutoCanopy>();
+		canopy.aniMixer = mixer;
+		canopy.acf = aircraft;
+		canopy.wingLoads = new GameObject[] { FlightPart(jet, "WingLoads", Vector3.zero) };
+		SimAutoSpoilers spoilers = jet.AddComponent<SimAutoSpoilers>();
+		spoilers.animationMixer = mixer;
+		spoilers.aircraftControl = control;
+		spoilers.airfoils = new SimAirfoil[] { control.ailLeft, control.ailRight };
+
+		GameObject pilot = FlightPart(jet, "AutoPilot", Vector3.zero);
+		SimPlaneAutoPilot autoPilot = pilot.AddComponent<SimPlaneAutoPilot>();
+		autoPilot.simAircraft = aircraft;
+		autoPilot.simAircraftControl = control;
+		// Pitch gains for this airframe's strong elevator: with the defaults the altitude swings by hundreds of metres.
+		autoPilot.gainPitch = 0.005f;
+		autoPilot.gainPitchDamper = 5f;
+		autoPilot.limitStickControl = 0.3f;
+		GameObject radar = FlightPart(jet, "TFR", new Vector3(0f, 0f, 8f));
+		TFR_Display tfr = radar.AddComponent<TFR_Display>();
+		tfr.aircraftRig = body;
+		tfr.scanAngles = new float[] { 0f, 5f, 10f, 20f };
+		tfr.TFR_Display_Curve_Nodes = new Transform[4];
+		for (int i = 0; i < 4; i++) tfr.TFR_Display_Curve_Nodes[i] = FlightPart(radar, "CurveNode" + i, new Vector3(i * 0.1f, 0f, 0f)).transform;
+		tfr.TFR_Element_Renderer = FlightPart(radar, "TFR_Element", Vector3.zero);
+		tfr.radarReflectLayerMask = 1 << 8;
+		autoPilot.TFR_Radar = tfr;
+
+		GameObject hook = FlightPart(jet, "Hook", new Vector3(0f, -1.6f, -7f));
+		hook.tag = "PlayerHook";
+		BoxCollider hookBox = hook.AddComponent<BoxCollider>();
+		hookBox.size = new Vector3(0.5f, 0.5f, 1f);
+		hookBox.isTrigger = true;
+		SimAircraftHookControl hookControl = hook.AddComponent<SimAircraftHookControl>();
+		hookControl.animationMixer = mixer;
+		hookControl.hookDown = false;
+		SimArresterHook arrester = hook.AddComponent<SimArresterHook>();
+		arrester.aircraftRig = body;
+		arrester.tHookTop = FlightPart(hook, "HookTop", new Vector3(0f, 0.3f, 0.5f)).transform;
+		arrester.hookController = hookControl;
+		jet.AddComponent<SimCatapultData>().launchForce = 300000f;
+		GameObject cockpit = FlightPart(jet, "CockpitSound", new Vector3(0f, 0.5f, 3f));
+		AudioSource catapultSound = cockpit.AddComponent<AudioSource>();
+		catapultSound.clip = new AudioClip();
+		catapultSound.clip.length = 3f;
+		catapultSound.playOnAwake = false;
+		cockpit.AddComponent<CatapultCockpitSoundPlayer>();
+
+		SimDamagablePart damage = jet.AddComponent<SimDamagablePart>();
+		damage.unitType = GlobalPilotProfile.UnitType.AIR;
+		SimPlaneDamage planeDamage = jet.AddComponent<SimPlaneDamage>();
+		planeDamage.simDamagable = damage;
+		planeDamage.smokeFlames = new GameObject[0];
+		planeDamage.LeftWings = new GameObject[] { control.ailLeft.gameObject };
+		planeDamage.RightWings = new GameObject[] { control.ailRight.gameObject };
+		planeDamage.Engines = new GameObject[] { engine };
+		planeDamage.Elevators = new GameObject[] { control.eleLeft.gameObject };
+		jet.AddComponent<SimDamageDisplay>().damagablePart = damage;
+		jet.AddComponent<SimDamagePartBlowUp>().ruin_prefab = RuinPrefab("jet_ruin");
+
+		EjectionSeatManager seat = FlightPart(jet, "EjectionSeat", new Vector3(0f, 0.5f, 3f)).AddComponent<EjectionSeatManager>();
+		seat.aircraftControl = control;
+		seat.platformRigid = body;
+		seat.gos_to_disable = new GameObject[0];
+		seat.prefab_ejection_seat = EjectionSeatPrefab("ejection_seat");
+	}
+
+	/// <summary>What is left of a destroyed jet: the hull, breaking into its two wing fragments.</summary>
+	public static GameObject RuinPrefab(string name)
+	{
+		GameObject ruin = Host.Prefab("MainPrefabs/Ruins/" + name);
+		ruin.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1.5f, 16f);
+		ruin.AddComponent<Rigidbody>().mass = 8000f;
+		RuinedScript ruined = ruin.AddComponent<RuinedScript>();
+		ruined.CameraPivot_prefabs = new GameObject[0];
+		ruined.goParts = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			ruined.goParts[i] = FlightPart(ruin, "Wing" + i, new Vector3(i == 0 ? -3f : 3f, 0f, 0f));
+			ruined.goParts[i].AddComponent<BoxCollider>().size = new Vector3(5f, 0.3f, 3f);
+			ruined.goParts[i].AddComponent<FragmentScript>().CameraPivot_prefabs = new GameObject[0];
+		}
+		return ruin;
+	}
+
+	/// <summary>An ejection seat with its pilot: the seat, the seated pilot and the pilot under the open chute.</summary>
+	public static GameObject EjectionSeatPrefab(string name)
+	{
+		GameObject seat = Host.Prefab("MainPrefabs/Pilots/" + name);
+		seat.AddComponent<BoxCollider>().size = new Vector3(1f, 1.5f, 1f);
+		EjectionPilotController pilot = seat.AddComponent<EjectionPilotController>();
+		pilot.tCG = FlightPart(seat, "CG", Vector3.zero).transform;
+		pilot.goSeat = FlightPart(seat, "Seat", Vector3.zero);
+		pilot.go_1_PilotSeated = FlightPart(seat, "PilotSeated", Vector3.zero);
+		pilot.go_2_ChuteOpen = FlightPart(seat, "ChuteOpen", new Vector3(0f, 5f, 0f));
+		return seat;
+	}
+
+	/// <summary>The helicopter's systems: the hover autopilot, the rotor dust below it, and damage (the main
+	/// rotor and the engine are its parts that fail) with its display.</summary>
+	public static void HeliSystems(GameObject heli)
+	{
+		SimAircraft aircraft = heli.GetComponent<SimAircraft>();
+		SimAircraftControl control = heli.GetComponent<SimAircraftControl>();
+		SimHeliRotor rotor = heli.GetComponentInChildren<SimHeliRotor>();
+		SimHeliAutoPilot autoPilot = FlightPart(heli, "AutoPilot", Vector3.zero).AddComponent<SimHeliAutoPilot>();
+		autoPilot.simAircraft = aircraft;
+		autoPilot.simAircraftControl = control;
+		SimRotorDust dust = FlightPart(heli, "RotorDust", Vector3.zero).AddComponent<SimRotorDust>();
+		dust.control = control;
+		dust.terrainMask = 1 << 8;
+		dust.peDustParticle = FlightPart(dust.gameObject, "Dust", Vector3.zero).AddComponent<ParticleEmitter>();
+
+		SimDamagablePart damage = heli.AddComponent<SimDamagablePart>();
+		damage.unitType = GlobalPilotProfile.UnitType.AIR;
+		SimHeliDamage heliDamage = heli.AddComponent<SimHeliDamage>();
+		heliDamage.simDamagable = damage;
+		heliDamage.smokeFlames = new GameObject[0];
+		heliDamage.rotors = new GameObject[] { rotor.gameObject };
+		heliDamage.engines = new GameObject[] { rotor.heliEngine.gameObject };
+		heli.AddComponent<SimDamageDisplay>().damagablePart = damage;
+	}
+
+	static AnimationClip Clip(float length)
+	{
+		AnimationClip clip = new AnimationClip();
+		clip.length = length;
+		clip.wrapMode = WrapMode.ClampForever;
+		return clip;
+	}
+
+	/// <summary>The flight from a carrier: StartSystemsFlight with a carrier at sea (under way or not) as the
+	/// take-off location, on its catapult ("Catapult") or astern ("Recovery").</summary>
+	public static GameObject StartCarrierFlight(string location, bool underWay)
+	{
+		StartSystemsFlight(jetName);
+		GameObject carrier = Carrier(new Vector3(2000f, 0f, 0f), 90f, underWay);
+		Global.available_location_list = Global.available_location_list_for_fighters = new string[] { location };
+		Global.TakeoffLocation = location;
+		return carrier;
+	}
+
+	/// <summary>A carrier whose bow is its local -z, under the flight environment (whose room relay passes the
+	/// catapult's and crew's messages): the hull (a rigid body afloat, without gravity; SimCarrierMovement drives
+	/// it when under way), the deck on the ground layer, the wave and blast-door clips, a bow catapult with its
+	/// blocker, puller and shooter, two arresting wires astern with their crewman and the landing zone, the
+	/// catcher under the deck, and the take-off spots "Catapult" and "Recovery". The chat shows the deck's calls.</summary>
+	public static GameObject Carrier(Vector3 position, float heading, bool underWay)
+	{
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		GameObject carrier = new GameObject("Carrier");
+		carrier.SetActive(false);
+		carrier.transform.parent = env.transform;
+		carrier.transform.position = position;
+		Rigidbody hull = carrier.AddComponent<Rigidbody>();
+		hull.mass = 1000000f;
+		hull.drag = 0.05f;
+		hull.angularDrag = 100f;
+		hull.useGravity = false;
+		if (underWay) carrier.AddComponent<SimCarrierMovement>();
+		Animation clips = carrier.AddComponent<Animation>();
+		AnimationClip wave = Clip(10f);
+		wave.wrapMode = WrapMode.Loop;
+		clips.AddClip(wave, "wave");
+		clips.AddClip(Clip(1f), "blast_door_3");
+		clips.AddClip(Clip(1f), "blast_door_4");
+		SimCarrierAniMixer mixer = carrier.AddComponent<SimCarrierAniMixer>();
+		GameObject deck = FlightPart(carrier, "Deck", new Vector3(0f, 20f, 0f));
+		deck.layer = 8;
+		deck.AddComponent<BoxCollider>().size = new Vector3(40f, 2f, 300f);
+		GameObject catcher = FlightPart(carrier, "Catcher", new Vector3(0f, 5f, 0f));
+		BoxCollider catcherBox = catcher.AddComponent<BoxCollider>();
+		catcherBox.size = new Vector3(40f, 10f, 300f);
+		catcherBox.isTrigger = true;
+		catcherBox.enabled = false;
+		catcher.AddComponent<CatcherCollider>();
+
+		GameObject cat = FlightPart(carrier, "Catapult3", new Vector3(8f, 21f, -60f));
+		cat.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
+		BoxCollider catBox = cat.AddComponent<BoxCollider>();
+		catBox.size = new Vector3(6f, 4f, 12f);
+		catBox.center = new Vector3(0f, 2f, 0f);
+		catBox.isTrigger = true;
+		AudioSource launchSound = cat.AddComponent<AudioSource>();
+		launchSound.clip = new AudioClip();
+		launchSound.clip.length = 3f;
+		launchSound.playOnAwake = false;
+		SimCatapult catapult = cat.AddComponent<SimCatapult>();
+		catapult.catID = 3;
+		catapult.rigShip = hull;
+		catapult.carrierAnimationMixer = mixer;
+		catapult.blocker = FlightPart(cat, "Blocker", new Vector3(0f, 2f, 9.7f));
+		catapult.blocker.AddComponent<BoxCollider>().size = new Vector3(4f, 2f, 0.5f);
+		catapult.tPuller = FlightPart(carrier, "Puller", new Vector3(8f, 23f, -140f)).transform;
+		GameObject spot = FlightPart(carrier, "spawnSpot_Catapult_fighter_1", new Vector3(8f, 26f, -60f));
+		spot.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
+		AnimationClip[] crew;
+		SimCrewManShooter shooter = CrewMan(carrier, "Shooter", new Vector3(20f, 21f, -60f), out crew).AddComponent<SimCrewManShooter>();
+		shooter.catapult = catapult;
+		shooter.shooterID = 3;
+		shooter.clipIdle = crew[0];
+		shooter.clipForward = crew[1];
+		shooter.clipStop = crew[2];
+		shooter.clipMaxPower = crew[3];
+		shooter.clipLaunch = crew[4];
+
+		SimArresterWire[] wires = new SimArresterWire[2];
+		for (int i = 0; i < wires.Length; i++)
+		{
+			GameObject w = FlightPart(carrier, "Wire" + (i + 1), new Vector3(0f, 21.3f, 60f + 10f * i));
+			BoxCollider wireBox = w.AddComponent<BoxCollider>();
+			wireBox.size = new Vector3(30f, 0.6f, 0.6f);
+			wireBox.isTrigger = true;
+			AudioSource catchSound = w.AddComponent<AudioSource>();
+			catchSound.clip = launchSound.clip;
+			catchSound.playOnAwake = false;
+			wires[i] = w.AddComponent<SimArresterWire>();
+			wires[i].tLeftMail = FlightPart(w, "NailLeft", new Vector3(-15f, 0f, 0f)).transform;
+			wires[i].tRightNail = FlightPart(w, "NailRight", new Vector3(15f, 0f, 0f)).transform;
+			wires[i].wireRenderer1 = FlightPart(w, "Line1", Vector3.zero).AddComponent<LineRenderer>();
+			wires[i].wireRenderer2 = FlightPart(w, "Line2", Vector3.zero).AddComponent<LineRenderer>();
+		}
+		SimCrewmanArrester arrester = CrewMan(carrier, "Arrester", new Vector3(22f, 21f, 40f), out crew).AddComponent<SimCrewmanArrester>();
+		arrester.wires = wires;
+		arrester.clipIdle = crew[0];
+		arrester.clipForward = crew[1];
+		arrester.clipStop = crew[2];
+		arrester.clipLeft = crew[5];
+		GameObject zone = FlightPart(carrier, "LandingZone", new Vector3(0f, 26f, 80f));
+		BoxCollider zoneBox = zone.AddComponent<BoxCollider>();
+		zoneBox.size = new Vector3(40f, 10f, 140f);
+		zoneBox.isTrigger = true;
+		zone.AddComponent<SimArresterLandingZone>().eventMsgReceivers = new GameObject[] { arrester.gameObject };
+		GameObject recovery = FlightPart(carrier, "spawnSpot_Recovery_fighter_1", new Vector3(0f, 26f, 140f));
+		recovery.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
+		spot.tag = recovery.tag = "spawnSpot";
+
+		GameObject chat = FlightPart(env, "Chat", Vector3.zero);
+		chat.SetActive(false);
+		chat.AddComponent<AudioSource>().clip = launchSound.clip;
+		ChatBraretia chatBox = chat.AddComponent<ChatBraretia>();
+		chatBox.tapChat = FlightButton(chat, "tapChat", Vector3.zero, Vector3.one, chat).GetComponent<TouchReceiver>();
+		chatBox.tapChat2 = FlightButton(chat, "tapChat2", Vector3.zero, Vector3.one, chat).GetComponent<TouchReceiver>();
+		chatBox.tapChat.gameObject.AddComponent<Renderer>();
+		chatBox.tapChat2.gameObject.AddComponent<Renderer>();
+		chat.SetActive(true);
+		carrier.transform.eulerAngles = new Vector3(0f, heading, 0f);
+		carrier.SetActive(true);
+		return carrier;
+	}
+
+	// A deck crewman: his legacy animation holds his clips (idle, forward, stop, max power, launch, left).
+	static GameObject CrewMan(GameObject carrier, string name, Vector3 localPosition, out AnimationClip[] clips)
+	{
+		GameObject man = FlightPart(carrier, name, localPosition);
+		Animation animation = man.AddComponent<Animation>();
+		string[] names = { "idle", "forward", "stop", "maxpower", "launch", "left" };
+		clips = new AnimationClip[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			clips[i] = Clip(2f);
+			clips[i].name = names[i];
+			clips[i].wrapMode = WrapMode.Loop;
+			animation.AddClip(clips[i], names[i]);
+		}
+		animation.clip = clips[0];
+		return man;
+	}
+
+	/// <summary>A winch launch on the runway: a glider (the jet's airframe with its engine off, standing in the
+	/// scene, its tow hook under the nose) and the winch 1000 m ahead on the flight environment; the in-flight
+	/// panel's ready-for-takeoff button starts the tow and the hook button releases the line.</summary>
+	public static SimWinchLaunch WinchLaunch()
+	{
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		GameObject prefab = JetPrefab("glider");
+		prefab.GetComponentInChildren<SimTurbineEngine>().engineON = false;
+		FlightPart(prefab, "TowHook", new Vector3(0f, -1f, 6f));
+		GameObject glider = (GameObject)Object.Instantiate(prefab, new Vector3(0f, 5f, -1200f), Quaternion.identity);
+		GameObject winchObject = FlightPart(env, "Winch", new Vector3(0f, 1f, -200f));
+		winchObject.SetActive(false);
+		SimWinchLaunch winch = winchObject.AddComponent<SimWinchLaunch>();
+		winch.glider = glider.rigidbody;
+		winch.winchHook = glider.transform.Find("TowHook");
+		winch.powerFactor = 60000f;
+		winchObject.SetActive(true);
+		GameObject inFlight = GameObject.Find("InFlightPanel");
+		FlightButton(inFlight, "tapReadyForTakeoff", new Vector3(-3f, 3f, 0f), Vector3.one, inFlight);
+		return winch;
+	}
+
+	/// <summary>A rearming and repair pad of side 1 on the runway, ahead of the fighters' spawn spot, in the
+	/// flight environment.</summary>
+	public static Reload ReloadPad()
+	{
+		GameObject pad = FlightPart(GameObject.FindWithTag("FlightEnvironment"), "ReloadPad", new Vector3(0f, 2f, -1300f));
+		BoxCollider box = pad.AddComponent<BoxCollider>();
+		box.size = new Vector3(30f, 6f, 40f);
+		box.isTrigger = true;
+		return pad.AddComponent<Reload>();
+	}
 }
