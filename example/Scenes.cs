@@ -20,6 +20,7 @@ public static class Scenes
 		if (level == "boot") Boot();
 		if (level == "intro") Intro();
 		if (level == "main") Flight();
+		if (level == "main") Armory();
 	}
 
 	public static void Boot()
@@ -526,5 +527,287 @@ public static class Scenes
 		receiver.allowDrag = false;
 		receiver.touchEventTarget = target;
 		return button;
+	}
+
+	// ---- Weapons and radar (issue 12): the armed jet with its weapon and radar controls, the ordnance
+	// prefabs, and the targets, bomber and radar site that the weapons meet.
+
+	public const string armedJetName = "jet_F-4B_NAVY_player";
+	public const string ordnancePath = "Weapons/";
+	public const int airLayer = 11, groundLayer = 12;
+
+	/// <summary>What `main` holds for the weapons: the in-flight panel's weapon and radar controls, the
+	/// ordnance prefabs and the armed jet with its network wrapper.</summary>
+	public static void Armory()
+	{
+		GameObject inFlight = GameObject.Find("InFlightPanel");
+		string[] taps = { "tapFire", "tapFireCannon", "tapWeapon", "tapRadarSelect", "tapRadarLock", "tapRadarRange", "tapRadarMode" };
+		string[] tags = { "uiControlFire", "uiControlFireCannon", "uiControlWeapon", "uiControlRadarSelect", "uiControlRadarLock", "uiControlRadarRange", "uiControlRadarMode" };
+		for (int i = 0; i < taps.Length; i++)
+		{
+			GameObject tap = FlightButton(inFlight, taps[i], new Vector3(i < 3 ? 4f : -3f, i < 3 ? 2f - 2f * i : 6.5f - 1.5f * i, 0f), Vector3.one, null);
+			tap.tag = tags[i];
+			tap.AddComponent<Renderer>();
+		}
+		string[] texts = { "uiDisplayWeapon", "uiDisplayRadarRange", "txtRadarMode" };
+		for (int i = 0; i < texts.Length; i++)
+		{
+			GameObject text = FlightPart(inFlight, texts[i], new Vector3(2f, 3f - i, 0f));
+			if (i < 2) text.tag = texts[i];
+			text.AddComponent<TextMesh>();
+			text.AddComponent<Renderer>();
+		}
+
+		GameObject splash = Host.Prefab(ordnancePath + "Splash");
+		GameObject bullet = Ordnance("Bullet", 0.5f, 0f);
+		SimBullet simBullet = bullet.AddComponent<SimBullet>();
+		simBullet.splashExplosive = simBullet.splashOnMetal = simBullet.splashOnTerrain = splash;
+		GameObject missile = Ordnance("AIM-9", 1f, 85f);
+		missile.rigidbody.useGravity = false;
+		SimHeatSeekMissile seeker = missile.AddComponent<SimHeatSeekMissile>();
+		seeker.trailRender = FlightPart(missile, "Trail", Vector3.zero);
+		seeker.tLooker = FlightPart(missile, "Looker", Vector3.zero).transform;
+		seeker.Explosion_prefab = splash;
+		SimRocket rocket = Ordnance("Rocket", 0.5f, 0f).AddComponent<SimRocket>();
+		rocket.ExplosionPrefab = splash;
+		rocket.damageRadius = 20f;
+		SimBomb bomb = Ordnance("Mk82", 0.5f, 227f).AddComponent<SimBomb>();
+		bomb.Explosion_prefab = splash;
+		bomb.damageRadius = 50f;
+
+		ArmJet(JetPrefab(armedJetName));
+		NetworkPrefab(armedJetName);
+	}
+
+	// An ordnance prefab: a trigger sphere on a rigid body (kinematic when it flies by itself, mass 0).
+	static GameObject Ordnance(string name, float radius, float mass)
+	{
+		GameObject o = Host.Prefab(ordnancePath + name);
+		SphereCollider sphere = o.AddComponent<SphereCollider>();
+		sphere.radius = radius;
+		sphere.isTrigger = true;
+		Rigidbody body = o.AddComponent<Rigidbody>();
+		if (mass > 0f) body.mass = mass; else body.isKinematic = true;
+		return o;
+	}
+
+	/// <summary>Arms a jet: the weapons manager with 0 the gun, 1 two heat seekers on hangers, 2 a rocket pod;
+	/// the radar with the heat-seek tone, range displays, bullet lead and gunsights, the fire-control radar
+	/// screen with its range, mode and auto-lock, the ground map, and the radar warning receiver.</summary>
+	public static GameObject ArmJet(GameObject jet)
+	{
+		Rigidbody body = jet.rigidbody;
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		GameObject weapons = FlightPart(jet, "Weapons", Vector3.zero);
+		GameObject gun = FlightPart(weapons, "Gun", Vector3.zero);
+		GameObject m61 = FlightPart(gun, "M61", new Vector3(0f, 0f, 9f));
+		GameObject muzzle = FlightPart(m61, "Muzzle", new Vector3(0f, 0f, 1f));
+		GameObject seekers = FlightPart(weapons, "Sidewinders", Vector3.zero);
+		GameObject[] hangers = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject pylon = FlightPart(seekers, "Pylon" + i, new Vector3(i == 0 ? -4f : 4f, -0.5f, 0f));
+			hangers[i] = FlightPart(pylon, "Hanger", Vector3.zero);
+		}
+		GameObject rockets = FlightPart(weapons, "Rockets", Vector3.zero);
+		GameObject pod = FlightPart(rockets, "LAU-3", new Vector3(0f, -1f, 9f));
+
+		MultipleGunShootManager gunShoot = gun.AddComponent<MultipleGunShootManager>();
+		gunShoot.Weapons = new GameObject[] { m61 };
+		gunShoot.fullLoad = 200;
+		gunShoot.delayTime = 0.02f;
+		gunShoot.weaponDesc = "M61";
+		SimMachineGun cannon = m61.AddComponent<SimMachineGun>();
+		cannon.goBullet = (GameObject)Resources.Load(ordnancePath + "Bullet");
+		cannon.muzzleFlash = muzzle;
+		cannon.aircraftRig = body;
+		cannon.collidersToIgnore = new Collider[0];
+		MultipleGunShootManager seekShoot = seekers.AddComponent<MultipleGunShootManager>();
+		seekShoot.Weapons = hangers;
+		seekShoot.fullLoad = 2;
+		seekShoot.alternateWeapon = true;
+		seekShoot.weaponDesc = "AIM-9";
+		foreach (GameObject hanger in hangers)
+		{
+			WeaponHanger store = hanger.AddComponent<WeaponHanger>();
+			store.playerRigid = body;
+			store.attachGO = hanger.transform.parent.gameObject;
+			store.ordnance_prefab = (GameObject)Resources.Load(ordnancePath + "AIM-9");
+		}
+		MultipleGunShootManager rocketShoot = rockets.AddComponent<MultipleGunShootManager>();
+		rocketShoot.Weapons = new GameObject[] { pod };
+		rocketShoot.weaponDesc = "LAU-3";
+		SimRocketLauncher launcher = pod.AddComponent<SimRocketLauncher>();
+		launcher.goRocket = (GameObject)Resources.Load(ordnancePath + "Rocket");
+		launcher.aircraftRig = body;
+		launcher.launchForce = 0f;
+		launcher.collidersToIgnore = new Collider[0];
+		WeaponsManager manager = weapons.AddComponent<WeaponsManager>();
+		manager.Weapons = new GameObject[] { gun, seekers, rockets };
+		manager.Gunsights = new GameObject[0];
+		manager.AIGunnersToDisable = new AIGunner[0];
+
+		// The radar in the nose; what it finds goes to its children by RadarUpdate.
+		GameObject radar = FlightPart(jet, "Radar", new Vector3(0f, 0f, 8f));
+		SimRadar simRadar = radar.AddComponent<SimRadar>();
+		simRadar.targetLayer = 1 << airLayer;
+		simRadar.radarBlockLayer = 1 << 8;
+		radar.AddComponent<RadarGyrosStablizer>().aircraft = aircraft;
+		GameObject tone = FlightPart(radar, "HeatSeekTone", Vector3.zero);
+		tone.AddComponent<AudioSource>();
+		SimHeatSeekTone seekTone = tone.AddComponent<SimHeatSeekTone>();
+		seekTone.radar = simRadar;
+		seekTone.heatSeekMissiles = seekers;
+		seekTone.heatSeekMissiles2 = new GameObject[0];
+		seekTone.seekTone = new AudioClip();
+		seekTone.lockTone = new AudioClip();
+		SimRangeDisplay range = FlightPart(radar, "RangeDisplay", Vector3.zero).AddComponent<SimRangeDisplay>();
+		range.radar = simRadar;
+		range.rangeTransform1 = FlightPart(range.gameObject, "RangeMark", Vector3.zero).transform;
+		SimRangeDisplayRotate needle = FlightPart(radar, "RangeNeedle", Vector3.zero).AddComponent<SimRangeDisplayRotate>();
+		needle.radar = simRadar;
+		needle.maxRange = 20000f;
+		needle.isReverse = true;
+		needle.tRotateDisc = FlightPart(needle.gameObject, "Disc", Vector3.zero).transform;
+		SimBulletLeadCalc lead = FlightPart(jet, "LeadCalc", new Vector3(0f, 0f, 9f)).AddComponent<SimBulletLeadCalc>();
+		lead.myRigid = body;
+		lead.radar = simRadar;
+		lead.rangeDisplay = range;
+		lead.targetLayer = 1 << airLayer;
+		GameObject sight = FlightPart(jet, "Gunsight", new Vector3(0f, 1f, 3f));
+		GunsightRangeProjector projector = sight.AddComponent<GunsightRangeProjector>();
+		projector.rangeDisplay = range;
+		projector.rangeFactor = 100f;
+		projector.diamonds = new Transform[] { FlightPart(sight, "Diamond", Vector3.zero).transform };
+		GameObject pipper = FlightPart(sight, "Pipper", Vector3.zero);
+		GyroGunsight gyro = pipper.AddComponent<GyroGunsight>();
+		gyro.aircraft = aircraft;
+		gyro.rangeDisplay = range;
+
+		// The fire-control radar screen: blips, selector and lock dot on its housing; its range steps, modes and
+		// auto-lock; the ground map as its ground element; the player's radar tells its targets (SimRWRTrans).
+		GameObject screen = FlightPart(radar, "FireRadar", Vector3.zero);
+		GameObject housing = FlightPart(jet, "RadarScope", new Vector3(0f, 0.5f, 2f));
+		FireRadarDisplay fire = screen.AddComponent<FireRadarDisplay>();
+		fire.simRadar = simRadar;
+		fire.tDisplayHousing = housing.transform;
+		fire.tSelector = FlightPart(housing, "Selector", Vector3.zero).transform;
+		fire.tDot = FlightPart(housing, "Dot", Vector3.zero).transform;
+		fire.tScanBar = FlightPart(housing, "ScanBar", Vector3.zero).transform;
+		fire.missilePods = seekers;
+		fire.missilePod_more = new GameObject[0];
+		fire.isAllowToggleLock = false;
+		fire.blipAbovePlayerPrefab = Blip(housing, "BlipAbove");
+		fire.blipBelowPlayerPrefab = Blip(housing, "BlipBelow");
+		screen.AddComponent<SimRWRTrans>().isPlayerRadar = true;
+		screen.GetComponent<SimRWRTrans>().simRadar = simRadar;
+		DisplayRange ranges = screen.AddComponent<DisplayRange>();
+		ranges.radarDisplay = fire;
+		ranges.simRadar = simRadar;
+		ranges.Ranges = new float[] { 0f, 10000f, 40000f };
+		ranges.displayText = new string[] { "OFF", "10", "40" };
+		ranges.rangeIndex = 1;
+		RadarModeController modes = screen.AddComponent<RadarModeController>();
+		modes.simRadar = simRadar;
+		modes.fireRadar = fire;
+		modes.radarGyro = radar.GetComponent<RadarGyrosStablizer>();
+		modes.modeLimit = 3;
+		modes.layerAir = 1 << airLayer;
+		modes.layerGround = 1 << groundLayer;
+		modes.fireRadarElement = housing;
+		modes.groundRadarElement = GroundMap(screen, simRadar, jet.transform);
+		screen.AddComponent<AutoLock>().fireRadar = fire;
+		ScanBarAnimator scan = housing.AddComponent<ScanBarAnimator>();
+		scan.displayRange = ranges;
+		scan.aircraft = aircraft;
+		scan.radarDisplay = fire;
+		scan.tScanBar = fire.tScanBar;
+		scan.tHorizon = FlightPart(housing, "Horizon", Vector3.zero).transform;
+
+		// The radar warning receiver: its four lamps, the vectors it draws, and its tone.
+		GameObject rwr = FlightPart(jet, "RWR", new Vector3(0f, 0.5f, 2f));
+		rwr.AddComponent<AudioSource>();
+		SimRWRReceiver receiver = rwr.AddComponent<SimRWRReceiver>();
+		receiver.vector_LOCK_prefab = FlightPart(rwr, "VectorLock", Vector3.zero);
+		receiver.vector_LAUNCH_prefab = FlightPart(rwr, "VectorLaunch", Vector3.zero);
+		receiver.vector_SEARCH_prefab = FlightPart(rwr, "VectorSearch", Vector3.zero);
+		receiver.renLightLeftFront = Lamp(rwr, "LampLeftFront");
+		receiver.renLightRightFront = Lamp(rwr, "LampRightFront");
+		receiver.renLightRightBack = Lamp(rwr, "LampRightBack");
+		receiver.renLightLeftBack = Lamp(rwr, "LampLeftBack");
+		receiver.aud_LOCK = new AudioClip();
+		receiver.aud_LAUNCH = new AudioClip();
+		receiver.aud_SEARCH = new AudioClip();
+		return jet;
+	}
+
+	// A blip of a radar screen, kept inactive for the screen to clone: a lamp named after its look.
+	static GameObject Blip(GameObject housing, string name)
+	{
+		GameObject blip = FlightPart(housing, name, Vector3.zero);
+		blip.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
+		blip.renderer.material.name = name;
+		return blip;
+	}
+
+	static Renderer Lamp(GameObject parent, string name)
+	{
+		Renderer lamp = FlightPart(parent, name, Vector3.zero).AddComponent<Renderer>();
+		lamp.material = new Material(Shader.Find("Diffuse"));
+		return lamp;
+	}
+
+	// A ground-map radar page under `parent` (which must get the radar's RadarUpdate): the map and its blip.
+	static GameObject GroundMap(GameObject parent, SimRadar radar, Transform aircraft)
+	{
+		GameObject page = FlightPart(parent, "GroundMap", Vector3.zero);
+		GNDRadarDisplay map = page.AddComponent<GNDRadarDisplay>();
+		map.simRadar = radar;
+		map.aircraft = aircraft;
+		map.tMapMesh = FlightPart(page, "MapMesh", Vector3.zero).transform;
+		map.tMapMesh.gameObject.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
+		map.orgBlip = FlightPart(map.tMapMesh.gameObject, "Blip", Vector3.zero);
+		map.orgBlip.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
+		map.tDesignator = FlightPart(page, "Designator", Vector3.zero).transform;
+		return page;
+	}
+
+	/// <summary>A target in the scene: a box with SimDamagablePart (100 health) on `side`; an aircraft (tag
+	/// Aircraft, air layer) flies straight at `velocity`, anything else is a ground vehicle.</summary>
+	public static GameObject Target(string name, Vector3 position, Vector3 size, float side, Vector3 velocity, bool aircraft)
+	{
+		GameObject target = new GameObject(name);
+		target.SetActive(false);
+		target.tag = aircraft ? "Aircraft" : "GroundVehicle";
+		target.layer = aircraft ? airLayer : groundLayer;
+		target.transform.position = position;
+		target.transform.rotation = velocity == Vector3.zero ? Quaternion.identity : Quaternion.LookRotation(velocity);
+		target.AddComponent<BoxCollider>().size = size;
+		Rigidbody body = target.AddComponent<Rigidbody>();
+		body.useGravity = false;
+		body.isKinematic = velocity == Vector3.zero;
+		body.velocity = velocity;
+		SimDamagablePart part = target.AddComponent<SimDamagablePart>();
+		part.mySide = side;
+		part.unitType = aircraft ? GlobalPilotProfile.UnitType.AIR : GlobalPilotProfile.UnitType.GND;
+		target.SetActive(true);
+		return target;
+	}
+
+	/// <summary>An anti-aircraft gun of `side` on the ground, aimed by `rotation`: its SimDamagablePart hands
+	/// its side to the gun once the spawn grace has passed.</summary>
+	public static SimMachineGun AAGun(Vector3 position, Quaternion rotation, float side)
+	{
+		GameObject site = new GameObject("AAA");
+		site.SetActive(false);
+		site.transform.position = position;
+		site.transform.rotation = rotation;
+		site.AddComponent<SimDamagablePart>().mySide = side;
+		SimMachineGun gun = FlightPart(site, "Gun", Vector3.zero).AddComponent<SimMachineGun>();
+		gun.goBullet = (GameObject)Resources.Load(ordnancePath + "Bullet");
+		gun.bulletOutAtMuzzle = false;
+		gun.collidersToIgnore = new Collider[0];
+		site.SetActive(true);
+		return gun;
 	}
 }
