@@ -810,4 +810,54 @@ public static class Scenes
 		site.SetActive(true);
 		return gun;
 	}
+
+	/// <summary>A bomber held in level flight at `speed` along +z (the airframe of an AI, without its pilot):
+	/// a rack of two Mk82 on hangers, the ground-map radar, and the bombardier computer over AI_Bombardier.
+	/// The cockpit's radar-select control designates on its ground map.</summary>
+	public static GameObject Bomber(Vector3 position, float speed)
+	{
+		GameObject bomber = new GameObject("Bomber");
+		bomber.SetActive(false);
+		bomber.transform.position = position;
+		FlightPart(bomber, "Fuselage", Vector3.zero).AddComponent<BoxCollider>().size = new Vector3(3f, 3f, 20f);
+		Rigidbody body = bomber.AddComponent<Rigidbody>();
+		body.mass = 20000f;
+		body.useGravity = false;
+		body.velocity = Vector3.forward * speed;
+		SimAircraft aircraft = bomber.AddComponent<SimAircraft>();
+		aircraft.myRigid = body;
+		aircraft.bodyDragCo = 0f;
+		aircraft.isAI = true;
+		GameObject rack = FlightPart(bomber, "BombRack", new Vector3(0f, -2f, 0f));
+		for (int i = 0; i < 2; i++)
+		{
+			WeaponHanger store = FlightPart(rack, "Hanger" + i, new Vector3(i == 0 ? -1f : 1f, 0f, 0f)).AddComponent<WeaponHanger>();
+			store.playerRigid = body;
+			store.attachGO = rack;
+			store.ordnance_prefab = (GameObject)Resources.Load(ordnancePath + "Mk82");
+		}
+		GameObject radar = FlightPart(bomber, "Radar", new Vector3(0f, 0f, 10f));
+		SimRadar simRadar = radar.AddComponent<SimRadar>();
+		simRadar.targetTag = "GroundVehicle";
+		simRadar.targetLayer = 1 << groundLayer;
+		GameObject map = GroundMap(radar, simRadar, bomber.transform);
+		AI_Bombardier bombardier = bomber.AddComponent<AI_Bombardier>();
+		bombardier.acf = aircraft;
+		bombardier.bombRack = rack;
+		bombardier.autoFindTarget = false;
+		bombardier.carpetRadius = 0f;
+		bombardier.dropRate = 0.02f;
+		GameObject sight = FlightPart(bomber, "BombSight", Vector3.zero);
+		SimBombardierComputer computer = sight.AddComponent<SimBombardierComputer>();
+		computer.gndRadar = map.GetComponent<GNDRadarDisplay>();
+		computer.ai_bombardier = bombardier;
+		computer.tTargetMarker = FlightPart(sight, "TargetMarker", new Vector3(0f, 0f, -1000f)).transform;
+		computer.tLooker = FlightPart(sight, "Looker", Vector3.zero).transform;
+		computer.tSteeringBar = FlightPart(sight, "SteeringBar", Vector3.zero).transform;
+		computer.tRangeBar = FlightPart(sight, "RangeBar", Vector3.zero).transform;
+		computer.tRangeBar2 = FlightPart(sight, "RangeBar2", Vector3.zero).transform;
+		bomber.SetActive(true);
+		GameObject.FindGameObjectWithTag("uiControlRadarSelect").GetComponent<TouchReceiver>().touchEventTarget = map;
+		return bomber;
+	}
 }

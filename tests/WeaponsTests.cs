@@ -43,4 +43,61 @@ public class WeaponsTests
 		Assert.Equal(100f - 3 * 7f, part.health);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void HeatSeekerLocksWithItsToneThenGuidesToTheBanditAndDestroysIt()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Host.Run(4f);
+		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 60f, 1000f), new Vector3(12f, 4f, 20f), -1f, new Vector3(0f, 0f, 30f), true);
+		SimHeatSeekTone tone = jet.GetComponentInChildren<SimHeatSeekTone>();
+		Assert.Same(tone.seekTone, tone.audio.clip);
+		Host.Run(1f);
+		Assert.Same(bandit.transform, tone.lockedTarget);
+		Assert.Same(tone.lockTone, tone.audio.clip);
+		Assert.True(tone.audio.isPlaying);
+
+		Host.Run(Global.spawnGraceDamageTime);
+		Tap("tapWeapon");
+		Assert.Equal("AIM-9 x 2", GameObject.Find("uiDisplayWeapon").GetComponent<TextMesh>().text);
+		Random.seed = 1;
+		Tap("tapFire");
+		Host.Run(0.5f);
+		SimHeatSeekMissile missile = (SimHeatSeekMissile)Object.FindObjectOfType(typeof(SimHeatSeekMissile));
+		Assert.Null(missile.transform.parent);
+		Assert.Same(bandit.transform, missile.myTarget);
+		Assert.Equal("AIM-9 x 1", GameObject.Find("uiDisplayWeapon").GetComponent<TextMesh>().text);
+		Host.Run(10f);
+		Assert.True(bandit.GetComponent<SimDamagablePart>().isDestroyed);
+		Assert.Equal(0f, bandit.GetComponent<SimDamagablePart>().health);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void BombardierDropsOnTheDesignatedTargetWhereTheComputerPredicts()
+	{
+		Spawn(Scenes.jetName);
+		GameObject depot = Scenes.Target("Depot", new Vector3(200f, 2f, 0f), new Vector3(8f, 4f, 8f), -1f, Vector3.zero, false);
+		Host.Run(30f);
+		GameObject bomber = Scenes.Bomber(new Vector3(190f, 600f, -6000f), 150f);
+		AI_Bombardier bombardier = bomber.GetComponent<AI_Bombardier>();
+		Host.Run(4f);
+		Tap("tapRadarSelect");
+		Host.Frame();
+		Assert.Equal(new Vector3(200f, 2f, 0f), bombardier.myTarget.position);
+		Assert.Equal(150f * Mathf.Sqrt(2f * (600f - 2f) / 9.80665f), bombardier.distToDrop, 0);
+		Transform rangeBar = bomber.transform.Find("BombSight/RangeBar");
+		Assert.Equal(bombardier.distToDrop * 0.01f, rangeBar.localEulerAngles.z, 3);
+		Host.Run(40f);
+		int splashes = 0;
+		foreach (Object o in Object.FindObjectsOfType(typeof(Transform)))
+			if (((Transform)o).name == "Splash(Clone)")
+			{
+				splashes++;
+				Assert.InRange(((Transform)o).position.z, -10f, 10f);
+			}
+		Assert.Equal(2, splashes);
+		Assert.True(depot.GetComponent<SimDamagablePart>().isDestroyed);
+		Assert.Empty(Debug.errors);
+	}
 }

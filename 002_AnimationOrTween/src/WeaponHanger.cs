@@ -38,7 +38,7 @@ public class WeaponHanger : MonoBehaviour {
 	}
 	
 	IEnumerator Fire() {
-		if( ordnance) {
+		if( ordnance && loaded) {
 			if( attachGO) {
 				// The rigidbody was removed on reload; it is rebuilt with the saved settings and
 				// the aircraft's motion so the drop starts at the aircraft's speed.

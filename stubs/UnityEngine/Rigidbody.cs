@@ -234,11 +234,26 @@ namespace UnityEngine
 			foreach (Rigidbody b in bodies)
 				if (b.Live && b.Dynamic) WheelCollider.Push(b, dt);
 			foreach (Component j in Joint.All()) if (j is SpringJoint) ((SpringJoint)j).Pull(dt);
-			// Free bodies first, so that a held body follows where its connected body ends the step.
-			foreach (Rigidbody b in bodies) if (b.Live && b.Held == null) b.Step(dt);
+			// Free bodies first, so that a held body follows where its connected body ends the step. Each free
+			// body moves from its own pose to its own pose, also under another body's transform, as in PhysX.
+			List<Rigidbody> free = bodies.FindAll(b => b.Live && b.Held == null && b.Dynamic);
+			Vector3[] at = free.ConvertAll(b => b.transform.position).ToArray();
+			Quaternion[] turn = free.ConvertAll(b => b.transform.rotation).ToArray();
+			for (int i = 0; i < free.Count; i++)
+			{
+				free[i].transform.rotation = turn[i]; free[i].transform.position = at[i];
+				free[i].Step(dt);
+				at[i] = free[i].transform.position; turn[i] = free[i].transform.rotation;
+			}
+			for (int depth = 0, left = free.Count; left > 0; depth++)
+				for (int i = 0; i < free.Count; i++)
+					if (Depth(free[i].transform) == depth) { free[i].transform.rotation = turn[i]; free[i].transform.position = at[i]; left--; }
+			foreach (Rigidbody b in bodies) if (b.Live && b.Held == null && !b.Dynamic) b.Step(dt);
 			foreach (Rigidbody b in bodies) if (b.Live && b.Held != null) b.Step(dt);
 			Contacts(bodies);
 		}
+
+		static int Depth(Transform t) { int d = 0; for (; t.parent != null; t = t.parent) d++; return d; }
 
 		static partial void ResetSimulation() { touching.Clear(); steps = 0; }
 	}
