@@ -652,6 +652,7 @@ public static class Scenes
 		SimRadar simRadar = radar.AddComponent<SimRadar>();
 		simRadar.targetLayer = 1 << airLayer;
 		simRadar.radarBlockLayer = 1 << 8;
+		simRadar.scanFreq = 0.8f;
 		radar.AddComponent<RadarGyrosStablizer>().aircraft = aircraft;
 		GameObject tone = FlightPart(radar, "HeatSeekTone", Vector3.zero);
 		tone.AddComponent<AudioSource>();
@@ -724,8 +725,14 @@ public static class Scenes
 		scan.tScanBar = fire.tScanBar;
 		scan.tHorizon = FlightPart(housing, "Horizon", Vector3.zero).transform;
 
-		// The radar warning receiver: its four lamps, the vectors it draws, and its tone.
-		GameObject rwr = FlightPart(jet, "RWR", new Vector3(0f, 0.5f, 2f));
+		RWRReceiver(jet);
+		return jet;
+	}
+
+	/// <summary>A radar warning receiver in an aircraft: its four lamps, the vectors it draws, and its tone.</summary>
+	public static SimRWRReceiver RWRReceiver(GameObject aircraft)
+	{
+		GameObject rwr = FlightPart(aircraft, "RWR", new Vector3(0f, 0.5f, 2f));
 		rwr.AddComponent<AudioSource>();
 		SimRWRReceiver receiver = rwr.AddComponent<SimRWRReceiver>();
 		receiver.vector_LOCK_prefab = FlightPart(rwr, "VectorLock", Vector3.zero);
@@ -738,7 +745,7 @@ public static class Scenes
 		receiver.aud_LOCK = new AudioClip();
 		receiver.aud_LAUNCH = new AudioClip();
 		receiver.aud_SEARCH = new AudioClip();
-		return jet;
+		return receiver;
 	}
 
 	// A blip of a radar screen, kept inactive for the screen to clone: a lamp named after its look.

@@ -52,7 +52,7 @@ public class WeaponsTests
 		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 60f, 1000f), new Vector3(12f, 4f, 20f), -1f, new Vector3(0f, 0f, 30f), true);
 		SimHeatSeekTone tone = jet.GetComponentInChildren<SimHeatSeekTone>();
 		Assert.Same(tone.seekTone, tone.audio.clip);
-		Host.Run(1f);
+		Host.Run(1.5f);
 		Assert.Same(bandit.transform, tone.lockedTarget);
 		Assert.Same(tone.lockTone, tone.audio.clip);
 		Assert.True(tone.audio.isPlaying);
@@ -98,6 +98,64 @@ public class WeaponsTests
 			}
 		Assert.Equal(2, splashes);
 		Assert.True(depot.GetComponent<SimDamagablePart>().isDestroyed);
+		Assert.Empty(Debug.errors);
+	}
+
+	// The blip that the radar screen shows with the given look (BlipAbove or BlipBelow), among its current blips.
+	static Transform BlipLike(FireRadarDisplay screen, string look)
+	{
+		foreach (GameObject blip in screen.blipList)
+			if (blip.renderer.material.name.StartsWith(look)) return blip.transform;
+		return null;
+	}
+
+	[Fact]
+	public void RadarShowsTargetsInItsConeAndRangeAsBlipsWhereTheyAreAndAutoLocksTheSelectedOne()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Vector3 at = jet.transform.Find("Radar").position;
+		GameObject above = Scenes.Target("Above", at + new Vector3(0f, 300f, 5000f), new Vector3(12f, 4f, 20f), -1f, Vector3.zero, true);
+		GameObject below = Scenes.Target("Below", at + new Vector3(0f, -1f, 8000f), new Vector3(12f, 2f, 20f), -1f, Vector3.zero, true);
+		Scenes.Target("Wide", at + new Vector3(3000f, 100f, 3000f), new Vector3(12f, 4f, 20f), -1f, Vector3.zero, true);
+		GameObject far = Scenes.Target("Far", at + new Vector3(0f, 500f, 30000f), new Vector3(12f, 4f, 20f), -1f, Vector3.zero, true);
+		SimRadar radar = jet.GetComponentInChildren<SimRadar>();
+		FireRadarDisplay screen = jet.GetComponentInChildren<FireRadarDisplay>();
+		Host.Run(1.5f);
+		Assert.Equal(new object[] { above.transform, below.transform }, radar.targetList.ToArray());
+		Assert.Equal(2, screen.blipList.Count);
+		foreach (GameObject target in new GameObject[] { above, below })
+		{
+			// Bearing across, range up the screen (its bottom is 0, its top the display range).
+			Transform blip = BlipLike(screen, target == above ? "BlipAbove" : "BlipBelow");
+			Assert.Equal(0f, blip.localPosition.x, 3);
+			Assert.Equal(-0.3f + Vector3.Distance(at, target.transform.position) / 10000f * 0.6f, blip.localPosition.y, 3);
+		}
+
+		Tap("tapRadarRange");
+		Host.Run(2.5f);
+		Assert.Equal("40", GameObject.Find("uiDisplayRadarRange").GetComponent<TextMesh>().text);
+		Assert.Equal(40000f, radar.radarRange);
+		Assert.Contains(far.transform, radar.targetList.ToArray());
+		Assert.Equal(3, screen.blipList.Count);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void SelectedBlipIsAutoLockedAndTheLockWarnsTheTarget()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Host.Run(4f);
+		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 200f, 4000f), new Vector3(12f, 4f, 20f), -1f, Vector3.zero, true);
+		SimRWRReceiver warning = Scenes.RWRReceiver(bandit);
+		FireRadarDisplay screen = jet.GetComponentInChildren<FireRadarDisplay>();
+		Host.Run(1.5f);
+		Tap("tapRadarSelect");
+		Host.Run(2f);
+		Assert.Same(bandit.transform, screen.lockTarget);
+		Assert.True(screen.tDot.gameObject.activeSelf);
+		Host.Run(1.5f);
+		Assert.True(warning.audio.isPlaying);
+		Assert.Equal(Color.white, warning.renLightLeftBack.material.GetColor("_Color"));
 		Assert.Empty(Debug.errors);
 	}
 }

@@ -395,9 +395,8 @@ public class FireRadarDisplay : MonoBehaviour {
 
             blipX = -(targetYawAngle / (simRadar.maxYawFOV / 2)) * (radarDisplayLimitX);
 			GameObject blip;
-            // Positive local pitch means the target is below in Unity's angle convention, yet uses
-            // the above prefab; the prefab picks the blip's look only.
-            if (targetPitchAngle > 0)
+            // Negative local pitch means the target is above in Unity's angle convention.
+            if (targetPitchAngle < 0)
             {
                 blip = (GameObject)Instantiate(blipAbovePlayerPrefab);
             }
