@@ -867,4 +867,20 @@ public static class Scenes
 		GameObject.FindGameObjectWithTag("uiControlRadarSelect").GetComponent<TouchReceiver>().touchEventTarget = map;
 		return bomber;
 	}
+
+	/// <summary>An enemy search radar site looking along `forward`: it finds whatever stands on the default
+	/// layer and tells each what it found (SimRWRTrans).</summary>
+	public static SimRadar RadarSite(Vector3 position, Vector3 forward)
+	{
+		GameObject site = new GameObject("RadarSite");
+		site.SetActive(false);
+		site.transform.position = position;
+		site.transform.rotation = Quaternion.LookRotation(forward);
+		SimRadar radar = site.AddComponent<SimRadar>();
+		radar.targetTag = "Untagged";
+		radar.targetLayer = 1;
+		site.AddComponent<SimRWRTrans>().simRadar = radar;
+		site.SetActive(true);
+		return radar;
+	}
 }

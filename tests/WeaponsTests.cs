@@ -158,4 +158,27 @@ public class WeaponsTests
 		Assert.Equal(Color.white, warning.renLightLeftBack.material.GetColor("_Color"));
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void EnemySearchRadarWarnsThePlayerFromItsBearingAndPaintsAPickup()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Vector3 at = jet.transform.position;
+		GameObject drone = Scenes.Target("Drone", at + new Vector3(1000f, 50f, 1000f), new Vector3(4f, 2f, 6f), 1f, Vector3.zero, true);
+		drone.AddComponent<RadarPickup>();
+		Assert.Equal(0, drone.layer);
+		SimRWRReceiver warning = jet.GetComponentInChildren<SimRWRReceiver>();
+		Host.Run(1f);
+		Assert.Equal(Color.black, warning.renLightRightFront.material.GetColor("_Color"));
+		Scenes.RadarSite(at + new Vector3(2000f, 0f, 2000f), new Vector3(-1f, 0f, -1f));
+		Host.Run(0.6f);
+		Assert.Equal(Color.white, warning.renLightRightFront.material.GetColor("_Color"));
+		foreach (Renderer lamp in new Renderer[] { warning.renLightLeftFront, warning.renLightLeftBack, warning.renLightRightBack })
+			Assert.Equal(Color.black, lamp.material.GetColor("_Color"));
+		Transform vector = warning.transform.Find("VectorSearch(Clone)");
+		Assert.Equal(315f, vector.localEulerAngles.z, 0);
+		Assert.Equal("RadarPainted", drone.tag);
+		Assert.Equal(Scenes.airLayer, drone.layer);
+		Assert.Empty(Debug.errors);
+	}
 }

@@ -26,13 +26,13 @@ public class RadarPickup : MonoBehaviour {
 		}
 	}
 	
-	void RWR_Audible(AudioClip sound) {
+	void RWR_Vector_SEARCH(Vector3 relPos) {
 		this.gameObject.tag = pickupTag;
 		this.gameObject.layer = myLayer;
 		timer = 10;
 	}
 	
-	void RWR_Audible_Loop (AudioClip sound){
-		RWR_Audible(sound);
+	void RWR_Vector_LOCK (Vector3 relPos){
+		RWR_Vector_SEARCH(relPos);
 	}
 }
