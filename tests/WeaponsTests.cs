@@ -32,7 +32,7 @@ public class WeaponsTests
 	public void GunFireSpendsRoundsAndBulletsHitTheTargetAhead()
 	{
 		GameObject jet = Spawn(Scenes.armedJetName);
-		GameObject truck = Scenes.Target("Truck", jet.transform.position + new Vector3(0f, 3f, 300f), new Vector3(10f, 10f, 12f), -1f, Vector3.zero, false);
+		GameObject truck = Scenes.Target("Truck", jet.transform.position + new Vector3(0f, 3f, 300f), new Vector3(10f, 10f, 12f), 2f, Vector3.zero, false);
 		SimDamagablePart part = truck.GetComponent<SimDamagablePart>();
 		TextMesh weapon = GameObject.Find("uiDisplayWeapon").GetComponent<TextMesh>();
 		Host.Run(Global.spawnGraceDamageTime);
@@ -49,7 +49,7 @@ public class WeaponsTests
 	{
 		GameObject jet = Spawn(Scenes.armedJetName);
 		Host.Run(4f);
-		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 60f, 1000f), new Vector3(12f, 4f, 20f), -1f, new Vector3(0f, 0f, 30f), true);
+		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 60f, 1000f), new Vector3(12f, 4f, 20f), 2f, new Vector3(0f, 0f, 30f), true);
 		SimHeatSeekTone tone = jet.GetComponentInChildren<SimHeatSeekTone>();
 		Assert.Same(tone.seekTone, tone.audio.clip);
 		Host.Run(1.5f);
@@ -77,7 +77,7 @@ public class WeaponsTests
 	public void BombardierDropsOnTheDesignatedTargetWhereTheComputerPredicts()
 	{
 		Spawn(Scenes.jetName);
-		GameObject depot = Scenes.Target("Depot", new Vector3(200f, 2f, 0f), new Vector3(8f, 4f, 8f), -1f, Vector3.zero, false);
+		GameObject depot = Scenes.Target("Depot", new Vector3(200f, 2f, 0f), new Vector3(8f, 4f, 8f), 2f, Vector3.zero, false);
 		Host.Run(30f);
 		GameObject bomber = Scenes.Bomber(new Vector3(190f, 600f, -6000f), 150f);
 		AI_Bombardier bombardier = bomber.GetComponent<AI_Bombardier>();
@@ -114,10 +114,10 @@ public class WeaponsTests
 	{
 		GameObject jet = Spawn(Scenes.armedJetName);
 		Vector3 at = jet.transform.Find("Radar").position;
-		GameObject above = Scenes.Target("Above", at + new Vector3(0f, 300f, 5000f), new Vector3(12f, 4f, 20f), -1f, Vector3.zero, true);
-		GameObject below = Scenes.Target("Below", at + new Vector3(0f, -1f, 8000f), new Vector3(12f, 2f, 20f), -1f, Vector3.zero, true);
-		Scenes.Target("Wide", at + new Vector3(3000f, 100f, 3000f), new Vector3(12f, 4f, 20f), -1f, Vector3.zero, true);
-		GameObject far = Scenes.Target("Far", at + new Vector3(0f, 500f, 30000f), new Vector3(12f, 4f, 20f), -1f, Vector3.zero, true);
+		GameObject above = Scenes.Target("Above", at + new Vector3(0f, 300f, 5000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
+		GameObject below = Scenes.Target("Below", at + new Vector3(0f, -1f, 8000f), new Vector3(12f, 2f, 20f), 2f, Vector3.zero, true);
+		Scenes.Target("Wide", at + new Vector3(3000f, 100f, 3000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
+		GameObject far = Scenes.Target("Far", at + new Vector3(0f, 500f, 30000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
 		SimRadar radar = jet.GetComponentInChildren<SimRadar>();
 		FireRadarDisplay screen = jet.GetComponentInChildren<FireRadarDisplay>();
 		Host.Run(1.5f);
@@ -145,7 +145,7 @@ public class WeaponsTests
 	{
 		GameObject jet = Spawn(Scenes.armedJetName);
 		Host.Run(4f);
-		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 200f, 4000f), new Vector3(12f, 4f, 20f), -1f, Vector3.zero, true);
+		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 200f, 4000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
 		SimRWRReceiver warning = Scenes.RWRReceiver(bandit);
 		FireRadarDisplay screen = jet.GetComponentInChildren<FireRadarDisplay>();
 		Host.Run(1.5f);
@@ -179,6 +179,28 @@ public class WeaponsTests
 		Assert.Equal(315f, vector.localEulerAngles.z, 0);
 		Assert.Equal("RadarPainted", drone.tag);
 		Assert.Equal(Scenes.airLayer, drone.layer);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void GunTakesItsPartsSideAfterTheSpawnGraceAndItsBulletsSpareThatSide()
+	{
+		Scenes.StartFlight(Scenes.jetName);
+		SimMachineGun[] guns = { Scenes.AAGun(new Vector3(0f, 5f, 0f), Quaternion.identity, 2f), Scenes.AAGun(new Vector3(100f, 5f, 0f), Quaternion.identity, 2f) };
+		SimDamagablePart[] trucks = { Scenes.Target("Friend", new Vector3(0f, 5f, 200f), new Vector3(10f, 10f, 12f), 1f, Vector3.zero, false).GetComponent<SimDamagablePart>(),
+			Scenes.Target("Foe", new Vector3(100f, 5f, 200f), new Vector3(10f, 10f, 12f), 2f, Vector3.zero, false).GetComponent<SimDamagablePart>() };
+		Host.Run(1f);
+		guns[0].SendMessage("FireWithTarget", trucks[0].transform);
+		Host.Run(1f);
+		Assert.Equal(100f, trucks[0].health);
+
+		Host.Run(Global.spawnGraceDamageTime);
+		Assert.Equal(2, guns[0].mySide);
+		for (int i = 0; i < 2; i++) guns[i].SendMessage("FireWithTarget", trucks[i].transform);
+		Host.Run(1f);
+		Assert.Equal(93f, trucks[0].health);
+		Assert.Equal(100f, trucks[1].health);
+		Assert.Equal(2, trucks[0].lastDamageBySide);
 		Assert.Empty(Debug.errors);
 	}
 }

@@ -165,7 +165,7 @@ public class SimDamagablePart:MonoBehaviour {
   }
 
   void SlowStart() {
-    BroadcastMessage("SetSide",mySide,SendMessageOptions.DontRequireReceiver);
+    BroadcastMessage("SetSide",(int)mySide,SendMessageOptions.DontRequireReceiver);
     damageActive=true;
   }
 
