@@ -203,4 +203,41 @@ public class WeaponsTests
 		Assert.Equal(2, trucks[0].lastDamageBySide);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void RocketFromThePodBlastsTheTruckAhead()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		GameObject truck = Scenes.Target("Truck", jet.transform.position + new Vector3(0f, 3f, 300f), new Vector3(10f, 10f, 12f), 2f, Vector3.zero, false);
+		Host.Run(Global.spawnGraceDamageTime);
+		Tap("tapWeapon");
+		Tap("tapWeapon");
+		Tap("tapFire");
+		Host.Run(1.5f);
+		Assert.Equal("LAU-3 x 18", GameObject.Find("uiDisplayWeapon").GetComponent<TextMesh>().text);
+		Assert.Equal(100f - 32f, truck.GetComponent<SimDamagablePart>().health);
+		Assert.Null(Object.FindObjectOfType(typeof(SimRocket)));
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void LeadPointRangeDiamondAndRangeNeedleFollowTheNearestTarget()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Vector3 velocity = new Vector3(100f, 0f, 0f);
+		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 100f, 1500f), new Vector3(12f, 4f, 20f), 2f, velocity, true);
+		Host.Run(1.5f);
+		SimRangeDisplay range = jet.GetComponentInChildren<SimRangeDisplay>();
+		Assert.Same(bandit.transform, range.tLockedTarget);
+		Transform lead = jet.transform.Find("LeadCalc");
+		float distance = Vector3.Distance(lead.position, bandit.transform.position);
+		Assert.InRange(Vector3.Distance(lead.GetChild(0).position, bandit.transform.position + velocity * distance / 480f), 0f, 0.01f);
+		Assert.Equal(100f / range.distance, jet.transform.Find("Gunsight/Diamond").localPosition.y, 4);
+		Host.Run(1.5f);
+		distance = Vector3.Distance(lead.position, bandit.transform.position);
+		Assert.InRange(Vector3.Distance(lead.GetChild(0).position, bandit.transform.position + velocity * distance / 480f), 0f, 0.01f);
+		SimRangeDisplayRotate needle = jet.GetComponentInChildren<SimRangeDisplayRotate>();
+		Assert.Equal(-range.distance / 20000f * 90f, needle.angle, 0);
+		Assert.Empty(Debug.errors);
+	}
 }

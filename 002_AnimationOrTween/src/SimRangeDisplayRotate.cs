@@ -50,11 +50,7 @@ public class SimRangeDisplayRotate : MonoBehaviour {
 	}
 	
 	void Update(){
-		angle = Mathf.Lerp(angle, distance/maxRange*maxAngle,Time.deltaTime*5);
-		// Negating the eased angle each frame makes the lerp start from the other sign every frame
-		// when isReverse is set.
-		if(isReverse)
-			angle = -angle;
+		angle = Mathf.Lerp(angle, (isReverse ? -1 : 1)*distance/maxRange*maxAngle,Time.deltaTime*5);
 		
 		tRotateDisc.localEulerAngles = new Vector3(tRotateDisc.localEulerAngles.x, tRotateDisc.localEulerAngles.y,angle);
 	
