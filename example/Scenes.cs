@@ -715,6 +715,7 @@ public static class Scenes
 		modes.modeLimit = 3;
 		modes.layerAir = 1 << airLayer;
 		modes.layerGround = 1 << groundLayer;
+		modes.gndPitchAngle = 5f;
 		modes.fireRadarElement = housing;
 		modes.groundRadarElement = GroundMap(screen, simRadar, jet.transform);
 		screen.AddComponent<AutoLock>().fireRadar = fire;

@@ -240,4 +240,42 @@ public class WeaponsTests
 		Assert.Equal(-range.distance / 20000f * 90f, needle.angle, 0);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void RadarModesBoreLocksAheadAndGroundMapDesignatesVehicles()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Vector3 at = jet.transform.Find("Radar").position;
+		GameObject bore = Scenes.Target("Bore", at + new Vector3(50f, 100f, 3000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
+		Scenes.Target("Wide", at + new Vector3(400f, 100f, 3000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
+		GameObject truck = Scenes.Target("Truck", at + new Vector3(0f, -1f, 1000f), new Vector3(4f, 3f, 8f), 2f, Vector3.zero, false);
+		SimRadar radar = jet.GetComponentInChildren<SimRadar>();
+		FireRadarDisplay screen = jet.GetComponentInChildren<FireRadarDisplay>();
+		TextMesh mode = GameObject.Find("txtRadarMode").GetComponent<TextMesh>();
+		Host.Run(1.5f);
+		Assert.Equal("SCAN", mode.text);
+		Assert.Equal(2, radar.targetListCount);
+
+		Tap("tapRadarMode");
+		Host.Run(2.6f);
+		Assert.Equal("BORE", mode.text);
+		Assert.Same(bore.transform, screen.lockTarget);
+
+		Tap("tapRadarMode");
+		Host.Run(2.6f);
+		Assert.Equal("GND", mode.text);
+		Assert.Equal(new object[] { truck.transform }, radar.targetList.ToArray());
+		Assert.False(jet.transform.Find("RadarScope").gameObject.activeSelf);
+		GNDRadarDisplay map = jet.GetComponentInChildren<GNDRadarDisplay>();
+		Transform blip = (Transform)map.blipList[0];
+		Assert.Equal(Vector3.Distance(at, truck.transform.position) / map.defaultDisplayRange, blip.localPosition.y, 4);
+		Tap("tapRadarSelect");
+		Assert.Same(truck.transform, map.fixTarget);
+		Assert.True(map.tDesignator.position == blip.position);
+
+		Tap("tapRadarMode");
+		Assert.Equal("SCAN", mode.text);
+		Assert.Equal(200f, Global.radarTerrainInterferenceDist);
+		Assert.Empty(Debug.errors);
+	}
 }
