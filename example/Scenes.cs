@@ -574,6 +574,10 @@ public static class Scenes
 		SimBomb bomb = Ordnance("Mk82", 0.5f, 227f).AddComponent<SimBomb>();
 		bomb.Explosion_prefab = splash;
 		bomb.damageRadius = 50f;
+		GameObject guided = Ordnance("GBU-8", 0.5f, 1000f);
+		guided.AddComponent<SimTVGuided>();
+		guided.AddComponent<SimBomb>().Explosion_prefab = splash;
+		guided.GetComponent<SimBomb>().damageRadius = 50f;
 
 		ArmJet(JetPrefab(armedJetName));
 		NetworkPrefab(armedJetName);
@@ -883,5 +887,47 @@ public static class Scenes
 		site.AddComponent<SimRWRTrans>().simRadar = radar;
 		site.SetActive(true);
 		return radar;
+	}
+
+	/// <summary>A strike aircraft held in level flight at `speed` along +z, with one TV-guided GBU-8 on a
+	/// hanger and its targeting pod (looking 30 degrees down until the pilot slews it). Its weapons manager
+	/// has the GBU-8 as weapon 0.</summary>
+	public static WeaponsManager GuidedBomber(Vector3 position, float speed)
+	{
+		GameObject bomber = new GameObject("StrikeAircraft");
+		bomber.SetActive(false);
+		bomber.transform.position = position;
+		Rigidbody body = bomber.AddComponent<Rigidbody>();
+		body.mass = 20000f;
+		body.useGravity = false;
+		body.velocity = Vector3.forward * speed;
+		GameObject weapons = FlightPart(bomber, "Weapons", Vector3.zero);
+		GameObject rack = FlightPart(weapons, "GBU-8", new Vector3(0f, -2f, 0f));
+		WeaponHanger store = FlightPart(rack, "Hanger", Vector3.zero).AddComponent<WeaponHanger>();
+		store.playerRigid = body;
+		store.attachGO = rack;
+		store.ordnance_prefab = (GameObject)Resources.Load(ordnancePath + "GBU-8");
+		WeaponDrop drop = rack.AddComponent<WeaponDrop>();
+		drop.loads = new GameObject[] { store.gameObject };
+		drop.fullLoad = 1;
+		drop.dropRate = 0f;
+		drop.weaponDesc = "GBU-8";
+		WeaponsManager manager = weapons.AddComponent<WeaponsManager>();
+		manager.Weapons = new GameObject[] { rack };
+		manager.Gunsights = new GameObject[0];
+		manager.AIGunnersToDisable = new AIGunner[0];
+		GameObject pod = FlightPart(rack, "TGP", new Vector3(0f, -1f, 2f));
+		pod.transform.localEulerAngles = new Vector3(30f, 0f, 0f);
+		SimTV_TGP tgp = pod.AddComponent<SimTV_TGP>();
+		tgp.targetLayers = (1 << 8) | (1 << groundLayer);
+		tgp.guideCamera = pod.AddComponent<Camera>();
+		tgp.goWeaponRack = rack;
+		tgp.weaponManager = manager;
+		tgp.weaponDropManager = drop;
+		tgp.tvScreen = FlightPart(bomber, "TVScreen", Vector3.zero).AddComponent<Renderer>();
+		tgp.TVoff_material = new Material(Shader.Find("Diffuse"));
+		tgp.TVon_material = new Material(Shader.Find("Diffuse"));
+		bomber.SetActive(true);
+		return manager;
 	}
 }

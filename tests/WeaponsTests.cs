@@ -278,4 +278,31 @@ public class WeaponsTests
 		Assert.Equal(200f, Global.radarTerrainInterferenceDist);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void TVGuidedBombFliesToWhereTheTargetingPodLooks()
+	{
+		Scenes.StartFlight(Scenes.jetName);
+		GameObject truck = Scenes.Target("Truck", new Vector3(0f, 2f, 0f), new Vector3(4f, 3f, 8f), 2f, Vector3.zero, false);
+		Host.Run(50f);
+		WeaponsManager weapons = Scenes.GuidedBomber(new Vector3(0f, 600f, -3000f), 150f);
+		SimTV_TGP pod = weapons.GetComponentInChildren<SimTV_TGP>();
+		Host.Run(4f);
+		Assert.True(pod.guideCamera.enabled);
+		Assert.Same(pod.TVon_material, pod.tvScreen.sharedMaterial);
+		// The pilot slews the pod onto the truck and taps fire (the strike aircraft's fire control).
+		pod.transform.LookAt(truck.transform);
+		weapons.SendMessage("TouchTap", "tapFire");
+		Host.Frame();
+		Assert.Equal(0, weapons.GetComponentInChildren<WeaponDrop>().count);
+		Transform marked = ((SimTVGuided)Object.FindObjectOfType(typeof(SimTVGuided))).tTarget;
+		Assert.InRange(Vector3.Distance(marked.position, truck.transform.position), 0f, 5f);
+		Host.Run(30f);
+		Transform splash = GameObject.Find("Splash(Clone)").transform;
+		Assert.InRange(Vector3.Distance(splash.position, truck.transform.position), 0f, 10f);
+		Assert.True(truck.GetComponent<SimDamagablePart>().isDestroyed);
+		Assert.False(pod.guideCamera.enabled);
+		Assert.Same(pod.TVoff_material, pod.tvScreen.sharedMaterial);
+		Assert.Empty(Debug.errors);
+	}
 }
