@@ -930,4 +930,30 @@ public static class Scenes
 		bomber.SetActive(true);
 		return manager;
 	}
+
+	/// <summary>A SAM site: its gunner finds aircraft within 5 km (it does not fire here), the SAM pod turns its
+	/// turret and launcher rails after the gunner's target, and the FLIR camera follows it onto the cockpit's
+	/// FLIR display.</summary>
+	public static AIGunner SAMSite(Vector3 position)
+	{
+		GameObject site = new GameObject("SAMSite");
+		site.SetActive(false);
+		site.transform.position = position;
+		AIGunner gunner = site.AddComponent<AIGunner>();
+		gunner.targetLayer = 1 << airLayer;
+		gunner.range = 5000f;
+		gunner.isFirable = false;
+		SimSAMpod_controller sam = site.AddComponent<SimSAMpod_controller>();
+		sam.aiGunner = gunner;
+		sam.tYaw = FlightPart(site, "Turret", Vector3.zero).transform;
+		sam.tPitch = FlightPart(sam.tYaw.gameObject, "Rails", new Vector3(0f, 1f, 0f)).transform;
+		sam.tYaws = new Transform[0];
+		sam.tPitchs = new Transform[0];
+		GameObject flir = FlightPart(site, "FLIR", new Vector3(0f, 2f, 0f));
+		flir.AddComponent<Camera>();
+		flir.AddComponent<FLIR_controller>().gunner = gunner;
+		new GameObject("displayFLIR").AddComponent<Renderer>().enabled = false;
+		site.SetActive(true);
+		return gunner;
+	}
 }

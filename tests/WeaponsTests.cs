@@ -305,4 +305,24 @@ public class WeaponsTests
 		Assert.Same(pod.TVoff_material, pod.tvScreen.sharedMaterial);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void SAMPodTurnsAfterTheGunnersTargetAndTheFLIRShowsIt()
+	{
+		Scenes.StartFlight(Scenes.jetName);
+		AIGunner gunner = Scenes.SAMSite(new Vector3(0f, 2f, 0f));
+		GameObject bandit = Scenes.Target("Bandit", new Vector3(-1000f, 1000f, 1000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
+		Renderer display = GameObject.Find("displayFLIR").renderer;
+		Host.Run(2f);
+		Assert.False(display.enabled);
+		Host.Run(20f);
+		Assert.Same(bandit.transform, gunner.myTarget);
+		Transform turret = gunner.transform.Find("Turret");
+		Assert.Equal(315f, turret.localEulerAngles.y, 0);
+		Assert.Equal(360f - 35.26f, turret.Find("Rails").localEulerAngles.x, 0);
+		Assert.True(display.enabled);
+		Assert.True(gunner.transform.Find("FLIR").camera.enabled);
+		Assert.True(gunner.transform.Find("FLIR").forward == (bandit.transform.position - gunner.transform.Find("FLIR").position).normalized);
+		Assert.Empty(Debug.errors);
+	}
 }

@@ -86,11 +86,10 @@ public class SimSAMpod_controller : MonoBehaviour
 		
 			float yawAng = tLooker.localEulerAngles.y;
 			if(yawAng > 180){
-				yawAng = yawAng =- 360;
+				yawAng -= 360;
 			}
 
-			// Likewise uses the raw 0..360 yaw, so with defaults this clamp keeps 0..180.
-			yawAng = Mathf.Max(Mathf.Min(tLooker.localEulerAngles.y, maxYaw), minYaw);
+			yawAng = Mathf.Max(Mathf.Min(yawAng, maxYaw), minYaw);
 			
 			if(tYaw == null){
 				return;
