@@ -541,11 +541,11 @@ public static class Scenes
 	public static void Armory()
 	{
 		GameObject inFlight = GameObject.Find("InFlightPanel");
-		string[] taps = { "tapFire", "tapFireCannon", "tapWeapon", "tapRadarSelect", "tapRadarLock", "tapRadarRange", "tapRadarMode" };
-		string[] tags = { "uiControlFire", "uiControlFireCannon", "uiControlWeapon", "uiControlRadarSelect", "uiControlRadarLock", "uiControlRadarRange", "uiControlRadarMode" };
+		string[] taps = { "tapFire", "tapFireCannon", "tapWeapon", "tapJettison", "tapRadarSelect", "tapRadarLock", "tapRadarRange", "tapRadarMode" };
+		string[] tags = { "uiControlFire", "uiControlFireCannon", "uiControlWeapon", "uiControlJettison", "uiControlRadarSelect", "uiControlRadarLock", "uiControlRadarRange", "uiControlRadarMode" };
 		for (int i = 0; i < taps.Length; i++)
 		{
-			GameObject tap = FlightButton(inFlight, taps[i], new Vector3(i < 3 ? 4f : -3f, i < 3 ? 2f - 2f * i : 6.5f - 1.5f * i, 0f), Vector3.one, null);
+			GameObject tap = FlightButton(inFlight, taps[i], new Vector3(i < 4 ? 4f : -3f, i < 4 ? 2f - 1.5f * i : 8f - 1.5f * i, 0f), Vector3.one, null);
 			tap.tag = tags[i];
 			tap.AddComponent<Renderer>();
 		}
@@ -595,7 +595,8 @@ public static class Scenes
 		return o;
 	}
 
-	/// <summary>Arms a jet: the weapons manager with 0 the gun, 1 two heat seekers on hangers, 2 a rocket pod;
+	/// <summary>Arms a jet: the weapons manager with 0 the gun, 1 two heat seekers on hangers, 2 a rocket pod,
+	/// 3 two bombs on hangers that can be jettisoned;
 	/// the radar with the heat-seek tone, range displays, bullet lead and gunsights, the fire-control radar
 	/// screen with its range, mode and auto-lock, the ground map, and the radar warning receiver.</summary>
 	public static GameObject ArmJet(GameObject jet)
@@ -638,6 +639,21 @@ public static class Scenes
 			store.attachGO = hanger.transform.parent.gameObject;
 			store.ordnance_prefab = (GameObject)Resources.Load(ordnancePath + "AIM-9");
 		}
+		GameObject bombs = FlightPart(weapons, "Bombs", Vector3.zero);
+		WeaponDrop drop = bombs.AddComponent<WeaponDrop>();
+		drop.weaponDesc = "Mk82";
+		drop.fullLoad = 2;
+		drop.willJettison = true;
+		drop.loads = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject pylon = FlightPart(bombs, "BombPylon" + i, new Vector3(i == 0 ? -2f : 2f, -0.8f, 0f));
+			WeaponHanger store = FlightPart(pylon, "Hanger", Vector3.zero).AddComponent<WeaponHanger>();
+			store.playerRigid = body;
+			store.attachGO = pylon;
+			store.ordnance_prefab = (GameObject)Resources.Load(ordnancePath + "Mk82");
+			drop.loads[i] = store.gameObject;
+		}
 		MultipleGunShootManager rocketShoot = rockets.AddComponent<MultipleGunShootManager>();
 		rocketShoot.Weapons = new GameObject[] { pod };
 		rocketShoot.weaponDesc = "LAU-3";
@@ -647,7 +663,8 @@ public static class Scenes
 		launcher.launchForce = 0f;
 		launcher.collidersToIgnore = new Collider[0];
 		WeaponsManager manager = weapons.AddComponent<WeaponsManager>();
-		manager.Weapons = new GameObject[] { gun, seekers, rockets };
+		manager.Weapons = new GameObject[] { gun, seekers, rockets, bombs };
+		manager.haveJettison = true;
 		manager.Gunsights = new GameObject[0];
 		manager.AIGunnersToDisable = new AIGunner[0];
 

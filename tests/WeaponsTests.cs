@@ -325,4 +325,29 @@ public class WeaponsTests
 		Assert.True(gunner.transform.Find("FLIR").forward == (bandit.transform.position - gunner.transform.Find("FLIR").position).normalized);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void JettisonReleasesEveryStoreFromItsHangerOnce()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Host.Run(4f);
+		Transform[] hangers = { jet.transform.Find("Weapons/Bombs/BombPylon0/Hanger"), jet.transform.Find("Weapons/Bombs/BombPylon1/Hanger") };
+		SimBomb[] bombs = { hangers[0].GetComponentInChildren<SimBomb>(), hangers[1].GetComponentInChildren<SimBomb>() };
+		Assert.Null(bombs[0].rigidbody);
+		Tap("tapJettison");
+		Host.Run(5f);
+		foreach (SimBomb bomb in bombs)
+		{
+			Assert.Null(bomb.transform.parent);
+			Assert.Single(bomb.GetComponents<Rigidbody>());
+			Assert.True(bomb.transform.position.y < jet.transform.position.y - 1f);
+		}
+		Assert.Equal(0, jet.GetComponentInChildren<WeaponDrop>().count);
+		Vector3 fallen = bombs[0].transform.position;
+		Tap("tapJettison");
+		Host.Run(2f);
+		Assert.Single(bombs[0].GetComponents<Rigidbody>());
+		Assert.True(bombs[0].transform.position.y <= fallen.y);
+		Assert.Empty(Debug.errors);
+	}
 }
