@@ -973,4 +973,50 @@ public static class Scenes
 		site.SetActive(true);
 		return gunner;
 	}
+
+	/// <summary>A gunship holding its hover on autopilot (the helicopter's airframe, set in the scene as an
+	/// AI's) with a door gun on its right: the gunner's mount (panned by the controls) looks through the camera `cameraAim` (the main
+	/// camera), the turret controller points the gun at what the mount sees, and the gun's AI gunner rests
+	/// meanwhile.</summary>
+	public static GunTurretController DoorGun(Vector3 position)
+	{
+		GameObject prefab = HeliPrefab("heli_gunship");
+		prefab.tag = "Untagged";
+		prefab.rigidbody.isKinematic = true;
+		SimHeliAutoPilot autopilot = FlightPart(prefab, "AutoPilot", Vector3.zero).AddComponent<SimHeliAutoPilot>();
+		autopilot.simAircraft = prefab.GetComponent<SimAircraft>();
+		autopilot.simAircraftControl = prefab.GetComponent<SimAircraftControl>();
+		autopilot.activate = true;
+		GameObject mount = FlightPart(prefab, "GunnerMount", new Vector3(1.2f, 0f, 0.5f));
+		GameObject aim = FlightPart(mount, "cameraAim", Vector3.zero);
+		aim.tag = "MainCamera";
+		aim.AddComponent<Camera>();
+		GameObject gun = FlightPart(prefab, "DoorGun", new Vector3(1.2f, -0.3f, 0.5f));
+		GameObject weapons = FlightPart(prefab, "Weapons", Vector3.zero);
+		MultipleGunShootManager shoot = FlightPart(weapons, "M60", Vector3.zero).AddComponent<MultipleGunShootManager>();
+		shoot.Weapons = new GameObject[] { gun };
+		shoot.weaponDesc = "M60";
+		WeaponsManager manager = weapons.AddComponent<WeaponsManager>();
+		manager.Weapons = new GameObject[] { shoot.gameObject };
+		manager.Gunsights = new GameObject[0];
+		manager.AIGunnersToDisable = new AIGunner[0];
+		AIGunner gunner = gun.AddComponent<AIGunner>();
+		gunner.tGun = gun.transform;
+		gunner.isFirable = false;
+		GunTurretController turret = mount.AddComponent<GunTurretController>();
+		turret.hitLayer = (1 << 8) | (1 << groundLayer);
+		turret.tGun = gun.transform;
+		turret.AIGunnerToDisable = gunner;
+		turret.heliAP = autopilot;
+		turret.wpManager = manager;
+		CameraMountAccelPan accelPan = mount.AddComponent<CameraMountAccelPan>();
+		accelPan.heliAutoPilot = autopilot;
+		turret.cameraMountAccelPan = accelPan;
+		turret.cameraMountZoomPan = mount.AddComponent<CameraMountZoomPan>();
+		turret.cameraMountZoomPan.enabled = false;
+		GameObject gunship = (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);
+		// What an AI's aircraft setting tells its airframe before it starts.
+		gunship.BroadcastMessage("SetAIAircraft", SendMessageOptions.DontRequireReceiver);
+		return gunship.GetComponentInChildren<GunTurretController>();
+	}
 }

@@ -350,4 +350,18 @@ public class WeaponsTests
 		Assert.True(bombs[0].transform.position.y <= fallen.y);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void DoorGunTurretAimsWhereTheGunnerLooksWhileTheAutopilotHolds()
+	{
+		Host.Reset();
+		GunTurretController turret = Scenes.DoorGun(new Vector3(0f, 20f, 0f));
+		Scenes.Target("Truck", new Vector3(0f, 20f, 200f), new Vector3(8f, 4f, 12f), 2f, Vector3.zero, false);
+		Host.Run(0.5f);
+		Assert.True(turret.isActive);
+		Assert.False(turret.AIGunnerToDisable.enabled);
+		Assert.True(turret.hitPoint == new Vector3(1.2f, 20f, 194f));
+		Assert.True(turret.tGun.forward == (turret.hitPoint - turret.tGun.position).normalized);
+		Assert.Empty(Debug.errors);
+	}
 }
