@@ -110,7 +110,7 @@ public class WeaponsTests
 	}
 
 	[Fact]
-	public void RadarShowsTargetsInItsConeAndRangeAsBlipsWhereTheyAreAndAutoLocksTheSelectedOne()
+	public void RadarShowsTargetsInItsConeAndRangeAsBlipsWhereTheyAreAndTheRangeSwitches()
 	{
 		GameObject jet = Spawn(Scenes.armedJetName);
 		Vector3 at = jet.transform.Find("Radar").position;
