@@ -1019,4 +1019,24 @@ public static class Scenes
 		gunship.BroadcastMessage("SetAIAircraft", SendMessageOptions.DontRequireReceiver);
 		return gunship.GetComponentInChildren<GunTurretController>();
 	}
+
+	/// <summary>The tail view's gunsight: the tail camera `cameraTail` (the main camera) at `position`, the HUD
+	/// camera that GunsightController keeps centred on the gun's aim point, and the reticle's spinning
+	/// diamond.</summary>
+	public static GunsightController TailGunsight(Vector3 position)
+	{
+		GameObject tail = new GameObject("cameraTail");
+		tail.tag = "MainCamera";
+		tail.transform.position = position;
+		tail.AddComponent<Camera>();
+		GameObject sight = new GameObject("TailGunsight");
+		sight.SetActive(false);
+		GunsightController controller = sight.AddComponent<GunsightController>();
+		controller.HUDCam = FlightPart(sight, "HUDCamera", Vector3.zero).AddComponent<Camera>();
+		controller.HUDCam.rect = new Rect(0.4f, 0.4f, 0.2f, 0.2f);
+		controller.tGunAim = FlightPart(sight, "GunAim", position + Vector3.forward * 500f).transform;
+		sight.AddComponent<RectileSpinner>().tDiamondRoot = FlightPart(sight, "Diamond", Vector3.zero).transform;
+		sight.SetActive(true);
+		return controller;
+	}
 }

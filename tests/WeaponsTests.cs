@@ -364,4 +364,29 @@ public class WeaponsTests
 		Assert.True(turret.tGun.forward == (turret.hitPoint - turret.tGun.position).normalized);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void TailGunsightFollowsTheAimPointInViewAndHidesOutOfIt()
+	{
+		Host.Reset();
+		GunsightController sight = Scenes.TailGunsight(Vector3.zero);
+		Host.Frame();
+		Assert.True(sight.HUDCam.enabled);
+		Assert.Equal(0.4f, sight.HUDCam.rect.x, 3);
+		Vector3 aim = Camera.main.ViewportToWorldPoint(new Vector3(0.7f, 0.6f, 500f));
+		sight.tGunAim.position = aim;
+		Host.Frame();
+		Assert.Equal(0.6f, sight.HUDCam.rect.x, 3);
+		Assert.Equal(0.5f, sight.HUDCam.rect.y, 3);
+		sight.tGunAim.position = Camera.main.ViewportToWorldPoint(new Vector3(0.95f, 0.6f, 500f));
+		Host.Frame();
+		Assert.False(sight.HUDCam.enabled);
+		// The reticle's diamond spins in steps of 18 degrees.
+		Transform diamond = sight.transform.Find("Diamond");
+		float spun = diamond.localEulerAngles.z;
+		Host.Frame();
+		Assert.NotEqual(spun, diamond.localEulerAngles.z);
+		Assert.Equal(0f, Mathf.Round(diamond.localEulerAngles.z) % 18f);
+		Assert.Empty(Debug.errors);
+	}
 }
