@@ -20,6 +20,7 @@ public static class Scenes
 		if (level == "boot") Boot();
 		if (level == "intro") Intro();
 		if (level == "main") Flight();
+		if (level == "main") Armory();
 		if (level == "main") MissionParts();
 		if (level == "network_settings") NetworkSettings();
 		if (level == "network_private_settings") NetworkPrivateSettings();
@@ -2633,5 +2634,516 @@ public static class Scenes
 		box.size = new Vector3(30f, 6f, 40f);
 		box.isTrigger = true;
 		return pad.AddComponent<Reload>();
+	}
+
+	// ---- Weapons and radar (issue 12): the armed jet with its weapon and radar controls, the ordnance
+	// prefabs, and the targets, bomber and radar site that the weapons meet.
+
+	public const string armedJetName = "jet_F-4B_NAVY_player";
+	public const string ordnancePath = "Weapons/";
+	public const int airLayer = 11, groundLayer = 12;
+
+	/// <summary>What `main` holds for the weapons: the in-flight panel's weapon and radar controls, the
+	/// ordnance prefabs and the armed jet with its network wrapper.</summary>
+	public static void Armory()
+	{
+		GameObject inFlight = GameObject.Find("InFlightPanel");
+		string[] taps = { "tapFire", "tapFireCannon", "tapWeapon", "tapJettison", "tapRadarSelect", "tapRadarLock", "tapRadarRange", "tapRadarMode" };
+		string[] tags = { "uiControlFire", "uiControlFireCannon", "uiControlWeapon", "uiControlJettison", "uiControlRadarSelect", "uiControlRadarLock", "uiControlRadarRange", "uiControlRadarMode" };
+		for (int i = 0; i < taps.Length; i++)
+		{
+			GameObject tap = FlightButton(inFlight, taps[i], new Vector3(i < 4 ? 4f : -3f, i < 4 ? 2f - 1.5f * i : 8f - 1.5f * i, 0f), Vector3.one, null);
+			tap.tag = tags[i];
+			tap.AddComponent<Renderer>();
+		}
+		string[] texts = { "uiDisplayWeapon", "uiDisplayRadarRange", "txtRadarMode" };
+		for (int i = 0; i < texts.Length; i++)
+		{
+			GameObject text = FlightPart(inFlight, texts[i], new Vector3(2f, 3f - i, 0f));
+			if (i < 2) text.tag = texts[i];
+			text.AddComponent<TextMesh>();
+			text.AddComponent<Renderer>();
+		}
+
+		GameObject splash = Host.Prefab(ordnancePath + "Splash");
+		GameObject bullet = Ordnance("Bullet", 0.5f, 0f);
+		SimBullet simBullet = bullet.AddComponent<SimBullet>();
+		simBullet.splashExplosive = simBullet.splashOnMetal = simBullet.splashOnTerrain = splash;
+		GameObject missile = Ordnance("AIM-9", 1f, 85f);
+		missile.rigidbody.useGravity = false;
+		SimHeatSeekMissile seeker = missile.AddComponent<SimHeatSeekMissile>();
+		seeker.trailRender = FlightPart(missile, "Trail", Vector3.zero);
+		seeker.tLooker = FlightPart(missile, "Looker", Vector3.zero).transform;
+		seeker.Explosion_prefab = splash;
+		SimRocket rocket = Ordnance("Rocket", 0.5f, 0f).AddComponent<SimRocket>();
+		rocket.ExplosionPrefab = splash;
+		rocket.damageRadius = 20f;
+		SimBomb bomb = Ordnance("Mk82", 0.5f, 227f).AddComponent<SimBomb>();
+		bomb.Explosion_prefab = splash;
+		bomb.damageRadius = 50f;
+		GameObject guided = Ordnance("GBU-8", 0.5f, 1000f);
+		guided.AddComponent<SimTVGuided>();
+		guided.AddComponent<SimBomb>().Explosion_prefab = splash;
+		guided.GetComponent<SimBomb>().damageRadius = 50f;
+
+		ArmJet(JetPrefab(armedJetName));
+		NetworkPrefab(armedJetName);
+	}
+
+	// An ordnance prefab: a trigger sphere on a rigid body (kinematic when it flies by itself, mass 0).
+	static GameObject Ordnance(string name, float radius, float mass)
+	{
+		GameObject o = Host.Prefab(ordnancePath + name);
+		SphereCollider sphere = o.AddComponent<SphereCollider>();
+		sphere.radius = radius;
+		sphere.isTrigger = true;
+		Rigidbody body = o.AddComponent<Rigidbody>();
+		if (mass > 0f) body.mass = mass; else body.isKinematic = true;
+		return o;
+	}
+
+	/// <summary>Arms a jet: the weapons manager with 0 the gun, 1 two heat seekers on hangers, 2 a rocket pod,
+	/// 3 two bombs on hangers that can be jettisoned;
+	/// the radar with the heat-seek tone, range displays, bullet lead and gunsights, the fire-control radar
+	/// screen with its range, mode and auto-lock, the ground map, and the radar warning receiver.</summary>
+	public static GameObject ArmJet(GameObject jet)
+	{
+		Rigidbody body = jet.rigidbody;
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		GameObject weapons = FlightPart(jet, "Weapons", Vector3.zero);
+		GameObject gun = FlightPart(weapons, "Gun", Vector3.zero);
+		GameObject m61 = FlightPart(gun, "M61", new Vector3(0f, 0f, 9f));
+		GameObject muzzle = FlightPart(m61, "Muzzle", new Vector3(0f, 0f, 1f));
+		GameObject seekers = FlightPart(weapons, "Sidewinders", Vector3.zero);
+		GameObject[] hangers = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject pylon = FlightPart(seekers, "Pylon" + i, new Vector3(i == 0 ? -4f : 4f, -0.5f, 0f));
+			hangers[i] = FlightPart(pylon, "Hanger", Vector3.zero);
+		}
+		GameObject rockets = FlightPart(weapons, "Rockets", Vector3.zero);
+		GameObject pod = FlightPart(rockets, "LAU-3", new Vector3(0f, -1f, 9f));
+
+		MultipleGunShootManager gunShoot = gun.AddComponent<MultipleGunShootManager>();
+		gunShoot.Weapons = new GameObject[] { m61 };
+		gunShoot.fullLoad = 200;
+		gunShoot.delayTime = 0.02f;
+		gunShoot.weaponDesc = "M61";
+		SimMachineGun cannon = m61.AddComponent<SimMachineGun>();
+		cannon.goBullet = (GameObject)Resources.Load(ordnancePath + "Bullet");
+		cannon.muzzleFlash = muzzle;
+		cannon.aircraftRig = body;
+		cannon.collidersToIgnore = new Collider[0];
+		MultipleGunShootManager seekShoot = seekers.AddComponent<MultipleGunShootManager>();
+		seekShoot.Weapons = hangers;
+		seekShoot.fullLoad = 2;
+		seekShoot.alternateWeapon = true;
+		seekShoot.weaponDesc = "AIM-9";
+		foreach (GameObject hanger in hangers)
+		{
+			WeaponHanger store = hanger.AddComponent<WeaponHanger>();
+			store.playerRigid = body;
+			store.attachGO = hanger.transform.parent.gameObject;
+			store.ordnance_prefab = (GameObject)Resources.Load(ordnancePath + "AIM-9");
+		}
+		GameObject bombs = FlightPart(weapons, "Bombs", Vector3.zero);
+		WeaponDrop drop = bombs.AddComponent<WeaponDrop>();
+		drop.weaponDesc = "Mk82";
+		drop.fullLoad = 2;
+		drop.willJettison = true;
+		drop.loads = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject pylon = FlightPart(bombs, "BombPylon" + i, new Vector3(i == 0 ? -2f : 2f, -0.8f, 0f));
+			WeaponHanger store = FlightPart(pylon, "Hanger", Vector3.zero).AddComponent<WeaponHanger>();
+			store.playerRigid = body;
+			store.attachGO = pylon;
+			store.ordnance_prefab = (GameObject)Resources.Load(ordnancePath + "Mk82");
+			drop.loads[i] = store.gameObject;
+		}
+		MultipleGunShootManager rocketShoot = rockets.AddComponent<MultipleGunShootManager>();
+		rocketShoot.Weapons = new GameObject[] { pod };
+		rocketShoot.weaponDesc = "LAU-3";
+		SimRocketLauncher launcher = pod.AddComponent<SimRocketLauncher>();
+		launcher.goRocket = (GameObject)Resources.Load(ordnancePath + "Rocket");
+		launcher.aircraftRig = body;
+		launcher.launchForce = 0f;
+		launcher.collidersToIgnore = new Collider[0];
+		WeaponsManager manager = weapons.AddComponent<WeaponsManager>();
+		manager.Weapons = new GameObject[] { gun, seekers, rockets, bombs };
+		manager.haveJettison = true;
+		manager.Gunsights = new GameObject[0];
+		manager.AIGunnersToDisable = new AIGunner[0];
+
+		// The radar in the nose; what it finds goes to its children by RadarUpdate.
+		GameObject radar = FlightPart(jet, "Radar", new Vector3(0f, 0f, 8f));
+		SimRadar simRadar = radar.AddComponent<SimRadar>();
+		simRadar.targetLayer = 1 << airLayer;
+		simRadar.radarBlockLayer = 1 << 8;
+		simRadar.scanFreq = 0.8f;
+		radar.AddComponent<RadarGyrosStablizer>().aircraft = aircraft;
+		GameObject tone = FlightPart(radar, "HeatSeekTone", Vector3.zero);
+		tone.AddComponent<AudioSource>();
+		SimHeatSeekTone seekTone = tone.AddComponent<SimHeatSeekTone>();
+		seekTone.radar = simRadar;
+		seekTone.heatSeekMissiles = seekers;
+		seekTone.heatSeekMissiles2 = new GameObject[0];
+		seekTone.seekTone = new AudioClip();
+		seekTone.lockTone = new AudioClip();
+		SimRangeDisplay range = FlightPart(radar, "RangeDisplay", Vector3.zero).AddComponent<SimRangeDisplay>();
+		range.radar = simRadar;
+		range.rangeTransform1 = FlightPart(range.gameObject, "RangeMark", Vector3.zero).transform;
+		SimRangeDisplayRotate needle = FlightPart(radar, "RangeNeedle", Vector3.zero).AddComponent<SimRangeDisplayRotate>();
+		needle.radar = simRadar;
+		needle.maxRange = 20000f;
+		needle.isReverse = true;
+		needle.tRotateDisc = FlightPart(needle.gameObject, "Disc", Vector3.zero).transform;
+		SimBulletLeadCalc lead = FlightPart(jet, "LeadCalc", new Vector3(0f, 0f, 9f)).AddComponent<SimBulletLeadCalc>();
+		lead.myRigid = body;
+		lead.radar = simRadar;
+		lead.rangeDisplay = range;
+		lead.targetLayer = 1 << airLayer;
+		GameObject sight = FlightPart(jet, "Gunsight", new Vector3(0f, 1f, 3f));
+		GunsightRangeProjector projector = sight.AddComponent<GunsightRangeProjector>();
+		projector.rangeDisplay = range;
+		projector.rangeFactor = 100f;
+		projector.diamonds = new Transform[] { FlightPart(sight, "Diamond", Vector3.zero).transform };
+		GameObject pipper = FlightPart(sight, "Pipper", Vector3.zero);
+		GyroGunsight gyro = pipper.AddComponent<GyroGunsight>();
+		gyro.aircraft = aircraft;
+		gyro.rangeDisplay = range;
+
+		// The fire-control radar screen: blips, selector and lock dot on its housing; its range steps, modes and
+		// auto-lock; the ground map as its ground element; the player's radar tells its targets (SimRWRTrans).
+		GameObject screen = FlightPart(radar, "FireRadar", Vector3.zero);
+		GameObject housing = FlightPart(jet, "RadarScope", new Vector3(0f, 0.5f, 2f));
+		FireRadarDisplay fire = screen.AddComponent<FireRadarDisplay>();
+		fire.simRadar = simRadar;
+		fire.tDisplayHousing = housing.transform;
+		fire.tSelector = FlightPart(housing, "Selector", Vector3.zero).transform;
+		fire.tDot = FlightPart(housing, "Dot", Vector3.zero).transform;
+		fire.tScanBar = FlightPart(housing, "ScanBar", Vector3.zero).transform;
+		fire.missilePods = seekers;
+		fire.missilePod_more = new GameObject[0];
+		fire.isAllowToggleLock = false;
+		fire.blipAbovePlayerPrefab = Blip(housing, "BlipAbove");
+		fire.blipBelowPlayerPrefab = Blip(housing, "BlipBelow");
+		screen.AddComponent<SimRWRTrans>().isPlayerRadar = true;
+		screen.GetComponent<SimRWRTrans>().simRadar = simRadar;
+		DisplayRange ranges = screen.AddComponent<DisplayRange>();
+		ranges.radarDisplay = fire;
+		ranges.simRadar = simRadar;
+		ranges.Ranges = new float[] { 0f, 10000f, 40000f };
+		ranges.displayText = new string[] { "OFF", "10", "40" };
+		ranges.rangeIndex = 1;
+		RadarModeController modes = screen.AddComponent<RadarModeController>();
+		modes.simRadar = simRadar;
+		modes.fireRadar = fire;
+		modes.radarGyro = radar.GetComponent<RadarGyrosStablizer>();
+		modes.modeLimit = 3;
+		modes.layerAir = 1 << airLayer;
+		modes.layerGround = 1 << groundLayer;
+		modes.gndPitchAngle = 5f;
+		modes.fireRadarElement = housing;
+		modes.groundRadarElement = GroundMap(screen, simRadar, jet.transform);
+		screen.AddComponent<AutoLock>().fireRadar = fire;
+		ScanBarAnimator scan = housing.AddComponent<ScanBarAnimator>();
+		scan.displayRange = ranges;
+		scan.aircraft = aircraft;
+		scan.radarDisplay = fire;
+		scan.tScanBar = fire.tScanBar;
+		scan.tHorizon = FlightPart(housing, "Horizon", Vector3.zero).transform;
+
+		RWRReceiver(jet);
+		return jet;
+	}
+
+	/// <summary>A radar warning receiver in an aircraft: its four lamps, the vectors it draws, and its tone.</summary>
+	public static SimRWRReceiver RWRReceiver(GameObject aircraft)
+	{
+		GameObject rwr = FlightPart(aircraft, "RWR", new Vector3(0f, 0.5f, 2f));
+		rwr.AddComponent<AudioSource>();
+		SimRWRReceiver receiver = rwr.AddComponent<SimRWRReceiver>();
+		receiver.vector_LOCK_prefab = FlightPart(rwr, "VectorLock", Vector3.zero);
+		receiver.vector_LAUNCH_prefab = FlightPart(rwr, "VectorLaunch", Vector3.zero);
+		receiver.vector_SEARCH_prefab = FlightPart(rwr, "VectorSearch", Vector3.zero);
+		receiver.renLightLeftFront = Lamp(rwr, "LampLeftFront");
+		receiver.renLightRightFront = Lamp(rwr, "LampRightFront");
+		receiver.renLightRightBack = Lamp(rwr, "LampRightBack");
+		receiver.renLightLeftBack = Lamp(rwr, "LampLeftBack");
+		receiver.aud_LOCK = new AudioClip();
+		receiver.aud_LAUNCH = new AudioClip();
+		receiver.aud_SEARCH = new AudioClip();
+		return receiver;
+	}
+
+	// A blip of a radar screen, kept inactive for the screen to clone: a lamp named after its look.
+	static GameObject Blip(GameObject housing, string name)
+	{
+		GameObject blip = FlightPart(housing, name, Vector3.zero);
+		blip.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
+		blip.renderer.material.name = name;
+		return blip;
+	}
+
+	static Renderer Lamp(GameObject parent, string name)
+	{
+		Renderer lamp = FlightPart(parent, name, Vector3.zero).AddComponent<Renderer>();
+		lamp.material = new Material(Shader.Find("Diffuse"));
+		return lamp;
+	}
+
+	// A ground-map radar page under `parent` (which must get the radar's RadarUpdate): the map and its blip.
+	static GameObject GroundMap(GameObject parent, SimRadar radar, Transform aircraft)
+	{
+		GameObject page = FlightPart(parent, "GroundMap", Vector3.zero);
+		GNDRadarDisplay map = page.AddComponent<GNDRadarDisplay>();
+		map.simRadar = radar;
+		map.aircraft = aircraft;
+		map.tMapMesh = FlightPart(page, "MapMesh", Vector3.zero).transform;
+		map.tMapMesh.gameObject.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
+		map.orgBlip = FlightPart(map.tMapMesh.gameObject, "Blip", Vector3.zero);
+		map.orgBlip.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
+		map.tDesignator = FlightPart(page, "Designator", Vector3.zero).transform;
+		return page;
+	}
+
+	/// <summary>A target in the scene: a box with SimDamagablePart (100 health) on `side`; an aircraft (tag
+	/// Aircraft, air layer) flies straight at `velocity`, anything else is a ground vehicle.</summary>
+	public static GameObject Target(string name, Vector3 position, Vector3 size, float side, Vector3 velocity, bool aircraft)
+	{
+		GameObject target = new GameObject(name);
+		target.SetActive(false);
+		target.tag = aircraft ? "Aircraft" : "GroundVehicle";
+		target.layer = aircraft ? airLayer : groundLayer;
+		target.transform.position = position;
+		target.transform.rotation = velocity == Vector3.zero ? Quaternion.identity : Quaternion.LookRotation(velocity);
+		target.AddComponent<BoxCollider>().size = size;
+		Rigidbody body = target.AddComponent<Rigidbody>();
+		body.useGravity = false;
+		body.isKinematic = velocity == Vector3.zero;
+		body.velocity = velocity;
+		SimDamagablePart part = target.AddComponent<SimDamagablePart>();
+		part.mySide = side;
+		part.unitType = aircraft ? GlobalPilotProfile.UnitType.AIR : GlobalPilotProfile.UnitType.GND;
+		target.SetActive(true);
+		return target;
+	}
+
+	/// <summary>An anti-aircraft gun of `side` on the ground, aimed by `rotation`: its SimDamagablePart hands
+	/// its side to the gun once the spawn grace has passed.</summary>
+	public static SimMachineGun AAGun(Vector3 position, Quaternion rotation, float side)
+	{
+		GameObject site = new GameObject("AAA");
+		site.SetActive(false);
+		site.transform.position = position;
+		site.transform.rotation = rotation;
+		site.AddComponent<SimDamagablePart>().mySide = side;
+		SimMachineGun gun = FlightPart(site, "Gun", Vector3.zero).AddComponent<SimMachineGun>();
+		gun.goBullet = (GameObject)Resources.Load(ordnancePath + "Bullet");
+		gun.bulletOutAtMuzzle = false;
+		gun.collidersToIgnore = new Collider[0];
+		site.SetActive(true);
+		return gun;
+	}
+
+	/// <summary>A bomber held in level flight at `speed` along +z (the airframe of an AI, without its pilot):
+	/// a rack of two Mk82 on hangers, the ground-map radar, and the bombardier computer over AI_Bombardier.
+	/// The cockpit's radar-select control designates on its ground map.</summary>
+	public static GameObject Bomber(Vector3 position, float speed)
+	{
+		GameObject bomber = new GameObject("Bomber");
+		bomber.SetActive(false);
+		bomber.transform.position = position;
+		FlightPart(bomber, "Fuselage", Vector3.zero).AddComponent<BoxCollider>().size = new Vector3(3f, 3f, 20f);
+		Rigidbody body = bomber.AddComponent<Rigidbody>();
+		body.mass = 20000f;
+		body.useGravity = false;
+		body.velocity = Vector3.forward * speed;
+		SimAircraft aircraft = bomber.AddComponent<SimAircraft>();
+		aircraft.myRigid = body;
+		aircraft.bodyDragCo = 0f;
+		aircraft.isAI = true;
+		GameObject rack = FlightPart(bomber, "BombRack", new Vector3(0f, -2f, 0f));
+		for (int i = 0; i < 2; i++)
+		{
+			WeaponHanger store = FlightPart(rack, "Hanger" + i, new Vector3(i == 0 ? -1f : 1f, 0f, 0f)).AddComponent<WeaponHanger>();
+			store.playerRigid = body;
+			store.attachGO = rack;
+			store.ordnance_prefab = (GameObject)Resources.Load(ordnancePath + "Mk82");
+		}
+		GameObject radar = FlightPart(bomber, "Radar", new Vector3(0f, 0f, 10f));
+		SimRadar simRadar = radar.AddComponent<SimRadar>();
+		simRadar.targetTag = "GroundVehicle";
+		simRadar.targetLayer = 1 << groundLayer;
+		GameObject map = GroundMap(radar, simRadar, bomber.transform);
+		AI_Bombardier bombardier = bomber.AddComponent<AI_Bombardier>();
+		bombardier.acf = aircraft;
+		bombardier.bombRack = rack;
+		bombardier.autoFindTarget = false;
+		bombardier.carpetRadius = 0f;
+		bombardier.dropRate = 0.02f;
+		GameObject sight = FlightPart(bomber, "BombSight", Vector3.zero);
+		SimBombardierComputer computer = sight.AddComponent<SimBombardierComputer>();
+		computer.gndRadar = map.GetComponent<GNDRadarDisplay>();
+		computer.ai_bombardier = bombardier;
+		computer.tTargetMarker = FlightPart(sight, "TargetMarker", new Vector3(0f, 0f, -1000f)).transform;
+		computer.tLooker = FlightPart(sight, "Looker", Vector3.zero).transform;
+		computer.tSteeringBar = FlightPart(sight, "SteeringBar", Vector3.zero).transform;
+		computer.tRangeBar = FlightPart(sight, "RangeBar", Vector3.zero).transform;
+		computer.tRangeBar2 = FlightPart(sight, "RangeBar2", Vector3.zero).transform;
+		bomber.SetActive(true);
+		GameObject.FindGameObjectWithTag("uiControlRadarSelect").GetComponent<TouchReceiver>().touchEventTarget = map;
+		return bomber;
+	}
+
+	/// <summary>An enemy search radar site looking along `forward`: it finds whatever stands on the default
+	/// layer and tells each what it found (SimRWRTrans).</summary>
+	public static SimRadar RadarSite(Vector3 position, Vector3 forward)
+	{
+		GameObject site = new GameObject("RadarSite");
+		site.SetActive(false);
+		site.transform.position = position;
+		site.transform.rotation = Quaternion.LookRotation(forward);
+		SimRadar radar = site.AddComponent<SimRadar>();
+		radar.targetTag = "Untagged";
+		radar.targetLayer = 1;
+		site.AddComponent<SimRWRTrans>().simRadar = radar;
+		site.SetActive(true);
+		return radar;
+	}
+
+	/// <summary>A strike aircraft held in level flight at `speed` along +z, with one TV-guided GBU-8 on a
+	/// hanger and its targeting pod (looking 30 degrees down until the pilot slews it). Its weapons manager
+	/// has the GBU-8 as weapon 0.</summary>
+	public static WeaponsManager GuidedBomber(Vector3 position, float speed)
+	{
+		GameObject bomber = new GameObject("StrikeAircraft");
+		bomber.SetActive(false);
+		bomber.transform.position = position;
+		Rigidbody body = bomber.AddComponent<Rigidbody>();
+		body.mass = 20000f;
+		body.useGravity = false;
+		body.velocity = Vector3.forward * speed;
+		GameObject weapons = FlightPart(bomber, "Weapons", Vector3.zero);
+		GameObject rack = FlightPart(weapons, "GBU-8", new Vector3(0f, -2f, 0f));
+		WeaponHanger store = FlightPart(rack, "Hanger", Vector3.zero).AddComponent<WeaponHanger>();
+		store.playerRigid = body;
+		store.attachGO = rack;
+		store.ordnance_prefab = (GameObject)Resources.Load(ordnancePath + "GBU-8");
+		WeaponDrop drop = rack.AddComponent<WeaponDrop>();
+		drop.loads = new GameObject[] { store.gameObject };
+		drop.fullLoad = 1;
+		drop.dropRate = 0f;
+		drop.weaponDesc = "GBU-8";
+		WeaponsManager manager = weapons.AddComponent<WeaponsManager>();
+		manager.Weapons = new GameObject[] { rack };
+		manager.Gunsights = new GameObject[0];
+		manager.AIGunnersToDisable = new AIGunner[0];
+		GameObject pod = FlightPart(rack, "TGP", new Vector3(0f, -1f, 2f));
+		pod.transform.localEulerAngles = new Vector3(30f, 0f, 0f);
+		SimTV_TGP tgp = pod.AddComponent<SimTV_TGP>();
+		tgp.targetLayers = (1 << 8) | (1 << groundLayer);
+		tgp.guideCamera = pod.AddComponent<Camera>();
+		tgp.goWeaponRack = rack;
+		tgp.weaponManager = manager;
+		tgp.weaponDropManager = drop;
+		tgp.tvScreen = FlightPart(bomber, "TVScreen", Vector3.zero).AddComponent<Renderer>();
+		tgp.TVoff_material = new Material(Shader.Find("Diffuse"));
+		tgp.TVon_material = new Material(Shader.Find("Diffuse"));
+		bomber.SetActive(true);
+		return manager;
+	}
+
+	/// <summary>A SAM site: its gunner finds aircraft within 5 km (it does not fire here), the SAM pod turns its
+	/// turret and launcher rails after the gunner's target, and the FLIR camera follows it onto the cockpit's
+	/// FLIR display.</summary>
+	public static AIGunner SAMSite(Vector3 position)
+	{
+		GameObject site = new GameObject("SAMSite");
+		site.SetActive(false);
+		site.transform.position = position;
+		AIGunner gunner = site.AddComponent<AIGunner>();
+		gunner.targetLayer = 1 << airLayer;
+		gunner.range = 5000f;
+		gunner.isFirable = false;
+		SimSAMpod_controller sam = site.AddComponent<SimSAMpod_controller>();
+		sam.aiGunner = gunner;
+		sam.tYaw = FlightPart(site, "Turret", Vector3.zero).transform;
+		sam.tPitch = FlightPart(sam.tYaw.gameObject, "Rails", new Vector3(0f, 1f, 0f)).transform;
+		sam.tYaws = new Transform[0];
+		sam.tPitchs = new Transform[0];
+		GameObject flir = FlightPart(site, "FLIR", new Vector3(0f, 2f, 0f));
+		flir.AddComponent<Camera>();
+		flir.AddComponent<FLIR_controller>().gunner = gunner;
+		new GameObject("displayFLIR").AddComponent<Renderer>().enabled = false;
+		site.SetActive(true);
+		return gunner;
+	}
+
+	/// <summary>A gunship holding its hover on autopilot (the helicopter's airframe, set in the scene as an
+	/// AI's) with a door gun on its right: the gunner's mount (panned by the controls) looks through the camera `cameraAim` (the main
+	/// camera), the turret controller points the gun at what the mount sees, and the gun's AI gunner rests
+	/// meanwhile.</summary>
+	public static GunTurretController DoorGun(Vector3 position)
+	{
+		GameObject prefab = HeliPrefab("heli_gunship");
+		prefab.tag = "Untagged";
+		prefab.rigidbody.isKinematic = true;
+		SimHeliAutoPilot autopilot = FlightPart(prefab, "AutoPilot", Vector3.zero).AddComponent<SimHeliAutoPilot>();
+		autopilot.simAircraft = prefab.GetComponent<SimAircraft>();
+		autopilot.simAircraftControl = prefab.GetComponent<SimAircraftControl>();
+		autopilot.activate = true;
+		GameObject mount = FlightPart(prefab, "GunnerMount", new Vector3(1.2f, 0f, 0.5f));
+		GameObject aim = FlightPart(mount, "cameraAim", Vector3.zero);
+		aim.tag = "MainCamera";
+		aim.AddComponent<Camera>();
+		GameObject gun = FlightPart(prefab, "DoorGun", new Vector3(1.2f, -0.3f, 0.5f));
+		GameObject weapons = FlightPart(prefab, "Weapons", Vector3.zero);
+		MultipleGunShootManager shoot = FlightPart(weapons, "M60", Vector3.zero).AddComponent<MultipleGunShootManager>();
+		shoot.Weapons = new GameObject[] { gun };
+		shoot.weaponDesc = "M60";
+		WeaponsManager manager = weapons.AddComponent<WeaponsManager>();
+		manager.Weapons = new GameObject[] { shoot.gameObject };
+		manager.Gunsights = new GameObject[0];
+		manager.AIGunnersToDisable = new AIGunner[0];
+		AIGunner gunner = gun.AddComponent<AIGunner>();
+		gunner.tGun = gun.transform;
+		gunner.isFirable = false;
+		GunTurretController turret = mount.AddComponent<GunTurretController>();
+		turret.hitLayer = (1 << 8) | (1 << groundLayer);
+		turret.tGun = gun.transform;
+		turret.AIGunnerToDisable = gunner;
+		turret.heliAP = autopilot;
+		turret.wpManager = manager;
+		CameraMountAccelPan accelPan = mount.AddComponent<CameraMountAccelPan>();
+		accelPan.heliAutoPilot = autopilot;
+		turret.cameraMountAccelPan = accelPan;
+		turret.cameraMountZoomPan = mount.AddComponent<CameraMountZoomPan>();
+		turret.cameraMountZoomPan.enabled = false;
+		GameObject gunship = (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);
+		// What an AI's aircraft setting tells its airframe before it starts.
+		gunship.BroadcastMessage("SetAIAircraft", SendMessageOptions.DontRequireReceiver);
+		return gunship.GetComponentInChildren<GunTurretController>();
+	}
+
+	/// <summary>The tail view's gunsight: the tail camera `cameraTail` (the main camera) at `position`, the HUD
+	/// camera that GunsightController keeps centred on the gun's aim point, and the reticle's spinning
+	/// diamond.</summary>
+	public static GunsightController TailGunsight(Vector3 position)
+	{
+		GameObject tail = new GameObject("cameraTail");
+		tail.tag = "MainCamera";
+		tail.transform.position = position;
+		tail.AddComponent<Camera>();
+		GameObject sight = new GameObject("TailGunsight");
+		sight.SetActive(false);
+		GunsightController controller = sight.AddComponent<GunsightController>();
+		controller.HUDCam = FlightPart(sight, "HUDCamera", Vector3.zero).AddComponent<Camera>();
+		controller.HUDCam.rect = new Rect(0.4f, 0.4f, 0.2f, 0.2f);
+		controller.tGunAim = FlightPart(sight, "GunAim", position + Vector3.forward * 500f).transform;
+		sight.AddComponent<RectileSpinner>().tDiamondRoot = FlightPart(sight, "Diamond", Vector3.zero).transform;
+		sight.SetActive(true);
+		return controller;
 	}
 }

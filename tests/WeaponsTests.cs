@@ -1,0 +1,392 @@
+using UnityEngine;
+using Xunit;
+
+// J23-J25: guns, missiles, rockets, bombs and pods, radar and RWR, run through the game's own components on
+// the armed jet of the flight scene `main`.
+public class WeaponsTests
+{
+	// A tap on the flight UI's named control through TouchInput; the device reports each touch for one frame.
+	static void Tap(string name)
+	{
+		Camera ui = GameObject.FindGameObjectWithTag("UICamera").camera;
+		Vector3 at = ui.WorldToScreenPoint(GameObject.Find(name).transform.position);
+		foreach (TouchPhase phase in new TouchPhase[] { TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Stationary, TouchPhase.Ended })
+		{
+			Host.Touches(new Touch { fingerId = 0, position = at, phase = phase });
+			Host.Frame();
+		}
+		Host.Touches();
+		Host.Frame();
+	}
+
+	// The flight up to the start tap, with the aircraft on its spawn spot on the runway facing +z.
+	static GameObject Spawn(string aircraft)
+	{
+		Scenes.StartFlight(aircraft);
+		Host.Run(5f);
+		Tap("tapStart");
+		return GameObject.FindGameObjectWithTag("Player");
+	}
+
+	[Fact]
+	public void GunFireSpendsRoundsAndBulletsHitTheTargetAhead()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		GameObject truck = Scenes.Target("Truck", jet.transform.position + new Vector3(0f, 3f, 300f), new Vector3(10f, 10f, 12f), 2f, Vector3.zero, false);
+		SimDamagablePart part = truck.GetComponent<SimDamagablePart>();
+		TextMesh weapon = GameObject.Find("uiDisplayWeapon").GetComponent<TextMesh>();
+		Host.Run(Global.spawnGraceDamageTime);
+		for (int i = 0; i < 3; i++) Tap("tapFire");
+		Host.Run(1f);
+		Assert.Equal("M61 x 197", weapon.text);
+		Assert.Equal(197, jet.GetComponentInChildren<MultipleGunShootManager>().count);
+		Assert.Equal(100f - 3 * 7f, part.health);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void HeatSeekerLocksWithItsToneThenGuidesToTheBanditAndDestroysIt()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Host.Run(4f);
+		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 60f, 1000f), new Vector3(12f, 4f, 20f), 2f, new Vector3(0f, 0f, 30f), true);
+		SimHeatSeekTone tone = jet.GetComponentInChildren<SimHeatSeekTone>();
+		Assert.Same(tone.seekTone, tone.audio.clip);
+		Host.Run(1.5f);
+		Assert.Same(bandit.transform, tone.lockedTarget);
+		Assert.Same(tone.lockTone, tone.audio.clip);
+		Assert.True(tone.audio.isPlaying);
+
+		Host.Run(Global.spawnGraceDamageTime);
+		Tap("tapWeapon");
+		Assert.Equal("AIM-9 x 2", GameObject.Find("uiDisplayWeapon").GetComponent<TextMesh>().text);
+		Random.seed = 1;
+		Tap("tapFire");
+		Host.Run(0.5f);
+		SimHeatSeekMissile missile = (SimHeatSeekMissile)Object.FindObjectOfType(typeof(SimHeatSeekMissile));
+		Assert.Null(missile.transform.parent);
+		Assert.Same(bandit.transform, missile.myTarget);
+		Assert.Equal("AIM-9 x 1", GameObject.Find("uiDisplayWeapon").GetComponent<TextMesh>().text);
+		Host.Run(10f);
+		Assert.True(bandit.GetComponent<SimDamagablePart>().isDestroyed);
+		Assert.Equal(0f, bandit.GetComponent<SimDamagablePart>().health);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void BombardierDropsOnTheDesignatedTargetWhereTheComputerPredicts()
+	{
+		Spawn(Scenes.jetName);
+		GameObject depot = Scenes.Target("Depot", new Vector3(200f, 2f, 0f), new Vector3(8f, 4f, 8f), 2f, Vector3.zero, false);
+		Host.Run(30f);
+		GameObject bomber = Scenes.Bomber(new Vector3(190f, 600f, -6000f), 150f);
+		AI_Bombardier bombardier = bomber.GetComponent<AI_Bombardier>();
+		Host.Run(4f);
+		Tap("tapRadarSelect");
+		Host.Frame();
+		Assert.Equal(new Vector3(200f, 2f, 0f), bombardier.myTarget.position);
+		Assert.Equal(150f * Mathf.Sqrt(2f * (600f - 2f) / 9.80665f), bombardier.distToDrop, 0);
+		Transform rangeBar = bomber.transform.Find("BombSight/RangeBar");
+		Assert.Equal(bombardier.distToDrop * 0.01f, rangeBar.localEulerAngles.z, 3);
+		Host.Run(40f);
+		int splashes = 0;
+		foreach (Object o in Object.FindObjectsOfType(typeof(Transform)))
+			if (((Transform)o).name == "Splash(Clone)")
+			{
+				splashes++;
+				Assert.InRange(((Transform)o).position.z, -10f, 10f);
+			}
+		Assert.Equal(2, splashes);
+		Assert.True(depot.GetComponent<SimDamagablePart>().isDestroyed);
+		Assert.Empty(Debug.errors);
+	}
+
+	// The blip that the radar screen shows with the given look (BlipAbove or BlipBelow), among its current blips.
+	static Transform BlipLike(FireRadarDisplay screen, string look)
+	{
+		foreach (GameObject blip in screen.blipList)
+			if (blip.renderer.material.name.StartsWith(look)) return blip.transform;
+		return null;
+	}
+
+	[Fact]
+	public void RadarShowsTargetsInItsConeAndRangeAsBlipsWhereTheyAreAndTheRangeSwitches()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Vector3 at = jet.transform.Find("Radar").position;
+		GameObject above = Scenes.Target("Above", at + new Vector3(0f, 300f, 5000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
+		GameObject below = Scenes.Target("Below", at + new Vector3(0f, -1f, 8000f), new Vector3(12f, 2f, 20f), 2f, Vector3.zero, true);
+		Scenes.Target("Wide", at + new Vector3(3000f, 100f, 3000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
+		GameObject far = Scenes.Target("Far", at + new Vector3(0f, 500f, 30000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
+		SimRadar radar = jet.GetComponentInChildren<SimRadar>();
+		FireRadarDisplay screen = jet.GetComponentInChildren<FireRadarDisplay>();
+		Host.Run(1.5f);
+		Assert.Equal(new object[] { above.transform, below.transform }, radar.targetList.ToArray());
+		Assert.Equal(2, screen.blipList.Count);
+		foreach (GameObject target in new GameObject[] { above, below })
+		{
+			// Bearing across, range up the screen (its bottom is 0, its top the display range).
+			Transform blip = BlipLike(screen, target == above ? "BlipAbove" : "BlipBelow");
+			Assert.Equal(0f, blip.localPosition.x, 3);
+			Assert.Equal(-0.3f + Vector3.Distance(at, target.transform.position) / 10000f * 0.6f, blip.localPosition.y, 3);
+		}
+
+		Tap("tapRadarRange");
+		Host.Run(2.5f);
+		Assert.Equal("40", GameObject.Find("uiDisplayRadarRange").GetComponent<TextMesh>().text);
+		Assert.Equal(40000f, radar.radarRange);
+		Assert.Contains(far.transform, radar.targetList.ToArray());
+		Assert.Equal(3, screen.blipList.Count);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void SelectedBlipIsAutoLockedAndTheLockWarnsTheTarget()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Host.Run(4f);
+		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 200f, 4000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
+		SimRWRReceiver warning = Scenes.RWRReceiver(bandit);
+		FireRadarDisplay screen = jet.GetComponentInChildren<FireRadarDisplay>();
+		Host.Run(1.5f);
+		Tap("tapRadarSelect");
+		Host.Run(2f);
+		Assert.Same(bandit.transform, screen.lockTarget);
+		Assert.True(screen.tDot.gameObject.activeSelf);
+		Host.Run(1.5f);
+		Assert.True(warning.audio.isPlaying);
+		Assert.Equal(Color.white, warning.renLightLeftBack.material.GetColor("_Color"));
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void EnemySearchRadarWarnsThePlayerFromItsBearingAndPaintsAPickup()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Vector3 at = jet.transform.position;
+		GameObject drone = Scenes.Target("Drone", at + new Vector3(1000f, 50f, 1000f), new Vector3(4f, 2f, 6f), 1f, Vector3.zero, true);
+		drone.AddComponent<RadarPickup>();
+		Assert.Equal(0, drone.layer);
+		SimRWRReceiver warning = jet.GetComponentInChildren<SimRWRReceiver>();
+		Host.Run(1f);
+		Assert.Equal(Color.black, warning.renLightRightFront.material.GetColor("_Color"));
+		Scenes.RadarSite(at + new Vector3(2000f, 0f, 2000f), new Vector3(-1f, 0f, -1f));
+		Host.Run(0.6f);
+		Assert.Equal(Color.white, warning.renLightRightFront.material.GetColor("_Color"));
+		foreach (Renderer lamp in new Renderer[] { warning.renLightLeftFront, warning.renLightLeftBack, warning.renLightRightBack })
+			Assert.Equal(Color.black, lamp.material.GetColor("_Color"));
+		Transform vector = warning.transform.Find("VectorSearch(Clone)");
+		Assert.Equal(315f, vector.localEulerAngles.z, 0);
+		Assert.Equal("RadarPainted", drone.tag);
+		Assert.Equal(Scenes.airLayer, drone.layer);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void GunTakesItsPartsSideAfterTheSpawnGraceAndItsBulletsSpareThatSide()
+	{
+		Scenes.StartFlight(Scenes.jetName);
+		SimMachineGun[] guns = { Scenes.AAGun(new Vector3(0f, 5f, 0f), Quaternion.identity, 2f), Scenes.AAGun(new Vector3(100f, 5f, 0f), Quaternion.identity, 2f) };
+		SimDamagablePart[] trucks = { Scenes.Target("Friend", new Vector3(0f, 5f, 200f), new Vector3(10f, 10f, 12f), 1f, Vector3.zero, false).GetComponent<SimDamagablePart>(),
+			Scenes.Target("Foe", new Vector3(100f, 5f, 200f), new Vector3(10f, 10f, 12f), 2f, Vector3.zero, false).GetComponent<SimDamagablePart>() };
+		Host.Run(1f);
+		guns[0].SendMessage("FireWithTarget", trucks[0].transform);
+		Host.Run(1f);
+		Assert.Equal(100f, trucks[0].health);
+
+		Host.Run(Global.spawnGraceDamageTime);
+		Assert.Equal(2, guns[0].mySide);
+		for (int i = 0; i < 2; i++) guns[i].SendMessage("FireWithTarget", trucks[i].transform);
+		Host.Run(1f);
+		Assert.Equal(93f, trucks[0].health);
+		Assert.Equal(100f, trucks[1].health);
+		Assert.Equal(2, trucks[0].lastDamageBySide);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void RocketFromThePodBlastsTheTruckAhead()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		GameObject truck = Scenes.Target("Truck", jet.transform.position + new Vector3(0f, 3f, 300f), new Vector3(10f, 10f, 12f), 2f, Vector3.zero, false);
+		Host.Run(Global.spawnGraceDamageTime);
+		Tap("tapWeapon");
+		Tap("tapWeapon");
+		Tap("tapFire");
+		Host.Run(1.5f);
+		Assert.Equal("LAU-3 x 18", GameObject.Find("uiDisplayWeapon").GetComponent<TextMesh>().text);
+		Assert.Equal(100f - 32f, truck.GetComponent<SimDamagablePart>().health);
+		Assert.Null(Object.FindObjectOfType(typeof(SimRocket)));
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void LeadPointRangeDiamondAndRangeNeedleFollowTheNearestTarget()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Vector3 velocity = new Vector3(100f, 0f, 0f);
+		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 100f, 1500f), new Vector3(12f, 4f, 20f), 2f, velocity, true);
+		Host.Run(1.5f);
+		SimRangeDisplay range = jet.GetComponentInChildren<SimRangeDisplay>();
+		Assert.Same(bandit.transform, range.tLockedTarget);
+		Transform lead = jet.transform.Find("LeadCalc");
+		float distance = Vector3.Distance(lead.position, bandit.transform.position);
+		Assert.InRange(Vector3.Distance(lead.GetChild(0).position, bandit.transform.position + velocity * distance / 480f), 0f, 0.01f);
+		Assert.Equal(100f / range.distance, jet.transform.Find("Gunsight/Diamond").localPosition.y, 4);
+		Host.Run(1.5f);
+		distance = Vector3.Distance(lead.position, bandit.transform.position);
+		Assert.InRange(Vector3.Distance(lead.GetChild(0).position, bandit.transform.position + velocity * distance / 480f), 0f, 0.01f);
+		SimRangeDisplayRotate needle = jet.GetComponentInChildren<SimRangeDisplayRotate>();
+		Assert.Equal(-range.distance / 20000f * 90f, needle.angle, 0);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void RadarModesBoreLocksAheadAndGroundMapDesignatesVehicles()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Vector3 at = jet.transform.Find("Radar").position;
+		GameObject bore = Scenes.Target("Bore", at + new Vector3(50f, 100f, 3000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
+		Scenes.Target("Wide", at + new Vector3(400f, 100f, 3000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
+		GameObject truck = Scenes.Target("Truck", at + new Vector3(0f, -1f, 1000f), new Vector3(4f, 3f, 8f), 2f, Vector3.zero, false);
+		SimRadar radar = jet.GetComponentInChildren<SimRadar>();
+		FireRadarDisplay screen = jet.GetComponentInChildren<FireRadarDisplay>();
+		TextMesh mode = GameObject.Find("txtRadarMode").GetComponent<TextMesh>();
+		Host.Run(1.5f);
+		Assert.Equal("SCAN", mode.text);
+		Assert.Equal(2, radar.targetListCount);
+
+		Tap("tapRadarMode");
+		Host.Run(2.6f);
+		Assert.Equal("BORE", mode.text);
+		Assert.Same(bore.transform, screen.lockTarget);
+
+		Tap("tapRadarMode");
+		Host.Run(2.6f);
+		Assert.Equal("GND", mode.text);
+		Assert.Equal(new object[] { truck.transform }, radar.targetList.ToArray());
+		Assert.False(jet.transform.Find("RadarScope").gameObject.activeSelf);
+		GNDRadarDisplay map = jet.GetComponentInChildren<GNDRadarDisplay>();
+		Transform blip = (Transform)map.blipList[0];
+		Assert.Equal(Vector3.Distance(at, truck.transform.position) / map.defaultDisplayRange, blip.localPosition.y, 4);
+		Tap("tapRadarSelect");
+		Assert.Same(truck.transform, map.fixTarget);
+		Assert.True(map.tDesignator.position == blip.position);
+
+		Tap("tapRadarMode");
+		Assert.Equal("SCAN", mode.text);
+		Assert.Equal(200f, Global.radarTerrainInterferenceDist);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void TVGuidedBombFliesToWhereTheTargetingPodLooks()
+	{
+		Scenes.StartFlight(Scenes.jetName);
+		GameObject truck = Scenes.Target("Truck", new Vector3(0f, 2f, 0f), new Vector3(4f, 3f, 8f), 2f, Vector3.zero, false);
+		Host.Run(50f);
+		WeaponsManager weapons = Scenes.GuidedBomber(new Vector3(0f, 600f, -3000f), 150f);
+		SimTV_TGP pod = weapons.GetComponentInChildren<SimTV_TGP>();
+		Host.Run(4f);
+		Assert.True(pod.guideCamera.enabled);
+		Assert.Same(pod.TVon_material, pod.tvScreen.sharedMaterial);
+		// The pilot slews the pod onto the truck and taps fire (the strike aircraft's fire control).
+		pod.transform.LookAt(truck.transform);
+		weapons.SendMessage("TouchTap", "tapFire");
+		Host.Frame();
+		Assert.Equal(0, weapons.GetComponentInChildren<WeaponDrop>().count);
+		Transform marked = ((SimTVGuided)Object.FindObjectOfType(typeof(SimTVGuided))).tTarget;
+		Assert.InRange(Vector3.Distance(marked.position, truck.transform.position), 0f, 5f);
+		Host.Run(30f);
+		Transform splash = GameObject.Find("Splash(Clone)").transform;
+		Assert.InRange(Vector3.Distance(splash.position, truck.transform.position), 0f, 10f);
+		Assert.True(truck.GetComponent<SimDamagablePart>().isDestroyed);
+		Assert.False(pod.guideCamera.enabled);
+		Assert.Same(pod.TVoff_material, pod.tvScreen.sharedMaterial);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void SAMPodTurnsAfterTheGunnersTargetAndTheFLIRShowsIt()
+	{
+		Scenes.StartFlight(Scenes.jetName);
+		AIGunner gunner = Scenes.SAMSite(new Vector3(0f, 2f, 0f));
+		GameObject bandit = Scenes.Target("Bandit", new Vector3(-1000f, 1000f, 1000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
+		Renderer display = GameObject.Find("displayFLIR").renderer;
+		Host.Run(2f);
+		Assert.False(display.enabled);
+		Host.Run(20f);
+		Assert.Same(bandit.transform, gunner.myTarget);
+		Transform turret = gunner.transform.Find("Turret");
+		Assert.Equal(315f, turret.localEulerAngles.y, 0);
+		Assert.Equal(360f - 35.26f, turret.Find("Rails").localEulerAngles.x, 0);
+		Assert.True(display.enabled);
+		Assert.True(gunner.transform.Find("FLIR").camera.enabled);
+		Assert.True(gunner.transform.Find("FLIR").forward == (bandit.transform.position - gunner.transform.Find("FLIR").position).normalized);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void JettisonReleasesEveryStoreFromItsHangerOnce()
+	{
+		GameObject jet = Spawn(Scenes.armedJetName);
+		Host.Run(4f);
+		Transform[] hangers = { jet.transform.Find("Weapons/Bombs/BombPylon0/Hanger"), jet.transform.Find("Weapons/Bombs/BombPylon1/Hanger") };
+		SimBomb[] bombs = { hangers[0].GetComponentInChildren<SimBomb>(), hangers[1].GetComponentInChildren<SimBomb>() };
+		Assert.Null(bombs[0].rigidbody);
+		Tap("tapJettison");
+		Host.Run(5f);
+		foreach (SimBomb bomb in bombs)
+		{
+			Assert.Null(bomb.transform.parent);
+			Assert.Single(bomb.GetComponents<Rigidbody>());
+			Assert.True(bomb.transform.position.y < jet.transform.position.y - 1f);
+		}
+		Assert.Equal(0, jet.GetComponentInChildren<WeaponDrop>().count);
+		Vector3 fallen = bombs[0].transform.position;
+		Tap("tapJettison");
+		Host.Run(2f);
+		Assert.Single(bombs[0].GetComponents<Rigidbody>());
+		Assert.True(bombs[0].transform.position.y <= fallen.y);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void DoorGunTurretAimsWhereTheGunnerLooksWhileTheAutopilotHolds()
+	{
+		Host.Reset();
+		GunTurretController turret = Scenes.DoorGun(new Vector3(0f, 20f, 0f));
+		Scenes.Target("Truck", new Vector3(0f, 20f, 200f), new Vector3(8f, 4f, 12f), 2f, Vector3.zero, false);
+		Host.Run(0.5f);
+		Assert.True(turret.isActive);
+		Assert.False(turret.AIGunnerToDisable.enabled);
+		Assert.True(turret.hitPoint == new Vector3(1.2f, 20f, 194f));
+		Assert.True(turret.tGun.forward == (turret.hitPoint - turret.tGun.position).normalized);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void TailGunsightFollowsTheAimPointInViewAndHidesOutOfIt()
+	{
+		Host.Reset();
+		GunsightController sight = Scenes.TailGunsight(Vector3.zero);
+		Host.Frame();
+		Assert.True(sight.HUDCam.enabled);
+		Assert.Equal(0.4f, sight.HUDCam.rect.x, 3);
+		Vector3 aim = Camera.main.ViewportToWorldPoint(new Vector3(0.7f, 0.6f, 500f));
+		sight.tGunAim.position = aim;
+		Host.Frame();
+		Assert.Equal(0.6f, sight.HUDCam.rect.x, 3);
+		Assert.Equal(0.5f, sight.HUDCam.rect.y, 3);
+		sight.tGunAim.position = Camera.main.ViewportToWorldPoint(new Vector3(0.95f, 0.6f, 500f));
+		Host.Frame();
+		Assert.False(sight.HUDCam.enabled);
+		// The reticle's diamond spins in steps of 18 degrees.
+		Transform diamond = sight.transform.Find("Diamond");
+		float spun = diamond.localEulerAngles.z;
+		Host.Frame();
+		Assert.NotEqual(spun, diamond.localEulerAngles.z);
+		Assert.Equal(0f, Mathf.Round(diamond.localEulerAngles.z) % 18f);
+		Assert.Empty(Debug.errors);
+	}
+}
