@@ -124,6 +124,7 @@ public class ResultScreensTests
 		PlayerPrefs.SetInt("isAutoStartFacecam", 1);
 		EveryPlayController controls = Scenes.RecorderControls();
 		Host.Frame();
+		Assert.Empty(Debug.errors);
 		Assert.False(controls.tapPauseResumeRecorder.activeSelf);
 		Assert.Equal("start\nrecord\nvideo", controls.lblStartStopRecordVideo.text);
 		Assert.True(controls.btnFaceCamOnOff.activeSelf);
