@@ -9,6 +9,7 @@ public static class Scenes
 	public static void Start()
 	{
 		Host.Reset();
+		PhotonNetwork.HostReset();
 		Host.levels = levels;
 		Host.OnLevelLoad = Build;
 		Application.LoadLevel("boot");
@@ -479,6 +480,9 @@ public static class Scenes
 		manager.btnPrev = MenuButton("btnPrev", new Vector3(-5f, 0f, 0f), root, root);
 		manager.btnNext = MenuButton("btnNext", new Vector3(5f, 0f, 0f), root, root);
 		MenuButton("btnAbort", new Vector3(-5f, -4f, 0f), root, root);
+		TextMesh players = MenuWidget<TextMesh>("NetworkStats", root);
+		players.gameObject.AddComponent<Renderer>();
+		players.gameObject.AddComponent<NetworkStats>().textDisplay = players;
 		root.SetActive(true);
 		return manager;
 	}

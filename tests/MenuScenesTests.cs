@@ -256,6 +256,7 @@ public class MenuScenesTests
 		Global.playOnlineMode = online;
 		Application.LoadLevel("missions");
 		Host.Frames(2);
+		Assert.Empty(Debug.errors);
 		return Object.FindObjectOfType<MissionSelectionManager>();
 	}
 
