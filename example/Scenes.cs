@@ -95,4 +95,264 @@ public static class Scenes
 		Vector3 screen = Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position);
 		Host.Click(new Vector2(screen.x, screen.y));
 	}
+
+	// Issue 17: the day-night rig, the terrain, the aircraft's sounds and the small helpers, built as the flight
+	// scene and its prefabs hold them (the flight scene itself belongs to the flight issue).
+
+	/// <summary>The player's aircraft as the code finds it: an object tagged Player with a Rigidbody.</summary>
+	public static GameObject PlayerStandIn(Vector3 position)
+	{
+		GameObject player = new GameObject("Player");
+		player.tag = "Player";
+		player.transform.position = position;
+		player.AddComponent<Rigidbody>().useGravity = false;
+		return player;
+	}
+
+	static Material NewMaterial(string name)
+	{
+		Material m = new Material(Shader.Find("Diffuse"));
+		m.name = name;
+		return m;
+	}
+
+	static GenericDayNightColorController DayNightColors(Transform parent, string name, Color night, Color noon)
+	{
+		GenericDayNightColorController c = new GameObject(name).AddComponent<GenericDayNightColorController>();
+		c.transform.parent = parent;
+		c.colorNight = night;
+		c.colorNoon = noon;
+		c.colorDawn = c.colorDusk = Color.Lerp(night, noon, 0.5f);
+		return c;
+	}
+
+	/// <summary>The flight scene's day and night: the sun and moon rig, the colour controllers and what they
+	/// colour, the runway lights and the cockpit lights.</summary>
+	public static GameObject DayNight()
+	{
+		GameObject env = new GameObject("DayNight");
+		env.SetActive(false);
+		Transform t = env.transform;
+		GameObject rig = new GameObject("SunMoon");
+		rig.transform.parent = t;
+		rig.AddComponent<SunMoonController>();
+		Light sun = new GameObject("Sun").AddComponent<Light>();
+		sun.transform.parent = rig.transform;
+
+		EnvColorController envColors = env.AddComponent<EnvColorController>();
+		envColors.sunColorController = DayNightColors(t, "SunColor", new Color(0.2f, 0.2f, 0.4f, 0f), new Color(1f, 0.95f, 0.9f, 0.5f));
+		envColors.moonColorController = DayNightColors(t, "MoonColor", Color.white, new Color(0f, 0f, 0f, 0f));
+		envColors.sunGlowColorController = envColors.sunFlareColorController = envColors.sunColorController;
+		envColors.skyColorController = DayNightColors(t, "SkyColor", new Color(0.02f, 0.02f, 0.1f, 1f), new Color(0.4f, 0.6f, 1f, 1f));
+		envColors.horizonColorController = envColors.skyColorController;
+		envColors.fogColorController = DayNightColors(t, "FogColor", new Color(0.05f, 0.05f, 0.1f, 1f), new Color(0.7f, 0.8f, 0.9f, 1f));
+		envColors.ambientColorController = DayNightColors(t, "AmbientColor", new Color(0.1f, 0.1f, 0.2f, 1f), new Color(0.6f, 0.6f, 0.6f, 1f));
+		envColors.waterColorController = envColors.whiteSmokeColorController = envColors.hudController = envColors.ambientColorController;
+		envColors.sunLight = sun;
+		envColors.sunGlow = new GameObject("SunGlow").AddComponent<Renderer>();
+		envColors.sunGlow.sharedMaterial = NewMaterial("SunGlow");
+		envColors.sunFlare = sun.gameObject.AddComponent<LensFlare>();
+		envColors.sky = new GameObject("Sky").AddComponent<Renderer>();
+		envColors.sky.sharedMaterial = NewMaterial("Sky");
+		envColors.Horizon = new GameObject("Horizon").AddComponent<Renderer>();
+		envColors.Horizon.sharedMaterial = NewMaterial("Horizon");
+		envColors.moonMaterial = NewMaterial("Moon");
+		envColors.waterMaterial = NewMaterial("Water");
+		envColors.whiteSmokeMaterial = NewMaterial("WhiteSmoke");
+		envColors.particle_materials = new Material[] { NewMaterial("Smoke") };
+		envColors.hud_materials = new Material[] { NewMaterial("HUD") };
+		foreach (Component c in new Component[] { envColors.sunGlow, envColors.sky, envColors.Horizon }) c.transform.parent = t;
+
+		GlassColorController glass = env.AddComponent<GlassColorController>();
+		glass.outsideColorController = DayNightColors(t, "GlassOutside", new Color(0f, 0f, 0f, 0.1f), new Color(1f, 1f, 1f, 0.8f));
+		glass.insideColorController = envColors.ambientColorController;
+		glass.glassInsideMaterial = NewMaterial("GlassInside");
+		glass.glassOutsideMaterial = NewMaterial("GlassOutside");
+		glass.glassOutsideMaterial_Advanced = NewMaterial("GlassOutsideAdvanced");
+		env.AddComponent<FlareRenderOnFog>().lensFlare = envColors.sunFlare;
+
+		RunwayLightController runway = env.AddComponent<RunwayLightController>();
+		runway.goRunwayLight = new GameObject("RunwayLights");
+		runway.goRunwayLight.transform.parent = t;
+		CockpitLightController cockpit = env.AddComponent<CockpitLightController>();
+		cockpit.cockpitLight = new GameObject("CockpitLight").AddComponent<Light>();
+		cockpit.taxLight = new GameObject("TaxiLight").AddComponent<Light>();
+		cockpit.panelMaterial = NewMaterial("Panel");
+		cockpit.cockpitLight.transform.parent = cockpit.taxLight.transform.parent = t;
+		env.SetActive(true);
+		return env;
+	}
+
+	/// <summary>The terrain prefab's parts: tiles whose LOD textures Resources holds, a village shown near the
+	/// player, the airbase's materials and parts by texture resolution, and the camera (a child of the player)
+	/// with its layer distances and floating origin. The water follows the camera over the sea level.</summary>
+	public static GameObject Terrain(GameObject player, params Vector3[] tiles)
+	{
+		GameObject cam = new GameObject("Main Camera");
+		cam.SetActive(false);
+		cam.tag = "MainCamera";
+		cam.transform.parent = player.transform;
+		cam.transform.localPosition = new Vector3(0f, 2f, -10f);
+		cam.AddComponent<Camera>();
+		cam.AddComponent<T4MCamera>();
+		cam.AddComponent<FloatingOrigin>();
+		cam.SetActive(true);
+
+		GameObject terrain = new GameObject("Terrain");
+		terrain.SetActive(false);
+		GameObject parts = new GameObject("Tiles");
+		parts.transform.parent = terrain.transform;
+		for (int i = 0; i < tiles.Length; i++)
+		{
+			GameObject tile = new GameObject("tile" + i);
+			tile.transform.parent = parts.transform;
+			tile.transform.position = tiles[i];
+			tile.AddComponent<Renderer>().sharedMaterial = NewMaterial("tile" + i);
+			new GameObject("Trees").transform.parent = tile.transform;
+			foreach (string lod in new[] { "LOD2", "LOD3" })
+				Host.Register("Terrains/" + lod + "/tile" + i, new Texture2D { name = lod + "_tile" + i });
+		}
+		LODTerrainManager lods = terrain.AddComponent<LODTerrainManager>();
+		lods.terrainParentGO = parts;
+		lods.LOD2_texture_path = "Terrains/LOD2/";
+		lods.LOD3_texture_path = "Terrains/LOD3/";
+		terrain.AddComponent<AutoAddMeshCollider>().parentTransform = parts.transform;
+
+		GameObject village = new GameObject("Village");
+		village.transform.parent = terrain.transform;
+		village.transform.position = new Vector3(0f, 0f, 3000f);
+		new GameObject("Houses").transform.parent = village.transform;
+		village.AddComponent<PlayerDistanceGroupManager>();
+
+		GameObject airbase = new GameObject("Airbase");
+		airbase.transform.parent = terrain.transform;
+		GameObject hangar = new GameObject("Hangar");
+		hangar.transform.parent = airbase.transform;
+		hangar.AddComponent<Renderer>().sharedMaterial = NewMaterial("Hangar_quarter");
+		MultiMaterialManager materials = airbase.AddComponent<MultiMaterialManager>();
+		materials.FullResMaterial = NewMaterial("Hangar_full");
+		materials.HalfResMaterial = NewMaterial("Hangar_half");
+		materials.QuaResMaterial = hangar.renderer.sharedMaterial;
+		materials.Targets = new GameObject[] { hangar };
+		GameObject lowDetail = new GameObject("LowDetail"), highDetail = new GameObject("HighDetail");
+		lowDetail.transform.parent = highDetail.transform.parent = airbase.transform;
+		highDetail.SetActive(false);
+		PartRenderingManager rendering = airbase.AddComponent<PartRenderingManager>();
+		rendering.PartsToDisable_FullRes = rendering.PartsToDisable_HalfRes = new GameObject[] { lowDetail };
+		rendering.PartsToEnable_FullRes = rendering.PartsToEnable_HalfRes = new GameObject[] { highDetail };
+		rendering.PartsToDisable_QuatRes = rendering.PartsToEnable_QuatRes = new GameObject[0];
+		Host.Prefab("MainPrefabs/Airbase_prefabs/Tower");
+		MultiPartLoader loader = airbase.AddComponent<MultiPartLoader>();
+		loader.prefabPathAndName = "MainPrefabs/Airbase_prefabs/Tower";
+		loader.defLocalPosition = new Vector3(50f, 0f, 0f);
+		terrain.SetActive(true);
+
+		GameObject sea = new GameObject("SeaLevel");
+		sea.tag = "SeaLevel";
+		GameObject water = new GameObject("Water");
+		water.SetActive(false);
+		water.AddComponent<WaterFollowPlayer>().fixedAltitude = 1f;
+		water.SetActive(true);
+		return terrain;
+	}
+
+	/// <summary>The player's aircraft's sounds: the engine under the throttle, the turbine, fly-by, cockpit and
+	/// wind sources, the damage sounds, the sources that pause with the game, and the flight scene's
+	/// GameManager holding the player.</summary>
+	public static GameObject AircraftSounds()
+	{
+		GameObject player = PlayerStandIn(Vector3.zero);
+		player.SetActive(false);
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.transform.parent = player.transform;
+		cam.AddComponent<Camera>();
+		SimAircraft aircraft = player.AddComponent<SimAircraft>();
+		aircraft.myRigid = player.rigidbody;
+		SimAircraftControl control = player.AddComponent<SimAircraftControl>();
+		control.aircraft = aircraft;
+		SimTurbineEngine engine = player.AddComponent<SimTurbineEngine>();
+		engine.aircraftControl = control;
+		engine.useThrottle = true;
+		engine.engineON = true;
+		engine.engineRPM = engine.engineMinRPM;
+		AudioClip loopClip = new AudioClip { name = "loop", length = 5f };
+		string[] names = { "Turbine", "FlyBy", "CockpitWind", "Wind", "DamageSound" };
+		AudioSource[] sources = new AudioSource[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			GameObject go = new GameObject(names[i]);
+			go.transform.parent = player.transform;
+			sources[i] = go.AddComponent<AudioSource>();
+			sources[i].clip = loopClip;
+			sources[i].loop = true;
+			go.AddComponent<AudioWillPause>();
+		}
+		sources[4].playOnAwake = false;
+		SimSoundEffectPlanes planes = player.AddComponent<SimSoundEffectPlanes>();
+		planes.simAircraft = aircraft;
+		planes.turbineEngine = engine;
+		planes.turbineSound = sources[0];
+		planes.planeSoundFar1 = sources[1];
+		planes.cockpit_wind = sources[2];
+		SimSoundEffectManager wind = player.AddComponent<SimSoundEffectManager>();
+		wind.aircraft = aircraft;
+		wind.wind = sources[3];
+		SimDamageSoundEffects damage = player.AddComponent<SimDamageSoundEffects>();
+		damage.audioSource = sources[4];
+		damage.audioClips = new AudioClip[] { new AudioClip { name = "hit", length = 0.5f } };
+		damage.audioClip_bigDamage = new AudioClip[] { new AudioClip { name = "bigHit", length = 2f } };
+		GameObject hull = new GameObject("Hull");
+		hull.transform.parent = player.transform;
+		hull.AddComponent<BoxCollider>();
+		player.SetActive(true);
+
+		GameObject manager = new GameObject("GameManager");
+		manager.SetActive(false);
+		manager.AddComponent<GameManager>().player = player;
+		manager.SetActive(true);
+		return player;
+	}
+
+	/// <summary>The menus' background music player, one that plays on across scenes.</summary>
+	public static AudioSource Music()
+	{
+		GameObject music = new GameObject("BGMusic");
+		music.SetActive(false);
+		AudioSource source = music.AddComponent<AudioSource>();
+		source.clip = new AudioClip { name = "theme", length = 120f };
+		source.loop = true;
+		music.AddComponent<BGMusicContinousPlayer>();
+		music.SetActive(true);
+		return source;
+	}
+
+	/// <summary>The boot scene's distribution object with apply set: the game mode manager and its store and
+	/// icon entries per edition and platform.</summary>
+	public static GameModeManager Distribution(GlobalDist.GameDistribution gameDist, GlobalDist.PlatformDistribution platDist)
+	{
+		GameObject boot = new GameObject("GameDistributionManager");
+		boot.SetActive(false);
+		GameDistributionManager dist = boot.AddComponent<GameDistributionManager>();
+		dist.gameDist = gameDist;
+		dist.platDist = platDist;
+		dist.apply = true;
+		GameModeManager modes = boot.AddComponent<GameModeManager>();
+		foreach (GlobalDist.GameDistribution d in new[] { GlobalDist.GameDistribution.USAF, GlobalDist.GameDistribution.VPAF })
+		{
+			GameDistAppStoreURL store = new GameObject("Store_" + d).AddComponent<GameDistAppStoreURL>();
+			store.transform.parent = boot.transform;
+			store.gameDist = d;
+			store.platDist = GlobalDist.PlatformDistribution.IOS;
+			store.APPSTORE_URL = "http://store.example/" + d;
+			store.APPSTORE_FULL_URL = "http://store.example/" + d + "/full";
+			store.APPSTORE_BUNDLE_ID = "example." + d;
+			GameDistIcons icons = new GameObject("Icons_" + d).AddComponent<GameDistIcons>();
+			icons.transform.parent = boot.transform;
+			icons.gameDist = d;
+			icons.AppName = "Game " + d;
+		}
+		boot.SetActive(true);
+		return modes;
+	}
 }

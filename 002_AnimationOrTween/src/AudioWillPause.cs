@@ -10,4 +10,6 @@ public class AudioWillPause : MonoBehaviour {
 		PauseStatus				=	status;
 		audio.mute				=	status;	
 	}
+	void GamePause(){ Pause(true); }
+	void GameResume(){ Pause(false); }
 }
