@@ -122,7 +122,8 @@ public static class Scenes
 		c.transform.parent = parent;
 		c.colorNight = night;
 		c.colorNoon = noon;
-		c.colorDawn = c.colorDusk = Color.Lerp(night, noon, 0.5f);
+		c.colorDawn = Color.Lerp(night, noon, 0.4f);
+		c.colorDusk = Color.Lerp(night, noon, 0.6f);
 		return c;
 	}
 
@@ -245,7 +246,31 @@ public static class Scenes
 		MultiPartLoader loader = airbase.AddComponent<MultiPartLoader>();
 		loader.prefabPathAndName = "MainPrefabs/Airbase_prefabs/Tower";
 		loader.defLocalPosition = new Vector3(50f, 0f, 0f);
+
+		// The runway's textures by resolution, the edition's insignia and the map under the player.
+		TextureResManager textures = airbase.AddComponent<TextureResManager>();
+		textures.orgPath = "Terrains/Test/Textures/";
+		textures.materials = new Material[] { NewMaterial("Runway") };
+		textures.FullRes_Textures_path = new[] { "runway_full" };
+		textures.HalfRes_Textures_path = new[] { "runway_half" };
+		textures.QuatRes_Textures_path = new[] { "runway_quarter" };
+		foreach (string name in new[] { "runway_full", "runway_half", "runway_quarter" })
+			Host.Register(textures.orgPath + name, new Texture2D { name = name });
+		TextureDistManager insignia = airbase.AddComponent<TextureDistManager>();
+		insignia.gameDistribution = GlobalDist.GameDistribution.USAF;
+		insignia.targetMaterial = NewMaterial("Insignia");
+		insignia.applyTexture = new Texture2D { name = "insignia_USAF" };
+		MultiTextureResManager skin = airbase.AddComponent<MultiTextureResManager>();
+		skin.targetMaterial = NewMaterial("Skin");
+		skin.targetMaterial.mainTexture = new Texture2D { name = "skin" };
+		Host.Register(skin.TexturePath + "skin_half", new Texture2D { name = "skin_half" });
 		terrain.SetActive(true);
+		GameObject map = new GameObject("GroundMap");
+		map.SetActive(false);
+		map.transform.parent = player.transform;
+		map.transform.localPosition = Vector3.zero;
+		map.AddComponent<Renderer>().sharedMaterial = NewMaterial("Map");
+		map.AddComponent<TextureMapScroller>().aircraft = player.transform;
 
 		GameObject sea = new GameObject("SeaLevel");
 		sea.tag = "SeaLevel";
@@ -253,6 +278,13 @@ public static class Scenes
 		water.SetActive(false);
 		water.AddComponent<WaterFollowPlayer>().fixedAltitude = 1f;
 		water.SetActive(true);
+		map.SetActive(true);
+		GameObject thermal = new GameObject("Thermal");
+		thermal.SetActive(false);
+		thermal.transform.position = new Vector3(0f, 50f, 500f);
+		thermal.transform.localScale = new Vector3(100f, 200f, 100f);
+		thermal.AddComponent<SimThermal>().cloudPrefabs = new GameObject[] { Host.Prefab("Clouds/Cumulus") };
+		thermal.SetActive(true);
 		return terrain;
 	}
 
@@ -333,11 +365,11 @@ public static class Scenes
 	{
 		GameObject boot = new GameObject("GameDistributionManager");
 		boot.SetActive(false);
+		GameModeManager modes = boot.AddComponent<GameModeManager>();
 		GameDistributionManager dist = boot.AddComponent<GameDistributionManager>();
 		dist.gameDist = gameDist;
 		dist.platDist = platDist;
 		dist.apply = true;
-		GameModeManager modes = boot.AddComponent<GameModeManager>();
 		foreach (GlobalDist.GameDistribution d in new[] { GlobalDist.GameDistribution.USAF, GlobalDist.GameDistribution.VPAF })
 		{
 			GameDistAppStoreURL store = new GameObject("Store_" + d).AddComponent<GameDistAppStoreURL>();
@@ -354,5 +386,103 @@ public static class Scenes
 		}
 		boot.SetActive(true);
 		return modes;
+	}
+
+	static GameObject Child(Transform parent, string name, Vector3 position)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		go.transform.position = position;
+		return go;
+	}
+
+	/// <summary>The small helpers as scenes place them, each on its own object under "Helpers".</summary>
+	public static GameObject Helpers()
+	{
+		GameObject root = new GameObject("Helpers");
+		root.SetActive(false);
+		Transform t = root.transform;
+		Transform anchor = Child(t, "Anchor", new Vector3(10f, 0f, 0f)).transform;
+		GameObject attached = Child(t, "Attached", Vector3.zero);
+		attached.transform.eulerAngles = new Vector3(0f, 45f, 0f);
+		AutoChild autoChild = attached.AddComponent<AutoChild>();
+		autoChild.targetParent = anchor;
+		autoChild.zeroEulerAngles = true;
+		Child(t, "Debris", Vector3.zero).AddComponent<AutoDestroySharp>().time = 1f;
+		GameObject wreck = Child(t, "Wreck", Vector3.zero);
+		wreck.AddComponent<AutoDestroyWhenEmpty>();
+		Child(wreck.transform, "Burning", Vector3.zero).AddComponent<TimedDestroy>().timeOut = 2f;
+		Child(t, "Tower", Vector3.zero);
+		AutoObjectPositioning positioning = Child(t, "TowerSpot", new Vector3(5f, 0f, 5f)).AddComponent<AutoObjectPositioning>();
+		positioning.objName = "Tower";
+		positioning.tRef = positioning.transform;
+		positioning.transform.eulerAngles = new Vector3(0f, 90f, 0f);
+		Child(t, "Radar", Vector3.zero).AddComponent<AutoRotate>();
+		GameObject hidden = Child(t, "Reinforcements", Vector3.zero);
+		hidden.SetActive(false);
+		DelayEnable delay = Child(t, "DelayEnable", Vector3.zero).AddComponent<DelayEnable>();
+		delay.targetGO = hidden;
+		delay.delayTime = 1f;
+		Child(t, "EditorOnly", Vector3.zero).AddComponent<DisableOnStart>();
+		Child(t, "StandAloneOnly", Vector3.zero).AddComponent<DisplayOnStandAlone>();
+		GameObject fragment = Child(t, "Fragment", Vector3.zero);
+		fragment.AddComponent<Rigidbody>().useGravity = false;
+		fragment.AddComponent<ExplosionOnStart>();
+		GameObject target = Child(t, "WaypointTarget", Vector3.zero);
+		target.SetActive(false);
+		Child(t, "Waypoint", Vector3.zero).AddComponent<GOEnableOnEnable>().enableTarget = target;
+		GameObject missile = Child(t, "Missile", Vector3.zero);
+		missile.AddComponent<ParticleAutoFade>().particleEmiter = Child(missile.transform, "Smoke", Vector3.zero).AddComponent<ParticleEmitter>();
+		GameObject promo = Child(t, "Promotion", Vector3.zero);
+		EnableOnDist onDist = Child(t, "PromotionSwitch", Vector3.zero).AddComponent<EnableOnDist>();
+		onDist.distribution = GlobalDist.GameDistribution.USAF;
+		onDist.targetObject = promo;
+		OpenURLOnTap rate = Child(t, "RateButton", Vector3.zero).AddComponent<OpenURLOnTap>();
+		rate.platform = GlobalDist.PlatformDistribution.IOS;
+		rate.buttonName = "tapRate";
+		rate.URL = "http://store.example/rate";
+		GameObject flightEnv = Child(t, "FlightEnvironment", Vector3.zero);
+		flightEnv.AddComponent<GameTimeScaleManager>();
+		flightEnv.AddComponent<NaviText>();
+		GameObject jet = Child(t, "Jet", Vector3.zero);
+		jet.AddComponent<Rigidbody>().useGravity = false;
+		EngineSmokeTrailController smoke = jet.AddComponent<EngineSmokeTrailController>();
+		smoke.obsRig = jet.rigidbody;
+		smoke.particleEmitter = Child(jet.transform, "EngineSmoke", Vector3.zero).AddComponent<ParticleEmitter>();
+		GameObject soldier = Child(t, "Soldier", Vector3.zero);
+		FastAnimation frames = soldier.AddComponent<FastAnimation>();
+		frames.stand = Child(soldier.transform, "stand", Vector3.zero);
+		frames.sit = Child(soldier.transform, "sit", Vector3.zero);
+		frames.runnings = new GameObject[] { Child(soldier.transform, "run0", Vector3.zero), Child(soldier.transform, "run1", Vector3.zero), Child(soldier.transform, "run2", Vector3.zero) };
+		frames.aniMode = FastAnimation.AniMode.Run;
+		GameObject flag = Child(t, "Flag", Vector3.zero);
+		AnimationControl wave = flag.AddComponent<AnimationControl>();
+		wave.ani = flag.AddComponent<Animation>();
+		wave.clip = new AnimationClip { name = "wave", length = 1f };
+		wave.ani.AddClip(wave.clip, "wave");
+		wave.speed = 2f;
+		Child(t, "Bunker", Vector3.zero).AddComponent<ObjectInfo>();
+		root.SetActive(true);
+		return root;
+	}
+
+	/// <summary>The player's aircraft over the ground (layer 8) with its blob shadow projector.</summary>
+	public static ShadowManager BlobShadow(float height)
+	{
+		GameObject ground = new GameObject("Ground");
+		ground.layer = 8;
+		ground.AddComponent<BoxCollider>().size = new Vector3(1000f, 1f, 1000f);
+		new GameObject("SeaLevel").tag = "SeaLevel";
+		GameObject player = PlayerStandIn(new Vector3(0f, height, 0f));
+		player.SetActive(false);
+		SimAircraft aircraft = player.AddComponent<SimAircraft>();
+		aircraft.myRigid = player.rigidbody;
+		GameObject shadow = new GameObject("BlobShadow");
+		shadow.transform.parent = player.transform;
+		ShadowManager manager = shadow.AddComponent<ShadowManager>();
+		manager.simAircraft = aircraft;
+		manager.shadowProjector = shadow.AddComponent<Projector>();
+		player.SetActive(true);
+		return manager;
 	}
 }

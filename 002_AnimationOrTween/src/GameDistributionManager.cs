@@ -30,6 +30,7 @@ public class GameDistributionManager : MonoBehaviour {
 		
 		Global.gameVersion = gameVersion;
 		Global.gameBundleVersionCode = gameBundleVersionCode;
+		if (apply) BroadcastMessage("ApplyDistribution", SendMessageOptions.DontRequireReceiver);
 		
     }
 }

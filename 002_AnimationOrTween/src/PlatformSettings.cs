@@ -18,6 +18,8 @@ public class PlatformSettings : MonoBehaviour {
         PlayerPrefs.SetFloat(Utils.keyCloseMaxDistance, 1000.0f);
         PlayerPrefs.SetFloat(Utils.keyVeryCloseMaxDistance, 500.0f);
         PlayerPrefs.SetFloat(Utils.keySuperCloseMaxDistance, 265.0f);
+        PlayerPrefs.SetFloat("keyUltraCloseMaxDistance", 250.0f);
+        PlayerPrefs.SetFloat("keyTerrainDistance", 8000.0f);
 
         PlayerPrefs.SetInt(Utils.keyTextureResolution, 2);
 

@@ -13,9 +13,6 @@ public class ShadowManager : MonoBehaviour {
 	
 	void Start () {
 
-	 	// The object is deactivated at once, so later setup here runs but its InvokeRepeating does
-	 	// not fire while inactive.
-	 	gameObject.SetActive(false);
 	 	t = transform;
 	 	
 	 	// Quality levels above 1 keep the shadow off entirely.

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Destroys its object timeOut seconds after Awake; changing timeOut later has no effect.
+/// Destroys its object timeOut seconds after Start, so a timeOut set after AddComponent counts.
 /// </summary>
 public class TimedDestroy : MonoBehaviour {
 	public float timeOut = 30.0f;
 	public bool detachChildren = false;
-	void Awake () {
+	void Start () {
 		Invoke ("DestroyNow", timeOut);
 	}	
 	void DestroyNow () {
