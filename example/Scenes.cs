@@ -171,6 +171,16 @@ public static class Scenes
 		glass.glassOutsideMaterial = NewMaterial("GlassOutside");
 		glass.glassOutsideMaterial_Advanced = NewMaterial("GlassOutsideAdvanced");
 		env.AddComponent<FlareRenderOnFog>().lensFlare = envColors.sunFlare;
+		SunColorController sunColor = env.AddComponent<SunColorController>();
+		sunColor.sunLight = sun;
+		sunColor.colorController = envColors.sunColorController;
+		sunColor.sunGlowMaterial = NewMaterial("SunGlowShared");
+		GenericDayNightColorApply clouds = new GameObject("Clouds").AddComponent<GenericDayNightColorApply>();
+		clouds.transform.parent = t;
+		clouds.colorController = envColors.skyColorController;
+		clouds.ren = clouds.gameObject.AddComponent<Renderer>();
+		clouds.ren.sharedMaterial = NewMaterial("Clouds");
+		clouds.propertyName = "_TintColor";
 
 		RunwayLightController runway = env.AddComponent<RunwayLightController>();
 		runway.goRunwayLight = new GameObject("RunwayLights");
@@ -484,5 +494,60 @@ public static class Scenes
 		manager.shadowProjector = shadow.AddComponent<Projector>();
 		player.SetActive(true);
 		return manager;
+	}
+
+	/// <summary>A scene's plain sun: one light that the clock turns and dims.</summary>
+	public static SunController PlainSun(float hour)
+	{
+		GameObject go = new GameObject("SunController");
+		go.SetActive(false);
+		SunController sun = go.AddComponent<SunController>();
+		sun.sunLight = new GameObject("PlainSunLight").AddComponent<Light>();
+		sun.hour = hour;
+		go.SetActive(true);
+		return sun;
+	}
+
+	/// <summary>The sound helpers as the scenes hold them: the cockpit's catapult sound, a horn played when
+	/// shown, a bell played on tap, the edition's music, a radio muted at first and debris that falls silent
+	/// on the ground.</summary>
+	public static GameObject SoundHelpers()
+	{
+		AudioClip clip = new AudioClip { name = "sound", length = 3f };
+		GameObject root = new GameObject("SoundHelpers");
+		root.SetActive(false);
+		Transform t = root.transform;
+		GameObject aircraft = Child(t, "Aircraft", Vector3.zero);
+		GameObject cockpit = Child(aircraft.transform, "CockpitCamera", Vector3.zero);
+		cockpit.AddComponent<AudioSource>().clip = clip;
+		cockpit.audio.playOnAwake = false;
+		cockpit.AddComponent<CatapultCockpitSoundPlayer>();
+		GameObject horn = Child(t, "Horn", Vector3.zero);
+		horn.SetActive(false);
+		PlayOnEnable onEnable = horn.AddComponent<PlayOnEnable>();
+		onEnable.source = horn.AddComponent<AudioSource>();
+		onEnable.clip = clip;
+		GameObject bell = Child(t, "Bell", Vector3.zero);
+		bell.AddComponent<AudioSource>().clip = clip;
+		bell.audio.playOnAwake = false;
+		bell.AddComponent<PlayOnTap>();
+		GameObject music = Child(t, "EditionMusic", Vector3.zero);
+		GameDistMusic edition = music.AddComponent<GameDistMusic>();
+		edition.gameDist = GlobalDist.GameDistribution.USAF;
+		edition.musicClip = clip;
+		edition.player = music.AddComponent<AudioSource>();
+		GameObject radio = Child(t, "Radio", Vector3.zero);
+		radio.AddComponent<AudioSource>().clip = clip;
+		radio.AddComponent<AudioSourceDelayStart>().delayMuteTime = 2f;
+		GameObject ground = Child(t, "Ground", new Vector3(0f, -1f, 20f));
+		ground.layer = 8;
+		ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
+		GameObject debris = Child(t, "Debris", new Vector3(0f, 3f, 20f));
+		debris.AddComponent<BoxCollider>();
+		debris.AddComponent<Rigidbody>();
+		debris.AddComponent<AudioSource>().clip = clip;
+		debris.AddComponent<MuteWhenHitGround>();
+		root.SetActive(true);
+		return root;
 	}
 }

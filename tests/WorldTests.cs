@@ -34,6 +34,8 @@ public class WorldTests
 		Near(colors.ambientColorController.colorNight, RenderSettings.ambientLight, 0.05f);
 		Assert.True(colors.sunLight.intensity < 0.05f);
 		Assert.True(env.GetComponent<GlassColorController>().glassOutsideMaterial.GetColor("_ReflColor").r < 0.2f);
+		Assert.Equal(colors.sunLight.color, env.GetComponent<SunColorController>().sunGlowMaterial.GetColor("_TintColor"));
+		Near(colors.skyColorController.colorNight, GameObject.Find("Clouds").renderer.sharedMaterial.GetColor("_TintColor"), 0.05f);
 		Assert.True(env.GetComponent<RunwayLightController>().goRunwayLight.activeSelf);
 		CockpitLightController cockpit = env.GetComponent<CockpitLightController>();
 		Assert.True(cockpit.cockpitLight.gameObject.activeSelf);
@@ -196,6 +198,38 @@ public class WorldTests
 		Host.Run(3f);
 		Assert.Equal(12f, GlobalDayNight.timeOfDay);
 		Assert.Equal(0f, GlobalDayNight.timeOfDay_min);
+	}
+
+	[Fact]
+	public void PlainSunTiltsAndDimsWithTheHour()
+	{
+		Host.Reset();
+		SunController sun = Scenes.PlainSun(9f);
+		Host.Run(7.5f);
+		// 9:00 is 45 degrees up, half the noon light; the clock runs a minute a second, a quarter degree.
+		Assert.Equal(7f, sun.minute);
+		Assert.InRange(sun.sunLight.transform.localEulerAngles.x, 45f, 45f + 7f / 4f);
+		Assert.InRange(sun.sunLight.intensity, 0.5f, 0.53f);
+		Assert.Equal(sun.sunLight.intensity, RenderSettings.ambientLight.r);
+	}
+
+	[Fact]
+	public void SoundHelpersPlayOnTheirCues()
+	{
+		Scenes.Start();
+		Host.Run(3.1f);
+		Transform t = Scenes.SoundHelpers().transform;
+		Host.Frame();
+		AudioSource music = t.Find("EditionMusic").audio;
+		Assert.True(music.isPlaying && music.loop);
+		Assert.True(t.Find("Radio").audio.mute);
+		t.Find("Aircraft").BroadcastMessage("CatapultLaunchSoundPlay");
+		t.Find("Bell").SendMessage("TouchTap", "tapBell");
+		t.Find("Horn").gameObject.SetActive(true);
+		Assert.True(new[] { "Aircraft/CockpitCamera", "Bell", "Horn" }.All(n => t.Find(n).audio.isPlaying));
+		Host.Run(2.1f);
+		Assert.False(t.Find("Radio").audio.mute);
+		Assert.True(t.Find("Debris").audio.mute);
 	}
 
 	[Fact]
