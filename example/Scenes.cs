@@ -331,6 +331,13 @@ public static class Scenes
 			go.AddComponent<AudioWillPause>();
 		}
 		sources[4].playOnAwake = false;
+		GameObject exhaust = new GameObject("Exhaust"), copy = new GameObject("TurbineEcho");
+		exhaust.transform.parent = copy.transform.parent = player.transform;
+		exhaust.AddComponent<AudioSource>().clip = copy.AddComponent<AudioSource>().clip = loopClip;
+		AudioSourceControlBySpeed bySpeed = exhaust.AddComponent<AudioSourceControlBySpeed>();
+		bySpeed.turbineEngine = engine;
+		bySpeed.rig_platform = player.rigidbody;
+		copy.AddComponent<AudioSourceCopy>().original = sources[0];
 		SimSoundEffectPlanes planes = player.AddComponent<SimSoundEffectPlanes>();
 		planes.simAircraft = aircraft;
 		planes.turbineEngine = engine;

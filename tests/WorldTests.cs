@@ -63,6 +63,8 @@ public class WorldTests
 		Assert.Equal(1f, wind.volume);
 		Assert.Equal(0.9f, wind.pitch, 2);
 		Assert.Equal(1f, player.transform.Find("FlyBy").audio.volume);
+		Assert.True(player.transform.Find("Exhaust").audio.volume > 0.85f);
+		Assert.Equal(turbine.pitch, player.transform.Find("TurbineEcho").audio.pitch);
 
 		// A bullet's hit reaches the aircraft upwards from its hull.
 		AudioSource damage = player.transform.Find("DamageSound").audio;
@@ -78,6 +80,7 @@ public class WorldTests
 		Assert.True(Debug.errors.Count == 0, string.Join("\n", Debug.errors));
 		InputModuleController.throttleControl = 0f;
 	}
+
 	[Fact]
 	public void TerrainSwitchesWithPlayerDistanceAndFloatingOriginRecentres()
 	{
@@ -124,6 +127,7 @@ public class WorldTests
 		Host.Run(0.45f);
 		Assert.Equal(0.44f, player.GetComponentInChildren<TextureMapScroller>().uv_X, 3);
 	}
+
 	[Fact]
 	public void SmallHelpersEachDoTheirOneThingInAScene()
 	{
@@ -295,7 +299,6 @@ public class WorldTests
 	public void DistributionAppliesTheMatchingEditionsStoreAndIcons()
 	{
 		Host.Reset();
-		Global.gameMode = Global.GameMode.FULL;
 		GameModeManager modes = Scenes.Distribution(GlobalDist.GameDistribution.VPAF, GlobalDist.PlatformDistribution.IOS);
 		Assert.Equal("Game VPAF", modes.AppName);
 		Assert.Equal("example.VPAF", modes.AppStore_BUNDLE_ID);
@@ -306,7 +309,6 @@ public class WorldTests
 
 		// Another platform: the store entries are for iOS only, the icons for every platform.
 		Host.Reset();
-		GlobalDist.AppStore_URL = null;
 		modes = Scenes.Distribution(GlobalDist.GameDistribution.USAF, GlobalDist.PlatformDistribution.AMA);
 		Assert.Equal("Game USAF", modes.AppName);
 		Assert.Null(GlobalDist.AppStore_URL);
