@@ -338,6 +338,12 @@ public static class Scenes
 		bySpeed.turbineEngine = engine;
 		bySpeed.rig_platform = player.rigidbody;
 		copy.AddComponent<AudioSourceCopy>().original = sources[0];
+		GameObject noise = new GameObject("WindNoise"), child = new GameObject("TurbineChild");
+		noise.transform.parent = player.transform;
+		child.transform.parent = sources[0].transform;
+		noise.AddComponent<AudioSource>().clip = child.AddComponent<AudioSource>().clip = loopClip;
+		noise.AddComponent<WindNoiseController>().rig = player.rigidbody;
+		sources[0].gameObject.AddComponent<AudioSourceChildController>().audChild = child.audio;
 		SimSoundEffectPlanes planes = player.AddComponent<SimSoundEffectPlanes>();
 		planes.simAircraft = aircraft;
 		planes.turbineEngine = engine;

@@ -65,6 +65,8 @@ public class WorldTests
 		Assert.Equal(1f, player.transform.Find("FlyBy").audio.volume);
 		Assert.True(player.transform.Find("Exhaust").audio.volume > 0.85f);
 		Assert.Equal(turbine.pitch, player.transform.Find("TurbineEcho").audio.pitch);
+		Assert.Equal(turbine.pitch, player.transform.Find("Turbine/TurbineChild").audio.pitch);
+		Assert.Equal(1f, player.transform.Find("WindNoise").audio.volume);
 
 		// A bullet's hit reaches the aircraft upwards from its hull.
 		AudioSource damage = player.transform.Find("DamageSound").audio;
