@@ -232,7 +232,10 @@ public static class Scenes
 		GameObject village = new GameObject("Village");
 		village.transform.parent = terrain.transform;
 		village.transform.position = new Vector3(0f, 0f, 3000f);
-		new GameObject("Houses").transform.parent = village.transform;
+		GameObject houses = new GameObject("Houses");
+		houses.transform.parent = village.transform;
+		new GameObject("House0").transform.parent = new GameObject("House1").transform.parent = houses.transform;
+		houses.AddComponent<MeshColliderManagerOnActive>();
 		village.AddComponent<PlayerDistanceGroupManager>();
 
 		GameObject airbase = new GameObject("Airbase");

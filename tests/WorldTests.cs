@@ -98,6 +98,8 @@ public class WorldTests
 		Assert.False(tiles[2].Find("Trees").gameObject.activeSelf);
 		Assert.NotNull(tiles[2].GetComponent<MeshCollider>());
 		Assert.True(terrain.transform.Find("Village/Houses").gameObject.activeSelf);
+		Transform house = terrain.transform.Find("Village/Houses/House1");
+		Assert.NotNull(house.GetComponent<MeshCollider>());
 		Transform airbase = terrain.transform.Find("Airbase");
 		Assert.Equal("Hangar_half", airbase.Find("Hangar").renderer.sharedMaterial.name);
 		Assert.Null(airbase.Find("LowDetail"));
@@ -118,6 +120,7 @@ public class WorldTests
 		Assert.Equal("LOD2_tile2", tiles[2].renderer.material.mainTexture.name);
 		Assert.False(tiles[0].renderer.enabled);
 		Assert.False(terrain.transform.Find("Village/Houses").gameObject.activeSelf);
+		Assert.Null(house.GetComponent<MeshCollider>());
 		Vector3 water = GameObject.Find("Water").transform.position;
 		Assert.Equal(Camera.main.transform.position.x, water.x, 0);
 		Assert.Equal(GameObject.Find("SeaLevel").transform.position.y + 1f, water.y, 1);

@@ -5,10 +5,12 @@ public class MeshColliderManagerOnActive :MonoBehaviour
 {
 	void OnEnable () 
 	{
+		colliderForchildren(true);
 	}
 	
 	void OnDisable()
 	{
+		colliderForchildren(false);
 	}
 	
 	/// <summary>
