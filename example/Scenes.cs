@@ -492,7 +492,8 @@ public static class Scenes
 		return root;
 	}
 
-	/// <summary>The player's aircraft over the ground (layer 8) with its blob shadow projector.</summary>
+	/// <summary>The player's aircraft over the ground (layer 8) with its blob shadow projector, whose texture
+	/// shows the wings folded or open with the weapon rack.</summary>
 	public static ShadowManager BlobShadow(float height)
 	{
 		GameObject ground = new GameObject("Ground");
@@ -508,6 +509,13 @@ public static class Scenes
 		ShadowManager manager = shadow.AddComponent<ShadowManager>();
 		manager.simAircraft = aircraft;
 		manager.shadowProjector = shadow.AddComponent<Projector>();
+		SimAutoCanopy canopy = player.AddComponent<SimAutoCanopy>();
+		canopy.wingLoads = new GameObject[0];
+		ShadowSwitcher switcher = shadow.AddComponent<ShadowSwitcher>();
+		switcher.autoCanopy = canopy;
+		switcher.shadowMaterial = NewMaterial("Shadow");
+		switcher.wingFold_Shadow = new Texture2D { name = "wingFold" };
+		switcher.wingOpen_Shadow = new Texture2D { name = "wingOpen" };
 		player.SetActive(true);
 		return manager;
 	}

@@ -242,7 +242,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void BlobShadowShowsOnlyLowAndOnlyAtLowQualityWithShadowsOn()
+	public void BlobShadowShowsLowAtLowQualityWithShadowsOnAndFollowsTheWings()
 	{
 		Host.Reset();
 		QualitySettings.SetQualityLevel(1);
@@ -253,6 +253,11 @@ public class WorldTests
 		shadow.simAircraft.transform.position = new Vector3(0f, 50f, 0f);
 		Host.Run(1f);
 		Assert.False(shadow.shadowProjector.enabled);
+		Material shape = shadow.GetComponent<ShadowSwitcher>().shadowMaterial;
+		Assert.Equal("wingFold", shape.GetTexture("_ShadowTex").name);
+		shadow.simAircraft.SendMessage("EnableWeaponRack");
+		Host.Frame();
+		Assert.Equal("wingOpen", shape.GetTexture("_ShadowTex").name);
 
 		Host.Reset();
 		PlayerPrefs.SetInt(Utils.keyDrawBlobShadow, 1);
