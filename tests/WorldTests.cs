@@ -41,6 +41,7 @@ public class WorldTests
 		Assert.True(cockpit.cockpitLight.gameObject.activeSelf);
 		Assert.True(cockpit.taxLight.gameObject.activeSelf);
 		Assert.Equal(Color.white, cockpit.panelMaterial.GetColor("_Color"));
+		Clock(-1f, -1f);
 	}
 
 	[Fact]
