@@ -194,9 +194,10 @@ public static class Scenes
 		return env;
 	}
 
-	/// <summary>The terrain prefab's parts: tiles whose LOD textures Resources holds, a village shown near the
-	/// player, the airbase's materials and parts by texture resolution, and the camera (a child of the player)
-	/// with its layer distances and floating origin. The water follows the camera over the sea level.</summary>
+	/// <summary>The terrain prefab's parts: tiles whose LOD textures Resources holds, a village (and its colliders)
+	/// shown near the player, the airbase's materials, parts and textures by texture resolution and edition, a
+	/// thermal, and the camera (a child of the player) with its layer distances and floating origin. The water
+	/// and the ground map follow the player over the sea level.</summary>
 	public static GameObject Terrain(GameObject player, params Vector3[] tiles)
 	{
 		GameObject cam = new GameObject("Main Camera");
