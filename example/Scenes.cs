@@ -350,4 +350,56 @@ public static class Scenes
 		wing.moveDirection = new Vector3(0f, 0f, 150f);
 		return root;
 	}
+
+	/// <summary>A route's waypoint: a trigger box that hands AIs (tag "AI", layer 13) on to the next one and tells
+	/// notifyThisGO that it was reached.</summary>
+	public static AI_Waypoint AIWaypoint(string name, Transform parent, Vector3 position, Transform nextWP, GameObject notifyThisGO)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		go.transform.parent = parent;
+		go.transform.position = position;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(300f, 300f, 300f);
+		AI_Waypoint wp = go.AddComponent<AI_Waypoint>();
+		wp.nextWP = nextWP;
+		wp.notifyThisGO = notifyThisGO;
+		go.SetActive(true);
+		return wp;
+	}
+
+	/// <summary>The route flier prefab "AI_Flier": AI_FixedWing_Aircraft that flies to the waypoint it was last
+	/// handed, tagged for the waypoints; its rigid body is kinematic, for what hangs under it.</summary>
+	public static GameObject Flier(string path)
+	{
+		GameObject root = Host.Prefab(path);
+		root.tag = "AI";
+		root.layer = 13;
+		root.AddComponent<Rigidbody>().isKinematic = true;
+		AI_FixedWing_Aircraft wing = root.AddComponent<AI_FixedWing_Aircraft>();
+		wing.charController = root.AddComponent<CharacterController>();
+		wing.followThis_GO_Tag = "";
+		wing.terrainLayer = 1 << 8;
+		wing.minAGL = 300f;
+		wing.targetFwdSpeed = 200f;
+		wing.maxFwdSpeed = 200f;
+		wing.moveDirection = new Vector3(0f, 0f, 200f);
+		return root;
+	}
+
+	/// <summary>A group of AIs under AI_Group_Manager's trigger box, asleep until the player comes in.</summary>
+	public static AI_Group_Manager AIGroup(Vector3 position, float size, params GameObject[] members)
+	{
+		GameObject go = new GameObject("AI_Group");
+		go.SetActive(false);
+		go.transform.position = position;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(size, size, size);
+		foreach (GameObject m in members) m.transform.parent = go.transform;
+		AI_Group_Manager group = go.AddComponent<AI_Group_Manager>();
+		go.SetActive(true);
+		return group;
+	}
 }

@@ -221,4 +221,52 @@ public class AITests
 		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void WaypointHandsTheAIOnAndEnablesWhatItNames()
+	{
+		Offline();
+		GameObject convoy = new GameObject("Convoy");
+		GameObject trucks = new GameObject("Trucks");
+		trucks.transform.parent = convoy.transform;
+		convoy.SetActive(false);
+		convoy.AddComponent<EnableWhenAI_WP_reached>().goToEnable = trucks;
+		convoy.SetActive(true);
+		AI_Waypoint wp2 = Scenes.AIWaypoint("WP2", null, new Vector3(3000f, 2000f, 6000f), null, null);
+		wp2.gameObject.SetActive(false);
+		AI_Waypoint wp1 = Scenes.AIWaypoint("WP1", null, new Vector3(0f, 2000f, 3000f), wp2.transform, convoy);
+		GameObject flier = (GameObject)Object.Instantiate(Scenes.Flier("AI_Flier"), new Vector3(0f, 2000f, 0f), Quaternion.identity);
+		flier.SendMessage("SetTarget", wp1.transform);
+		Host.Frame();
+		Assert.False(trucks.activeSelf);
+		Host.Run(16f);
+		Assert.True(wp2.gameObject.activeSelf);
+		Assert.True(trucks.activeSelf);
+		AI_FixedWing_Aircraft wing = flier.GetComponent<AI_FixedWing_Aircraft>();
+		Assert.Same(wp2.transform, wing.tTarget);
+		Host.Run(5f);
+		Assert.True(wing.myBankAngle < -10f);
+		Assert.True(flier.transform.position.x > 0f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void GroupManagerWakesItsAIsWhileThePlayerIsInside()
+	{
+		Offline();
+		AIGunner gunner = Scenes.Gunner(null, "AAA", new Vector3(0f, 5f, 3000f), null);
+		AI_Group_Manager group = Scenes.AIGroup(new Vector3(0f, 5f, 3000f), 2000f, gunner.gameObject);
+		Host.Frame();
+		Assert.False(gunner.gameObject.activeSelf);
+		GameObject player = Scenes.Target("Player", "Player", 10, new Vector3(0f, 200f, 0f));
+		player.rigidbody.velocity = new Vector3(0f, 0f, 200f);
+		Host.Run(9.5f);
+		Assert.False(gunner.gameObject.activeSelf);
+		Host.Run(4f);
+		Assert.True(gunner.gameObject.activeSelf);
+		Assert.Same(player.transform, gunner.myTarget);
+		Host.Run(8f);
+		Assert.False(gunner.gameObject.activeSelf);
+		Assert.Empty(Debug.errors);
+	}
 }
