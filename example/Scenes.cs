@@ -353,7 +353,7 @@ public static class Scenes
 
 	/// <summary>A route's waypoint: a trigger box that hands AIs (tag "AI", layer 13) on to the next one and tells
 	/// notifyThisGO that it was reached.</summary>
-	public static AI_Waypoint AIWaypoint(string name, Transform parent, Vector3 position, Transform nextWP, GameObject notifyThisGO)
+	public static AI_Waypoint AIWaypoint(string name, Transform parent, Vector3 position, float size, Transform nextWP, GameObject notifyThisGO)
 	{
 		GameObject go = new GameObject(name);
 		go.SetActive(false);
@@ -361,7 +361,7 @@ public static class Scenes
 		go.transform.position = position;
 		BoxCollider box = go.AddComponent<BoxCollider>();
 		box.isTrigger = true;
-		box.size = new Vector3(300f, 300f, 300f);
+		box.size = new Vector3(size, size, size);
 		AI_Waypoint wp = go.AddComponent<AI_Waypoint>();
 		wp.nextWP = nextWP;
 		wp.notifyThisGO = notifyThisGO;
@@ -401,5 +401,96 @@ public static class Scenes
 		AI_Group_Manager group = go.AddComponent<AI_Group_Manager>();
 		go.SetActive(true);
 		return group;
+	}
+
+	/// <summary>Bombs held under a carrier's rigid body by fixed joints until their Fire.</summary>
+	static void Bombs(Transform carrier, Rigidbody carrierRig, int count)
+	{
+		GameObject explosion = Host.Prefab("AI/Explosion");
+		explosion.AddComponent<TimedDestroy>().timeOut = 5f;
+		for (int i = 0; i < count; i++)
+		{
+			GameObject bomb = Child(carrier, "Bomb" + i, new Vector3(i * 2f - count + 1f, -2f, 0f));
+			bomb.AddComponent<Rigidbody>().mass = 227f;
+			bomb.AddComponent<BoxCollider>().isTrigger = true;
+			bomb.AddComponent<FixedJoint>().connectedBody = carrierRig;
+			SimBomb simBomb = bomb.AddComponent<SimBomb>();
+			simBomb.collidersToIgnore = new Collider[0];
+			simBomb.Explosion_prefab = explosion;
+		}
+	}
+
+	/// <summary>A bomber on patrol (AI_Bomber over AI_FixedWing_Aircraft): it flies to its patrol point and, once it
+	/// finds a target tagged USASmoke on layer 10, flies its bombing run through the initial and blast points.</summary>
+	public static AI_Bomber Bomber(Vector3 position, Transform patrol)
+	{
+		GameObject go = (GameObject)Object.Instantiate(Flier("AI/Bomber"), position, Quaternion.identity);
+		go.SetActive(false);
+		Transform t = go.transform;
+		GameObject run = Child(t, "BombingWP", Vector3.zero);
+		AI_Waypoint blast = AIWaypoint("BlastPoint", run.transform, position, 600f, null, go);
+		AI_Waypoint initial = AIWaypoint("InitialPoint", run.transform, position, 2000f, blast.transform, null);
+		initial.transform.localPosition = new Vector3(0f, position.y, -3000f);
+		blast.transform.localPosition = new Vector3(0f, position.y, -250f);
+		Bombs(t, go.rigidbody, 2);
+		AI_Bomber bomber = go.AddComponent<AI_Bomber>();
+		bomber.AI_aircraft = go.GetComponent<AI_FixedWing_Aircraft>();
+		bomber.AI_aircraft.tTarget = patrol;
+		bomber.targetLayer = 1 << 10;
+		bomber.tWaypoint = bomber.tResumeWaypoint = patrol;
+		bomber.tBombingWP = run.transform;
+		bomber.tBombInitialPoint = initial.transform;
+		go.SetActive(true);
+		return bomber;
+	}
+
+	/// <summary>A dive bomber (AI_DiveBomberPilot): its run starts high at the initial point and dives to the blast
+	/// point low over the target, where it lets its bombs go.</summary>
+	public static AI_DiveBomberPilot DiveBomber(Vector3 position, Transform route)
+	{
+		GameObject go = (GameObject)Object.Instantiate(Flier("AI/DiveBomber"), position, Quaternion.identity);
+		go.SetActive(false);
+		Transform t = go.transform;
+		GameObject run = Child(t, "BombingWP", Vector3.zero);
+		AI_Waypoint blast = AIWaypoint("BlastPoint", run.transform, position, 600f, null, go);
+		AI_Waypoint initial = AIWaypoint("InitialPoint", run.transform, position, 2000f, blast.transform, null);
+		initial.transform.localPosition = new Vector3(0f, position.y, -2500f);
+		blast.transform.localPosition = new Vector3(0f, 400f, -300f);
+		Bombs(t, go.rigidbody, 1);
+		AI_DiveBomberPilot pilot = go.AddComponent<AI_DiveBomberPilot>();
+		pilot.AI_aircraft = go.GetComponent<AI_FixedWing_Aircraft>();
+		pilot.AI_aircraft.tTarget = route;
+		pilot.AI_aircraft.minAGL = 100f;
+		pilot.targetLayer = 1 << 10;
+		pilot.tBombingWP = run.transform;
+		pilot.tBombInitialPoint = initial.transform;
+		pilot.wpBlastPoint = blast;
+		go.SetActive(true);
+		return pilot;
+	}
+
+	/// <summary>A level bomber (AI_Bombardier) on an airframe that keeps its velocity: it finds the MainTarget and
+	/// lets its rack go where its bombs will fall on it.</summary>
+	public static AI_Bombardier Bombardier(Vector3 position, Vector3 velocity)
+	{
+		GameObject go = new GameObject("AI_Bombardier");
+		go.SetActive(false);
+		go.layer = 13;
+		go.transform.position = position;
+		go.transform.rotation = Quaternion.LookRotation(velocity);
+		GameObject rack = Child(go.transform, "BombRack", Vector3.zero);
+		Rigidbody rb = go.AddComponent<Rigidbody>();
+		rb.useGravity = false;
+		rb.mass = 20000f;
+		rb.velocity = velocity;
+		go.AddComponent<BoxCollider>().size = new Vector3(20f, 4f, 15f);
+		SimAircraft aircraft = go.AddComponent<SimAircraft>();
+		aircraft.myRigid = rb;
+		Bombs(rack.transform, rb, 4);
+		AI_Bombardier bombardier = go.AddComponent<AI_Bombardier>();
+		bombardier.acf = aircraft;
+		bombardier.bombRack = rack;
+		go.SetActive(true);
+		return bombardier;
 	}
 }

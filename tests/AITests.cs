@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -232,9 +233,9 @@ public class AITests
 		convoy.SetActive(false);
 		convoy.AddComponent<EnableWhenAI_WP_reached>().goToEnable = trucks;
 		convoy.SetActive(true);
-		AI_Waypoint wp2 = Scenes.AIWaypoint("WP2", null, new Vector3(3000f, 2000f, 6000f), null, null);
+		AI_Waypoint wp2 = Scenes.AIWaypoint("WP2", null, new Vector3(3000f, 2000f, 6000f), 300f, null, null);
 		wp2.gameObject.SetActive(false);
-		AI_Waypoint wp1 = Scenes.AIWaypoint("WP1", null, new Vector3(0f, 2000f, 3000f), wp2.transform, convoy);
+		AI_Waypoint wp1 = Scenes.AIWaypoint("WP1", null, new Vector3(0f, 2000f, 3000f), 300f, wp2.transform, convoy);
 		GameObject flier = (GameObject)Object.Instantiate(Scenes.Flier("AI_Flier"), new Vector3(0f, 2000f, 0f), Quaternion.identity);
 		flier.SendMessage("SetTarget", wp1.transform);
 		Host.Frame();
@@ -267,6 +268,51 @@ public class AITests
 		Assert.Same(player.transform, gunner.myTarget);
 		Host.Run(8f);
 		Assert.False(gunner.gameObject.activeSelf);
+		Assert.Empty(Debug.errors);
+	}
+
+	static Vector3[] Explosions()
+	{
+		return System.Array.ConvertAll(GameObject.FindObjectsOfType<TimedDestroy>(), x => x.transform.position)
+			.Where(p => p.y < 1f).ToArray();
+	}
+
+	[Fact]
+	public void BombersDropOnTheirTargetAndTheDiveBomberDives()
+	{
+		// The level bomber leaves its patrol for the target it finds and bombs it from its run's blast point.
+		Offline();
+		GameObject smoke = Scenes.Target("Smoke", "USASmoke", 10, new Vector3(0f, 2f, 6000f));
+		Transform patrol = Point("Patrol", new Vector3(0f, 1500f, 20000f));
+		AI_Bomber bomber = Scenes.Bomber(new Vector3(0f, 1500f, 0f), patrol);
+		Host.Run(6.1f);
+		Assert.Equal(AI_Bomber.BomberMode.Attack, bomber.bomberMode);
+		Assert.Same(smoke.transform, bomber.myTarget);
+		Assert.Equal(smoke.transform.position, bomber.tBombingWP.position);
+		Assert.Same(bomber.tBombInitialPoint, bomber.AI_aircraft.tTarget);
+		Assert.Empty(Explosions());
+		Host.Run(42f);
+		Vector3[] hits = Explosions();
+		Assert.Equal(2, hits.Length);
+		foreach (Vector3 hit in hits) Assert.True(Vector3.Distance(hit, smoke.transform.position) < 400f);
+
+		// The dive bomber dives from its initial point onto the blast point, bombs, and goes back to its route.
+		Offline();
+		smoke = Scenes.Target("Smoke", "USASmoke", 10, new Vector3(0f, 2f, 6000f));
+		patrol = Point("Patrol", new Vector3(0f, 1500f, 20000f));
+		AI_DiveBomberPilot diver = Scenes.DiveBomber(new Vector3(0f, 1500f, 0f), patrol);
+		AI_FixedWing_Aircraft wing = diver.AI_aircraft;
+		Host.Run(16f);
+		Assert.Same(diver.wpBlastPoint.transform, wing.tTarget);
+		Assert.Same(patrol, diver.wpBlastPoint.nextWP);
+		Assert.True(wing.myPitchAngle < -15f);
+		Assert.True(diver.transform.position.y < 1400f);
+		Host.Run(14f);
+		Assert.Same(patrol, wing.tTarget);
+		Host.Run(8f);
+		hits = Explosions();
+		Assert.Single(hits);
+		Assert.True(Vector3.Distance(hits[0], smoke.transform.position) < 400f);
 		Assert.Empty(Debug.errors);
 	}
 }
