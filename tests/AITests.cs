@@ -315,4 +315,24 @@ public class AITests
 		Assert.True(Vector3.Distance(hits[0], smoke.transform.position) < 400f);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void BombardierLetsItsRackGoWhereTheBombsFallOnTheMainTarget()
+	{
+		Offline();
+		GameObject bridge = Scenes.Target("Bridge", "MainTarget", 10, new Vector3(0f, 2f, 5000f));
+		AI_Bombardier bombardier = Scenes.Bombardier(new Vector3(0f, 2500f, 0f), new Vector3(0f, 0f, 150f));
+		Host.Run(6f);
+		Assert.Same(bridge.transform, bombardier.myTarget);
+		// Level at 150 m/s from 2500 m a bomb falls 22.6 s and travels 3386 m.
+		Assert.Equal(3386f, bombardier.distToDrop, 0);
+		Assert.False(bombardier.dropNow);
+		Host.Run(2f);
+		Assert.True(bombardier.dropNow);
+		Assert.Null(bombardier.GetComponentInChildren<FixedJoint>());
+		Host.Run(23f);
+		Vector3[] hits = Explosions();
+		Assert.Equal(4, hits.Length);
+		foreach (Vector3 hit in hits) Assert.True(Mathf.Abs(hit.z - 5000f) < bombardier.carpetRadius);
+	}
 }
