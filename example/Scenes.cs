@@ -493,4 +493,39 @@ public static class Scenes
 		go.SetActive(true);
 		return bombardier;
 	}
+
+	/// <summary>A missile site: an AIGunner whose turret is AI_MissileLauncher, with a pod (WeaponDrop) holding one
+	/// heat seeker.</summary>
+	public static AI_MissileLauncher MissileSite(Vector3 position)
+	{
+		GameObject go = new GameObject("SAM");
+		go.SetActive(false);
+		go.transform.position = position;
+		GameObject launcherGo = Child(go.transform, "Launcher", Vector3.zero);
+		GameObject pod = Child(launcherGo.transform, "Pod", new Vector3(0f, 2f, 0f));
+		GameObject missile = Child(pod.transform, "Missile", Vector3.zero);
+		GameObject trail = Child(missile.transform, "Trail", Vector3.zero);
+		missile.AddComponent<Rigidbody>().useGravity = false;
+		missile.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 3f);
+		SimHeatSeekMissile seeker = missile.AddComponent<SimHeatSeekMissile>();
+		seeker.trailRender = trail;
+		seeker.tLooker = Child(missile.transform, "Looker", Vector3.zero).transform;
+		seeker.collidersToIgnore = new Collider[0];
+		WeaponDrop drop = pod.AddComponent<WeaponDrop>();
+		drop.loads = new GameObject[] { missile };
+		drop.fullLoad = 1;
+		drop.dropRate = 0f;
+		AI_MissileLauncher launcher = launcherGo.AddComponent<AI_MissileLauncher>();
+		launcher.MissilePods = pod;
+		launcher.TargetReceivers = new GameObject[0];
+		launcher.AutoClearHeatSeekTarget = true;
+		AIGunner gunner = go.AddComponent<AIGunner>();
+		gunner.tGun = launcherGo.transform;
+		gunner.targetLayer = 1 << 10;
+		gunner.range = 5000f;
+		gunner.max_target_offset_angle = 30f;
+		launcher.aiGunner = gunner;
+		go.SetActive(true);
+		return launcher;
+	}
 }

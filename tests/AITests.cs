@@ -335,4 +335,49 @@ public class AITests
 		Assert.Equal(4, hits.Length);
 		foreach (Vector3 hit in hits) Assert.True(Mathf.Abs(hit.z - 5000f) < bombardier.carpetRadius);
 	}
+
+	[Fact]
+	public void GroundGunnerAndMissileSiteShootAtThePlayer()
+	{
+		Offline();
+		GameObject player = Scenes.Target("Player", "Player", 10, new Vector3(300f, 400f, 800f));
+		AIGunner gunner = Scenes.Gunner(null, "AAA", new Vector3(0f, 5f, 0f), null);
+		Host.Run(3.1f);
+		Assert.Same(player.transform, gunner.myTarget);
+		Assert.True(Vector3.Angle(gunner.tGun.forward, player.transform.position - gunner.tGun.position) < 10f);
+		Host.Run(4f);
+		Assert.Contains(GameObject.FindObjectsOfType<TimedDestroy>(),
+			x => x.name == "Splash(Clone)" && Vector3.Distance(x.transform.position, player.transform.position) < 50f);
+
+		// The missile site hands its target to the pod's heat seeker, then triggers the pod.
+		AI_MissileLauncher site = Scenes.MissileSite(new Vector3(0f, 5f, -200f));
+		SimHeatSeekMissile missile = site.GetComponentInChildren<SimHeatSeekMissile>();
+		Host.Run(3.1f);
+		Assert.Null(missile.myTarget);
+		Host.Run(2f);
+		Assert.Same(player.transform, missile.myTarget);
+		Host.Run(1f);
+		Assert.Null(missile.transform.parent);
+		Host.Run(0.2f);
+		Assert.True(Vector3.Dot(missile.rigidbody.velocity, player.transform.position - missile.transform.position) > 0f);
+		Assert.True(missile.rigidbody.velocity.magnitude > 100f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void GunnerTargetsAnAimSpotItselfUnlessSetToTargetItsParent()
+	{
+		foreach (bool targetParent in new bool[] { false, true })
+		{
+			Offline();
+			GameObject jet = new GameObject("PlayerJet");
+			jet.transform.position = new Vector3(0f, 300f, 600f);
+			GameObject spot = Scenes.Target("AimSpot", "aimSpotUSA", 10, new Vector3(0f, 300f, 630f));
+			spot.transform.parent = jet.transform;
+			AIGunner gunner = Scenes.Gunner(null, "AAA", new Vector3(0f, 5f, 0f), null);
+			gunner.targetParent = targetParent;
+			Host.Run(3.1f);
+			Assert.Same(targetParent ? jet.transform : spot.transform, gunner.myTarget);
+		}
+	}
 }

@@ -133,9 +133,7 @@ public class AIGunner : MonoBehaviour
 		if(hitColliders[tId]==null)
 			return;
 		
-		// && binds tighter than ||, so an aimSpotUSA hit always targets its parent whatever
-		// targetParent is.
-		if( targetParent && hitColliders[tId].tag == "aimSpotNVA"||hitColliders[tId].tag == "aimSpotUSA")
+		if( targetParent && (hitColliders[tId].tag == "aimSpotNVA"||hitColliders[tId].tag == "aimSpotUSA"))
 		{
 			myTarget = hitColliders[tId].transform.parent;
 		}
