@@ -118,7 +118,7 @@ public static class Scenes
 		ground.AddComponent<BoxCollider>().size = new Vector3(200000f, 10f, 200000f);
 		GameObject env = new GameObject("FlightEnvironment");
 		env.tag = "FlightEnvironment";
-		env.AddComponent<NaviText>();
+		env.AddComponent<NaviText>().guiStyle = new GUIStyle();
 		env.AddComponent<RoomManagerNET>();
 		return env;
 	}
@@ -527,5 +527,99 @@ public static class Scenes
 		launcher.aiGunner = gunner;
 		go.SetActive(true);
 		return launcher;
+	}
+
+	/// <summary>The player's rescue helicopter (layer 12, a transport): SimTransportable with four seats and two
+	/// deploy spots, and the hoist's hook (tag Hoist) under it. No flight model: the player's flying is the host's.</summary>
+	public static SimTransportable RescueHelicopter(Vector3 position)
+	{
+		GameObject go = new GameObject("Heli");
+		go.SetActive(false);
+		go.tag = "Player";
+		go.layer = 12;
+		go.transform.position = position;
+		Transform[] seats = new Transform[4];
+		for (int i = 0; i < 4; i++) seats[i] = Child(go.transform, "Seat" + i, new Vector3(i - 1.5f, 0f, 0f)).transform;
+		Transform[] spots = new Transform[2];
+		for (int i = 0; i < 2; i++) spots[i] = Child(go.transform, "DeploySpot" + i, new Vector3(i * 4f - 2f, -1f, 10f)).transform;
+		GameObject hook = Child(go.transform, "Hook", new Vector3(0f, -6f, 0f));
+		hook.tag = "Hoist";
+		Rigidbody rb = go.AddComponent<Rigidbody>();
+		rb.useGravity = false;
+		rb.mass = 3000f;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(16f, 6f, 16f);
+		Rigidbody hookRig = hook.AddComponent<Rigidbody>();
+		hookRig.useGravity = false;
+		hookRig.mass = 10f;
+		hook.AddComponent<BoxCollider>().isTrigger = true;
+		go.AddComponent<StateSyncNET>();
+		SimTransportable transport = go.AddComponent<SimTransportable>();
+		transport.aircraft_rig = rb;
+		transport.seats = seats;
+		transport.deploySpots = spots;
+		go.SetActive(true);
+		return transport;
+	}
+
+	/// <summary>A soldier waiting for a transport (layer 21): AI_Soldier on SimpleCharacterMotor.</summary>
+	public static AI_Soldier Soldier(string name, Vector3 position)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		go.tag = "Soldier";
+		go.layer = 21;
+		go.transform.position = position;
+		SimpleCharacterMotor motor = go.AddComponent<SimpleCharacterMotor>();
+		motor.charController = go.AddComponent<CharacterController>();
+		AI_Soldier soldier = go.AddComponent<AI_Soldier>();
+		soldier.controller = motor;
+		soldier.transportLayer = 1 << 12;
+		go.SetActive(true);
+		return soldier;
+	}
+
+	/// <summary>A downed pilot on the ground (tag DownedPilot, layer 21) with a look for each of its phases.</summary>
+	public static AI_Downed_Pilot DownedPilot(Vector3 position)
+	{
+		GameObject go = new GameObject("DownedPilot");
+		go.SetActive(false);
+		go.tag = "DownedPilot";
+		go.layer = 21;
+		go.transform.position = position;
+		GameObject[] looks = new GameObject[5];
+		string[] names = { "Wait", "Wave", "Run", "OnBoard", "Release" };
+		for (int i = 0; i < 5; i++) looks[i] = Child(go.transform, names[i], Vector3.zero);
+		go.AddComponent<Rigidbody>().mass = 80f;
+		go.AddComponent<BoxCollider>().size = new Vector3(1f, 2f, 1f);
+		go.AddComponent<TimedDestroy>().timeOut = 600f;
+		AI_Downed_Pilot pilot = go.AddComponent<AI_Downed_Pilot>();
+		pilot.transportLayer = 1 << 12;
+		pilot.go_A_WaitForRescue = looks[0];
+		pilot.go_B_WaveForRescue = looks[1];
+		pilot.go_C_RunForRescue = looks[2];
+		pilot.go_D_OnBoard = looks[3];
+		pilot.go_E_Release = looks[4];
+		go.SetActive(true);
+		return pilot;
+	}
+
+	/// <summary>The base: a reload zone (tag ReLoad) where the transport lets its passengers go, and the receive
+	/// centre that hands rescued pilots to the flight environment.</summary>
+	public static ReceiveCenter RescueBase(Vector3 position)
+	{
+		GameObject zone = new GameObject("ReLoadZone");
+		zone.tag = "ReLoad";
+		zone.transform.position = position;
+		BoxCollider box = zone.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(60f, 20f, 60f);
+		GameObject go = new GameObject("ReceiveCenter");
+		go.transform.position = position + new Vector3(0f, 0f, 10f);
+		box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(30f, 10f, 30f);
+		return go.AddComponent<ReceiveCenter>();
 	}
 }

@@ -380,4 +380,50 @@ public class AITests
 			Assert.Same(targetParent ? jet.transform : spot.transform, gunner.myTarget);
 		}
 	}
+
+	[Fact]
+	public void RescueSoldiersBoardThePilotRunsAndTheBaseTakesThemIn()
+	{
+		Offline();
+		SimTransportable heli = Scenes.RescueHelicopter(new Vector3(0f, 400f, 0f));
+		Scenes.RescueBase(Vector3.zero);
+		AI_Downed_Pilot pilot = Scenes.DownedPilot(new Vector3(0f, 1f, 2000f));
+		AI_Soldier s1 = Scenes.Soldier("Soldier1", new Vector3(30f, 1f, 2020f)), s2 = Scenes.Soldier("Soldier2", new Vector3(-25f, 1f, 1990f));
+		int rescues = GlobalPilotProfile.offline_profile_rescues;
+		Host.Run(11f);
+		Assert.Equal(AI_Downed_Pilot.ActionPhase.A_WaitForRescue, pilot.currentActionPhase);
+		Assert.True(pilot.go_A_WaitForRescue.activeSelf);
+		Assert.Null(s1.target);
+
+		// The player sets the helicopter down beside them: the pilot runs to it, the soldiers walk up and board.
+		heli.transform.position = new Vector3(0f, 3f, 2020f);
+		Host.Run(5.5f);
+		Assert.Equal(AI_Downed_Pilot.ActionPhase.C_RunForRescue, pilot.currentActionPhase);
+		Assert.True(pilot.go_C_RunForRescue.activeSelf);
+		Assert.Same(heli.transform, s1.target);
+		Host.Run(9f);
+		Assert.Equal(AI_Downed_Pilot.ActionPhase.D_OnBoard, pilot.currentActionPhase);
+		foreach (AI_Soldier s in new AI_Soldier[] { s1, s2 })
+		{
+			Assert.Equal(AI_Soldier.AIMode.Transporting, s.actionMode);
+			Assert.Same(heli.transform, s.transform.parent.parent);
+			Assert.False(s.controller.charController.enabled);
+		}
+		Assert.Equal(1, heli.availableSeat);
+		Assert.Equal(3, heli.passengerCount);
+
+		// Flown to the base and set down in its reload zone: the passengers get out, the pilot is taken in.
+		heli.transform.position = new Vector3(0f, 5f, 0f);
+		Host.Run(14f);
+		Assert.True(pilot == null);
+		Assert.Equal(rescues + 1, GlobalPilotProfile.offline_profile_rescues);
+		foreach (AI_Soldier s in new AI_Soldier[] { s1, s2 })
+		{
+			Assert.Equal(AI_Soldier.AIMode.Deployed, s.actionMode);
+			Assert.Null(s.transform.parent);
+			Assert.True(s.transform.position.z > 12f);
+		}
+		Assert.Equal(4, heli.availableSeat);
+		Assert.Empty(Debug.errors);
+	}
 }

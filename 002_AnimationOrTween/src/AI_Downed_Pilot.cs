@@ -95,10 +95,8 @@ public class AI_Downed_Pilot : MonoBehaviour {
 				actionStabilize();
 				actionLookAtRescuer();
 				actionStandStill();
-				// Both branches return to A_WaitForRescue, so the wave phase lasts a single frame
-				// and C_RunForRescue is never entered from here.
 				if (tRescuerer != null && radius < willrunRadius) {
-					currentActionPhase = ActionPhase.A_WaitForRescue;
+					currentActionPhase = ActionPhase.C_RunForRescue;
 				} else {
 					currentActionPhase = ActionPhase.A_WaitForRescue;
 				}

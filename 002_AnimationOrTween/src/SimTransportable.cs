@@ -68,7 +68,14 @@ public class SimTransportable : MonoBehaviour
 		}else if(other.gameObject.layer == personelLayerID && !isDisableCollector && personelTagNameList.Contains(other.gameObject.tag)){
 			SendMessageUpwards("PlayerCollectPassenger", other.gameObject.name);
 			CollectPassenger(other);
+		}else if(!isDisableCollector){
+			other.SendMessage("GetInPermitted", gameObject, SendMessageOptions.DontRequireReceiver);
 		}
+	}
+	
+	void PleaseTakeMe (GameObject soldier)
+	{
+		CollectPassenger(soldier.collider);
 	}
 	
 	void InitialStateSync () 
@@ -99,7 +106,9 @@ public class SimTransportable : MonoBehaviour
 			// Seats fill from the last index down.
 			Transform t = seats[availableSeat - 1];
 			availableSeat--;
-			other.gameObject.BroadcastMessage("OnBoardNow");
+			other.gameObject.BroadcastMessage("OnBoardNow", SendMessageOptions.DontRequireReceiver);
+			other.gameObject.BroadcastMessage("disable", SendMessageOptions.DontRequireReceiver);
+			other.gameObject.BroadcastMessage("SetMode", "Transporting", SendMessageOptions.DontRequireReceiver);
 			passengers.Add(other.gameObject);
 			other.gameObject.transform.parent = t;
 			other.gameObject.transform.localPosition = Vector3.zero;
@@ -130,6 +139,7 @@ public class SimTransportable : MonoBehaviour
 				go.transform.parent = null;
 			}
 			go.BroadcastMessage("ReleaseNow", deploySpots[j].position, SendMessageOptions.DontRequireReceiver);
+			go.BroadcastMessage("enable", deploySpots[j], SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(1);
 			
 			j++;
