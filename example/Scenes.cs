@@ -552,7 +552,7 @@ public static class Scenes
 		box.size = new Vector3(16f, 6f, 16f);
 		Rigidbody hookRig = hook.AddComponent<Rigidbody>();
 		hookRig.useGravity = false;
-		hookRig.mass = 10f;
+		hookRig.mass = 100f;
 		hook.AddComponent<BoxCollider>().isTrigger = true;
 		go.AddComponent<StateSyncNET>();
 		SimTransportable transport = go.AddComponent<SimTransportable>();
@@ -621,5 +621,35 @@ public static class Scenes
 		box.isTrigger = true;
 		box.size = new Vector3(30f, 10f, 30f);
 		return go.AddComponent<ReceiveCenter>();
+	}
+
+	/// <summary>A sling load: cargo with HoistAttacher that hooks itself to a helicopter's Hoist hook, an attractor
+	/// round it that draws the hook in, and the drop-off zone where the load is let go.</summary>
+	public static HoistAttacher HoistCargo(Transform parent, Vector3 position, Vector3 dropOff)
+	{
+		GameObject go = new GameObject("Cargo");
+		go.SetActive(false);
+		go.transform.parent = parent;
+		go.transform.position = position;
+		go.AddComponent<Rigidbody>().mass = 500f;
+		go.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
+		HoistAttacher attacher = go.AddComponent<HoistAttacher>();
+		attacher.goCargo = go;
+		attacher.lineRenderer = go.AddComponent<LineRenderer>();
+		go.SetActive(true);
+		GameObject field = new GameObject("HoistAttractor");
+		field.SetActive(false);
+		field.transform.position = position + new Vector3(0f, 20f, 0f);
+		BoxCollider box = field.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(20f, 40f, 20f);
+		field.AddComponent<HoistAttractor>().tTarget = go.transform;
+		field.SetActive(true);
+		GameObject zone = new GameObject("DropOffZone");
+		zone.transform.position = dropOff;
+		box = zone.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(60f, 200f, 60f);
+		return attacher;
 	}
 }

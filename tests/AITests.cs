@@ -426,4 +426,30 @@ public class AITests
 		Assert.Equal(4, heli.availableSeat);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void HoistDrawsTheHookInLiftsTheLoadAndLetsItGoOverTheDropOffZone()
+	{
+		Offline();
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		SimTransportable heli = Scenes.RescueHelicopter(new Vector3(0f, 30f, 0f));
+		HoistAttacher cargo = Scenes.HoistCargo(env.transform, new Vector3(4f, 1f, 0f), new Vector3(0f, 0f, 300f));
+		Host.Run(1f);
+		Assert.Equal(HoistAttacher.HoistStatus.Released, cargo.hoistStatus);
+		Host.Run(1.2f);
+		Assert.Equal(HoistAttacher.HoistStatus.Attached, cargo.hoistStatus);
+		Assert.Same(heli.rigidbody, cargo.GetComponent<SpringJoint>().connectedBody);
+		Assert.True(cargo.lineRenderer.enabled);
+		heli.rigidbody.velocity = new Vector3(0f, 3f, 20f);
+		Host.Run(5f);
+		Assert.True(cargo.transform.position.y > 10f);
+		Host.Run(12.5f);
+		Assert.Equal(HoistAttacher.HoistStatus.Waiting, cargo.hoistStatus);
+		Assert.NotNull(cargo.GetComponent<SpringJoint>());
+		Host.Run(3f);
+		Assert.Null(cargo.GetComponent<SpringJoint>());
+		Assert.False(cargo.lineRenderer.enabled);
+		// The mission that holds the load takes HoistAttached and HoistReleased; here nothing does.
+		Assert.Equal(new[] { "Error: SendMessage HoistAttached has no receiver! (Cargo)", "Error: SendMessage HoistReleased has no receiver! (Cargo)" }, Debug.errors);
+	}
 }
