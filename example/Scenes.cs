@@ -652,4 +652,22 @@ public static class Scenes
 		box.size = new Vector3(60f, 200f, 60f);
 		return attacher;
 	}
+
+	/// <summary>A boss that spawns its AIs (AI_Boss) at three spots round it and sends them home to its base.</summary>
+	public static AI_Boss Boss(Vector3 position, GameObject aiPrefab, Transform home)
+	{
+		GameObject go = new GameObject("AI_Boss");
+		go.SetActive(false);
+		go.transform.position = position;
+		Transform[] spots = new Transform[3];
+		for (int i = 0; i < 3; i++) spots[i] = Child(go.transform, "SpawnSpot" + i, new Vector3(i * 500f - 500f, 0f, 0f)).transform;
+		AI_Boss boss = go.AddComponent<AI_Boss>();
+		boss.AI_prefabs = new GameObject[] { aiPrefab };
+		boss.spawnSpots = spots;
+		boss.tHome = home;
+		boss.maxNumberOfInstances = 2;
+		boss.totalNumberOfInstances = 3;
+		go.SetActive(true);
+		return boss;
+	}
 }

@@ -452,4 +452,32 @@ public class AITests
 		// The mission that holds the load takes HoistAttached and HoistReleased; here nothing does.
 		Assert.Equal(new[] { "Error: SendMessage HoistAttached has no receiver! (Cargo)", "Error: SendMessage HoistReleased has no receiver! (Cargo)" }, Debug.errors);
 	}
+
+	[Fact]
+	public void BossSpawnsItsAIsUpToItsLimitsAndTheyOutliveIt()
+	{
+		Host.Reset();
+		PhotonNetwork.HostReset();
+		Scenes.AIRange();
+		Transform home = Point("Airbase", new Vector3(0f, 0f, -20000f));
+		AI_Boss boss = Scenes.Boss(new Vector3(0f, 3000f, 0f), Scenes.DogFighter(), home);
+		Host.Run(5.1f);
+		Assert.Single(boss.AI_instances);
+		GameObject first = boss.AI_instances[0];
+		Assert.Same(home, first.GetComponentInChildren<AI_PilotDogFight>().myHome);
+		Assert.Same(boss.transform, first.transform.parent);
+		Host.Run(10f);
+		Assert.Equal(2, boss.AI_instances.Count);
+		Assert.Equal(2, boss.counter);
+		Object.Destroy(first);
+		Host.Run(5f);
+		Assert.Equal(3, boss.counter);
+		Assert.Equal(2, boss.AI_instances.Count);
+		GameObject[] alive = boss.AI_instances.ToArray();
+		// The quota spent, the boss goes; the AIs it spawned fly on.
+		Host.Run(5f);
+		Assert.True(boss == null);
+		foreach (GameObject ai in alive) Assert.False(ai == null);
+		Assert.Empty(Debug.errors);
+	}
 }

@@ -93,7 +93,10 @@ public class AI_Boss : MonoBehaviour
 		// Destroys the spawner once the full quota has been spawned, even if instances are still
 		// alive.
 		if(counter == totalNumberOfInstances)
+		{
+			t.DetachChildren();
 			Destroy(this.gameObject);
+		}
 		
 		for(int i=0; i<AI_instances.Count; i++)
 		{
