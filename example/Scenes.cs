@@ -670,4 +670,24 @@ public static class Scenes
 		go.SetActive(true);
 		return boss;
 	}
+
+	/// <summary>A mission's network AI spawner (AI_Multiplayer_Boss_Controller) with two spawn spots; the master
+	/// client spawns the network prefab (registered with Resources by its name) as scene objects.</summary>
+	public static AI_Multiplayer_Boss_Controller NetworkBoss(Transform parent, Vector3 position, GameObject networkPrefab)
+	{
+		GameObject go = new GameObject("AI_NetworkBoss");
+		go.SetActive(false);
+		go.transform.parent = parent;
+		go.transform.position = position;
+		Transform[] spots = new Transform[2];
+		for (int i = 0; i < 2; i++) spots[i] = Child(go.transform, "NetSpawnSpot" + i, new Vector3(i * 1000f, 0f, 0f)).transform;
+		AI_Multiplayer_Boss_Controller boss = go.AddComponent<AI_Multiplayer_Boss_Controller>();
+		boss.AI_network_prefab = new GameObject[] { networkPrefab };
+		boss.spawnSpots = spots;
+		boss.maxCurrentCount = 2;
+		boss.maxAvailable = 3;
+		boss.DisableIfPlayerSide = -1;
+		go.SetActive(true);
+		return boss;
+	}
 }

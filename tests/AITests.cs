@@ -480,4 +480,42 @@ public class AITests
 		foreach (GameObject ai in alive) Assert.False(ai == null);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void NetworkBossSpawnsFromItsPoolAndHearsTheMissionStartAndTheRestart()
+	{
+		Offline();
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		GameObject fighter = Scenes.DogFighter();
+		GameObject mission = Host.Prefab("MainPrefabs/Missions/AIMission");
+		Scenes.NetworkBoss(mission.transform, new Vector3(0f, 3000f, 0f), fighter);
+		Global.SelectedMissionPrefabName = "AIMission";
+		GameManager game = env.AddComponent<GameManager>();
+		game.UIInFlightPanel = new GameObject("UIInFlightPanel");
+		MissionLoader loader = env.AddComponent<MissionLoader>();
+		loader.gameManager = game;
+		loader.StartCoroutine(loader.LoadMission());
+		Host.Frame();
+		AI_Multiplayer_Boss_Controller boss = env.GetComponentInChildren<AI_Multiplayer_Boss_Controller>();
+		Host.Run(1.2f);
+		GameObject[] ais = GameObject.FindGameObjectsWithTag("AI");
+		Assert.Equal(2, ais.Length);
+		Assert.Equal(1, boss.maxAvailable);
+		// At the mission's start InitMission asks each network AI to spawn its unit (spawnUnit, which the network
+		// AI's manager takes; this plain fighter has none).
+		Host.Run(2f);
+		Assert.Equal(2, Debug.errors.FindAll(e => e.Contains("spawnUnit has no receiver")).Count);
+		Object.Destroy(ais[0]);
+		Host.Run(1f);
+		Assert.Equal(2, boss.currentCount);
+		Assert.Equal(0, boss.maxAvailable);
+		Object.Destroy(ais[1]);
+		Host.Run(1f);
+		Assert.Equal(1, boss.currentCount);
+		// The player's restart refills the pool.
+		env.SendMessage("GameRestart");
+		Host.Run(1f);
+		Assert.Equal(2, boss.currentCount);
+		Assert.Equal(2, boss.maxAvailable);
+	}
 }

@@ -163,6 +163,7 @@ public class GameManager : MonoBehaviour {
 		}
 		
 		// Respawn
+		BroadcastMessage("Reset_AIs", SendMessageOptions.DontRequireReceiver);
 		BroadcastMessage("RestartGameNow");
 		
 		Global.tailCamMountDelayMode(true);

@@ -76,6 +76,7 @@ public class MissionLoader : MonoBehaviour
 		yield return new WaitForSeconds(3f);
 		
 		BroadcastMessage("GameStart");
+		BroadcastMessage("InitMission", SendMessageOptions.DontRequireReceiver);
 	}
 	
 	GameObject[] FindSpawnSpots (string tag)
