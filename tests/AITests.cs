@@ -53,7 +53,6 @@ public class AITests
 		Assert.Same(wp1, route.currentWP);
 		Assert.Equal(1200f, ap.setASL, 1);
 		Assert.True(ap.setBankAngle < 0f && ap.outRoll > 0f);
-		foreach (string e in Debug.errors) System.Console.WriteLine(e);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -82,7 +81,6 @@ public class AITests
 		Host.Run(5f);
 		Assert.True(Vector3.Distance(wingman.transform.position, leader.transform.position) < 300f);
 		Assert.Equal(150f, wingman.GetComponent<AI_FixedWing_Aircraft>().targetFwdSpeed);
-		foreach (string e in Debug.errors) System.Console.WriteLine(e);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -113,7 +111,6 @@ public class AITests
 		Assert.False(attack.gameObject.activeSelf);
 		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
 		Assert.True(plane.actionEnrouteWaypoint.gameObject.activeSelf);
-		foreach (string e in Debug.errors) System.Console.WriteLine(e);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -395,11 +392,20 @@ public class AITests
 		Assert.True(pilot.go_A_WaitForRescue.activeSelf);
 		Assert.Null(s1.target);
 
-		// The player sets the helicopter down beside them: the pilot runs to it, the soldiers walk up and board.
+		// The helicopter hovers 300 m off: the pilot waves (wave and wait by turns).
+		heli.transform.position = new Vector3(0f, 50f, 2300f);
+		Host.Run(4.5f);
+		System.Collections.Generic.List<AI_Downed_Pilot.ActionPhase> seen = new System.Collections.Generic.List<AI_Downed_Pilot.ActionPhase>();
+		for (int i = 0; i < 4; i++) { Host.Frame(); seen.Add(pilot.currentActionPhase); }
+		Assert.Contains(AI_Downed_Pilot.ActionPhase.B_WaveForRescue, seen);
+		Assert.DoesNotContain(AI_Downed_Pilot.ActionPhase.C_RunForRescue, seen);
+
+		// The player sets it down beside them: the pilot runs to it, the soldiers walk up and board.
 		heli.transform.position = new Vector3(0f, 3f, 2020f);
-		Host.Run(5.5f);
+		Host.Frames(2);
 		Assert.Equal(AI_Downed_Pilot.ActionPhase.C_RunForRescue, pilot.currentActionPhase);
 		Assert.True(pilot.go_C_RunForRescue.activeSelf);
+		Host.Run(5f);
 		Assert.Same(heli.transform, s1.target);
 		Host.Run(9f);
 		Assert.Equal(AI_Downed_Pilot.ActionPhase.D_OnBoard, pilot.currentActionPhase);
