@@ -524,4 +524,22 @@ public class AITests
 		Assert.Equal(2, boss.currentCount);
 		Assert.Equal(2, boss.maxAvailable);
 	}
+
+	[Fact]
+	public void TeamMatesOfOneCallsignEngageDifferentBandits()
+	{
+		Offline();
+		GameObject b1 = Scenes.Target("Bandit1", "Aircraft", 10, new Vector3(-60f, 3050f, 1500f));
+		GameObject b2 = Scenes.Target("Bandit2", "Aircraft", 10, new Vector3(60f, 3050f, 1550f));
+		GameObject lead = Fighter(new Vector3(-100f, 3000f, 0f), new Vector3(0f, 0f, 200f));
+		GameObject wing = Fighter(new Vector3(100f, 3000f, 0f), new Vector3(0f, 0f, 200f));
+		foreach (GameObject b in new GameObject[] { b1, b2 }) b.rigidbody.velocity = new Vector3(0f, 0f, 190f);
+		Host.Run(14f);
+		Assert.Equal(1, lead.GetComponent<AITeamWork>().teamMateCount);
+		Transform t1 = lead.GetComponent<AIPlane>().actionAttack.myTarget, t2 = wing.GetComponent<AIPlane>().actionAttack.myTarget;
+		Assert.NotNull(t1);
+		Assert.NotNull(t2);
+		Assert.NotSame(t1, t2);
+		Assert.Empty(Debug.errors);
+	}
 }
