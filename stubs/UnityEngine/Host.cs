@@ -19,6 +19,7 @@ namespace UnityEngine
 			Engine.Reset();
 			Time.Reset(); Application.Reset(); Input.Reset(); Screen.Reset();
 			PlayerPrefs.DeleteAll();
+			Random.seed = 0;
 			Resources.assets.Clear();
 			Debug.log.Clear(); Debug.errors.Clear();
 			Physics.Reset();

@@ -1,0 +1,545 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J28-J29: the AI pilots, ground units, strike and rescue, run from the prefabs that example/Scenes.cs builds.
+public class AITests
+{
+	static void Offline()
+	{
+		Host.Reset();
+		PhotonNetwork.HostReset();
+		PhotonNetwork.offlineMode = true;
+		Scenes.AIRange();
+		Random.seed = 14;
+	}
+
+	static GameObject Fighter(Vector3 position, Vector3 velocity)
+	{
+		GameObject ai = (GameObject)Object.Instantiate(Scenes.AIAircraft(), position, Quaternion.identity);
+		ai.rigidbody.velocity = velocity;
+		return ai;
+	}
+
+	static Transform Point(string name, Vector3 position)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = position;
+		return go.transform;
+	}
+
+	[Fact]
+	public void AIPilotTakesOffThenFliesItsWaypoints()
+	{
+		Offline();
+		GameObject prefab = Scenes.AIAircraft();
+		prefab.rigidbody.velocity = new Vector3(0f, 0f, 200f);
+		Transform wp0 = Point("WP0", new Vector3(0f, 900f, 9000f)), wp1 = Point("WP1", new Vector3(6000f, 1200f, 14000f));
+		Scenes.SceneSpawn(prefab, new Vector3(0f, 500f, 0f), new Transform[] { wp0, wp1 });
+		Host.Run(3.1f);
+		GameObject ai = GameObject.Find("AI_Aircraft(Clone)_Enfield");
+		AIPlane plane = ai.GetComponent<AIPlane>();
+		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		ActionWayPoint route = plane.actionEnrouteWaypoint;
+		Assert.Equal(AIPlane.AIMode.Takeoff, plane.aiMode);
+		Host.Run(25f);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		Assert.False(ai.transform.Find("ActionTakeOff").gameObject.activeSelf);
+		Assert.Same(wp0, route.currentWP);
+		Assert.Equal(900f, ap.setASL, 1);
+		Assert.True(ap.outPitch > 0f);
+		Host.Run(17f);
+		Assert.Equal(1, route.wpIndex);
+		Assert.Same(wp1, route.currentWP);
+		Assert.Equal(1200f, ap.setASL, 1);
+		Assert.True(ap.setBankAngle < 0f && ap.outRoll > 0f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void DogFighterChasesAndShootsItsEnemyAndTheWingmanKeepsWithIt()
+	{
+		Offline();
+		GameObject enemy = Scenes.Target("Enemy", "Player", 10, new Vector3(-400f, 1800f, 700f));
+		enemy.rigidbody.velocity = new Vector3(0f, 0f, 150f);
+		GameObject leader = (GameObject)Object.Instantiate(Scenes.DogFighter(), new Vector3(0f, 1500f, 0f), Quaternion.identity);
+		leader.rigidbody.velocity = new Vector3(0f, 0f, 150f);
+		GameObject wingman = (GameObject)Object.Instantiate(Scenes.Wingman("AI"), new Vector3(100f, 1500f, -2000f), Quaternion.identity);
+		AI_PilotDogFight pilot = leader.GetComponentInChildren<AI_PilotDogFight>();
+		SimPlaneAutoPilot ap = leader.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(3.5f);
+		Assert.Same(enemy.transform, pilot.myTarget);
+		Assert.True(ap.headingLCK);
+		Assert.InRange(ap.setHeadingVector.y, 300f, 340f);
+		Assert.Equal(1800f, ap.setASL, 0);
+		Assert.Equal(160f, ap.setAirSpeed, 1);
+		Transform gun = pilot.gunner.tGun;
+		Assert.True(Vector3.Angle(gun.forward, enemy.transform.position - gun.position) < 10f);
+		Host.Run(2f);
+		Assert.NotEmpty(System.Array.FindAll(Object.FindObjectsOfType<SimBullet>(), b => b.mySide == -1));
+		// The wingman, 2 km behind, closes up at full speed and slows to its tracking speed beside the leader.
+		Host.Run(5f);
+		Assert.True(Vector3.Distance(wingman.transform.position, leader.transform.position) < 300f);
+		Assert.Equal(150f, wingman.GetComponent<AI_FixedWing_Aircraft>().targetFwdSpeed);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void AIPlaneAttacksWhatItsRadarFindsThenReturnsToItsRoute()
+	{
+		Offline();
+		GameObject bandit = Scenes.Target("Bandit", "Aircraft", 10, new Vector3(0f, 3050f, 1500f));
+		bandit.rigidbody.velocity = new Vector3(0f, 0f, 150f);
+		GameObject ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 200f));
+		AIPlane plane = ai.GetComponent<AIPlane>();
+		Host.Run(12f);
+		Assert.Equal(AIPlane.AIMode.Attacking, plane.aiMode);
+		Assert.True(plane.tallyTarget);
+		ActionTrackTarget attack = plane.actionAttack;
+		Assert.True(attack.gameObject.activeSelf);
+		Assert.Same(bandit.transform, attack.myTarget);
+		Assert.Same(attack.myTarget.gameObject, ai.GetComponent<AITeamWork>().targetEngaging);
+		Assert.True(ai.transform.Find("Weapons/MuzzleFlash").gameObject.activeSelf);
+		SimHeatSeekMissile missile = Object.FindObjectOfType<SimHeatSeekMissile>();
+		Assert.Same(bandit.transform, missile.myTarget);
+		Assert.Null(missile.transform.parent);
+		Assert.True(missile.rigidbody.velocity.z > 200f);
+
+		// The bandit is gone: the track ends and the plane goes back to its route and its radar watch.
+		Object.Destroy(bandit);
+		Host.Run(2f);
+		Assert.False(attack.gameObject.activeSelf);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		Assert.True(plane.actionEnrouteWaypoint.gameObject.activeSelf);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void DefenseFliesTheManoeuvreOfItsAltitudeBandAndReportsItsEnd()
+	{
+		// Low band: a dive of 200 m, ended by the altitude the sinking airframe reaches.
+		Offline();
+		GameObject ai = Fighter(new Vector3(0f, 1500f, 0f), new Vector3(0f, -40f, 150f));
+		AIPlane plane = ai.GetComponent<AIPlane>();
+		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(6f);
+		GameObject defense = ai.transform.Find("ActionDefense").gameObject;
+		defense.SetActive(true);
+		Assert.True(defense.transform.Find("LowDive").gameObject.activeSelf);
+		float alt = ai.GetComponent<SimAircraft>().altitude;
+		Assert.Equal(alt - 200f, ap.setASL, 1);
+		Assert.False(ap.enable_AutoThrottle);
+		Host.Run(5.5f);
+		Assert.False(defense.activeSelf);
+		Assert.False(defense.transform.Find("LowDive").gameObject.activeSelf);
+		Assert.True(ap.enable_AutoThrottle);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		Assert.Empty(Debug.errors);
+
+		// Middle band: a barrel roll through the brain's rolls, its stages passed as the airframe pitches up,
+		// rolls past 90 degrees and levels.
+		Offline();
+		ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 250f));
+		ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		ActionController brain = ai.GetComponentInChildren<ActionController>();
+		Host.Run(6f);
+		defense = ai.transform.Find("ActionDefense").gameObject;
+		defense.SetActive(true);
+		GameObject barrel = defense.transform.Find("BarrelRoll").gameObject;
+		Assert.True(barrel.activeSelf);
+		Assert.Equal(0f, ai.GetComponent<SimAircraftControl>().inputThrottle);
+		ai.transform.rotation = Quaternion.Euler(-55f, 0f, 0f);
+		Host.Run(0.3f);
+		Assert.False(ap.enableElevatorControl);
+		Assert.InRange(brain.brainActionIndex, 1, 2);
+		Assert.True(brain.pilotActions[brain.brainActionIndex].activeSelf);
+		Assert.Equal(brain.brainActionIndex == 1 ? 60f : -60f, ap.setBankAngle);
+		ai.transform.rotation = Quaternion.Euler(0f, 0f, 95f);
+		Host.Run(0.3f);
+		ai.transform.rotation = Quaternion.identity;
+		Host.Run(0.3f);
+		Assert.Equal(3, brain.brainActionIndex);
+		Assert.True(ap.enableElevatorControl);
+		Assert.Equal(0f, ap.setBankAngle);
+		Assert.True(barrel.activeSelf);
+		Host.Run(1f);
+		Assert.False(barrel.activeSelf);
+		Assert.False(defense.activeSelf);
+		Assert.True(ap.enable_AutoThrottle);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void BarrelRollAndLoopRefusedAtLowSpeedLeaveTheAutopilotAsItWas()
+	{
+		Offline();
+		GameObject ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 150f));
+		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(6f);
+		GameObject defense = ai.transform.Find("ActionDefense").gameObject;
+		defense.SetActive(true);
+		Assert.False(defense.activeSelf);
+		Assert.False(defense.transform.Find("BarrelRoll").gameObject.activeSelf);
+		Assert.True(ap.enable_AutoThrottle);
+
+		Offline();
+		ai = Fighter(new Vector3(0f, 6000f, 0f), new Vector3(0f, 0f, 150f));
+		ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(6f);
+		defense = ai.transform.Find("ActionDefense").gameObject;
+		ActionDefense def = defense.GetComponent<ActionDefense>();
+		def.highALT_actions = new GameObject[] { def.highALT_actions[0] };
+		float asl = ap.setASL;
+		defense.SetActive(true);
+		Assert.False(defense.activeSelf);
+		Assert.Equal(10f, ap.maxPitchAngle);
+		Assert.Equal(70f, ap.maxBankAngle);
+		Assert.Equal(asl, ap.setASL);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void AIPlaneClimbsAwayFromTheGroundThenGoesBackToItsRoute()
+	{
+		Offline();
+		GameObject ai = Fighter(new Vector3(0f, 300f, 0f), new Vector3(0f, 10f, 200f));
+		AIPlane plane = ai.GetComponent<AIPlane>();
+		plane.minAGL = 500f;
+		Host.Run(6f);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		plane.testDefend = true;
+		Host.Run(3f);
+		Assert.Equal(AIPlane.AIMode.Climb, plane.aiMode);
+		Assert.True(plane.actionClimb.gameObject.activeSelf);
+		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Assert.InRange(ap.setASL - ai.GetComponent<SimAircraft>().altitude, 990f, 1000f);
+		Assert.Equal(1f, ai.GetComponent<SimAircraftControl>().inputThrottle);
+		Host.Run(0.6f);
+		Assert.False(plane.actionClimb.gameObject.activeSelf);
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void WaypointHandsTheAIOnAndEnablesWhatItNames()
+	{
+		Offline();
+		GameObject convoy = new GameObject("Convoy");
+		GameObject trucks = new GameObject("Trucks");
+		trucks.transform.parent = convoy.transform;
+		convoy.SetActive(false);
+		convoy.AddComponent<EnableWhenAI_WP_reached>().goToEnable = trucks;
+		convoy.SetActive(true);
+		AI_Waypoint wp2 = Scenes.AIWaypoint("WP2", null, new Vector3(3000f, 2000f, 6000f), 300f, null, null);
+		wp2.gameObject.SetActive(false);
+		AI_Waypoint wp1 = Scenes.AIWaypoint("WP1", null, new Vector3(0f, 2000f, 3000f), 300f, wp2.transform, convoy);
+		GameObject flier = (GameObject)Object.Instantiate(Scenes.Flier("AI_Flier"), new Vector3(0f, 2000f, 0f), Quaternion.identity);
+		flier.SendMessage("SetTarget", wp1.transform);
+		Host.Frame();
+		Assert.False(trucks.activeSelf);
+		Host.Run(16f);
+		Assert.True(wp2.gameObject.activeSelf);
+		Assert.True(trucks.activeSelf);
+		AI_FixedWing_Aircraft wing = flier.GetComponent<AI_FixedWing_Aircraft>();
+		Assert.Same(wp2.transform, wing.tTarget);
+		Host.Run(5f);
+		Assert.True(wing.myBankAngle < -10f);
+		Assert.True(flier.transform.position.x > 0f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void GroupManagerWakesItsAIsWhileThePlayerIsInside()
+	{
+		Offline();
+		AIGunner gunner = Scenes.Gunner(null, "AAA", new Vector3(0f, 5f, 3000f), null);
+		AI_Group_Manager group = Scenes.AIGroup(new Vector3(0f, 5f, 3000f), 2000f, gunner.gameObject);
+		Host.Frame();
+		Assert.False(gunner.gameObject.activeSelf);
+		GameObject player = Scenes.Target("Player", "Player", 10, new Vector3(0f, 200f, 0f));
+		player.rigidbody.velocity = new Vector3(0f, 0f, 200f);
+		Host.Run(9.5f);
+		Assert.False(gunner.gameObject.activeSelf);
+		Host.Run(4f);
+		Assert.True(gunner.gameObject.activeSelf);
+		Assert.Same(player.transform, gunner.myTarget);
+		Host.Run(8f);
+		Assert.False(gunner.gameObject.activeSelf);
+		Assert.Empty(Debug.errors);
+	}
+
+	static Vector3[] Explosions()
+	{
+		return System.Array.ConvertAll(GameObject.FindObjectsOfType<TimedDestroy>(), x => x.transform.position)
+			.Where(p => p.y < 1f).ToArray();
+	}
+
+	[Fact]
+	public void BombersDropOnTheirTargetAndTheDiveBomberDives()
+	{
+		// The level bomber leaves its patrol for the target it finds and bombs it from its run's blast point.
+		Offline();
+		GameObject smoke = Scenes.Target("Smoke", "USASmoke", 10, new Vector3(0f, 2f, 6000f));
+		Transform patrol = Point("Patrol", new Vector3(0f, 1500f, 20000f));
+		AI_Bomber bomber = Scenes.Bomber(new Vector3(0f, 1500f, 0f), patrol);
+		Host.Run(6.1f);
+		Assert.Equal(AI_Bomber.BomberMode.Attack, bomber.bomberMode);
+		Assert.Same(smoke.transform, bomber.myTarget);
+		Assert.Equal(smoke.transform.position, bomber.tBombingWP.position);
+		Assert.Same(bomber.tBombInitialPoint, bomber.AI_aircraft.tTarget);
+		Assert.Empty(Explosions());
+		Host.Run(42f);
+		Vector3[] hits = Explosions();
+		Assert.Equal(2, hits.Length);
+		foreach (Vector3 hit in hits) Assert.True(Vector3.Distance(hit, smoke.transform.position) < 400f);
+
+		// The dive bomber dives from its initial point onto the blast point, bombs, and goes back to its route.
+		Offline();
+		smoke = Scenes.Target("Smoke", "USASmoke", 10, new Vector3(0f, 2f, 6000f));
+		patrol = Point("Patrol", new Vector3(0f, 1500f, 20000f));
+		AI_DiveBomberPilot diver = Scenes.DiveBomber(new Vector3(0f, 1500f, 0f), patrol);
+		AI_FixedWing_Aircraft wing = diver.AI_aircraft;
+		Host.Run(16f);
+		Assert.Same(diver.wpBlastPoint.transform, wing.tTarget);
+		Assert.Same(patrol, diver.wpBlastPoint.nextWP);
+		Assert.True(wing.myPitchAngle < -15f);
+		Assert.True(diver.transform.position.y < 1400f);
+		Host.Run(14f);
+		Assert.Same(patrol, wing.tTarget);
+		Host.Run(8f);
+		hits = Explosions();
+		Assert.Single(hits);
+		Assert.True(Vector3.Distance(hits[0], smoke.transform.position) < 400f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void BombardierLetsItsRackGoWhereTheBombsFallOnTheMainTarget()
+	{
+		Offline();
+		GameObject bridge = Scenes.Target("Bridge", "MainTarget", 10, new Vector3(0f, 2f, 5000f));
+		AI_Bombardier bombardier = Scenes.Bombardier(new Vector3(0f, 2500f, 0f), new Vector3(0f, 0f, 150f));
+		Host.Run(6f);
+		Assert.Same(bridge.transform, bombardier.myTarget);
+		// Level at 150 m/s from 2500 m a bomb falls 22.6 s and travels 3386 m.
+		Assert.Equal(3386f, bombardier.distToDrop, 0);
+		Assert.False(bombardier.dropNow);
+		Host.Run(2f);
+		Assert.True(bombardier.dropNow);
+		Assert.Null(bombardier.GetComponentInChildren<FixedJoint>());
+		Host.Run(23f);
+		Vector3[] hits = Explosions();
+		Assert.Equal(4, hits.Length);
+		foreach (Vector3 hit in hits) Assert.True(Mathf.Abs(hit.z - 5000f) < bombardier.carpetRadius);
+	}
+
+	[Fact]
+	public void GroundGunnerAndMissileSiteShootAtThePlayer()
+	{
+		Offline();
+		GameObject player = Scenes.Target("Player", "Player", 10, new Vector3(300f, 400f, 800f));
+		AIGunner gunner = Scenes.Gunner(null, "AAA", new Vector3(0f, 5f, 0f), null);
+		Host.Run(3.1f);
+		Assert.Same(player.transform, gunner.myTarget);
+		Assert.True(Vector3.Angle(gunner.tGun.forward, player.transform.position - gunner.tGun.position) < 10f);
+		Host.Run(4f);
+		Assert.Contains(GameObject.FindObjectsOfType<TimedDestroy>(),
+			x => x.name == "Splash(Clone)" && Vector3.Distance(x.transform.position, player.transform.position) < 50f);
+
+		// The missile site hands its target to the pod's heat seeker, then triggers the pod.
+		AI_MissileLauncher site = Scenes.MissileSite(new Vector3(0f, 5f, -200f));
+		SimHeatSeekMissile missile = site.GetComponentInChildren<SimHeatSeekMissile>();
+		Host.Run(3.1f);
+		Assert.Null(missile.myTarget);
+		Host.Run(2f);
+		Assert.Same(player.transform, missile.myTarget);
+		Host.Run(1f);
+		Assert.Null(missile.transform.parent);
+		Host.Run(0.2f);
+		Assert.True(Vector3.Dot(missile.rigidbody.velocity, player.transform.position - missile.transform.position) > 0f);
+		Assert.True(missile.rigidbody.velocity.magnitude > 100f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void GunnerTargetsAnAimSpotItselfUnlessSetToTargetItsParent()
+	{
+		foreach (bool targetParent in new bool[] { false, true })
+		{
+			Offline();
+			GameObject jet = new GameObject("PlayerJet");
+			jet.transform.position = new Vector3(0f, 300f, 600f);
+			GameObject spot = Scenes.Target("AimSpot", "aimSpotUSA", 10, new Vector3(0f, 300f, 630f));
+			spot.transform.parent = jet.transform;
+			AIGunner gunner = Scenes.Gunner(null, "AAA", new Vector3(0f, 5f, 0f), null);
+			gunner.targetParent = targetParent;
+			Host.Run(3.1f);
+			Assert.Same(targetParent ? jet.transform : spot.transform, gunner.myTarget);
+		}
+	}
+
+	[Fact]
+	public void RescueSoldiersBoardThePilotRunsAndTheBaseTakesThemIn()
+	{
+		Offline();
+		SimTransportable heli = Scenes.RescueHelicopter(new Vector3(0f, 400f, 0f));
+		Scenes.RescueBase(Vector3.zero);
+		AI_Downed_Pilot pilot = Scenes.DownedPilot(new Vector3(0f, 1f, 2000f));
+		AI_Soldier s1 = Scenes.Soldier("Soldier1", new Vector3(30f, 1f, 2020f)), s2 = Scenes.Soldier("Soldier2", new Vector3(-25f, 1f, 1990f));
+		int rescues = GlobalPilotProfile.offline_profile_rescues;
+		Host.Run(11f);
+		Assert.Equal(AI_Downed_Pilot.ActionPhase.A_WaitForRescue, pilot.currentActionPhase);
+		Assert.True(pilot.go_A_WaitForRescue.activeSelf);
+		Assert.Null(s1.target);
+
+		// The helicopter hovers 300 m off: the pilot waves (wave and wait by turns).
+		heli.transform.position = new Vector3(0f, 50f, 2300f);
+		Host.Run(4.5f);
+		System.Collections.Generic.List<AI_Downed_Pilot.ActionPhase> seen = new System.Collections.Generic.List<AI_Downed_Pilot.ActionPhase>();
+		for (int i = 0; i < 4; i++) { Host.Frame(); seen.Add(pilot.currentActionPhase); }
+		Assert.Contains(AI_Downed_Pilot.ActionPhase.B_WaveForRescue, seen);
+		Assert.DoesNotContain(AI_Downed_Pilot.ActionPhase.C_RunForRescue, seen);
+
+		// The player sets it down beside them: the pilot runs to it, the soldiers walk up and board.
+		heli.transform.position = new Vector3(0f, 3f, 2020f);
+		Host.Frames(2);
+		Assert.Equal(AI_Downed_Pilot.ActionPhase.C_RunForRescue, pilot.currentActionPhase);
+		Assert.True(pilot.go_C_RunForRescue.activeSelf);
+		Host.Run(5f);
+		Assert.Same(heli.transform, s1.target);
+		Host.Run(9f);
+		Assert.Equal(AI_Downed_Pilot.ActionPhase.D_OnBoard, pilot.currentActionPhase);
+		foreach (AI_Soldier s in new AI_Soldier[] { s1, s2 })
+		{
+			Assert.Equal(AI_Soldier.AIMode.Transporting, s.actionMode);
+			Assert.Same(heli.transform, s.transform.parent.parent);
+			Assert.False(s.controller.charController.enabled);
+		}
+		Assert.Equal(1, heli.availableSeat);
+		Assert.Equal(3, heli.passengerCount);
+
+		// Flown to the base and set down in its reload zone: the passengers get out, the pilot is taken in.
+		heli.transform.position = new Vector3(0f, 5f, 0f);
+		Host.Run(14f);
+		Assert.True(pilot == null);
+		Assert.Equal(rescues + 1, GlobalPilotProfile.offline_profile_rescues);
+		foreach (AI_Soldier s in new AI_Soldier[] { s1, s2 })
+		{
+			Assert.Equal(AI_Soldier.AIMode.Deployed, s.actionMode);
+			Assert.Null(s.transform.parent);
+			Assert.True(s.transform.position.z > 12f);
+		}
+		Assert.Equal(4, heli.availableSeat);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void HoistDrawsTheHookInLiftsTheLoadAndLetsItGoOverTheDropOffZone()
+	{
+		Offline();
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		SimTransportable heli = Scenes.RescueHelicopter(new Vector3(0f, 30f, 0f));
+		HoistAttacher cargo = Scenes.HoistCargo(env.transform, new Vector3(4f, 1f, 0f), new Vector3(0f, 0f, 300f));
+		Host.Run(1f);
+		Assert.Equal(HoistAttacher.HoistStatus.Released, cargo.hoistStatus);
+		Host.Run(1.2f);
+		Assert.Equal(HoistAttacher.HoistStatus.Attached, cargo.hoistStatus);
+		Assert.Same(heli.rigidbody, cargo.GetComponent<SpringJoint>().connectedBody);
+		Assert.True(cargo.lineRenderer.enabled);
+		heli.rigidbody.velocity = new Vector3(0f, 3f, 20f);
+		Host.Run(5f);
+		Assert.True(cargo.transform.position.y > 10f);
+		Host.Run(12.5f);
+		Assert.Equal(HoistAttacher.HoistStatus.Waiting, cargo.hoistStatus);
+		Assert.NotNull(cargo.GetComponent<SpringJoint>());
+		Host.Run(3f);
+		Assert.Null(cargo.GetComponent<SpringJoint>());
+		Assert.False(cargo.lineRenderer.enabled);
+		// The mission that holds the load takes HoistAttached and HoistReleased; here nothing does.
+		Assert.Equal(new[] { "Error: SendMessage HoistAttached has no receiver! (Cargo)", "Error: SendMessage HoistReleased has no receiver! (Cargo)" }, Debug.errors);
+	}
+
+	[Fact]
+	public void BossSpawnsItsAIsUpToItsLimitsAndTheyOutliveIt()
+	{
+		Host.Reset();
+		PhotonNetwork.HostReset();
+		Scenes.AIRange();
+		Transform home = Point("Airbase", new Vector3(0f, 0f, -20000f));
+		AI_Boss boss = Scenes.Boss(new Vector3(0f, 3000f, 0f), Scenes.DogFighter(), home);
+		Host.Run(5.1f);
+		Assert.Single(boss.AI_instances);
+		GameObject first = boss.AI_instances[0];
+		Assert.Same(home, first.GetComponentInChildren<AI_PilotDogFight>().myHome);
+		Assert.Same(boss.transform, first.transform.parent);
+		Host.Run(10f);
+		Assert.Equal(2, boss.AI_instances.Count);
+		Assert.Equal(2, boss.counter);
+		Object.Destroy(first);
+		Host.Run(5f);
+		Assert.Equal(3, boss.counter);
+		Assert.Equal(2, boss.AI_instances.Count);
+		GameObject[] alive = boss.AI_instances.ToArray();
+		// The quota spent, the boss goes; the AIs it spawned fly on.
+		Host.Run(5f);
+		Assert.True(boss == null);
+		foreach (GameObject ai in alive) Assert.False(ai == null);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void NetworkBossSpawnsFromItsPoolAndHearsTheMissionStartAndTheRestart()
+	{
+		Offline();
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		GameObject fighter = Scenes.DogFighter();
+		GameObject mission = Host.Prefab("MainPrefabs/Missions/AIMission");
+		Scenes.NetworkBoss(mission.transform, new Vector3(0f, 3000f, 0f), fighter);
+		Global.SelectedMissionPrefabName = "AIMission";
+		GameManager game = env.AddComponent<GameManager>();
+		game.UIInFlightPanel = new GameObject("UIInFlightPanel");
+		MissionLoader loader = env.AddComponent<MissionLoader>();
+		loader.gameManager = game;
+		loader.StartCoroutine(loader.LoadMission());
+		Host.Frame();
+		AI_Multiplayer_Boss_Controller boss = env.GetComponentInChildren<AI_Multiplayer_Boss_Controller>();
+		Host.Run(1.2f);
+		GameObject[] ais = GameObject.FindGameObjectsWithTag("AI");
+		Assert.Equal(2, ais.Length);
+		Assert.Equal(1, boss.maxAvailable);
+		// At the mission's start InitMission asks each network AI to spawn its unit (spawnUnit, which the network
+		// AI's manager takes; this plain fighter has none).
+		Host.Run(2f);
+		Assert.Equal(2, Debug.errors.FindAll(e => e.Contains("spawnUnit has no receiver")).Count);
+		Object.Destroy(ais[0]);
+		Host.Run(1f);
+		Assert.Equal(2, boss.currentCount);
+		Assert.Equal(0, boss.maxAvailable);
+		Object.Destroy(ais[1]);
+		Host.Run(1f);
+		Assert.Equal(1, boss.currentCount);
+		// The player's restart refills the pool.
+		env.SendMessage("GameRestart");
+		Host.Run(1f);
+		Assert.Equal(2, boss.currentCount);
+		Assert.Equal(2, boss.maxAvailable);
+	}
+
+	[Fact]
+	public void TeamMatesOfOneCallsignEngageDifferentBandits()
+	{
+		Offline();
+		GameObject b1 = Scenes.Target("Bandit1", "Aircraft", 10, new Vector3(-60f, 3050f, 1500f));
+		GameObject b2 = Scenes.Target("Bandit2", "Aircraft", 10, new Vector3(60f, 3050f, 1550f));
+		GameObject lead = Fighter(new Vector3(-100f, 3000f, 0f), new Vector3(0f, 0f, 200f));
+		GameObject wing = Fighter(new Vector3(100f, 3000f, 0f), new Vector3(0f, 0f, 200f));
+		foreach (GameObject b in new GameObject[] { b1, b2 }) b.rigidbody.velocity = new Vector3(0f, 0f, 190f);
+		Host.Run(14f);
+		Assert.Equal(1, lead.GetComponent<AITeamWork>().teamMateCount);
+		Transform t1 = lead.GetComponent<AIPlane>().actionAttack.myTarget, t2 = wing.GetComponent<AIPlane>().actionAttack.myTarget;
+		Assert.NotNull(t1);
+		Assert.NotNull(t2);
+		Assert.NotSame(t1, t2);
+		Assert.Empty(Debug.errors);
+	}
+}
