@@ -109,27 +109,29 @@ public static class Scenes
 
 	/// <summary>Sets what the single-player and aircraft-select scenes hand to the flight (a mission with its
 	/// terrain and take-off location, the aircraft), then loads `main`, as their take-off tap does.</summary>
-	public static void StartFlight(string aircraftName)
+	public static void StartFlight(string aircraftName, string location = "Danang", Global.OnlineMode mode = Global.OnlineMode.Unlimited)
 	{
 		Host.Reset();
 		PhotonNetwork.HostReset();
 		Host.levels = levels;
 		Host.OnLevelLoad = Build;
 		if (Global.gameVersion == null) Global.gameVersion = "3.3.0";
-		SelectFlight(aircraftName);
+		SelectFlight(aircraftName, location, mode);
 		Application.LoadLevel("main");
 		Host.Frame();
 	}
 
-	public static void SelectFlight(string aircraftName)
+	/// <summary>The flight of a take-off location ("Danang": the runway; "Tonkin": in the air) and a play mode
+	/// (OFFLINE is the free flight that starts in the air).</summary>
+	public static void SelectFlight(string aircraftName, string location = "Danang", Global.OnlineMode mode = Global.OnlineMode.Unlimited)
 	{
 		Global.SelectedMissionPrefabName = "Mission_Danang";
 		Global.TerrainPrefabName = "Terrain_Danang";
-		Global.available_location_list = new string[] { "Danang" };
+		Global.available_location_list = new string[] { location };
 		Global.available_location_list_for_fighters = Global.available_location_list;
 		Global.available_location_list_for_helis = Global.available_location_list;
-		Global.TakeoffLocation = "Danang";
-		Global.onlineMode = Global.OnlineMode.Unlimited;
+		Global.TakeoffLocation = location;
+		Global.onlineMode = mode;
 		Global.playOnlineMode = false;
 		Global.PlayerAircraftName = aircraftName;
 		Global.PlayerAircraftType = GlobalDB.GetAircraftType(aircraftName);
@@ -206,17 +208,17 @@ public static class Scenes
 		start.cameraManager = cameraManager;
 		start.cameraMover = mover;
 		start.prompt = FlightPart(startPanel, "Prompt", Vector3.zero).AddComponent<TextMesh>();
-		FlightButton(startPanel, "tapStart", Vector3.zero, new Vector3(16f, 9f, 0.2f), startPanel);
+		FlightButton(startPanel, "tapStart", Vector2.zero, new Vector3(16f, 9f, 0.2f), startPanel);
 
 		// The in-flight panel: throttle bar, rudder, gear, pause and calibrate buttons.
-		GameObject throttle = FlightButton(inFlight, "throttle", new Vector3(-6f, -3f, 0f), Vector3.one, null);
+		GameObject throttle = FlightButton(inFlight, "throttle", new Vector2(-0.9f, -0.6f), Vector3.one, null);
 		throttle.tag = "uiControlThrottle";
 		TouchReceiver throttleBar = throttle.GetComponent<TouchReceiver>();
 		throttleBar.allowDrag = true;
 		throttleBar.DragXAxisAllow = false;
 		throttleBar.travelLimitMin = new Vector2(0f, 0f);
 		throttleBar.travelLimitMax = new Vector2(0f, 4f);
-		GameObject rudder = FlightButton(inFlight, "rudder", new Vector3(0f, -4f, 0f), Vector3.one, null);
+		GameObject rudder = FlightButton(inFlight, "rudder", new Vector2(0f, -0.8f), Vector3.one, null);
 		rudder.tag = "uiControlRudder";
 		TouchReceiver rudderBar = rudder.GetComponent<TouchReceiver>();
 		rudderBar.allowDrag = true;
@@ -224,14 +226,14 @@ public static class Scenes
 		rudderBar.DragYAxisAllow = false;
 		rudderBar.travelLimitMin = new Vector2(-1f, 0f);
 		rudderBar.travelLimitMax = new Vector2(1f, 0f);
-		GameObject throttleText = FlightPart(inFlight, "throttleText", new Vector3(-6f, 2f, 0f));
+		GameObject throttleText = FlightPart(inFlight, "throttleText", new Vector3(-6f, 1f, 0f));
 		throttleText.tag = "uiDisplayThrottle";
 		throttleText.AddComponent<TextMesh>();
-		GameObject gear = FlightButton(inFlight, "tapGear", new Vector3(7f, -3f, 0f), Vector3.one, null);
+		GameObject gear = FlightButton(inFlight, "tapGear", new Vector2(0.9f, -0.6f), Vector3.one, null);
 		gear.tag = "uiControlGear";
 		gear.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
-		FlightButton(inFlight, "tapPause", new Vector3(7f, 4f, 0f), Vector3.one, inFlight);
-		FlightButton(inFlight, "tapCenter", new Vector3(0f, 4f, 0f), Vector3.one, env);
+		FlightButton(inFlight, "tapPause", new Vector2(0.9f, 0.8f), Vector3.one, inFlight);
+		FlightButton(inFlight, "tapCenter", new Vector2(0f, 0.8f), Vector3.one, env);
 		inFlight.AddComponent<InputModuleController>();
 
 		// The pause menu (NGUI): its buttons call PausePanelScript's btnResume, btnRestart and btnEndGame.
@@ -266,6 +268,7 @@ public static class Scenes
 		NaviText navi = FlightPart(env, "NaviText", Vector3.zero).AddComponent<NaviText>();
 		navi.guiStyle = new GUIStyle();
 		start.naviText = navi;
+		FlightPart(env, "Wind", Vector3.zero).AddComponent<SimWind>().windDir = SimWind.WindDirection.Calm;
 		env.AddComponent<MissionLoader>().gameManager = game;
 		TerrainLoader terrain = env.AddComponent<TerrainLoader>();
 		terrain.gameManager = game;
@@ -317,7 +320,9 @@ public static class Scenes
 		GameObject mission = Host.Prefab(missionPath + name);
 		GameObject fighter = FlightPart(mission, "spawnSpot_" + location + "_fighter_1", new Vector3(0f, 5f, -1400f));
 		GameObject heli = FlightPart(mission, "spawnSpot_" + location + "_heli_1", new Vector3(60f, 5f, -1300f));
-		fighter.tag = heli.tag = "spawnSpot";
+		// An air start over the sea (offline free flight starts its aircraft in the air).
+		GameObject air = FlightPart(mission, "spawnSpot_Tonkin_fighter_1", new Vector3(0f, 1500f, 0f));
+		fighter.tag = heli.tag = air.tag = "spawnSpot";
 		return mission;
 	}
 
@@ -387,8 +392,13 @@ public static class Scenes
 		control.eleLeft = surfaces[2];
 		control.eleRight = surfaces[3];
 		control.rudder = surfaces[4];
-		SimAutoTrim trim = jet.AddComponent<SimAutoTrim>();
-		trim.eleAirfoil = surfaces[2];
+		// The elevators trim the nose down as the speed grows, so that the lift stays near the weight.
+		for (int i = 2; i < 4; i++)
+		{
+			SimAutoTrim trim = jet.AddComponent<SimAutoTrim>();
+			trim.eleAirfoil = surfaces[i];
+			trim.trimFactor = -0.016f;
+		}
 
 		SimTurbineEngine turbine = engine.AddComponent<SimTurbineEngine>();
 		turbine.aircraftControl = control;
@@ -516,10 +526,14 @@ public static class Scenes
 		return part;
 	}
 
-	// A touch button or bar of the flight UI: a collider with a TouchReceiver that taps the target.
-	static GameObject FlightButton(GameObject parent, string name, Vector3 localPosition, Vector3 size, GameObject target)
+	// A touch button or bar of the flight UI: a collider with a TouchReceiver that taps the target, placed by its
+	// TouchObjectEditor at a place of the UI camera's view (-1..1 across and up).
+	static GameObject FlightButton(GameObject parent, string name, Vector2 place, Vector3 size, GameObject target)
 	{
-		GameObject button = FlightPart(parent, name, localPosition);
+		GameObject button = FlightPart(parent, name, Vector3.zero);
+		TouchObjectEditor placing = button.AddComponent<TouchObjectEditor>();
+		placing.guiCam = GameObject.FindGameObjectWithTag("UICamera");
+		placing.position = place;
 		button.AddComponent<BoxCollider>().size = size;
 		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
 		receiver.allowTap = true;

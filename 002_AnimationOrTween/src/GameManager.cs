@@ -63,6 +63,7 @@ public class GameManager : MonoBehaviour {
 		}
 		
 		Debug.LogWarning("GameManager STEP 3 => GameStart");
+		isGameStarted = true;
 		
 		Debug.Log( "Send rate: " + PhotonNetwork.sendRate );
 		Debug.Log( "Send rate On Serialize: " + PhotonNetwork.sendRateOnSerialize );

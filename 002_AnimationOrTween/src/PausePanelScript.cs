@@ -20,6 +20,7 @@ public class PausePanelScript : MonoBehaviour
 		uiPauseMenu.gameObject.SetActive(false);
 		Time.timeScale = 1f;          
 		AudioListener.pause = false;
+		FlightEnvironmentObject.BroadcastMessage("GameResume");
 
         if (activatteByTapMenu)
         {
@@ -198,6 +199,7 @@ public class PausePanelScript : MonoBehaviour
 
             // Pause Music
             AudioListener.pause = true;
+            FlightEnvironmentObject.BroadcastMessage("GamePause");
             
         }
 

@@ -170,10 +170,11 @@ public class PlayerManagerNET : Photon.MonoBehaviour {
 		PhotonNetwork.Destroy(gameObject);
 	}
 
-	void GameRestart (Transform tSpawnSpot)
+	void GameRestart ()
     {
 		if(player)
 		{
+			Transform tSpawnSpot = GameObject.Find((string) photonView.instantiationData[0]).transform;
 			//Respawn the player
 			player.transform.position = tSpawnSpot.position;
 			player.transform.rotation = tSpawnSpot.rotation;
