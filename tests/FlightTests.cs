@@ -146,4 +146,110 @@ public class FlightTests
 		Assert.Equal("main", Global.PreviousSceneName);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void WithoutThrustTheJetGlidesDownAndRolledItTurns()
+	{
+		// Offline free flight starts in the air at the location's spot, at speed, the gear up.
+		GameObject jet = Spawn(Scenes.jetName, "Tonkin", Global.OnlineMode.OFFLINE);
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		Assert.False(aircraft.simLandingGear.gearDown);
+		Assert.Equal(0f, InputModuleController.throttleControl);
+		float altitude = aircraft.altitude, speed = aircraft.fwdAirspeed;
+		Assert.InRange(altitude, 1400f, 1600f);
+		Host.Run(10f);
+		Assert.True(aircraft.altitude < altitude - 20f);
+		Assert.True(aircraft.fwdAirspeed < speed - 10f);
+		Assert.True(aircraft.fwdAirspeed > aircraft.stallSpeed);
+		Assert.InRange(Mathf.DeltaAngle(0f, jet.transform.eulerAngles.y), -1f, 1f);
+
+		// The stick to the right for a second rolls it right; the stick back in the middle, it stays banked and
+		// turns right.
+		Tilt(0.3f, 0f);
+		Host.Run(1f);
+		Tilt(0f, 0f);
+		Assert.True(aircraft.bankAngle < -15f);
+		float heading = jet.transform.eulerAngles.y;
+		Host.Run(5f);
+		Assert.True(aircraft.bankAngle < -15f);
+		Assert.True(Mathf.DeltaAngle(heading, jet.transform.eulerAngles.y) > 4f);
+		Assert.Empty(Debug.errors);
+	}
+
+	// Down on the named control and moved, the finger held there.
+	static void Hold(string name, Vector2 move)
+	{
+		Camera ui = GameObject.FindGameObjectWithTag("UICamera").camera;
+		Vector3 at = GameObject.Find(name).transform.position;
+		Finger(ui.WorldToScreenPoint(at), TouchPhase.Began);
+		Finger(ui.WorldToScreenPoint(at + (Vector3)move), TouchPhase.Moved);
+		Finger(ui.WorldToScreenPoint(at + (Vector3)move), TouchPhase.Moved);
+	}
+
+	[Fact]
+	public void DeviceTiltCalibratedAtStartAndTheRudderBarMoveTheSurfacesAndTheJet()
+	{
+		Scenes.StartFlight(Scenes.jetName, "Tonkin", Global.OnlineMode.OFFLINE);
+		Host.Run(5f);
+		// The pilot holds the device tilted back when tapping the start panel: that tilt becomes level flight.
+		Tilt(0f, -0.5f);
+		Touch("tapStart", Vector2.zero);
+		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		SimAircraftControl control = jet.GetComponent<SimAircraftControl>();
+		Host.Frames(2);
+		Assert.Equal(0f, InputModuleController.elevatorControl, 3);
+		Assert.Equal(0f, control.inputEle, 3);
+
+		// Tilted forward from there: the elevators deflect and the nose goes down.
+		float pitch = aircraft.pitchAngle;
+		Tilt(0f, -0.3f);
+		Host.Run(1f);
+		Assert.True(control.inputEle > 0.4f);
+		Assert.True(control.eleLeft.alpha_control < -1f);
+		Assert.Equal(control.eleLeft.alpha_control, control.eleRight.alpha_control);
+		Assert.True(aircraft.pitchAngle < pitch - 3f);
+		Tilt(0f, -0.5f);
+
+		// The rudder bar held to the right: the rudder deflects and the nose yaws.
+		float heading = jet.transform.eulerAngles.y;
+		Hold("rudder", new Vector2(1f, 0f));
+		Host.Run(1f);
+		Assert.Equal(-0.5f, control.inputRud, 2);
+		Assert.Equal(5f, control.rudder.alpha_control, 1);
+		Assert.True(Mathf.Abs(Mathf.DeltaAngle(heading, jet.transform.eulerAngles.y)) > 1f);
+		// Let go, the bar springs back to the middle.
+		Finger(Vector3.zero, TouchPhase.Ended);
+		Host.Run(0.5f);
+		Assert.Equal(0f, control.inputRud, 2);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void StoredControlSettingsInvertAndScaleTheFlightInput()
+	{
+		// What the control settings screen saved: pitch inverted, rudder at its top sensitivity. The game then
+		// starts afresh, its settings at their initial values.
+		Scenes.StartFlight(Scenes.jetName, "Tonkin", Global.OnlineMode.OFFLINE);
+		GlobalInput.inputEleSense = -1.25f;
+		GlobalInput.inputRudSense = 1.25f;
+		GlobalInput.SaveSettings();
+		GlobalInput.inputEleSense = 1f;
+		GlobalInput.inputRudSense = 1f;
+		Host.Run(5f);
+		Touch("tapStart", Vector2.zero);
+		SimAircraftControl control = GameObject.FindGameObjectWithTag("Player").GetComponent<SimAircraftControl>();
+
+		Tilt(0f, 0.2f);
+		Host.Run(0.5f);
+		Assert.InRange(control.inputEle, -0.53f, -0.52f);
+		Tilt(0f, 0f);
+
+		// The rudder follows the bar times the sensitivity, and stays there while the bar is held.
+		Hold("rudder", new Vector2(1f, 0f));
+		Host.Run(2f);
+		Assert.Equal(-0.625f, control.inputRud, 2);
+		Finger(Vector3.zero, TouchPhase.Ended);
+		GlobalInput.LoadDefault1();
+	}
 }

@@ -20,6 +20,7 @@ public class InputModuleController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		GlobalInput.LoadSettings();
 		touchRudder = GameObject.FindGameObjectWithTag("uiControlRudder").GetComponent<TouchReceiver>();
 		touchThrottle = GameObject.FindGameObjectWithTag("uiControlThrottle").GetComponent<TouchReceiver>();
 		textDisplayThrottle = GameObject.FindGameObjectWithTag("uiDisplayThrottle").GetComponent<TextMesh>();
@@ -42,7 +43,7 @@ public class InputModuleController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		throttleControl = Mathf.Min(Mathf.Max(touchThrottle.output.y,0f),1.0f);
-		rudderControl = Mathf.Lerp(rudderControl, -touchRudder.output.x, Time.fixedDeltaTime * 10.0f) * GlobalInput.inputRudSense;
+		rudderControl = Mathf.Lerp(rudderControl, -touchRudder.output.x * GlobalInput.inputRudSense, Time.fixedDeltaTime * 10.0f);
 		
 		aileronControl = Mathf.Max(Mathf.Min((Input.acceleration.x - aileronCalibrate) 
 			* GlobalInput.accelInputSense * controlSense * GlobalInput.inputAilSense,1f),-1f);
