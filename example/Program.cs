@@ -1,5 +1,7 @@
-// The start: boots the game on the engine stand-in, waits for the intro, leaves the splash and picks
-// multiplayer from the main menu, printing what the game did.
+// The start: boots the game on the engine stand-in, waits for the intro, leaves the splash and picks single
+// player from the main menu; then flies: the flight scene `main` with the mission, terrain and jet that the
+// single-player and aircraft-select scenes hand over, a take-off, some seconds of flight, the pause menu and
+// the end back to a menu scene, printing what the game did.
 using System;
 using UnityEngine;
 
@@ -18,8 +20,52 @@ public static class Program
 		Scenes.ClickButton("backGround");
 		Host.Frame();
 		Console.WriteLine("camera at place " + Camera.main.GetComponent<CameraMover>().GetCurrentPos());
-		Scenes.ClickButton("tapMultiPlayer");
-		Console.WriteLine("level: " + Application.loadedLevelName + ", online: " + Global.playOnlineMode);
+		Scenes.ClickButton("tapSinglePlayer");
+		Console.WriteLine("single player: camera at place " + Camera.main.GetComponent<CameraMover>().GetCurrentPos() + ", online: " + Global.playOnlineMode);
+
+		// What the single-player and aircraft-select scenes set before their take-off tap loads `main`.
+		Scenes.SelectFlight(Scenes.jetName);
+		Application.LoadLevel("main");
+		Host.Frame();
+		Host.Run(5f);
+		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		Console.WriteLine("level: " + Application.loadedLevelName + ", mission " + Global.SelectedMissionPrefabName + ", terrain " + Global.TerrainPrefabName + ", " + jet.name + " at " + jet.transform.position);
+		Click("tapStart", Vector2.zero);
+		// The UI camera moves to the in-flight panel; the throttle bar pushed to the top.
+		Host.Frame();
+		Click("throttle", new Vector2(0f, 4f));
+		Console.WriteLine("throttle: " + GameObject.FindGameObjectWithTag("uiDisplayThrottle").GetComponent<TextMesh>().text);
+		for (int i = 0; i < 14; i++)
+		{
+			// Past 80 m/s on the runway the pilot tilts the device back to rotate, then holds it level.
+			bool rotate = aircraft.fwdAirspeed > 80f && aircraft.altitudeAGL < 20f;
+			Host.Acceleration(new Vector3(0f, rotate ? -0.2f : 0f, -1f));
+			Host.Run(2f);
+			Console.WriteLine(string.Format("t {0,4:0}s  altitude {1,6:0.0} m  speed {2,5:0.0} m/s  climb {3,5:0.0} m/s", Time.time, aircraft.altitude, aircraft.fwdAirspeed, aircraft.verticalSpeed));
+		}
+		Click("tapPause", Vector2.zero);
+		Host.Run(0.3f);
+		Console.WriteLine("paused: time scale " + Time.timeScale + ", sound paused " + AudioListener.pause + ", pause menu " + GameObject.Find("PauseMenu").activeSelf);
+		// The pause menu's End button.
+		GameObject.Find("InFlightPanel").SendMessage("btnEndGame");
+		Host.Frame();
+		Console.WriteLine("level: " + Application.loadedLevelName + ", time scale " + Time.timeScale);
 		foreach (string e in Debug.errors) Console.WriteLine(e);
+	}
+
+	// A press on the flight UI through the mouse: down on the named control, moved by `move` (world units of the
+	// UI camera), released.
+	static void Click(string name, Vector2 move)
+	{
+		Camera ui = GameObject.FindGameObjectWithTag("UICamera").camera;
+		Vector3 at = GameObject.Find(name).transform.position;
+		Host.MouseMove(ui.WorldToScreenPoint(at));
+		Host.MouseButton(0, true);
+		Host.Frame();
+		Host.MouseMove(ui.WorldToScreenPoint(at + (Vector3)move));
+		Host.Frames(2);
+		Host.MouseButton(0, false);
+		Host.Frame();
 	}
 }
