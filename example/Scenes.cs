@@ -385,6 +385,17 @@ public static class Scenes
 			surfaces[i].wingArea = areas[i];
 		}
 		wings.AddComponent<SimNACA_64215>();
+		// The wing tips bend with their lift; the elevator input also twists the body (SimTorqueControl).
+		for (int i = 0; i < 2; i++)
+		{
+			SimWingFlex flex = parts[i].AddComponent<SimWingFlex>();
+			flex.airfoil = surfaces[i];
+			flex.wingJoint = FlightPart(parts[i], "WingTip", new Vector3(i == 0 ? -2f : 2f, 0f, 0f)).transform;
+			flex.reverse = i == 1;
+		}
+		SimTorqueControl torque = jet.AddComponent<SimTorqueControl>();
+		torque.aircraftControl = control;
+		torque.aircraft = aircraft;
 		tail.AddComponent<SimNACA_plate>().extAirfoils = new SimAirfoil[0];
 		aircraft.alphaProbe = surfaces[0];
 		control.ailLeft = surfaces[0];

@@ -222,6 +222,14 @@ public class FlightTests
 		Finger(Vector3.zero, TouchPhase.Ended);
 		Host.Run(0.5f);
 		Assert.Equal(0f, control.inputRud, 2);
+
+		// The calibrate button takes the device's new position as level flight.
+		Tilt(0f, 0f);
+		Host.Frames(2);
+		Assert.True(control.inputEle > 0.4f);
+		Touch("tapCenter", Vector2.zero);
+		Host.Frames(2);
+		Assert.Equal(0f, control.inputEle, 3);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -251,5 +259,21 @@ public class FlightTests
 		Assert.Equal(-0.625f, control.inputRud, 2);
 		Finger(Vector3.zero, TouchPhase.Ended);
 		GlobalInput.LoadDefault1();
+	}
+
+	[Fact]
+	public void HelicopterSpawnsOnItsTypesSpotAndTheCollectiveLiftsIt()
+	{
+		GameObject heli = Spawn(Scenes.heliName);
+		SimAircraft aircraft = heli.GetComponent<SimAircraft>();
+		// The location's spot for helicopters, not the fighters' one on the runway.
+		Assert.Equal(60f, heli.transform.position.x, 1);
+		Assert.Equal(-1300f, heli.transform.position.z, 1);
+		Assert.InRange(aircraft.altitudeAGL, 1.5f, 1.8f);
+		Touch("throttle", new Vector2(0f, 4f));
+		Host.Run(8f);
+		Assert.True(aircraft.altitudeAGL > 20f);
+		Assert.True(aircraft.verticalSpeed > 1f);
+		Assert.Empty(Debug.errors);
 	}
 }
