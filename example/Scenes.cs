@@ -135,6 +135,8 @@ public static class Scenes
 		Global.playOnlineMode = false;
 		Global.PlayerAircraftName = aircraftName;
 		Global.PlayerAircraftType = GlobalDB.GetAircraftType(aircraftName);
+		// The difficulty's flight model: the full one.
+		GlobalInput.easyFlightModel = false;
 	}
 
 	/// <summary>The flight scene `main`: the flight environment with the session managers, the world cameras,

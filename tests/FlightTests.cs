@@ -50,6 +50,8 @@ public class FlightTests
 		Host.Run(10f);
 		Assert.InRange(aircraft.fwdAirspeed, 30f, aircraft.stallSpeed);
 		Assert.InRange(aircraft.altitudeAGL, 2f, 2.7f);
+		// The full flight model: below its stall speed the body has no angular damping.
+		Assert.True(jet.rigidbody.angularDrag < 0.1f);
 		Host.Run(5f);
 		Assert.True(aircraft.fwdAirspeed > aircraft.stallSpeed);
 		Assert.InRange(aircraft.altitudeAGL, 2f, 2.7f);
@@ -62,6 +64,7 @@ public class FlightTests
 		Host.Run(5f);
 		Assert.True(aircraft.altitude > lifted + 30f);
 		Assert.True(aircraft.verticalSpeed > 5f);
+		Assert.Equal(3.5f, jet.rigidbody.angularDrag, 1);
 		Assert.Empty(Debug.errors);
 	}
 
