@@ -279,4 +279,13 @@ public class FlightTests
 		Assert.True(aircraft.verticalSpeed > 1f);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void WithNoSpotForTheLocationTheMissionsFirstSpotIsUsed()
+	{
+		GameObject heli = Spawn(Scenes.heliName, "Hue");
+		Assert.Contains("Warning: Spawn Failed", Debug.log);
+		Assert.Equal(0f, heli.transform.position.x, 1);
+		Assert.Equal(-1400f, heli.transform.position.z, 1);
+	}
 }
