@@ -138,6 +138,19 @@ public class FlightTests
 		Assert.Equal(0f, InputModuleController.throttleControl);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
 
+		// A session marked for restart reloads the flight scene when it stops, and flies again.
+		game.isRestart = true;
+		Touch("tapPause", Vector2.zero);
+		Host.Run(0.3f);
+		GameObject.Find("InFlightPanel").SendMessage("btnEndGame");
+		Host.Frame();
+		Assert.Equal("main", Application.loadedLevelName);
+		Assert.False(again);
+		Host.Run(5f);
+		Assert.Equal(-1400f, GameObject.FindGameObjectWithTag("Player").transform.position.z, 1);
+		Assert.False(GameObject.Find("FlightEnvironment").GetComponent<GameManager>().isRestart);
+		Touch("tapStart", Vector2.zero);
+
 		// End: back to the session result (a menu scene), the splash to be skipped.
 		Touch("tapPause", Vector2.zero);
 		Host.Run(0.3f);
