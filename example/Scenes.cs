@@ -118,6 +118,43 @@ public static class Scenes
 	public const string playerPath = "MainPrefabs/Aircrafts/Players/";
 	public const string jetName = "jet_F-4D_USAF_player";
 	public const string heliName = "heli_UH-1D_player";
+	/// <summary>The flight's missions as the asset database holds them: each mission prefab with its terrain and
+	/// take-off location. The menu scenes' profiles hand these names to the flight: the free flight's own (0), the
+	/// missions scene's (1-4), the online missions' (5-9) and the single player's two campaigns (10-15).</summary>
+	public static readonly string[][] flightMissions = {
+		new[] { "Mission_Danang", "Terrain_Danang", "Danang" },
+		new[] { "Mission0", "terrain_debug", "airbase_debug" }, new[] { "Mission1", "terrain_mission1", "airbase_mission1" },
+		new[] { "Mission2", "terrain_mission2", "airbase_mission2" }, new[] { "Mission3", "terrain_mission3", "airbase_mission3" },
+		new[] { "DebugMission", "Islands", "Airbase" }, new[] { "SurvivalMission", "Islands", "Airbase" },
+		new[] { "DogfightMission", "Islands", "Airbase" }, new[] { "EscortMission", "Islands", "Airbase" },
+		new[] { "TrainingMission", "Islands", "Airbase" },
+		new[] { "mission_c0_m1", "terrain_pusan", "K-10" }, new[] { "mission_c0_m2", "terrain_pusan", "K-11" },
+		new[] { "mission_c0_m3", "terrain_pusan", "K-12" }, new[] { "mission_c1_m1", "terrain_yalu", "K-20" },
+		new[] { "mission_c1_m2", "terrain_yalu", "K-21" }, new[] { "mission_c1_m3", "terrain_yalu", "K-22" } };
+	/// <summary>The terrains that the locations scene hands to the flight.</summary>
+	public static readonly string[] flightLocations = { "location_da_nang", "location_khe_sanh" };
+	/// <summary>The player aircraft as the asset database holds them: the flight's own jet and helicopter and those
+	/// that the aircrafts scene offers (its profiles' prefab names).</summary>
+	public static readonly string[] flightAircraft = { jetName, heliName, "heli_H-19_player", "jet_F100D_player", "heli_AH-1G_player", "jet_MIG21_player", "jet_Mig-15bis_player" };
+
+	/// <summary>Registers the flight's prefabs with Resources: every mission, terrain and player aircraft (with its
+	/// networked wrapper) that a menu scene may hand to the flight.</summary>
+	static void FlightAssets()
+	{
+		foreach (string[] m in flightMissions)
+		{
+			MissionPrefab(m[0], m[2]);
+			if (Resources.Load(terrainPath + m[1]) == null) TerrainPrefab(m[1]);
+		}
+		foreach (string location in flightLocations) TerrainPrefab(location);
+		foreach (string aircraft in flightAircraft)
+		{
+			if (GlobalDB.GetAircraftType(aircraft) == "heli") HeliPrefab(aircraft);
+			else JetPrefab(aircraft);
+			NetworkPrefab(aircraft);
+		}
+	}
+
 	/// <summary>Where the scene's UI (the panels and their camera) stands, well away from the world.</summary>
 	const float uiX = 10000f;
 
@@ -158,12 +195,7 @@ public static class Scenes
 	/// prefabs that it loads.</summary>
 	public static GameObject Flight()
 	{
-		TerrainPrefab("Terrain_Danang");
-		MissionPrefab("Mission_Danang", "Danang");
-		JetPrefab(jetName);
-		NetworkPrefab(jetName);
-		HeliPrefab(heliName);
-		NetworkPrefab(heliName);
+		FlightAssets();
 
 		// The world cameras: chase (the main camera), cockpit and tower, and the cine view.
 		GameObject cams = new GameObject("CameraManager");
@@ -271,8 +303,8 @@ public static class Scenes
 		flightPanel.touchThrottle = throttleBar;
 		flightPanel.ReadyForTakeoff = FlightPart(inFlight, "ReadyForTakeoff", Vector3.zero);
 
-		// The flight environment: the session (GameManager), the mission and terrain loaders, and for each
-		// play mode a network manager with its spawn-spot manager.
+		// The flight environment: the session (GameManager), the mission and terrain loaders, and the online part.
+		env.AddComponent<PhotonView>();
 		GameManager game = env.AddComponent<GameManager>();
 		game.cameraMover = mover;
 		game.cameraManager = cameraManager;
@@ -280,24 +312,12 @@ public static class Scenes
 		game.takeoffClearanceCounter = FlightPart(clearance, "Counter", Vector3.zero).AddComponent<TextMesh>();
 		game.txtGamePauseNetworkTimeOut = FlightPart(inFlight, "NetworkTimeOut", Vector3.zero).AddComponent<TextMesh>();
 		game.UIInFlightPanel = inFlight;
-		// The messages of the flight (showText) are shown by NaviText.
-		NaviText navi = FlightPart(env, "NaviText", Vector3.zero).AddComponent<NaviText>();
-		navi.guiStyle = new GUIStyle();
-		start.naviText = navi;
+		start.naviText = OnlineFlightEnvironment(env);
 		FlightPart(env, "Wind", Vector3.zero).AddComponent<SimWind>().windDir = SimWind.WindDirection.Calm;
 		env.AddComponent<MissionLoader>().gameManager = game;
 		TerrainLoader terrain = env.AddComponent<TerrainLoader>();
 		terrain.gameManager = game;
 		terrain.terrainPath = terrainPath;
-		Global.OnlineMode[] modes = { Global.OnlineMode.OFFLINE, Global.OnlineMode.Unlimited };
-		foreach (Global.OnlineMode mode in modes)
-		{
-			GameObject net = FlightPart(env, "GameManagerNET_" + mode, Vector3.zero);
-			GameManagerNET manager = net.AddComponent<GameManagerNET>();
-			manager.myOnlineMode = mode;
-			manager.uiSelectRoomToJoin = FlightPart(net, "SelectRoomToJoin", Vector3.zero).AddComponent<UIRoot>();
-			net.AddComponent<SpawnSpotManagerNET>();
-		}
 
 		cams.SetActive(true);
 		startPanel.SetActive(true);
@@ -335,10 +355,11 @@ public static class Scenes
 	{
 		GameObject mission = Host.Prefab(missionPath + name);
 		GameObject fighter = FlightPart(mission, "spawnSpot_" + location + "_fighter_1", new Vector3(0f, 5f, -1400f));
+		GameObject second = FlightPart(mission, "spawnSpot_" + location + "_fighter_2", new Vector3(0f, 5f, -1200f));
 		GameObject heli = FlightPart(mission, "spawnSpot_" + location + "_heli_1", new Vector3(60f, 5f, -1300f));
 		// An air start over the sea (offline free flight starts its aircraft in the air).
 		GameObject air = FlightPart(mission, "spawnSpot_Tonkin_fighter_1", new Vector3(0f, 1500f, 0f));
-		fighter.tag = heli.tag = air.tag = "spawnSpot";
+		fighter.tag = second.tag = heli.tag = air.tag = "spawnSpot";
 		return mission;
 	}
 
@@ -1049,11 +1070,10 @@ public static class Scenes
 		return root;
 	}
 
-	static T NetChild<T>(GameObject parent, string name) where T : Component
+	/// <summary>A child object of the parent with a new component of this type.</summary>
+	static T Part<T>(GameObject parent, string name) where T : Component
 	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<T>();
+		return FlightPart(parent, name, Vector3.zero).AddComponent<T>();
 	}
 
 	/// <summary>The network_settings scene: public or private play and the callsign.</summary>
@@ -1062,9 +1082,9 @@ public static class Scenes
 		GameObject scene = new GameObject("PublicPrivateSceneController");
 		scene.SetActive(false);
 		PublicPrivateSceneController controller = scene.AddComponent<PublicPrivateSceneController>();
-		controller.txtCallSign = NetChild<UIInput>(scene, "txtCallSign");
-		controller.chkPublic = NetChild<UIToggle>(scene, "chkPublic");
-		controller.chkPrivate = NetChild<UIToggle>(scene, "chkPrivate");
+		controller.txtCallSign = Part<UIInput>(scene, "txtCallSign");
+		controller.chkPublic = Part<UIToggle>(scene, "chkPublic");
+		controller.chkPrivate = Part<UIToggle>(scene, "chkPrivate");
 		controller.pnlLoading = new GameObject("pnlLoading");
 		controller.pnlLoading.transform.parent = scene.transform;
 		controller.pnlLoading.SetActive(false);
@@ -1078,15 +1098,15 @@ public static class Scenes
 		GameObject scene = new GameObject("PrivateSettingsController");
 		scene.SetActive(false);
 		PrivateSettingsController controller = scene.AddComponent<PrivateSettingsController>();
-		controller.chkPlayerCollision = NetChild<UIToggle>(scene, "chkPlayerCollision");
-		controller.chkFriendlyFires = NetChild<UIToggle>(scene, "chkFriendlyFires");
-		controller.chkUnlimitedFuel = NetChild<UIToggle>(scene, "chkUnlimitedFuel");
-		controller.chkUnlimitedAmmo = NetChild<UIToggle>(scene, "chkUnlimitedAmmo");
-		controller.chkUnlimitedCannon = NetChild<UIToggle>(scene, "chkUnlimitedCannon");
-		controller.chkNoHUD = NetChild<UIToggle>(scene, "chkNoHUD");
-		controller.chkNoDamage = NetChild<UIToggle>(scene, "chkNoDamage");
-		controller.txtNetworkCode = NetChild<UIInput>(scene, "txtNetworkCode");
-		controller.lblMaxPlayer = NetChild<UILabel>(scene, "lblMaxPlayer");
+		controller.chkPlayerCollision = Part<UIToggle>(scene, "chkPlayerCollision");
+		controller.chkFriendlyFires = Part<UIToggle>(scene, "chkFriendlyFires");
+		controller.chkUnlimitedFuel = Part<UIToggle>(scene, "chkUnlimitedFuel");
+		controller.chkUnlimitedAmmo = Part<UIToggle>(scene, "chkUnlimitedAmmo");
+		controller.chkUnlimitedCannon = Part<UIToggle>(scene, "chkUnlimitedCannon");
+		controller.chkNoHUD = Part<UIToggle>(scene, "chkNoHUD");
+		controller.chkNoDamage = Part<UIToggle>(scene, "chkNoDamage");
+		controller.txtNetworkCode = Part<UIInput>(scene, "txtNetworkCode");
+		controller.lblMaxPlayer = Part<UILabel>(scene, "lblMaxPlayer");
 		controller.pnlLoading = new GameObject("pnlLoading");
 		controller.pnlLoading.transform.parent = scene.transform;
 		controller.pnlLoading.SetActive(false);
@@ -1111,12 +1131,13 @@ public static class Scenes
 			profile.availability = MissionProfile.Availability.Free;
 			profile.locked = false;
 			profile.missionIndex = i;
-			profile.missionPrefabName = onlineMissions[i] + "Mission";
-			profile.location_prefab_name = "Islands";
+			string[] flight = flightMissions[5 + i];
+			profile.missionPrefabName = flight[0];
+			profile.location_prefab_name = flight[1];
 			profile.title = onlineMissions[i];
 			profile.onlineMode = onlineMissionModes[i];
-			profile.takeOffLocations = new string[] { "Airbase" };
-			profile.takeOffLocationsForFighter = new string[] { "Airbase" };
+			profile.takeOffLocations = new string[] { flight[2] };
+			profile.takeOffLocationsForFighter = profile.takeOffLocations;
 			profile.startHour = 6 + i;
 			profile.startMin = 30;
 			if (profile.onlineMode == Global.OnlineMode.OFFLINE)
@@ -1144,10 +1165,10 @@ public static class Scenes
 		missions.camMover = mover;
 		missions.missionProfilePrefabPath = "OnlineMissionProfiles/";
 		missions.missionProfile_prefab_name = onlineMissions;
-		missions.txtTitle = NetChild<TextMesh>(scene, "txtTitle");
-		missions.txtObjective = NetChild<TextMesh>(scene, "txtObjective");
-		missions.txtEquipment = NetChild<TextMesh>(scene, "txtEquipment");
-		missions.txtReward = NetChild<TextMesh>(scene, "txtReward");
+		missions.txtTitle = Part<TextMesh>(scene, "txtTitle");
+		missions.txtObjective = Part<TextMesh>(scene, "txtObjective");
+		missions.txtEquipment = Part<TextMesh>(scene, "txtEquipment");
+		missions.txtReward = Part<TextMesh>(scene, "txtReward");
 		string[] buttons = { "btnFreeUnlock", "btnLocked", "btnContinue", "btnDownloadFullVersion", "btnNext", "btnPrev" };
 		GameObject[] made = new GameObject[buttons.Length];
 		for (int i = 0; i < buttons.Length; i++)
@@ -1159,15 +1180,15 @@ public static class Scenes
 		missions.btnDownloadFullVersion = made[3]; missions.btnNext = made[4]; missions.btnPrev = made[5];
 
 		OnlineGameRoomController room = scene.AddComponent<OnlineGameRoomController>();
-		room.popRoomSizeSelector = NetChild<UIPopupList>(scene, "popRoomSizeSelector");
+		room.popRoomSizeSelector = Part<UIPopupList>(scene, "popRoomSizeSelector");
 		room.popRoomSizeSelector.items.AddRange(new string[] { "2 players", "4 players", "6 players", "8 players" });
 		room.popRoomSizeSelector.value = "6 players";
 		room.roomSizeOptions = new int[] { 2, 4, 6, 8 };
-		room.popGameDifficultySelector = NetChild<UIPopupList>(scene, "popGameDifficultySelector");
+		room.popGameDifficultySelector = Part<UIPopupList>(scene, "popGameDifficultySelector");
 		room.popGameDifficultySelector.items.AddRange(new string[] { "semi-arcade", "hardcore", "iron man" });
 		room.popGameDifficultySelector.value = "semi-arcade";
 
-		TextMesh players = NetChild<TextMesh>(scene, "NetworkStats");
+		TextMesh players = Part<TextMesh>(scene, "NetworkStats");
 		players.text = "connecting...";
 		players.gameObject.AddComponent<Renderer>();
 		players.gameObject.AddComponent<NetworkStats>().textDisplay = players;
@@ -1179,73 +1200,56 @@ public static class Scenes
 	static ListViewController LobbyListView(GameObject parent, string name, string itemPrefab)
 	{
 		GameObject item = Host.Prefab(itemPrefab);
-		UILabel label = NetChild<UILabel>(item, "lblItemName");
+		UILabel label = Part<UILabel>(item, "lblItemName");
 		item.AddComponent<RoomItemController>().lblItemName = label;
-		ListViewController list = NetChild<ListViewController>(parent, name);
-		list.uiGrid = NetChild<UIGrid>(list.gameObject, "Grid");
+		ListViewController list = Part<ListViewController>(parent, name);
+		list.uiGrid = Part<UIGrid>(list.gameObject, "Grid");
 		list.uiGrid.arrangement = UIGrid.Arrangement.Vertical;
 		list.uiGrid.cellHeight = 40f;
 		list.item_prefab = item;
 		return list;
 	}
 
-	/// <summary>The online part of the flight scene's FlightEnvironment (the rest of `main` is the flight's):
-	/// the session's GameManager, the lobby of the unlimited mode, the survival mode's waiting room, the room
-	/// manager that relays reports, the spawn spot manager, the text and chat displays, and spawn spots.</summary>
-	public static GameObject OnlineFlightEnvironment()
+	/// <summary>The online part of the flight scene's FlightEnvironment: a network manager with its spawn-spot
+	/// manager for each of the offline and unlimited modes (only the one of Global.onlineMode stays; the unlimited
+	/// one's lobby lists rooms), the survival mode's waiting room, the room manager that relays reports, the chat,
+	/// and the NaviText that shows the messages (showText) of the session and of the unlimited mode's manager.</summary>
+	static NaviText OnlineFlightEnvironment(GameObject env)
 	{
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new Transform[5];
-		for (int i = 0; i < mover.positions.Length; i++)
-			mover.positions[i] = new GameObject("camPos" + i).transform;
+		NaviText navi = null;
+		Global.OnlineMode[] modes = { Global.OnlineMode.OFFLINE, Global.OnlineMode.Unlimited };
+		foreach (Global.OnlineMode mode in modes)
+		{
+			// Each manager on its own object: a manager of another mode removes the first GameManagerNET of its object.
+			GameObject net = FlightPart(env, "GameManagerNET_" + mode, Vector3.zero);
+			net.AddComponent<PhotonView>();
+			GameObject lobby = FlightPart(net, "SelectRoomToJoin", Vector3.zero);
+			lobby.SetActive(false);
+			GameManagerNET manager = net.AddComponent<GameManagerNET>();
+			manager.myOnlineMode = mode;
+			manager.uiSelectRoomToJoin = lobby.AddComponent<UIRoot>();
+			net.AddComponent<SpawnSpotManagerNET>();
+			if (mode != Global.OnlineMode.Unlimited) continue;
+			lobby.AddComponent<SelectRoomToJoinController>();
+			manager.lstRoomList = LobbyListView(lobby, "RoomList", "UI/RoomItem");
+			navi = Part<NaviText>(net, "NaviText");
+			navi.guiStyle = new GUIStyle();
+		}
 
-		GameObject env = new GameObject("FlightEnvironment");
-		env.tag = "FlightEnvironment";
-		env.SetActive(false);
-		env.AddComponent<PhotonView>();
-		GameManager game = env.AddComponent<GameManager>();
-		game.cameraMover = mover;
-		game.takeoffClearanceUI = new GameObject("TakeoffClearance");
-		game.takeoffClearanceUI.transform.parent = env.transform;
-
-		GameObject lobby = new GameObject("SelectRoomToJoin");
-		lobby.transform.parent = env.transform;
-		lobby.SetActive(false);
-		lobby.AddComponent<SelectRoomToJoinController>();
-		GameManagerNET unlimited = env.AddComponent<GameManagerNET>();
-		unlimited.myOnlineMode = Global.OnlineMode.Unlimited;
-		unlimited.uiSelectRoomToJoin = lobby.AddComponent<UIRoot>();
-		unlimited.lstRoomList = LobbyListView(lobby, "RoomList", "UI/RoomItem");
-
-		GameObject waiting = new GameObject("SurvivalMode");
-		waiting.transform.parent = env.transform;
+		GameObject waiting = FlightPart(env, "SurvivalMode", Vector3.zero);
 		waiting.SetActive(false);
 		GameManagerNETSurvival survival = env.AddComponent<GameManagerNETSurvival>();
 		survival.myOnlineMode = Global.OnlineMode.Survival;
 		survival.uiSurvivalMode = waiting.AddComponent<UIRoot>();
 		survival.lstOpponentList = LobbyListView(waiting, "OpponentList", "UI/OpponentItem");
-		survival.btnExit = NetChild<UIButton>(waiting, "btnExit");
+		survival.btnExit = Part<UIButton>(waiting, "btnExit");
 
 		env.AddComponent<RoomManagerNET>();
-		env.AddComponent<SpawnSpotManagerNET>();
-		NetChild<NaviText>(env, "NaviText").guiStyle = new GUIStyle();
-		ChatBraretia chat = NetChild<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
-		chat.tapChat = NetChild<Renderer>(chat.gameObject, "tapChat").gameObject.AddComponent<TouchReceiver>();
-		chat.tapChat2 = NetChild<Renderer>(chat.gameObject, "tapChat2").gameObject.AddComponent<TouchReceiver>();
+		ChatBraretia chat = Part<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
+		chat.tapChat = Part<Renderer>(chat.gameObject, "tapChat").gameObject.AddComponent<TouchReceiver>();
+		chat.tapChat2 = Part<Renderer>(chat.gameObject, "tapChat2").gameObject.AddComponent<TouchReceiver>();
 		chat.tapChat.touchEventTarget = chat.tapChat2.touchEventTarget = chat.gameObject;
-
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject spot = new GameObject("spawnSpot_Airbase_fighter_" + i);
-			spot.tag = "spawnSpot";
-			spot.transform.parent = env.transform;
-			spot.transform.position = new Vector3(200f * i, 50f, 0f);
-		}
-		env.SetActive(true);
-		return env;
+		return navi;
 	}
 
 	/// <summary>The intro scene's control settings: the main menu's button to them, the stick and head-look page
@@ -1267,7 +1271,7 @@ public static class Scenes
 		{
 			bars[i] = MenuSlideBar("slide" + rows[i], new Vector3(99f, 4f - i, 0f), page);
 			boxes[i] = MenuCheckBox("check" + rows[i], new Vector3(103f, 4f - i, 0f), page);
-			progress[i] = MenuWidget<TouchProgressBar>("bar" + rows[i], page);
+			progress[i] = Part<TouchProgressBar>(page, "bar" + rows[i]);
 		}
 		settings.touchRollSens = bars[0]; settings.touchPitchSens = bars[1]; settings.touchYawSens = bars[2];
 		settings.touchThrottleSens = bars[3]; settings.touchHeadPitchSens = bars[4]; settings.touchHeadYawSens = bars[5];
@@ -1288,8 +1292,8 @@ public static class Scenes
 		look.touchYawSens = MenuSlideBar("slideLookYaw", new Vector3(119f, 1f, 0f), more);
 		look.touchPitchInvert = MenuCheckBox("checkLookPitch", new Vector3(123f, 2f, 0f), more);
 		look.touchYawInvert = MenuCheckBox("checkLookYaw", new Vector3(123f, 1f, 0f), more);
-		look.touchProgPitch = MenuWidget<TouchProgressBar>("barLookPitch", more);
-		look.touchProgYaw = MenuWidget<TouchProgressBar>("barLookYaw", more);
+		look.touchProgPitch = Part<TouchProgressBar>(more, "barLookPitch");
+		look.touchProgYaw = Part<TouchProgressBar>(more, "barLookYaw");
 		MenuButton("tapBack", new Vector3(116f, -4f, 0f), more, more);
 		MenuButton("tapDefaultSettings", new Vector3(120f, -4f, 0f), more, more);
 		more.SetActive(true);
@@ -1314,18 +1318,18 @@ public static class Scenes
 		GameObject panel = new GameObject("PilotProfile");
 		panel.SetActive(false);
 		PilotProfileSceneController profile = panel.AddComponent<PilotProfileSceneController>();
-		profile.popGameMode = MenuWidget<UIPopupList>("popGameMode", panel);
+		profile.popGameMode = Part<UIPopupList>(panel, "popGameMode");
 		profile.popGameMode.items.AddRange(new[] { "Offline", "Online" });
-		profile.inCallsign = MenuWidget<UIInput>("inCallsign", panel);
-		profile.txtMaxG = MenuWidget<UILabel>("txtMaxG", panel);
-		profile.txtAirkills = MenuWidget<UILabel>("txtAirkills", panel);
-		profile.txtGndkills = MenuWidget<UILabel>("txtGndkills", panel);
-		profile.txtFriendlykills = MenuWidget<UILabel>("txtFriendlykills", panel);
-		profile.txtDeaths = MenuWidget<UILabel>("txtDeaths", panel);
-		profile.txtEjections = MenuWidget<UILabel>("txtEjections", panel);
-		profile.txtRescued = MenuWidget<UILabel>("txtRescued", panel);
-		profile.txtVictory = MenuWidget<UILabel>("txtVictory", panel);
-		profile.txtTotalPoint = MenuWidget<UILabel>("txtTotalPoint", panel);
+		profile.inCallsign = Part<UIInput>(panel, "inCallsign");
+		profile.txtMaxG = Part<UILabel>(panel, "txtMaxG");
+		profile.txtAirkills = Part<UILabel>(panel, "txtAirkills");
+		profile.txtGndkills = Part<UILabel>(panel, "txtGndkills");
+		profile.txtFriendlykills = Part<UILabel>(panel, "txtFriendlykills");
+		profile.txtDeaths = Part<UILabel>(panel, "txtDeaths");
+		profile.txtEjections = Part<UILabel>(panel, "txtEjections");
+		profile.txtRescued = Part<UILabel>(panel, "txtRescued");
+		profile.txtVictory = Part<UILabel>(panel, "txtVictory");
+		profile.txtTotalPoint = Part<UILabel>(panel, "txtTotalPoint");
 		panel.SetActive(true);
 		return profile;
 	}
@@ -1338,23 +1342,24 @@ public static class Scenes
 		panel.SetActive(false);
 		SinglePlayerSceneController controller = panel.AddComponent<SinglePlayerSceneController>();
 		controller.avail_campaigns = new[] { "Pusan Perimeter", "MiG Alley" };
-		controller.popCampaign = MenuWidget<UIPopupList>("popCampaign", panel);
-		controller.popDiff = MenuWidget<UIPopupList>("popDiff", panel);
+		controller.popCampaign = Part<UIPopupList>(panel, "popCampaign");
+		controller.popDiff = Part<UIPopupList>(panel, "popDiff");
 		controller.popDiff.items.AddRange(new[] { "Arcade", "Easy", "Hard", "Realistic" });
 		for (int c = 0; c < controller.avail_campaigns.Length; c++)
 		{
-			MissionListing listing = MenuWidget<MissionListing>("Campaign" + c, panel);
+			MissionListing listing = Part<MissionListing>(panel, "Campaign" + c);
 			listing.campaign_index = c;
-			listing.popMission = MenuWidget<UIPopupList>("popMission", listing.gameObject);
-			listing.lblMissionDesc = MenuWidget<UILabel>("lblMissionDesc", listing.gameObject);
+			listing.popMission = Part<UIPopupList>(listing.gameObject, "popMission");
+			listing.lblMissionDesc = Part<UILabel>(listing.gameObject, "lblMissionDesc");
 			listing.goMissions = new GameObject[3];
 			for (int m = 0; m < 3; m++)
 			{
 				GameObject mission = Host.Prefab("single_player/campaign" + c + "_mission" + (m + 1));
 				MissionProfile profile = mission.AddComponent<MissionProfile>();
-				profile.missionPrefabName = "mission_c" + c + "_m" + (m + 1);
-				profile.location_prefab_name = c == 0 ? "terrain_pusan" : "terrain_yalu";
-				profile.takeOffLocations = new[] { "K-" + (c + 1) + m };
+				string[] flight = flightMissions[10 + 3 * c + m];
+				profile.missionPrefabName = flight[0];
+				profile.location_prefab_name = flight[1];
+				profile.takeOffLocations = new[] { flight[2] };
 				profile.objective = "Objective " + (m + 1);
 				profile.startHour = 6 + m;
 				profile.startMin = 30;
@@ -1392,10 +1397,10 @@ public static class Scenes
 			profile.availability = availability[i];
 			profile.locked = i >= 2;
 			profile.missionIndex = i;
-			profile.missionPrefabName = "Mission" + i;
+			profile.missionPrefabName = flightMissions[1 + i][0];
 			profile.title = names[i];
-			profile.location_prefab_name = "terrain_" + names[i];
-			profile.takeOffLocations = new[] { "airbase_" + names[i] };
+			profile.location_prefab_name = flightMissions[1 + i][1];
+			profile.takeOffLocations = new[] { flightMissions[1 + i][2] };
 			profile.startHour = 5 + i;
 		}
 
@@ -1408,10 +1413,10 @@ public static class Scenes
 		manager.camMover = mover;
 		manager.missionProfilePrefabPath = "MissionProfiles/";
 		manager.missionProfile_prefab_name = names;
-		manager.txtTitle = MenuWidget<TextMesh>("txtTitle", root);
-		manager.txtObjective = MenuWidget<TextMesh>("txtObjective", root);
-		manager.txtEquipment = MenuWidget<TextMesh>("txtEquipment", root);
-		manager.txtReward = MenuWidget<TextMesh>("txtReward", root);
+		manager.txtTitle = Part<TextMesh>(root, "txtTitle");
+		manager.txtObjective = Part<TextMesh>(root, "txtObjective");
+		manager.txtEquipment = Part<TextMesh>(root, "txtEquipment");
+		manager.txtReward = Part<TextMesh>(root, "txtReward");
 		manager.btnContinue = MenuButton("btnContinue", new Vector3(0f, -3f, 0f), root, root);
 		manager.btnLocked = MenuButton("btnLocked", new Vector3(0f, -3f, 0f), root, root);
 		manager.btnFreeUnlock = MenuButton("btnFreeUnlock", new Vector3(0f, -3f, 0f), root, root);
@@ -1419,7 +1424,7 @@ public static class Scenes
 		manager.btnPrev = MenuButton("btnPrev", new Vector3(-5f, 0f, 0f), root, root);
 		manager.btnNext = MenuButton("btnNext", new Vector3(5f, 0f, 0f), root, root);
 		MenuButton("btnAbort", new Vector3(-5f, -4f, 0f), root, root);
-		TextMesh players = MenuWidget<TextMesh>("NetworkStats", root);
+		TextMesh players = Part<TextMesh>(root, "NetworkStats");
 		players.gameObject.AddComponent<Renderer>();
 		players.gameObject.AddComponent<NetworkStats>().textDisplay = players;
 		root.SetActive(true);
@@ -1462,13 +1467,6 @@ public static class Scenes
 		GameObject box = MenuButton(name, position, null, parent);
 		box.AddComponent<Renderer>();
 		return box.AddComponent<TouchCheckBox>();
-	}
-
-	static T MenuWidget<T>(string name, GameObject parent) where T : Component
-	{
-		GameObject widget = new GameObject(name);
-		widget.transform.parent = parent.transform;
-		return widget.AddComponent<T>();
 	}
 
 	/// <summary>A menu camera with its places along x (20 apart) and the touch chain, as the menu scenes hold it.</summary>
@@ -1652,7 +1650,7 @@ public static class Scenes
 		manager.btnNext = TapButton("btnNext", manager.controls.transform, mover.transform.position + new Vector3(4f, 0f, 10f), go).GetComponent<TouchReceiver>();
 		manager.btnSelect = TapButton("btnFly", manager.controls.transform, mover.transform.position + new Vector3(0f, -3f, 10f), go).GetComponent<TouchReceiver>();
 		TapButton("btnMainMenu", manager.controls.transform, mover.transform.position + new Vector3(0f, 3f, 10f), go);
-		manager.locationNames = new string[] { "location_da_nang", "location_khe_sanh" };
+		manager.locationNames = flightLocations;
 		go.SetActive(true);
 		return manager;
 	}
@@ -1663,24 +1661,17 @@ public static class Scenes
 		GameObject panel = new GameObject("MissionResult");
 		panel.SetActive(false);
 		MissionResultController result = panel.AddComponent<MissionResultController>();
-		result.txtFriendlyKills = Label(panel, "txtFriendlyKills");
-		result.txtAirKill = Label(panel, "txtAirKill");
-		result.txtGroundKill = Label(panel, "txtGroundKill");
-		result.txtEjections = Label(panel, "txtEjections");
-		result.txtRescues = Label(panel, "txtRescues");
-		result.txtDeaths = Label(panel, "txtDeaths");
-		result.txtVictories = Label(panel, "txtVictories");
-		result.txtTotal = Label(panel, "txtTotal");
-		result.txtGgain = Label(panel, "txtGgain");
+		result.txtFriendlyKills = Part<UILabel>(panel, "txtFriendlyKills");
+		result.txtAirKill = Part<UILabel>(panel, "txtAirKill");
+		result.txtGroundKill = Part<UILabel>(panel, "txtGroundKill");
+		result.txtEjections = Part<UILabel>(panel, "txtEjections");
+		result.txtRescues = Part<UILabel>(panel, "txtRescues");
+		result.txtDeaths = Part<UILabel>(panel, "txtDeaths");
+		result.txtVictories = Part<UILabel>(panel, "txtVictories");
+		result.txtTotal = Part<UILabel>(panel, "txtTotal");
+		result.txtGgain = Part<UILabel>(panel, "txtGgain");
 		panel.SetActive(true);
 		return result;
-	}
-
-	static UILabel Label(GameObject parent, string name)
-	{
-		GameObject label = new GameObject(name);
-		label.transform.parent = parent.transform;
-		return label.AddComponent<UILabel>();
 	}
 
 	/// <summary>The replay settings: three check boxes and the loading panel; its NGUI buttons call the
@@ -1782,8 +1773,8 @@ public static class Scenes
 		TapButton(controls.tapPauseResumeRecorder, Vector3.zero, recorder);
 		controls.material_Pause = new Material((Shader)null) { name = "Pause" };
 		controls.material_Resume = new Material((Shader)null) { name = "Resume" };
-		controls.lblFaceCamOnOff = Label(recorder, "lblFaceCamOnOff");
-		controls.lblStartStopRecordVideo = Label(recorder, "lblStartStopRecordVideo");
+		controls.lblFaceCamOnOff = Part<UILabel>(recorder, "lblFaceCamOnOff");
+		controls.lblStartStopRecordVideo = Part<UILabel>(recorder, "lblStartStopRecordVideo");
 		controls.pausePanel = pausePanel;
 		manager.SetActive(true);
 		return controls;

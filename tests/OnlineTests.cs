@@ -15,8 +15,8 @@ public class OnlineTests
 
 	static GameObject Selection() { return GameObject.Find("MissionSelection"); }
 
-	/// <summary>Public play as "Viper" in a fighter from the Airbase on the online mission at that index (1 survival,
-	/// 2 dogfight), then the flight scene's online part, once its Starts have run.</summary>
+	/// <summary>Public play as "Viper" in a jet from the Airbase on the online mission at that index (1 survival,
+	/// 2 dogfight), then the flight scene `main`, once its Starts have run: its FlightEnvironment.</summary>
 	static GameObject EnterFlight(int mission)
 	{
 		Scenes.Start();
@@ -29,14 +29,21 @@ public class OnlineTests
 		Host.Frames(2);
 		for (int i = 1; i < mission; i++) Selection().SendMessage("TouchTap", "btnNext");
 		Global.SetAircraftType(AircraftProfile.AcfType.fighter);
-		Global.PlayerAircraftName = "F-4";
-		Host.Prefab("F-4_network");
+		Global.PlayerAircraftName = Scenes.jetName;
 		Application.LoadLevel("main");
-		Host.Frame();
-		GameObject env = Scenes.OnlineFlightEnvironment();
-		Host.Frame();
-		return env;
+		Host.Frames(2);
+		return GameObject.FindWithTag("FlightEnvironment");
 	}
+
+	/// <summary>The flight's own start: the terrain, then the mission, and its GameStart 3 s later.</summary>
+	static void AwaitGameStart()
+	{
+		for (int i = 0; i < 600 && !Debug.log.Contains("Warning: GameManager STEP 3 => GameStart"); i++) Host.Frame();
+	}
+
+	static GameObject Lobby(GameObject env) { return env.transform.Find("GameManagerNET_Unlimited/SelectRoomToJoin").gameObject; }
+
+	static Vector3 Spot(string name) { return GameObject.Find(name).transform.position; }
 
 	/// <summary>The text that the flight's NaviText shows now.</summary>
 	static string Shown(GameObject env)
@@ -190,9 +197,9 @@ public class OnlineTests
 		PhotonNetwork.HostAddRoom(version, "room_12.5_Ace", 6, "Ace", "Bolt");
 		PhotonNetwork.HostAddRoom(version, "room_40.1_Ghost", 2, "Ghost");
 		PhotonNetwork.HostAddRoom("VIETNAM_3.2_3_plc_Unlimited_semi-arcade", "room_9.9_Old", 6, "Old");
-		env.BroadcastMessage("GameStart");
+		AwaitGameStart();
 		Host.Run(1.2f);
-		GameObject lobby = env.transform.Find("SelectRoomToJoin").gameObject;
+		GameObject lobby = Lobby(env);
 		Assert.True(lobby.activeSelf);
 		Assert.Equal(new[] { "ROOM #0 (2/6) BY Ace", "ROOM #1 (1/2) BY Ghost" }, Rows(lobby));
 
@@ -218,9 +225,9 @@ public class OnlineTests
 	{
 		GameObject env = EnterFlight(2);
 		PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "room_3.0_Ace", 2, "Ace", "Bolt");
-		env.BroadcastMessage("GameStart");
+		AwaitGameStart();
 		Host.Run(1.2f);
-		GameObject lobby = env.transform.Find("SelectRoomToJoin").gameObject;
+		GameObject lobby = Lobby(env);
 		lobby.GetComponentInChildren<RoomItemController>().SendMessage("btnJoinRoom");
 		Host.Frame();
 		Assert.Null(PhotonNetwork.room);
@@ -237,8 +244,8 @@ public class OnlineTests
 		Assert.True(PhotonNetwork.isMasterClient);
 		Host.Run(1.1f);
 		GameManager game = env.GetComponent<GameManager>();
-		Assert.Equal(new Vector3(0f, 50f, 0f), game.player.transform.position);
-		Assert.Equal("spawnSpot_Airbase_fighter_0", (string)game.player.GetComponent<PhotonView>().instantiationData[0]);
+		Assert.Equal(Spot("spawnSpot_Airbase_fighter_1"), game.player.transform.position);
+		Assert.Equal("spawnSpot_Airbase_fighter_1", (string)game.player.GetComponent<PhotonView>().instantiationData[0]);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -272,10 +279,10 @@ public class OnlineTests
 	{
 		GameObject env = EnterFlight(1);
 		int victories = GlobalPilotProfile.online_profile_victory;
-		env.BroadcastMessage("GameStart");
-		Host.Frames(2);
+		AwaitGameStart();
+		Host.Frame();
 		Assert.True(env.transform.Find("SurvivalMode").gameObject.activeSelf);
-		Assert.False(env.transform.Find("SelectRoomToJoin").gameObject.activeSelf);
+		Assert.False(Lobby(env).activeSelf);
 		Assert.True(PhotonNetwork.isMasterClient);
 		Assert.Equal(GlobalNetwork.MaxPlayersPerRoom_survival, PhotonNetwork.room.maxPlayers);
 
@@ -288,8 +295,8 @@ public class OnlineTests
 		Assert.False(PhotonNetwork.room.open);
 		Host.Run(4f);
 		GameManager game = env.GetComponent<GameManager>();
-		Assert.Equal(new Vector3(0f, 50f, 0f), game.player.transform.position);
-		Assert.Contains("RPC_SpawnPlayerAt(spawnSpot_Airbase_fighter_1)", PhotonNetwork.HostSent);
+		Assert.Equal(Spot("spawnSpot_Airbase_fighter_1"), game.player.transform.position);
+		Assert.Contains("RPC_SpawnPlayerAt(spawnSpot_Airbase_fighter_2)", PhotonNetwork.HostSent);
 		Assert.False(env.transform.Find("SurvivalMode").gameObject.activeSelf);
 		Assert.Equal(false, PhotonNetwork.player.customProperties["isDestroyed"]);
 
@@ -317,7 +324,7 @@ public class OnlineTests
 		PhotonNetwork.HostAddRoom(version, "11.0", 2, "Hawk", "Ice");
 		PhotonNetwork.HostAddRoom(version, "12.0", 6, "Jet").open = false;
 		PhotonNetwork.HostAddRoom(version, "13.0", 6, "Ace");
-		env.BroadcastMessage("GameStart");
+		AwaitGameStart();
 		Host.Run(0.5f);
 		Assert.Equal("13.0", PhotonNetwork.room.name);
 		Assert.False(PhotonNetwork.isMasterClient);
@@ -328,8 +335,8 @@ public class OnlineTests
 		PhotonPlayer ace = PhotonNetwork.playerList[0];
 		PhotonNetwork.HostRPC(view, ace, "RPC_ReportText", "Battle will start in 3 seconds.");
 		Assert.Equal("Battle will start in 3 seconds.", Shown(env));
-		PhotonNetwork.HostRPC(view, ace, "RPC_SpawnPlayerAt", "spawnSpot_Airbase_fighter_1");
-		Assert.Equal(new Vector3(200f, 50f, 0f), env.GetComponent<GameManager>().player.transform.position);
+		PhotonNetwork.HostRPC(view, ace, "RPC_SpawnPlayerAt", "spawnSpot_Airbase_fighter_2");
+		Assert.Equal(Spot("spawnSpot_Airbase_fighter_2"), env.GetComponent<GameManager>().player.transform.position);
 
 		// Ace's report of its kill by this client credits it here.
 		int kills = GlobalPilotProfile.online_profile_AA_Kills;
