@@ -5,12 +5,13 @@ using Xunit;
 public class AircraftSelectTests
 {
 	// From the boot to the aircrafts scene with the aircraft list that the mission's filter gives.
-	static AircraftSelectManager OpenAircrafts(Global.GameMode mode, bool online, int index = 0)
+	static AircraftSelectManager OpenAircrafts(Global.GameMode mode, bool online, int index = 0, bool fromMissions = false)
 	{
 		PhotonNetwork.HostReset();
 		Scenes.Start();
 		Host.Run(3.1f);
 		Application.platform = RuntimePlatform.OSXPlayer;
+		if (fromMissions) ChooseMission();
 		Global.gameMode = mode;
 		Global.playOnlineMode = online;
 		Global.onlineMode = Global.OnlineMode.Unlimited;
@@ -21,12 +22,21 @@ public class AircraftSelectTests
 		return Object.FindObjectOfType<AircraftSelectManager>();
 	}
 
+	// The missions scene's first mission, continued: it hands its mission, terrain and take-off location on.
+	static void ChooseMission()
+	{
+		Application.LoadLevel("missions");
+		Host.Frames(2);
+		Scenes.ClickButton("btnContinue");
+		Host.Run(1.1f);
+	}
+
 	static string Shown(AircraftSelectManager m) { return m.txtTitle.text; }
 
 	[Fact]
 	public void BrowseChooseLoadoutAndTakeOff()
 	{
-		AircraftSelectManager m = OpenAircrafts(Global.GameMode.FULL, false);
+		AircraftSelectManager m = OpenAircrafts(Global.GameMode.FULL, false, 0, true);
 		Assert.Equal("H-19 Chickasaw", Shown(m));
 		Assert.True(m.btnTakeOff.activeSelf);
 		Scenes.ClickButton("btnNext");
@@ -46,6 +56,7 @@ public class AircraftSelectTests
 		Scenes.ClickButton("btnTakeOff");
 		Host.Run(1.1f);
 		Assert.Equal("main", Application.loadedLevelName);
+		Assert.Equal("Mission1", Global.SelectedMissionPrefabName);
 		Assert.Equal("jet_F100D_player", Global.PlayerAircraftName);
 		Assert.Equal("fighter", Global.PlayerAircraftType);
 		Assert.Equal(2, Global.loadoutConfigID);
@@ -210,6 +221,7 @@ public class AircraftSelectTests
 		PhotonNetwork.HostReset();
 		Scenes.Start();
 		Application.platform = RuntimePlatform.OSXPlayer;
+		ChooseMission();
 		Application.LoadLevel("locations");
 		Host.Frames(2);
 		LocationsSelectManager l = Object.FindObjectOfType<LocationsSelectManager>();

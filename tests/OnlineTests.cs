@@ -287,7 +287,7 @@ public class OnlineTests
 		Assert.Equal(GlobalNetwork.MaxPlayersPerRoom_survival, PhotonNetwork.room.maxPlayers);
 
 		PhotonPlayer ace = PhotonNetwork.HostAddPlayer("Ace");
-		Host.Run(2.5f);
+		Host.Run(1.5f);
 		Assert.Equal("Battle will start in 29 seconds.", Shown(env));
 		Assert.Contains("RPC_ReportText(Battle will start in 29 seconds.)", PhotonNetwork.HostSent);
 		Assert.True(PhotonNetwork.room.open);
