@@ -1,7 +1,7 @@
 // The start: boots the game on the engine stand-in, waits for the intro, leaves the splash and picks single
-// player from the main menu; then flies: the flight scene `main` with the mission, terrain and jet that the
-// single-player and aircraft-select scenes hand over, a take-off, some seconds of flight, the pause menu and
-// the end back to a menu scene, printing what the game did.
+// player from the main menu, a difficulty, a mission in the mission select and a jet in the aircraft select, whose
+// take-off loads the flight scene `main`; there it starts, takes off, flies some seconds, pauses and ends back at
+// the session result, printing what the game did.
 using System;
 using UnityEngine;
 
@@ -23,20 +23,35 @@ public static class Program
 		Scenes.ClickButton("tapSinglePlayer");
 		Console.WriteLine("single player: camera at place " + Camera.main.GetComponent<CameraMover>().GetCurrentPos() + ", online: " + Global.playOnlineMode);
 
-		// What the single-player and aircraft-select scenes set before their take-off tap loads `main`.
-		Scenes.SelectFlight(Scenes.jetName);
-		Application.LoadLevel("main");
+		// The difficulty page: hard (the full flight model) leads to the mission select.
+		Scenes.ClickButton("tapHard");
+		Host.Frames(2);
+		Console.WriteLine("level: " + Application.loadedLevelName + ", easy flight model: " + GlobalInput.easyFlightModel);
+		// The mission select (its touches end as TouchTap messages): the first mission, continued.
+		GameObject selection = GameObject.Find("MissionSelection");
+		Console.WriteLine("mission: " + selection.GetComponent<MissionSelectionManager>().txtTitle.text);
+		selection.SendMessage("TouchTap", "btnContinue");
+		Host.Run(1.1f);
+		Host.Frame();
+		Console.WriteLine("level: " + Application.loadedLevelName + ", mission " + Global.SelectedMissionPrefabName + ", terrain " + Global.TerrainPrefabName + ", take-off at " + Global.TakeoffLocation + ", mode " + Global.onlineMode);
+		// The aircraft select: from the first aircraft (a helicopter) on to the next, a jet, and take off.
+		AircraftSelectManager aircrafts = UnityEngine.Object.FindObjectOfType<AircraftSelectManager>();
+		Console.WriteLine("aircraft: " + aircrafts.txtTitle.text);
+		Scenes.ClickButton("btnNext");
+		Console.WriteLine("aircraft: " + aircrafts.txtTitle.text + ", " + aircrafts.txtArmament.text);
+		Scenes.ClickButton("btnTakeOff");
+		Host.Run(1.1f);
 		Host.Frame();
 		Host.Run(5f);
 		GameObject jet = GameObject.FindGameObjectWithTag("Player");
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
-		Console.WriteLine("level: " + Application.loadedLevelName + ", mission " + Global.SelectedMissionPrefabName + ", terrain " + Global.TerrainPrefabName + ", " + jet.name + " at " + jet.transform.position);
+		Console.WriteLine("level: " + Application.loadedLevelName + ", " + jet.name + " at " + jet.transform.position);
 		Click("tapStart", Vector2.zero);
 		// The UI camera moves to the in-flight panel; the throttle bar pushed to the top.
 		Host.Frame();
 		Click("throttle", new Vector2(0f, 4f));
 		Console.WriteLine("throttle: " + GameObject.FindGameObjectWithTag("uiDisplayThrottle").GetComponent<TextMesh>().text);
-		for (int i = 0; i < 14; i++)
+		for (int i = 0; i < 8; i++)
 		{
 			// Past 80 m/s on the runway the pilot tilts the device back to rotate, then holds it level.
 			bool rotate = aircraft.fwdAirspeed > 80f && aircraft.altitudeAGL < 20f;

@@ -1138,6 +1138,7 @@ public static class Scenes
 			profile.onlineMode = onlineMissionModes[i];
 			profile.takeOffLocations = new string[] { flight[2] };
 			profile.takeOffLocationsForFighter = profile.takeOffLocations;
+			MissionAircraftFilters(prefab.transform);
 			profile.startHour = 6 + i;
 			profile.startMin = 30;
 			if (profile.onlineMode == Global.OnlineMode.OFFLINE)
