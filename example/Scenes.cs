@@ -57,20 +57,7 @@ public static class Scenes
 	/// <summary>The intro scene: the splash, the main menu and the readme are places of one camera.</summary>
 	public static GameObject Intro()
 	{
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		Camera camera = cam.AddComponent<Camera>();
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new Transform[8];
-		for (int i = 0; i < mover.positions.Length; i++)
-		{
-			mover.positions[i] = new GameObject("pos" + i).transform;
-			mover.positions[i].position = new Vector3(i * 20f, 0f, 0f);
-		}
-		cam.transform.position = new Vector3(0f, 0f, -10f);
-		TouchInput touch = cam.AddComponent<TouchInput>();
-		touch.firstCamera = camera;
-		touch.RayLen = 100f;
+		CameraMover mover = TouchCamera("Main Camera", 8, 0);
 
 		GameObject managers = new GameObject("Managers");
 		managers.SetActive(false);
@@ -93,11 +80,7 @@ public static class Scenes
 		{
 			GameObject button = new GameObject(buttons[i]);
 			button.transform.position = i == 0 ? Vector3.zero : i == 6 ? new Vector3(40f, 0f, 0f) : new Vector3(20f, 5f - 2f * i, 0f);
-			button.AddComponent<BoxCollider>().size = new Vector3(4f, 1.5f, 0.2f);
-			TouchReceiver receiver = button.AddComponent<TouchReceiver>();
-			receiver.allowTap = true;
-			receiver.allowDrag = false;
-			receiver.touchEventTarget = managers;
+			Tappable(button, new Vector3(4f, 1.5f, 0.2f), managers);
 		}
 		return managers;
 	}
@@ -176,8 +159,8 @@ public static class Scenes
 	/// (OFFLINE is the free flight that starts in the air).</summary>
 	public static void SelectFlight(string aircraftName, string location = "Danang", Global.OnlineMode mode = Global.OnlineMode.Unlimited)
 	{
-		Global.SelectedMissionPrefabName = "Mission_Danang";
-		Global.TerrainPrefabName = "Terrain_Danang";
+		Global.SelectedMissionPrefabName = flightMissions[0][0];
+		Global.TerrainPrefabName = flightMissions[0][1];
 		Global.available_location_list = new string[] { location };
 		Global.available_location_list_for_fighters = Global.available_location_list;
 		Global.available_location_list_for_helis = Global.available_location_list;
@@ -448,11 +431,7 @@ public static class Scenes
 			trim.trimFactor = -0.016f;
 		}
 
-		SimTurbineEngine turbine = engine.AddComponent<SimTurbineEngine>();
-		turbine.aircraftControl = control;
-		turbine.engineON = true;
-		turbine.useThrottle = true;
-		turbine.engineUPResponse = 1f;
+		SimTurbineEngine turbine = FlightTurbine(engine, control);
 		turbine.engineDNResponse = 0.5f;
 		SimJetThrust thrust = engine.AddComponent<SimJetThrust>();
 		thrust.atmosphere = atmosphere;
@@ -485,11 +464,7 @@ public static class Scenes
 		aircraft.bodyDragCo = 0.2f;
 		aircraft.stallSpeed = 0f;
 
-		SimTurbineEngine turbine = engine.AddComponent<SimTurbineEngine>();
-		turbine.aircraftControl = control;
-		turbine.engineON = true;
-		turbine.useThrottle = true;
-		turbine.engineUPResponse = 1f;
+		SimTurbineEngine turbine = FlightTurbine(engine, control);
 		SimHeliRotor main = rotor.AddComponent<SimHeliRotor>();
 		main.rotorsAnimation = rotor.AddComponent<Animation>();
 		main.rotorsAnimationClip = new AnimationClip();
@@ -528,6 +503,17 @@ public static class Scenes
 		control.aircraft = aircraft;
 		control.flaps = new SimAirfoil[0];
 		return control;
+	}
+
+	// The turbine, running and on the throttle.
+	static SimTurbineEngine FlightTurbine(GameObject engine, SimAircraftControl control)
+	{
+		SimTurbineEngine turbine = engine.AddComponent<SimTurbineEngine>();
+		turbine.aircraftControl = control;
+		turbine.engineON = true;
+		turbine.useThrottle = true;
+		turbine.engineUPResponse = 1f;
+		return turbine;
 	}
 
 	// The gear: SimLandingGear with the AnimationMixer that plays its clips; the wheels are its gear objects.
@@ -582,11 +568,7 @@ public static class Scenes
 		TouchObjectEditor placing = button.AddComponent<TouchObjectEditor>();
 		placing.guiCam = GameObject.FindGameObjectWithTag("UICamera");
 		placing.position = place;
-		button.AddComponent<BoxCollider>().size = size;
-		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
-		receiver.allowTap = true;
-		receiver.allowDrag = false;
-		receiver.touchEventTarget = target;
+		Tappable(button, size, target);
 		return button;
 	}
 
@@ -909,80 +891,71 @@ public static class Scenes
 		return modes;
 	}
 
-	static GameObject Child(Transform parent, string name, Vector3 position)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.transform.position = position;
-		return go;
-	}
-
 	/// <summary>The small helpers as scenes place them, each on its own object under "Helpers".</summary>
 	public static GameObject Helpers()
 	{
 		GameObject root = new GameObject("Helpers");
 		root.SetActive(false);
-		Transform t = root.transform;
-		Transform anchor = Child(t, "Anchor", new Vector3(10f, 0f, 0f)).transform;
-		GameObject attached = Child(t, "Attached", Vector3.zero);
+		Transform anchor = FlightPart(root, "Anchor", new Vector3(10f, 0f, 0f)).transform;
+		GameObject attached = FlightPart(root, "Attached", Vector3.zero);
 		attached.transform.eulerAngles = new Vector3(0f, 45f, 0f);
 		AutoChild autoChild = attached.AddComponent<AutoChild>();
 		autoChild.targetParent = anchor;
 		autoChild.zeroEulerAngles = true;
-		Child(t, "Debris", Vector3.zero).AddComponent<AutoDestroySharp>().time = 1f;
-		GameObject wreck = Child(t, "Wreck", Vector3.zero);
+		FlightPart(root, "Debris", Vector3.zero).AddComponent<AutoDestroySharp>().time = 1f;
+		GameObject wreck = FlightPart(root, "Wreck", Vector3.zero);
 		wreck.AddComponent<AutoDestroyWhenEmpty>();
-		Child(wreck.transform, "Burning", Vector3.zero).AddComponent<TimedDestroy>().timeOut = 2f;
-		Child(t, "Tower", Vector3.zero);
-		AutoObjectPositioning positioning = Child(t, "TowerSpot", new Vector3(5f, 0f, 5f)).AddComponent<AutoObjectPositioning>();
+		FlightPart(wreck, "Burning", Vector3.zero).AddComponent<TimedDestroy>().timeOut = 2f;
+		FlightPart(root, "Tower", Vector3.zero);
+		AutoObjectPositioning positioning = FlightPart(root, "TowerSpot", new Vector3(5f, 0f, 5f)).AddComponent<AutoObjectPositioning>();
 		positioning.objName = "Tower";
 		positioning.tRef = positioning.transform;
 		positioning.transform.eulerAngles = new Vector3(0f, 90f, 0f);
-		Child(t, "Radar", Vector3.zero).AddComponent<AutoRotate>();
-		GameObject hidden = Child(t, "Reinforcements", Vector3.zero);
+		FlightPart(root, "Radar", Vector3.zero).AddComponent<AutoRotate>();
+		GameObject hidden = FlightPart(root, "Reinforcements", Vector3.zero);
 		hidden.SetActive(false);
-		DelayEnable delay = Child(t, "DelayEnable", Vector3.zero).AddComponent<DelayEnable>();
+		DelayEnable delay = FlightPart(root, "DelayEnable", Vector3.zero).AddComponent<DelayEnable>();
 		delay.targetGO = hidden;
 		delay.delayTime = 1f;
-		Child(t, "EditorOnly", Vector3.zero).AddComponent<DisableOnStart>();
-		Child(t, "StandAloneOnly", Vector3.zero).AddComponent<DisplayOnStandAlone>();
-		GameObject fragment = Child(t, "Fragment", Vector3.zero);
+		FlightPart(root, "EditorOnly", Vector3.zero).AddComponent<DisableOnStart>();
+		FlightPart(root, "StandAloneOnly", Vector3.zero).AddComponent<DisplayOnStandAlone>();
+		GameObject fragment = FlightPart(root, "Fragment", Vector3.zero);
 		fragment.AddComponent<Rigidbody>().useGravity = false;
 		fragment.AddComponent<ExplosionOnStart>();
-		GameObject target = Child(t, "WaypointTarget", Vector3.zero);
+		GameObject target = FlightPart(root, "WaypointTarget", Vector3.zero);
 		target.SetActive(false);
-		Child(t, "Waypoint", Vector3.zero).AddComponent<GOEnableOnEnable>().enableTarget = target;
-		GameObject missile = Child(t, "Missile", Vector3.zero);
-		missile.AddComponent<ParticleAutoFade>().particleEmiter = Child(missile.transform, "Smoke", Vector3.zero).AddComponent<ParticleEmitter>();
-		GameObject promo = Child(t, "Promotion", Vector3.zero);
-		EnableOnDist onDist = Child(t, "PromotionSwitch", Vector3.zero).AddComponent<EnableOnDist>();
+		FlightPart(root, "Waypoint", Vector3.zero).AddComponent<GOEnableOnEnable>().enableTarget = target;
+		GameObject missile = FlightPart(root, "Missile", Vector3.zero);
+		missile.AddComponent<ParticleAutoFade>().particleEmiter = FlightPart(missile, "Smoke", Vector3.zero).AddComponent<ParticleEmitter>();
+		GameObject promo = FlightPart(root, "Promotion", Vector3.zero);
+		EnableOnDist onDist = FlightPart(root, "PromotionSwitch", Vector3.zero).AddComponent<EnableOnDist>();
 		onDist.distribution = GlobalDist.GameDistribution.USAF;
 		onDist.targetObject = promo;
-		OpenURLOnTap rate = Child(t, "RateButton", Vector3.zero).AddComponent<OpenURLOnTap>();
+		OpenURLOnTap rate = FlightPart(root, "RateButton", Vector3.zero).AddComponent<OpenURLOnTap>();
 		rate.platform = GlobalDist.PlatformDistribution.IOS;
 		rate.buttonName = "tapRate";
 		rate.URL = "http://store.example/rate";
-		GameObject flightEnv = Child(t, "FlightEnvironment", Vector3.zero);
+		GameObject flightEnv = FlightPart(root, "FlightEnvironment", Vector3.zero);
 		flightEnv.AddComponent<GameTimeScaleManager>();
 		flightEnv.AddComponent<NaviText>();
-		GameObject jet = Child(t, "Jet", Vector3.zero);
+		GameObject jet = FlightPart(root, "Jet", Vector3.zero);
 		jet.AddComponent<Rigidbody>().useGravity = false;
 		EngineSmokeTrailController smoke = jet.AddComponent<EngineSmokeTrailController>();
 		smoke.obsRig = jet.rigidbody;
-		smoke.particleEmitter = Child(jet.transform, "EngineSmoke", Vector3.zero).AddComponent<ParticleEmitter>();
-		GameObject soldier = Child(t, "Soldier", Vector3.zero);
+		smoke.particleEmitter = FlightPart(jet, "EngineSmoke", Vector3.zero).AddComponent<ParticleEmitter>();
+		GameObject soldier = FlightPart(root, "Soldier", Vector3.zero);
 		FastAnimation frames = soldier.AddComponent<FastAnimation>();
-		frames.stand = Child(soldier.transform, "stand", Vector3.zero);
-		frames.sit = Child(soldier.transform, "sit", Vector3.zero);
-		frames.runnings = new GameObject[] { Child(soldier.transform, "run0", Vector3.zero), Child(soldier.transform, "run1", Vector3.zero), Child(soldier.transform, "run2", Vector3.zero) };
+		frames.stand = FlightPart(soldier, "stand", Vector3.zero);
+		frames.sit = FlightPart(soldier, "sit", Vector3.zero);
+		frames.runnings = new GameObject[] { FlightPart(soldier, "run0", Vector3.zero), FlightPart(soldier, "run1", Vector3.zero), FlightPart(soldier, "run2", Vector3.zero) };
 		frames.aniMode = FastAnimation.AniMode.Run;
-		GameObject flag = Child(t, "Flag", Vector3.zero);
+		GameObject flag = FlightPart(root, "Flag", Vector3.zero);
 		AnimationControl wave = flag.AddComponent<AnimationControl>();
 		wave.ani = flag.AddComponent<Animation>();
 		wave.clip = new AnimationClip { name = "wave", length = 1f };
 		wave.ani.AddClip(wave.clip, "wave");
 		wave.speed = 2f;
-		Child(t, "Bunker", Vector3.zero).AddComponent<ObjectInfo>();
+		FlightPart(root, "Bunker", Vector3.zero).AddComponent<ObjectInfo>();
 		root.SetActive(true);
 		return root;
 	}
@@ -1035,33 +1008,32 @@ public static class Scenes
 		AudioClip clip = new AudioClip { name = "sound", length = 3f };
 		GameObject root = new GameObject("SoundHelpers");
 		root.SetActive(false);
-		Transform t = root.transform;
-		GameObject aircraft = Child(t, "Aircraft", Vector3.zero);
-		GameObject cockpit = Child(aircraft.transform, "CockpitCamera", Vector3.zero);
+		GameObject aircraft = FlightPart(root, "Aircraft", Vector3.zero);
+		GameObject cockpit = FlightPart(aircraft, "CockpitCamera", Vector3.zero);
 		cockpit.AddComponent<AudioSource>().clip = clip;
 		cockpit.audio.playOnAwake = false;
 		cockpit.AddComponent<CatapultCockpitSoundPlayer>();
-		GameObject horn = Child(t, "Horn", Vector3.zero);
+		GameObject horn = FlightPart(root, "Horn", Vector3.zero);
 		horn.SetActive(false);
 		PlayOnEnable onEnable = horn.AddComponent<PlayOnEnable>();
 		onEnable.source = horn.AddComponent<AudioSource>();
 		onEnable.clip = clip;
-		GameObject bell = Child(t, "Bell", Vector3.zero);
+		GameObject bell = FlightPart(root, "Bell", Vector3.zero);
 		bell.AddComponent<AudioSource>().clip = clip;
 		bell.audio.playOnAwake = false;
 		bell.AddComponent<PlayOnTap>();
-		GameObject music = Child(t, "EditionMusic", Vector3.zero);
+		GameObject music = FlightPart(root, "EditionMusic", Vector3.zero);
 		GameDistMusic edition = music.AddComponent<GameDistMusic>();
 		edition.gameDist = GlobalDist.GameDistribution.USAF;
 		edition.musicClip = clip;
 		edition.player = music.AddComponent<AudioSource>();
-		GameObject radio = Child(t, "Radio", Vector3.zero);
+		GameObject radio = FlightPart(root, "Radio", Vector3.zero);
 		radio.AddComponent<AudioSource>().clip = clip;
 		radio.AddComponent<AudioSourceDelayStart>().delayMuteTime = 2f;
-		GameObject ground = Child(t, "Ground", new Vector3(0f, -1f, 20f));
+		GameObject ground = FlightPart(root, "Ground", new Vector3(0f, -1f, 20f));
 		ground.layer = 8;
 		ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
-		GameObject debris = Child(t, "Debris", new Vector3(0f, 3f, 20f));
+		GameObject debris = FlightPart(root, "Debris", new Vector3(0f, 3f, 20f));
 		debris.AddComponent<BoxCollider>();
 		debris.AddComponent<Rigidbody>();
 		debris.AddComponent<AudioSource>().clip = clip;
@@ -1378,15 +1350,7 @@ public static class Scenes
 	/// chain, and the mission profile prefabs that it loads from Resources (index 0 is the debug profile).</summary>
 	public static MissionSelectionManager Missions()
 	{
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new[] { new GameObject("pos0").transform, new GameObject("pos1").transform };
-		mover.positions[1].position = new Vector3(20f, 0f, 0f);
-		cam.transform.position = new Vector3(0f, 0f, -10f);
-		TouchInput touch = cam.AddComponent<TouchInput>();
-		touch.firstCamera = cam.AddComponent<Camera>();
-		touch.RayLen = 100f;
+		CameraMover mover = TouchCamera("Main Camera", 2, 0);
 
 		// debug, a free mission, a rating-unlocked one (locked at first) and a locked full-version one.
 		MissionProfile.Availability[] availability = { MissionProfile.Availability.Free, MissionProfile.Availability.Free,
@@ -1403,6 +1367,7 @@ public static class Scenes
 			profile.location_prefab_name = flightMissions[1 + i][1];
 			profile.takeOffLocations = new[] { flightMissions[1 + i][2] };
 			profile.startHour = 5 + i;
+			MissionAircraftFilters(profile.transform);
 		}
 
 		GameObject root = new GameObject("MissionSelectionManager");
@@ -1438,11 +1403,7 @@ public static class Scenes
 		GameObject button = new GameObject(name);
 		if (parent != null) button.transform.parent = parent.transform;
 		button.transform.position = position;
-		button.AddComponent<BoxCollider>().size = new Vector3(3f, 0.8f, 0.2f);
-		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
-		receiver.allowTap = true;
-		receiver.allowDrag = false;
-		receiver.touchEventTarget = target;
+		Tappable(button, new Vector3(3f, 0.8f, 0.2f), target);
 		return button;
 	}
 
@@ -1470,10 +1431,11 @@ public static class Scenes
 		return box.AddComponent<TouchCheckBox>();
 	}
 
-	/// <summary>A menu camera with its places along x (20 apart) and the touch chain, as the menu scenes hold it.</summary>
-	static CameraMover MenuCamera(int places, int start)
+	/// <summary>A main camera with its places along x (20 apart), at the place `start`, and the touch chain that taps
+	/// what it shows, as the menu scenes hold it.</summary>
+	static CameraMover TouchCamera(string name, int places, int start)
 	{
-		GameObject cam = new GameObject("Main Camera");
+		GameObject cam = new GameObject(name);
 		cam.tag = "MainCamera";
 		cam.SetActive(false);
 		CameraMover mover = cam.AddComponent<CameraMover>();
@@ -1498,11 +1460,7 @@ public static class Scenes
 		GameObject button = new GameObject(name);
 		button.transform.parent = parent;
 		button.transform.position = position;
-		button.AddComponent<BoxCollider>().size = new Vector3(3f, 1.5f, 0.2f);
-		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
-		receiver.allowTap = true;
-		receiver.allowDrag = false;
-		receiver.touchEventTarget = target;
+		Tappable(button, new Vector3(3f, 1.5f, 0.2f), target);
 		return button;
 	}
 
@@ -1518,7 +1476,7 @@ public static class Scenes
 		AircraftDisplay("14.display_MIG-21_prefab", "MIG-21PFL Fishbed", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.FullVersionOnly, true, "jet_MIG21_player", "MIG21", 2, "mig21_upgrade", "2x K-13", "GP-9 gun pod");
 		AircraftDisplay("26.display_Mig-15bis_prefab", "Mig-15Bis Fagot", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.PutRating, true, "jet_Mig-15bis_player", "MIG15", 2, "", "N-37D, 2x NR-23");
 
-		CameraMover mover = MenuCamera(3, 1);
+		CameraMover mover = TouchCamera("Main Camera", 3, 1);
 		GameObject go = new GameObject("AircraftSelectManager");
 		go.SetActive(false);
 		go.AddComponent<AudioSource>();
@@ -1614,7 +1572,7 @@ public static class Scenes
 	/// text per product, restore and back, and the store receiver.</summary>
 	public static Mig21UpgradeManager Mig21Upgrade()
 	{
-		MenuCamera(1, 0);
+		TouchCamera("Main Camera", 1, 0);
 		GameObject go = new GameObject("Mig21UpgradeManager");
 		go.SetActive(false);
 		go.AddComponent<StoreStandIn>();
@@ -1637,7 +1595,7 @@ public static class Scenes
 	/// its controls ride with the camera.</summary>
 	public static LocationsSelectManager Locations()
 	{
-		CameraMover mover = MenuCamera(4, 0);
+		CameraMover mover = TouchCamera("Main Camera", 4, 0);
 		GameObject go = new GameObject("LocationsSelectManager");
 		go.SetActive(false);
 		go.AddComponent<AudioSource>();
@@ -1695,7 +1653,7 @@ public static class Scenes
 	/// and the main place 1; the code window's black cover; the version in the corner.</summary>
 	public static GameObject Purchase()
 	{
-		CameraMover mover = TouchCamera("Main Camera", 2);
+		CameraMover mover = TouchCamera("Main Camera", 2, 0);
 
 		GameObject managers = new GameObject("Managers");
 		managers.SetActive(false);
@@ -1707,39 +1665,20 @@ public static class Scenes
 		managers.AddComponent<VersionDisplayScript>().textStyle = new GUIStyle();
 		managers.SetActive(true);
 
-		TapButton(new GameObject("tapDownloadFullVersion"), new Vector3(0f, 2f, 0f), managers);
-		TapButton(new GameObject("tapBack"), new Vector3(0f, -2f, 0f), managers);
+		TapButton("tapDownloadFullVersion", null, new Vector3(0f, 2f, 0f), managers);
+		TapButton("tapBack", null, new Vector3(0f, -2f, 0f), managers);
 		return managers;
 	}
 
-	/// <summary>A button at this place whose taps the touch chain sends to the target.</summary>
-	static void TapButton(GameObject button, Vector3 position, GameObject target)
+	/// <summary>Makes the object a button: a collider of this size whose TouchReceiver taps the target.</summary>
+	static TouchReceiver Tappable(GameObject button, Vector3 size, GameObject target)
 	{
-		button.transform.position = position;
-		button.AddComponent<BoxCollider>().size = new Vector3(4f, 1.5f, 0.2f);
+		button.AddComponent<BoxCollider>().size = size;
 		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
 		receiver.allowTap = true;
 		receiver.allowDrag = false;
 		receiver.touchEventTarget = target;
-	}
-
-	/// <summary>A main camera whose places lie 20 apart along x, with the touch input that taps what it shows.</summary>
-	static CameraMover TouchCamera(string name, int places)
-	{
-		GameObject cam = new GameObject(name);
-		cam.tag = "MainCamera";
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new Transform[places];
-		for (int i = 0; i < places; i++)
-		{
-			mover.positions[i] = new GameObject(name + " pos" + i).transform;
-			mover.positions[i].position = new Vector3(i * 20f, 0f, 0f);
-		}
-		cam.transform.position = new Vector3(0f, 0f, -10f);
-		TouchInput touch = cam.AddComponent<TouchInput>();
-		touch.firstCamera = cam.AddComponent<Camera>();
-		touch.RayLen = 100f;
-		return mover;
+		return receiver;
 	}
 
 	/// <summary>The recorder controls of the multiplayer flight: under the game manager, which broadcasts
@@ -1747,7 +1686,7 @@ public static class Scenes
 	/// pause/resume tap seen by the UI camera.</summary>
 	public static EveryPlayController RecorderControls()
 	{
-		CameraMover mover = TouchCamera("UICamera", 5);
+		CameraMover mover = TouchCamera("UICamera", 5, 0);
 		new GameObject("HUDCamera").AddComponent<Camera>().gameObject.AddComponent<EveryplayHudCamera>();
 
 		GameObject pause = new GameObject("PausePanel");
@@ -1771,7 +1710,7 @@ public static class Scenes
 		controls.btnFaceCamOnOff = new GameObject("btnFaceCamOnOff");
 		controls.tapPauseResumeRecorder = new GameObject("tapPauseResumeRecorder");
 		controls.tapPauseResumeRecorder.AddComponent<Renderer>();
-		TapButton(controls.tapPauseResumeRecorder, Vector3.zero, recorder);
+		Tappable(controls.tapPauseResumeRecorder, new Vector3(4f, 1.5f, 0.2f), recorder);
 		controls.material_Pause = new Material((Shader)null) { name = "Pause" };
 		controls.material_Resume = new Material((Shader)null) { name = "Resume" };
 		controls.lblFaceCamOnOff = Part<UILabel>(recorder, "lblFaceCamOnOff");
