@@ -238,7 +238,7 @@ public static class Scenes
 		start.FlightEnvironmentObject = env;
 		start.cameraManager = cameraManager;
 		start.cameraMover = mover;
-		start.prompt = FlightPart(startPanel, "Prompt", Vector3.zero).AddComponent<TextMesh>();
+		start.prompt = Part<TextMesh>(startPanel, "Prompt");
 		FlightButton(startPanel, "tapStart", Vector2.zero, new Vector3(16f, 9f, 0.2f), startPanel);
 
 		// The in-flight panel: throttle bar, rudder, gear, pause and calibrate buttons.
@@ -271,10 +271,10 @@ public static class Scenes
 		UIRoot pauseRoot = pauseMenu.AddComponent<UIRoot>();
 		PausePanelScript pause = inFlight.AddComponent<PausePanelScript>();
 		pause.uiPauseMenu = pauseRoot;
-		pause.popLocationList = FlightPart(pauseMenu, "popLocationList", Vector3.zero).AddComponent<UIPopupList>();
-		pause.popAircraftList = FlightPart(pauseMenu, "popAircraftList", Vector3.zero).AddComponent<UIPopupList>();
-		pause.lblPromptText = FlightPart(pauseMenu, "lblPromptText", Vector3.zero).AddComponent<UILabel>();
-		pause.buttonRestart = FlightPart(pauseMenu, "btnRestart", Vector3.zero).AddComponent<UIButton>();
+		pause.popLocationList = Part<UIPopupList>(pauseMenu, "popLocationList");
+		pause.popAircraftList = Part<UIPopupList>(pauseMenu, "popAircraftList");
+		pause.lblPromptText = Part<UILabel>(pauseMenu, "lblPromptText");
+		pause.buttonRestart = Part<UIButton>(pauseMenu, "btnRestart");
 		pause.FlightEnvironmentObject = env;
 		pause.cameraManager = cameraManager;
 		pause.cameraMover = mover;
@@ -292,11 +292,11 @@ public static class Scenes
 		game.cameraMover = mover;
 		game.cameraManager = cameraManager;
 		game.takeoffClearanceUI = clearance;
-		game.takeoffClearanceCounter = FlightPart(clearance, "Counter", Vector3.zero).AddComponent<TextMesh>();
-		game.txtGamePauseNetworkTimeOut = FlightPart(inFlight, "NetworkTimeOut", Vector3.zero).AddComponent<TextMesh>();
+		game.takeoffClearanceCounter = Part<TextMesh>(clearance, "Counter");
+		game.txtGamePauseNetworkTimeOut = Part<TextMesh>(inFlight, "NetworkTimeOut");
 		game.UIInFlightPanel = inFlight;
 		start.naviText = OnlineFlightEnvironment(env);
-		FlightPart(env, "Wind", Vector3.zero).AddComponent<SimWind>().windDir = SimWind.WindDirection.Calm;
+		Part<SimWind>(env, "Wind").windDir = SimWind.WindDirection.Calm;
 		env.AddComponent<MissionLoader>().gameManager = game;
 		TerrainLoader terrain = env.AddComponent<TerrainLoader>();
 		terrain.gameManager = game;
@@ -487,7 +487,7 @@ public static class Scenes
 	// and the controls.
 	static SimAircraftControl FlightBody(GameObject aircraftObject, Vector3 fuselageSize, GameObject[] wheels, float wheelRadius, float mass)
 	{
-		FlightPart(aircraftObject, "Fuselage", Vector3.zero).AddComponent<BoxCollider>().size = fuselageSize;
+		Part<BoxCollider>(aircraftObject, "Fuselage").size = fuselageSize;
 		foreach (GameObject w in wheels)
 		{
 			WheelCollider wheel = w.AddComponent<WheelCollider>();
@@ -902,36 +902,36 @@ public static class Scenes
 		AutoChild autoChild = attached.AddComponent<AutoChild>();
 		autoChild.targetParent = anchor;
 		autoChild.zeroEulerAngles = true;
-		FlightPart(root, "Debris", Vector3.zero).AddComponent<AutoDestroySharp>().time = 1f;
+		Part<AutoDestroySharp>(root, "Debris").time = 1f;
 		GameObject wreck = FlightPart(root, "Wreck", Vector3.zero);
 		wreck.AddComponent<AutoDestroyWhenEmpty>();
-		FlightPart(wreck, "Burning", Vector3.zero).AddComponent<TimedDestroy>().timeOut = 2f;
+		Part<TimedDestroy>(wreck, "Burning").timeOut = 2f;
 		FlightPart(root, "Tower", Vector3.zero);
 		AutoObjectPositioning positioning = FlightPart(root, "TowerSpot", new Vector3(5f, 0f, 5f)).AddComponent<AutoObjectPositioning>();
 		positioning.objName = "Tower";
 		positioning.tRef = positioning.transform;
 		positioning.transform.eulerAngles = new Vector3(0f, 90f, 0f);
-		FlightPart(root, "Radar", Vector3.zero).AddComponent<AutoRotate>();
+		Part<AutoRotate>(root, "Radar");
 		GameObject hidden = FlightPart(root, "Reinforcements", Vector3.zero);
 		hidden.SetActive(false);
-		DelayEnable delay = FlightPart(root, "DelayEnable", Vector3.zero).AddComponent<DelayEnable>();
+		DelayEnable delay = Part<DelayEnable>(root, "DelayEnable");
 		delay.targetGO = hidden;
 		delay.delayTime = 1f;
-		FlightPart(root, "EditorOnly", Vector3.zero).AddComponent<DisableOnStart>();
-		FlightPart(root, "StandAloneOnly", Vector3.zero).AddComponent<DisplayOnStandAlone>();
+		Part<DisableOnStart>(root, "EditorOnly");
+		Part<DisplayOnStandAlone>(root, "StandAloneOnly");
 		GameObject fragment = FlightPart(root, "Fragment", Vector3.zero);
 		fragment.AddComponent<Rigidbody>().useGravity = false;
 		fragment.AddComponent<ExplosionOnStart>();
 		GameObject target = FlightPart(root, "WaypointTarget", Vector3.zero);
 		target.SetActive(false);
-		FlightPart(root, "Waypoint", Vector3.zero).AddComponent<GOEnableOnEnable>().enableTarget = target;
+		Part<GOEnableOnEnable>(root, "Waypoint").enableTarget = target;
 		GameObject missile = FlightPart(root, "Missile", Vector3.zero);
-		missile.AddComponent<ParticleAutoFade>().particleEmiter = FlightPart(missile, "Smoke", Vector3.zero).AddComponent<ParticleEmitter>();
+		missile.AddComponent<ParticleAutoFade>().particleEmiter = Part<ParticleEmitter>(missile, "Smoke");
 		GameObject promo = FlightPart(root, "Promotion", Vector3.zero);
-		EnableOnDist onDist = FlightPart(root, "PromotionSwitch", Vector3.zero).AddComponent<EnableOnDist>();
+		EnableOnDist onDist = Part<EnableOnDist>(root, "PromotionSwitch");
 		onDist.distribution = GlobalDist.GameDistribution.USAF;
 		onDist.targetObject = promo;
-		OpenURLOnTap rate = FlightPart(root, "RateButton", Vector3.zero).AddComponent<OpenURLOnTap>();
+		OpenURLOnTap rate = Part<OpenURLOnTap>(root, "RateButton");
 		rate.platform = GlobalDist.PlatformDistribution.IOS;
 		rate.buttonName = "tapRate";
 		rate.URL = "http://store.example/rate";
@@ -942,7 +942,7 @@ public static class Scenes
 		jet.AddComponent<Rigidbody>().useGravity = false;
 		EngineSmokeTrailController smoke = jet.AddComponent<EngineSmokeTrailController>();
 		smoke.obsRig = jet.rigidbody;
-		smoke.particleEmitter = FlightPart(jet, "EngineSmoke", Vector3.zero).AddComponent<ParticleEmitter>();
+		smoke.particleEmitter = Part<ParticleEmitter>(jet, "EngineSmoke");
 		GameObject soldier = FlightPart(root, "Soldier", Vector3.zero);
 		FastAnimation frames = soldier.AddComponent<FastAnimation>();
 		frames.stand = FlightPart(soldier, "stand", Vector3.zero);
@@ -955,7 +955,7 @@ public static class Scenes
 		wave.clip = new AnimationClip { name = "wave", length = 1f };
 		wave.ani.AddClip(wave.clip, "wave");
 		wave.speed = 2f;
-		FlightPart(root, "Bunker", Vector3.zero).AddComponent<ObjectInfo>();
+		Part<ObjectInfo>(root, "Bunker");
 		root.SetActive(true);
 		return root;
 	}
