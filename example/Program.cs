@@ -53,7 +53,8 @@ public static class Program
 		Console.WriteLine("throttle: " + GameObject.FindGameObjectWithTag("uiDisplayThrottle").GetComponent<TextMesh>().text);
 		for (int i = 0; i < 8; i++)
 		{
-			// Past 80 m/s on the runway the pilot tilts the device back to rotate, then holds it level.
+			// Offline play sends the jet off its spot at 250 m/s (SnapOnTerrain); past 80 m/s and low the pilot
+			// tilts the device back to pull up, then holds it level.
 			bool rotate = aircraft.fwdAirspeed > 80f && aircraft.altitudeAGL < 20f;
 			Host.Acceleration(new Vector3(0f, rotate ? -0.2f : 0f, -1f));
 			Host.Run(2f);
