@@ -3,7 +3,7 @@ using UnityEngine;
 
 public static class Scenes
 {
-	public static readonly string[] levels = { "boot", "intro", "single_player", "network_settings", "pilot_profile", "view_replay", "purchase", "session_result", "aircrafts", "mig21_upgrade", "locations", "missions", "online", "network_private_settings" };
+	public static readonly string[] levels = { "boot", "intro", "main", "single_player", "network_settings", "pilot_profile", "view_replay", "purchase", "session_result", "aircrafts", "mig21_upgrade", "locations", "missions", "online", "network_private_settings" };
 
 	/// <summary>Resets the engine and builds each level as it loads, starting with boot.</summary>
 	public static void Start()
@@ -20,6 +20,7 @@ public static class Scenes
 	{
 		if (level == "boot") Boot();
 		if (level == "intro") Intro();
+		if (level == "main") Flight();
 		if (level == "network_settings") NetworkSettings();
 		if (level == "network_private_settings") NetworkPrivateSettings();
 		if (level == "online") Online();
@@ -56,20 +57,7 @@ public static class Scenes
 	/// <summary>The intro scene: the splash, the main menu and the readme are places of one camera.</summary>
 	public static GameObject Intro()
 	{
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		Camera camera = cam.AddComponent<Camera>();
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new Transform[8];
-		for (int i = 0; i < mover.positions.Length; i++)
-		{
-			mover.positions[i] = new GameObject("pos" + i).transform;
-			mover.positions[i].position = new Vector3(i * 20f, 0f, 0f);
-		}
-		cam.transform.position = new Vector3(0f, 0f, -10f);
-		TouchInput touch = cam.AddComponent<TouchInput>();
-		touch.firstCamera = camera;
-		touch.RayLen = 100f;
+		CameraMover mover = TouchCamera("Main Camera", 8, 0);
 
 		GameObject managers = new GameObject("Managers");
 		managers.SetActive(false);
@@ -92,11 +80,7 @@ public static class Scenes
 		{
 			GameObject button = new GameObject(buttons[i]);
 			button.transform.position = i == 0 ? Vector3.zero : i == 6 ? new Vector3(40f, 0f, 0f) : new Vector3(20f, 5f - 2f * i, 0f);
-			button.AddComponent<BoxCollider>().size = new Vector3(4f, 1.5f, 0.2f);
-			TouchReceiver receiver = button.AddComponent<TouchReceiver>();
-			receiver.allowTap = true;
-			receiver.allowDrag = false;
-			receiver.touchEventTarget = managers;
+			Tappable(button, new Vector3(4f, 1.5f, 0.2f), managers);
 		}
 		return managers;
 	}
@@ -705,6 +689,484 @@ public static class Scenes
 		return boss;
 	}
 
+	// ---- The flight scene `main` (issue 10) and the prefabs that it loads through Resources.
+
+	public const string terrainPath = "MainPrefabs/Terrains/";
+	public const string missionPath = "MainPrefabs/Missions/";
+	public const string playerPath = "MainPrefabs/Aircrafts/Players/";
+	public const string jetName = "jet_F-4D_USAF_player";
+	public const string heliName = "heli_UH-1D_player";
+	/// <summary>The flight's missions as the asset database holds them: each mission prefab with its terrain and
+	/// take-off location. The menu scenes' profiles hand these names to the flight: the free flight's own (0), the
+	/// missions scene's (1-4), the online missions' (5-9) and the single player's two campaigns (10-15).</summary>
+	public static readonly string[][] flightMissions = {
+		new[] { "Mission_Danang", "Terrain_Danang", "Danang" },
+		new[] { "Mission0", "terrain_debug", "airbase_debug" }, new[] { "Mission1", "terrain_mission1", "airbase_mission1" },
+		new[] { "Mission2", "terrain_mission2", "airbase_mission2" }, new[] { "Mission3", "terrain_mission3", "airbase_mission3" },
+		new[] { "DebugMission", "Islands", "Airbase" }, new[] { "SurvivalMission", "Islands", "Airbase" },
+		new[] { "DogfightMission", "Islands", "Airbase" }, new[] { "EscortMission", "Islands", "Airbase" },
+		new[] { "TrainingMission", "Islands", "Airbase" },
+		new[] { "mission_c0_m1", "terrain_pusan", "K-10" }, new[] { "mission_c0_m2", "terrain_pusan", "K-11" },
+		new[] { "mission_c0_m3", "terrain_pusan", "K-12" }, new[] { "mission_c1_m1", "terrain_yalu", "K-20" },
+		new[] { "mission_c1_m2", "terrain_yalu", "K-21" }, new[] { "mission_c1_m3", "terrain_yalu", "K-22" } };
+	/// <summary>The terrains that the locations scene hands to the flight.</summary>
+	public static readonly string[] flightLocations = { "location_da_nang", "location_khe_sanh" };
+	/// <summary>The player aircraft as the asset database holds them: the flight's own jet and helicopter and those
+	/// that the aircrafts scene offers (its profiles' prefab names).</summary>
+	public static readonly string[] flightAircraft = { jetName, heliName, "heli_H-19_player", "jet_F100D_player", "heli_AH-1G_player", "jet_MIG21_player", "jet_Mig-15bis_player" };
+
+	/// <summary>Registers the flight's prefabs with Resources: every mission, terrain and player aircraft (with its
+	/// networked wrapper) that a menu scene may hand to the flight.</summary>
+	static void FlightAssets()
+	{
+		foreach (string[] m in flightMissions)
+		{
+			MissionPrefab(m[0], m[2]);
+			if (Resources.Load(terrainPath + m[1]) == null) TerrainPrefab(m[1]);
+		}
+		foreach (string location in flightLocations) TerrainPrefab(location);
+		foreach (string aircraft in flightAircraft)
+		{
+			if (GlobalDB.GetAircraftType(aircraft) == "heli") HeliPrefab(aircraft);
+			else JetPrefab(aircraft);
+			NetworkPrefab(aircraft);
+		}
+	}
+
+	/// <summary>Where the scene's UI (the panels and their camera) stands, well away from the world.</summary>
+	const float uiX = 10000f;
+
+	/// <summary>Sets what the single-player and aircraft-select scenes hand to the flight (a mission with its
+	/// terrain and take-off location, the aircraft), then loads `main`, as their take-off tap does.</summary>
+	public static void StartFlight(string aircraftName, string location = "Danang", Global.OnlineMode mode = Global.OnlineMode.Unlimited)
+	{
+		Host.Reset();
+		PhotonNetwork.HostReset();
+		Host.levels = levels;
+		Host.OnLevelLoad = Build;
+		if (Global.gameVersion == null) Global.gameVersion = "3.3.0";
+		SelectFlight(aircraftName, location, mode);
+		Application.LoadLevel("main");
+		Host.Frame();
+	}
+
+	/// <summary>The flight of a take-off location ("Danang": the runway; "Tonkin": in the air) and a play mode
+	/// (OFFLINE is the free flight that starts in the air).</summary>
+	public static void SelectFlight(string aircraftName, string location = "Danang", Global.OnlineMode mode = Global.OnlineMode.Unlimited)
+	{
+		Global.SelectedMissionPrefabName = flightMissions[0][0];
+		Global.TerrainPrefabName = flightMissions[0][1];
+		Global.available_location_list = new string[] { location };
+		Global.available_location_list_for_fighters = Global.available_location_list;
+		Global.available_location_list_for_helis = Global.available_location_list;
+		Global.TakeoffLocation = location;
+		Global.onlineMode = mode;
+		Global.playOnlineMode = false;
+		Global.PlayerAircraftName = aircraftName;
+		Global.PlayerAircraftType = GlobalDB.GetAircraftType(aircraftName);
+		// The difficulty's flight model: the full one.
+		GlobalInput.easyFlightModel = false;
+	}
+
+	/// <summary>The flight scene `main`: the flight environment with the session managers, the world cameras,
+	/// and the UI camera with the start, in-flight and pause panels. The terrain, mission and aircraft are
+	/// prefabs that it loads.</summary>
+	public static GameObject Flight()
+	{
+		FlightAssets();
+
+		// The world cameras: chase (the main camera), cockpit and tower, and the cine view.
+		GameObject cams = new GameObject("CameraManager");
+		cams.tag = "CamManager";
+		cams.SetActive(false);
+		CameraManager cameraManager = cams.AddComponent<CameraManager>();
+		CameraController[] controllers = new CameraController[4];
+		string[] camNames = { "ChaseCamera", "CockpitCamera", "TowerCamera", "CineCamera" };
+		for (int i = 0; i < controllers.Length; i++)
+		{
+			GameObject c = FlightPart(cams, camNames[i], Vector3.zero);
+			c.AddComponent<Camera>();
+			c.AddComponent<AudioListener>();
+			controllers[i] = c.AddComponent<CameraController>();
+		}
+		controllers[0].gameObject.tag = "MainCamera";
+		cameraManager.cameraControllers = new CameraController[] { controllers[0], controllers[1], controllers[2] };
+		cameraManager.cineviewController = controllers[3];
+		int[] shadows = { 100, 50, 100 };
+		cameraManager.shadowDistance_fast = cameraManager.shadowDistance_simple = cameraManager.shadowDistance_good = shadows;
+		cameraManager.shadowDistance_beautiful = cameraManager.shadowDistance_fantastic = shadows;
+
+		// The UI camera moves between the panels: 0 start, 1 in flight, 2 pause, 3 restart, 4 player down.
+		GameObject ui = new GameObject("UICamera");
+		ui.tag = "UICamera";
+		ui.transform.position = new Vector3(uiX, 0f, -10f);
+		Camera uiCamera = ui.AddComponent<Camera>();
+		uiCamera.orthographic = true;
+		uiCamera.depth = 1f;
+		CameraMover mover = ui.AddComponent<CameraMover>();
+		mover.positions = new Transform[5];
+		for (int i = 0; i < mover.positions.Length; i++)
+		{
+			mover.positions[i] = new GameObject("uiPos" + i).transform;
+			mover.positions[i].position = new Vector3(uiX + i * 20f, 0f, 0f);
+		}
+		TouchInput touch = ui.AddComponent<TouchInput>();
+		touch.firstCamera = uiCamera;
+		touch.RayLen = 100f;
+
+		GameObject env = new GameObject("FlightEnvironment");
+		env.tag = "FlightEnvironment";
+		env.SetActive(false);
+		GameObject startPanel = new GameObject("GameStartPanel");
+		startPanel.SetActive(false);
+		startPanel.transform.position = mover.positions[0].position;
+		GameObject inFlight = new GameObject("InFlightPanel");
+		inFlight.SetActive(false);
+		inFlight.transform.position = mover.positions[1].position;
+		GameObject pauseMenu = new GameObject("PauseMenu");
+		pauseMenu.SetActive(false);
+		pauseMenu.transform.position = mover.positions[2].position;
+		GameObject clearance = FlightPart(inFlight, "TakeoffClearance", Vector3.zero);
+
+		// The start panel: a tap anywhere starts the flight.
+		GameStartPanelScript start = startPanel.AddComponent<GameStartPanelScript>();
+		start.FlightEnvironmentObject = env;
+		start.cameraManager = cameraManager;
+		start.cameraMover = mover;
+		start.prompt = Part<TextMesh>(startPanel, "Prompt");
+		FlightButton(startPanel, "tapStart", Vector2.zero, new Vector3(16f, 9f, 0.2f), startPanel);
+
+		// The in-flight panel: throttle bar, rudder, gear, pause and calibrate buttons.
+		GameObject throttle = FlightButton(inFlight, "throttle", new Vector2(-0.9f, -0.6f), Vector3.one, null);
+		throttle.tag = "uiControlThrottle";
+		TouchReceiver throttleBar = throttle.GetComponent<TouchReceiver>();
+		throttleBar.allowDrag = true;
+		throttleBar.DragXAxisAllow = false;
+		throttleBar.travelLimitMin = new Vector2(0f, 0f);
+		throttleBar.travelLimitMax = new Vector2(0f, 4f);
+		GameObject rudder = FlightButton(inFlight, "rudder", new Vector2(0f, -0.8f), Vector3.one, null);
+		rudder.tag = "uiControlRudder";
+		TouchReceiver rudderBar = rudder.GetComponent<TouchReceiver>();
+		rudderBar.allowDrag = true;
+		rudderBar.autoCenter = true;
+		rudderBar.DragYAxisAllow = false;
+		rudderBar.travelLimitMin = new Vector2(-1f, 0f);
+		rudderBar.travelLimitMax = new Vector2(1f, 0f);
+		GameObject throttleText = FlightPart(inFlight, "throttleText", new Vector3(-6f, 1f, 0f));
+		throttleText.tag = "uiDisplayThrottle";
+		throttleText.AddComponent<TextMesh>();
+		GameObject gear = FlightButton(inFlight, "tapGear", new Vector2(0.9f, -0.6f), Vector3.one, null);
+		gear.tag = "uiControlGear";
+		gear.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
+		FlightButton(inFlight, "tapPause", new Vector2(0.9f, 0.8f), Vector3.one, inFlight);
+		FlightButton(inFlight, "tapCenter", new Vector2(0f, 0.8f), Vector3.one, env);
+		inFlight.AddComponent<InputModuleController>();
+
+		// The pause menu (NGUI): its buttons call PausePanelScript's btnResume, btnRestart and btnEndGame.
+		UIRoot pauseRoot = pauseMenu.AddComponent<UIRoot>();
+		PausePanelScript pause = inFlight.AddComponent<PausePanelScript>();
+		pause.uiPauseMenu = pauseRoot;
+		pause.popLocationList = Part<UIPopupList>(pauseMenu, "popLocationList");
+		pause.popAircraftList = Part<UIPopupList>(pauseMenu, "popAircraftList");
+		pause.lblPromptText = Part<UILabel>(pauseMenu, "lblPromptText");
+		pause.buttonRestart = Part<UIButton>(pauseMenu, "btnRestart");
+		pause.FlightEnvironmentObject = env;
+		pause.cameraManager = cameraManager;
+		pause.cameraMover = mover;
+		InFlightPanelScript flightPanel = inFlight.AddComponent<InFlightPanelScript>();
+		flightPanel.pausePanelScript = pause;
+		flightPanel.FlightEnvironmentObject = env;
+		flightPanel.cameraMover = mover;
+		flightPanel.camManager = cameraManager;
+		flightPanel.touchThrottle = throttleBar;
+		flightPanel.ReadyForTakeoff = FlightPart(inFlight, "ReadyForTakeoff", Vector3.zero);
+
+		// The flight environment: the session (GameManager), the mission and terrain loaders, and the online part.
+		env.AddComponent<PhotonView>();
+		GameManager game = env.AddComponent<GameManager>();
+		game.cameraMover = mover;
+		game.cameraManager = cameraManager;
+		game.takeoffClearanceUI = clearance;
+		game.takeoffClearanceCounter = Part<TextMesh>(clearance, "Counter");
+		game.txtGamePauseNetworkTimeOut = Part<TextMesh>(inFlight, "NetworkTimeOut");
+		game.UIInFlightPanel = inFlight;
+		start.naviText = OnlineFlightEnvironment(env);
+		Part<SimWind>(env, "Wind").windDir = SimWind.WindDirection.Calm;
+		env.AddComponent<MissionLoader>().gameManager = game;
+		TerrainLoader terrain = env.AddComponent<TerrainLoader>();
+		terrain.gameManager = game;
+		terrain.terrainPath = terrainPath;
+
+		cams.SetActive(true);
+		startPanel.SetActive(true);
+		inFlight.SetActive(true);
+		env.SetActive(true);
+		return env;
+	}
+
+	/// <summary>A terrain: ground and runway boxes on the ground layer (8), the sea level, and the
+	/// AutoAddMeshCollider that asks for the mission once the ground is ready.</summary>
+	public static GameObject TerrainPrefab(string name)
+	{
+		GameObject terrain = Host.Prefab(terrainPath + name);
+		GameObject tiles = FlightPart(terrain, "Tiles", Vector3.zero);
+		GameObject ground = FlightPart(tiles, "Ground", Vector3.zero);
+		GameObject runway = FlightPart(tiles, "Runway", Vector3.zero);
+		GameObject sea = FlightPart(terrain, "SeaLevel", Vector3.zero);
+		sea.tag = "SeaLevel";
+		ground.layer = runway.layer = 8;
+		BoxCollider groundBox = ground.AddComponent<BoxCollider>();
+		groundBox.size = new Vector3(8000f, 10f, 12000f);
+		groundBox.center = new Vector3(0f, -5f, 0f);
+		BoxCollider runwayBox = runway.AddComponent<BoxCollider>();
+		runwayBox.size = new Vector3(50f, 0.2f, 3200f);
+		runwayBox.center = new Vector3(0f, -0.1f, 0f);
+		AutoAddMeshCollider colliders = terrain.AddComponent<AutoAddMeshCollider>();
+		colliders.parentTransform = tiles.transform;
+		colliders.countProgress = false;
+		return terrain;
+	}
+
+	/// <summary>A mission with the spawn spots of one take-off location: the names hold the location and the
+	/// aircraft type, as SpawnSpotManagerNET matches them.</summary>
+	public static GameObject MissionPrefab(string name, string location)
+	{
+		GameObject mission = Host.Prefab(missionPath + name);
+		GameObject fighter = FlightPart(mission, "spawnSpot_" + location + "_fighter_1", new Vector3(0f, 5f, -1400f));
+		GameObject second = FlightPart(mission, "spawnSpot_" + location + "_fighter_2", new Vector3(0f, 5f, -1200f));
+		GameObject heli = FlightPart(mission, "spawnSpot_" + location + "_heli_1", new Vector3(60f, 5f, -1300f));
+		// An air start over the sea (offline free flight starts its aircraft in the air).
+		GameObject air = FlightPart(mission, "spawnSpot_Tonkin_fighter_1", new Vector3(0f, 1500f, 0f));
+		fighter.tag = second.tag = heli.tag = air.tag = "spawnSpot";
+		return mission;
+	}
+
+	/// <summary>The networked wrapper that GameManager.Spawn instantiates by name (aircraft + "_network"): its
+	/// PlayerManagerNET builds the aircraft from MainPrefabs/Aircrafts/Players/.</summary>
+	public static GameObject NetworkPrefab(string aircraftName)
+	{
+		GameObject net = Host.Prefab(aircraftName + "_network");
+		net.AddComponent<PhotonView>();
+		PlayerManagerNET manager = net.AddComponent<PlayerManagerNET>();
+		manager.playerPrefabPath = playerPath;
+		manager.playerPrefabName = aircraftName;
+		return net;
+	}
+
+	/// <summary>A jet fighter: a 10 t body on three wheels; wings on the NACA 64-215 tables (their airfoils are
+	/// also the ailerons), a flat-plate tail (elevators, rudder), a turbine with its thrust, and the controls.</summary>
+	public static GameObject JetPrefab(string name)
+	{
+		GameObject jet = Host.Prefab(playerPath + name);
+		jet.tag = "Player";
+		GameObject wingBox = FlightPart(jet, "WingBox", Vector3.zero);
+		GameObject cg = FlightPart(jet, "CG", Vector3.zero);
+		GameObject wings = FlightPart(jet, "Wings", Vector3.zero);
+		GameObject wingL = FlightPart(wings, "WingLeft", new Vector3(-3f, 0f, 0f));
+		GameObject wingR = FlightPart(wings, "WingRight", new Vector3(3f, 0f, 0f));
+		GameObject tail = FlightPart(jet, "Tail", Vector3.zero);
+		GameObject eleL = FlightPart(tail, "ElevatorLeft", new Vector3(-1.5f, 0f, -7f));
+		GameObject eleR = FlightPart(tail, "ElevatorRight", new Vector3(1.5f, 0f, -7f));
+		GameObject fin = FlightPart(tail, "Rudder", new Vector3(0f, 0f, -7f));
+		GameObject engine = FlightPart(jet, "Engine", new Vector3(0f, 0f, -7f));
+		GameObject[] wheels = { FlightPart(jet, "WheelNose", new Vector3(0f, -1.6f, 4f)),
+			FlightPart(jet, "WheelLeft", new Vector3(-4f, -1.6f, -1f)), FlightPart(jet, "WheelRight", new Vector3(4f, -1.6f, -1f)) };
+		// The wings meet the air 3 degrees nose up; the fin stands on its side.
+		wingL.transform.localEulerAngles = wingR.transform.localEulerAngles = new Vector3(-3f, 0f, 0f);
+		fin.transform.localEulerAngles = new Vector3(0f, 0f, 90f);
+
+		wingBox.AddComponent<BoxCollider>().size = new Vector3(11f, 0.3f, 3f);
+		SimAircraftControl control = FlightBody(jet, new Vector3(1.5f, 1.5f, 16f), wheels, 0.5f, 10000f);
+		SimAircraft aircraft = control.aircraft;
+		Rigidbody body = aircraft.myRigid;
+		SimAtmosphere atmosphere = jet.GetComponent<SimAtmosphere>();
+		body.angularDrag = 3.5f;
+		aircraft.transformCG = cg.transform;
+		aircraft.bodyDragCo = 0.01f;
+		aircraft.stallSpeed = 60f;
+		aircraft.topSpeed = 300f;
+		control.bankGain = 2f;
+		control.pitchGain = 5f;
+		control.AilInputGain = -2000f;
+
+		SimAirfoil[] surfaces = new SimAirfoil[5];
+		GameObject[] parts = { wingL, wingR, eleL, eleR, fin };
+		float[] areas = { 25f, 25f, 4f, 4f, 5f };
+		for (int i = 0; i < parts.Length; i++)
+		{
+			surfaces[i] = parts[i].AddComponent<SimAirfoil>();
+			surfaces[i].aircraft = aircraft;
+			surfaces[i].atmosphere = atmosphere;
+			surfaces[i].wingArea = areas[i];
+		}
+		wings.AddComponent<SimNACA_64215>();
+		// The wing tips bend with their lift; the elevator input also twists the body (SimTorqueControl).
+		for (int i = 0; i < 2; i++)
+		{
+			SimWingFlex flex = parts[i].AddComponent<SimWingFlex>();
+			flex.airfoil = surfaces[i];
+			flex.wingJoint = FlightPart(parts[i], "WingTip", new Vector3(i == 0 ? -2f : 2f, 0f, 0f)).transform;
+			flex.reverse = i == 1;
+		}
+		SimTorqueControl torque = jet.AddComponent<SimTorqueControl>();
+		torque.aircraftControl = control;
+		torque.aircraft = aircraft;
+		tail.AddComponent<SimNACA_plate>().extAirfoils = new SimAirfoil[0];
+		aircraft.alphaProbe = surfaces[0];
+		control.ailLeft = surfaces[0];
+		control.ailRight = surfaces[1];
+		control.eleLeft = surfaces[2];
+		control.eleRight = surfaces[3];
+		control.rudder = surfaces[4];
+		// The elevators trim the nose down as the speed grows, so that the lift stays near the weight.
+		for (int i = 2; i < 4; i++)
+		{
+			SimAutoTrim trim = jet.AddComponent<SimAutoTrim>();
+			trim.eleAirfoil = surfaces[i];
+			trim.trimFactor = -0.016f;
+		}
+
+		SimTurbineEngine turbine = FlightTurbine(engine, control);
+		turbine.engineDNResponse = 0.5f;
+		SimJetThrust thrust = engine.AddComponent<SimJetThrust>();
+		thrust.atmosphere = atmosphere;
+		thrust.turbineEngine = turbine;
+		thrust.aircraft = aircraft;
+		thrust.RPM_Thurst_Ratio = 6f;
+		thrust.AfterBurnerThrust = 30000f;
+
+		FlightGear(jet, aircraft, control, body, wheels);
+		FlightPilot(jet, -2.25f);
+		return jet;
+	}
+
+	/// <summary>A helicopter: a 2.5 t body on four skid wheels, a turbine driving the main rotor (SimHeliRotor),
+	/// and the controls.</summary>
+	public static GameObject HeliPrefab(string name)
+	{
+		GameObject heli = Host.Prefab(playerPath + name);
+		heli.tag = "Player";
+		GameObject rotor = FlightPart(heli, "Rotor", new Vector3(0f, 1.5f, 0f));
+		GameObject engine = FlightPart(heli, "Engine", new Vector3(0f, 1f, -1f));
+		GameObject[] skids = { FlightPart(heli, "SkidFL", new Vector3(-1f, -1.3f, 1.5f)), FlightPart(heli, "SkidFR", new Vector3(1f, -1.3f, 1.5f)),
+			FlightPart(heli, "SkidRL", new Vector3(-1f, -1.3f, -1.5f)), FlightPart(heli, "SkidRR", new Vector3(1f, -1.3f, -1.5f)) };
+		SimAircraftControl control = FlightBody(heli, new Vector3(2f, 2f, 8f), skids, 0.2f, 2500f);
+		SimAircraft aircraft = control.aircraft;
+		Rigidbody body = aircraft.myRigid;
+		SimAtmosphere atmosphere = heli.GetComponent<SimAtmosphere>();
+		body.angularDrag = 3f;
+		aircraft.isHeli = true;
+		aircraft.bodyDragCo = 0.2f;
+		aircraft.stallSpeed = 0f;
+
+		SimTurbineEngine turbine = FlightTurbine(engine, control);
+		SimHeliRotor main = rotor.AddComponent<SimHeliRotor>();
+		main.rotorsAnimation = rotor.AddComponent<Animation>();
+		main.rotorsAnimationClip = new AnimationClip();
+		main.rotorsAnimationClip.name = "rotor";
+		main.rotorsAnimationClip.length = 1f;
+		main.rotorsAnimation.AddClip(main.rotorsAnimationClip, "rotor");
+		main.rotorSpinRender = new Renderer[0];
+		main.rotorStaticRender = new Renderer[0];
+		main.atmosphere = atmosphere;
+		main.aircraftControl = control;
+		main.aircraft = aircraft;
+		main.heliEngine = turbine;
+
+		FlightGear(heli, aircraft, control, body, skids);
+		FlightPilot(heli, -1.65f);
+		return heli;
+	}
+
+	// The body: its fuselage box, the wheels (or skids), the rigid body, SimAircraft, the atmosphere around it,
+	// and the controls.
+	static SimAircraftControl FlightBody(GameObject aircraftObject, Vector3 fuselageSize, GameObject[] wheels, float wheelRadius, float mass)
+	{
+		Part<BoxCollider>(aircraftObject, "Fuselage").size = fuselageSize;
+		foreach (GameObject w in wheels)
+		{
+			WheelCollider wheel = w.AddComponent<WheelCollider>();
+			wheel.radius = wheelRadius;
+			wheel.suspensionDistance = 0.3f;
+		}
+		Rigidbody body = aircraftObject.AddComponent<Rigidbody>();
+		body.mass = mass;
+		SimAircraft aircraft = aircraftObject.AddComponent<SimAircraft>();
+		aircraft.myRigid = body;
+		aircraftObject.AddComponent<SimAtmosphere>().aircraft = aircraft;
+		SimAircraftControl control = aircraftObject.AddComponent<SimAircraftControl>();
+		control.aircraft = aircraft;
+		control.flaps = new SimAirfoil[0];
+		return control;
+	}
+
+	// The turbine, running and on the throttle.
+	static SimTurbineEngine FlightTurbine(GameObject engine, SimAircraftControl control)
+	{
+		SimTurbineEngine turbine = engine.AddComponent<SimTurbineEngine>();
+		turbine.aircraftControl = control;
+		turbine.engineON = true;
+		turbine.useThrottle = true;
+		turbine.engineUPResponse = 1f;
+		return turbine;
+	}
+
+	// The gear: SimLandingGear with the AnimationMixer that plays its clips; the wheels are its gear objects.
+	static void FlightGear(GameObject aircraftObject, SimAircraft aircraft, SimAircraftControl control, Rigidbody body, GameObject[] wheels)
+	{
+		Animation clips = aircraftObject.AddComponent<Animation>();
+		foreach (string clip in new string[] { "elevator", "aileron", "throttle", "rudder", "gear" })
+		{
+			AnimationClip c = new AnimationClip();
+			c.length = 1f;
+			clips.AddClip(c, clip);
+		}
+		AnimationMixer mixer = aircraftObject.AddComponent<AnimationMixer>();
+		mixer.acfRig = body;
+		mixer.target = clips;
+		mixer.aircraftControl = control;
+		mixer.aircraft = aircraft;
+		mixer.hasGear = true;
+		mixer.suspensionClipNames = new string[0];
+		mixer.suspensionAnimators = new SuspensionAnimator[0];
+		SimLandingGear gear = aircraftObject.AddComponent<SimLandingGear>();
+		gear.animationMixer = mixer;
+		gear.gearSoundSource = aircraftObject.AddComponent<AudioSource>();
+		gear.gearUpClip = new AudioClip();
+		gear.gearDownClip = new AudioClip();
+		gear.gearGOs = wheels;
+		aircraft.simLandingGear = gear;
+	}
+
+	// What every player aircraft carries: the network sync, the accelerometer calibration, and the snap onto
+	// the ground at its spawn spot (the wheels resting at half their travel).
+	static void FlightPilot(GameObject aircraftObject, float groundOffset)
+	{
+		aircraftObject.AddComponent<StateSyncNET>();
+		aircraftObject.AddComponent<AccelerometerCal>();
+		aircraftObject.AddComponent<SnapOnTerrain>().offset = new Vector3(0f, groundOffset, 0f);
+	}
+
+	static GameObject FlightPart(GameObject parent, string name, Vector3 localPosition)
+	{
+		GameObject part = new GameObject(name);
+		part.transform.parent = parent.transform;
+		part.transform.localPosition = localPosition;
+		return part;
+	}
+
+	// A touch button or bar of the flight UI: a collider with a TouchReceiver that taps the target, placed by its
+	// TouchObjectEditor at a place of the UI camera's view (-1..1 across and up).
+	static GameObject FlightButton(GameObject parent, string name, Vector2 place, Vector3 size, GameObject target)
+	{
+		GameObject button = FlightPart(parent, name, Vector3.zero);
+		TouchObjectEditor placing = button.AddComponent<TouchObjectEditor>();
+		placing.guiCam = GameObject.FindGameObjectWithTag("UICamera");
+		placing.position = place;
+		Tappable(button, size, target);
+		return button;
+	}
+
 	// Issue 17: the day-night rig, the terrain, the aircraft's sounds and the small helpers, built as the flight
 	// scene and its prefabs hold them (the flight scene itself belongs to the flight issue).
 
@@ -1024,80 +1486,71 @@ public static class Scenes
 		return modes;
 	}
 
-	static GameObject ChildAt(Transform parent, string name, Vector3 position)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.transform.position = position;
-		return go;
-	}
-
 	/// <summary>The small helpers as scenes place them, each on its own object under "Helpers".</summary>
 	public static GameObject Helpers()
 	{
 		GameObject root = new GameObject("Helpers");
 		root.SetActive(false);
-		Transform t = root.transform;
-		Transform anchor = ChildAt(t, "Anchor", new Vector3(10f, 0f, 0f)).transform;
-		GameObject attached = ChildAt(t, "Attached", Vector3.zero);
+		Transform anchor = FlightPart(root, "Anchor", new Vector3(10f, 0f, 0f)).transform;
+		GameObject attached = FlightPart(root, "Attached", Vector3.zero);
 		attached.transform.eulerAngles = new Vector3(0f, 45f, 0f);
 		AutoChild autoChild = attached.AddComponent<AutoChild>();
 		autoChild.targetParent = anchor;
 		autoChild.zeroEulerAngles = true;
-		ChildAt(t, "Debris", Vector3.zero).AddComponent<AutoDestroySharp>().time = 1f;
-		GameObject wreck = ChildAt(t, "Wreck", Vector3.zero);
+		Part<AutoDestroySharp>(root, "Debris").time = 1f;
+		GameObject wreck = FlightPart(root, "Wreck", Vector3.zero);
 		wreck.AddComponent<AutoDestroyWhenEmpty>();
-		ChildAt(wreck.transform, "Burning", Vector3.zero).AddComponent<TimedDestroy>().timeOut = 2f;
-		ChildAt(t, "Tower", Vector3.zero);
-		AutoObjectPositioning positioning = ChildAt(t, "TowerSpot", new Vector3(5f, 0f, 5f)).AddComponent<AutoObjectPositioning>();
+		Part<TimedDestroy>(wreck, "Burning").timeOut = 2f;
+		FlightPart(root, "Tower", Vector3.zero);
+		AutoObjectPositioning positioning = FlightPart(root, "TowerSpot", new Vector3(5f, 0f, 5f)).AddComponent<AutoObjectPositioning>();
 		positioning.objName = "Tower";
 		positioning.tRef = positioning.transform;
 		positioning.transform.eulerAngles = new Vector3(0f, 90f, 0f);
-		ChildAt(t, "Radar", Vector3.zero).AddComponent<AutoRotate>();
-		GameObject hidden = ChildAt(t, "Reinforcements", Vector3.zero);
+		Part<AutoRotate>(root, "Radar");
+		GameObject hidden = FlightPart(root, "Reinforcements", Vector3.zero);
 		hidden.SetActive(false);
-		DelayEnable delay = ChildAt(t, "DelayEnable", Vector3.zero).AddComponent<DelayEnable>();
+		DelayEnable delay = Part<DelayEnable>(root, "DelayEnable");
 		delay.targetGO = hidden;
 		delay.delayTime = 1f;
-		ChildAt(t, "EditorOnly", Vector3.zero).AddComponent<DisableOnStart>();
-		ChildAt(t, "StandAloneOnly", Vector3.zero).AddComponent<DisplayOnStandAlone>();
-		GameObject fragment = ChildAt(t, "Fragment", Vector3.zero);
+		Part<DisableOnStart>(root, "EditorOnly");
+		Part<DisplayOnStandAlone>(root, "StandAloneOnly");
+		GameObject fragment = FlightPart(root, "Fragment", Vector3.zero);
 		fragment.AddComponent<Rigidbody>().useGravity = false;
 		fragment.AddComponent<ExplosionOnStart>();
-		GameObject target = ChildAt(t, "WaypointTarget", Vector3.zero);
+		GameObject target = FlightPart(root, "WaypointTarget", Vector3.zero);
 		target.SetActive(false);
-		ChildAt(t, "Waypoint", Vector3.zero).AddComponent<GOEnableOnEnable>().enableTarget = target;
-		GameObject missile = ChildAt(t, "Missile", Vector3.zero);
-		missile.AddComponent<ParticleAutoFade>().particleEmiter = ChildAt(missile.transform, "Smoke", Vector3.zero).AddComponent<ParticleEmitter>();
-		GameObject promo = ChildAt(t, "Promotion", Vector3.zero);
-		EnableOnDist onDist = ChildAt(t, "PromotionSwitch", Vector3.zero).AddComponent<EnableOnDist>();
+		Part<GOEnableOnEnable>(root, "Waypoint").enableTarget = target;
+		GameObject missile = FlightPart(root, "Missile", Vector3.zero);
+		missile.AddComponent<ParticleAutoFade>().particleEmiter = Part<ParticleEmitter>(missile, "Smoke");
+		GameObject promo = FlightPart(root, "Promotion", Vector3.zero);
+		EnableOnDist onDist = Part<EnableOnDist>(root, "PromotionSwitch");
 		onDist.distribution = GlobalDist.GameDistribution.USAF;
 		onDist.targetObject = promo;
-		OpenURLOnTap rate = ChildAt(t, "RateButton", Vector3.zero).AddComponent<OpenURLOnTap>();
+		OpenURLOnTap rate = Part<OpenURLOnTap>(root, "RateButton");
 		rate.platform = GlobalDist.PlatformDistribution.IOS;
 		rate.buttonName = "tapRate";
 		rate.URL = "http://store.example/rate";
-		GameObject flightEnv = ChildAt(t, "FlightEnvironment", Vector3.zero);
+		GameObject flightEnv = FlightPart(root, "FlightEnvironment", Vector3.zero);
 		flightEnv.AddComponent<GameTimeScaleManager>();
 		flightEnv.AddComponent<NaviText>();
-		GameObject jet = ChildAt(t, "Jet", Vector3.zero);
+		GameObject jet = FlightPart(root, "Jet", Vector3.zero);
 		jet.AddComponent<Rigidbody>().useGravity = false;
 		EngineSmokeTrailController smoke = jet.AddComponent<EngineSmokeTrailController>();
 		smoke.obsRig = jet.rigidbody;
-		smoke.particleEmitter = ChildAt(jet.transform, "EngineSmoke", Vector3.zero).AddComponent<ParticleEmitter>();
-		GameObject soldier = ChildAt(t, "Soldier", Vector3.zero);
+		smoke.particleEmitter = Part<ParticleEmitter>(jet, "EngineSmoke");
+		GameObject soldier = FlightPart(root, "Soldier", Vector3.zero);
 		FastAnimation frames = soldier.AddComponent<FastAnimation>();
-		frames.stand = ChildAt(soldier.transform, "stand", Vector3.zero);
-		frames.sit = ChildAt(soldier.transform, "sit", Vector3.zero);
-		frames.runnings = new GameObject[] { ChildAt(soldier.transform, "run0", Vector3.zero), ChildAt(soldier.transform, "run1", Vector3.zero), ChildAt(soldier.transform, "run2", Vector3.zero) };
+		frames.stand = FlightPart(soldier, "stand", Vector3.zero);
+		frames.sit = FlightPart(soldier, "sit", Vector3.zero);
+		frames.runnings = new GameObject[] { FlightPart(soldier, "run0", Vector3.zero), FlightPart(soldier, "run1", Vector3.zero), FlightPart(soldier, "run2", Vector3.zero) };
 		frames.aniMode = FastAnimation.AniMode.Run;
-		GameObject flag = ChildAt(t, "Flag", Vector3.zero);
+		GameObject flag = FlightPart(root, "Flag", Vector3.zero);
 		AnimationControl wave = flag.AddComponent<AnimationControl>();
 		wave.ani = flag.AddComponent<Animation>();
 		wave.clip = new AnimationClip { name = "wave", length = 1f };
 		wave.ani.AddClip(wave.clip, "wave");
 		wave.speed = 2f;
-		ChildAt(t, "Bunker", Vector3.zero).AddComponent<ObjectInfo>();
+		Part<ObjectInfo>(root, "Bunker");
 		root.SetActive(true);
 		return root;
 	}
@@ -1150,33 +1603,32 @@ public static class Scenes
 		AudioClip clip = new AudioClip { name = "sound", length = 3f };
 		GameObject root = new GameObject("SoundHelpers");
 		root.SetActive(false);
-		Transform t = root.transform;
-		GameObject aircraft = ChildAt(t, "Aircraft", Vector3.zero);
-		GameObject cockpit = ChildAt(aircraft.transform, "CockpitCamera", Vector3.zero);
+		GameObject aircraft = FlightPart(root, "Aircraft", Vector3.zero);
+		GameObject cockpit = FlightPart(aircraft, "CockpitCamera", Vector3.zero);
 		cockpit.AddComponent<AudioSource>().clip = clip;
 		cockpit.audio.playOnAwake = false;
 		cockpit.AddComponent<CatapultCockpitSoundPlayer>();
-		GameObject horn = ChildAt(t, "Horn", Vector3.zero);
+		GameObject horn = FlightPart(root, "Horn", Vector3.zero);
 		horn.SetActive(false);
 		PlayOnEnable onEnable = horn.AddComponent<PlayOnEnable>();
 		onEnable.source = horn.AddComponent<AudioSource>();
 		onEnable.clip = clip;
-		GameObject bell = ChildAt(t, "Bell", Vector3.zero);
+		GameObject bell = FlightPart(root, "Bell", Vector3.zero);
 		bell.AddComponent<AudioSource>().clip = clip;
 		bell.audio.playOnAwake = false;
 		bell.AddComponent<PlayOnTap>();
-		GameObject music = ChildAt(t, "EditionMusic", Vector3.zero);
+		GameObject music = FlightPart(root, "EditionMusic", Vector3.zero);
 		GameDistMusic edition = music.AddComponent<GameDistMusic>();
 		edition.gameDist = GlobalDist.GameDistribution.USAF;
 		edition.musicClip = clip;
 		edition.player = music.AddComponent<AudioSource>();
-		GameObject radio = ChildAt(t, "Radio", Vector3.zero);
+		GameObject radio = FlightPart(root, "Radio", Vector3.zero);
 		radio.AddComponent<AudioSource>().clip = clip;
 		radio.AddComponent<AudioSourceDelayStart>().delayMuteTime = 2f;
-		GameObject ground = ChildAt(t, "Ground", new Vector3(0f, -1f, 20f));
+		GameObject ground = FlightPart(root, "Ground", new Vector3(0f, -1f, 20f));
 		ground.layer = 8;
 		ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
-		GameObject debris = ChildAt(t, "Debris", new Vector3(0f, 3f, 20f));
+		GameObject debris = FlightPart(root, "Debris", new Vector3(0f, 3f, 20f));
 		debris.AddComponent<BoxCollider>();
 		debris.AddComponent<Rigidbody>();
 		debris.AddComponent<AudioSource>().clip = clip;
@@ -1185,11 +1637,10 @@ public static class Scenes
 		return root;
 	}
 
-	static T NetChild<T>(GameObject parent, string name) where T : Component
+	/// <summary>A child object of the parent with a new component of this type.</summary>
+	static T Part<T>(GameObject parent, string name) where T : Component
 	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<T>();
+		return FlightPart(parent, name, Vector3.zero).AddComponent<T>();
 	}
 
 	/// <summary>The network_settings scene: public or private play and the callsign.</summary>
@@ -1198,9 +1649,9 @@ public static class Scenes
 		GameObject scene = new GameObject("PublicPrivateSceneController");
 		scene.SetActive(false);
 		PublicPrivateSceneController controller = scene.AddComponent<PublicPrivateSceneController>();
-		controller.txtCallSign = NetChild<UIInput>(scene, "txtCallSign");
-		controller.chkPublic = NetChild<UIToggle>(scene, "chkPublic");
-		controller.chkPrivate = NetChild<UIToggle>(scene, "chkPrivate");
+		controller.txtCallSign = Part<UIInput>(scene, "txtCallSign");
+		controller.chkPublic = Part<UIToggle>(scene, "chkPublic");
+		controller.chkPrivate = Part<UIToggle>(scene, "chkPrivate");
 		controller.pnlLoading = new GameObject("pnlLoading");
 		controller.pnlLoading.transform.parent = scene.transform;
 		controller.pnlLoading.SetActive(false);
@@ -1214,15 +1665,15 @@ public static class Scenes
 		GameObject scene = new GameObject("PrivateSettingsController");
 		scene.SetActive(false);
 		PrivateSettingsController controller = scene.AddComponent<PrivateSettingsController>();
-		controller.chkPlayerCollision = NetChild<UIToggle>(scene, "chkPlayerCollision");
-		controller.chkFriendlyFires = NetChild<UIToggle>(scene, "chkFriendlyFires");
-		controller.chkUnlimitedFuel = NetChild<UIToggle>(scene, "chkUnlimitedFuel");
-		controller.chkUnlimitedAmmo = NetChild<UIToggle>(scene, "chkUnlimitedAmmo");
-		controller.chkUnlimitedCannon = NetChild<UIToggle>(scene, "chkUnlimitedCannon");
-		controller.chkNoHUD = NetChild<UIToggle>(scene, "chkNoHUD");
-		controller.chkNoDamage = NetChild<UIToggle>(scene, "chkNoDamage");
-		controller.txtNetworkCode = NetChild<UIInput>(scene, "txtNetworkCode");
-		controller.lblMaxPlayer = NetChild<UILabel>(scene, "lblMaxPlayer");
+		controller.chkPlayerCollision = Part<UIToggle>(scene, "chkPlayerCollision");
+		controller.chkFriendlyFires = Part<UIToggle>(scene, "chkFriendlyFires");
+		controller.chkUnlimitedFuel = Part<UIToggle>(scene, "chkUnlimitedFuel");
+		controller.chkUnlimitedAmmo = Part<UIToggle>(scene, "chkUnlimitedAmmo");
+		controller.chkUnlimitedCannon = Part<UIToggle>(scene, "chkUnlimitedCannon");
+		controller.chkNoHUD = Part<UIToggle>(scene, "chkNoHUD");
+		controller.chkNoDamage = Part<UIToggle>(scene, "chkNoDamage");
+		controller.txtNetworkCode = Part<UIInput>(scene, "txtNetworkCode");
+		controller.lblMaxPlayer = Part<UILabel>(scene, "lblMaxPlayer");
 		controller.pnlLoading = new GameObject("pnlLoading");
 		controller.pnlLoading.transform.parent = scene.transform;
 		controller.pnlLoading.SetActive(false);
@@ -1247,12 +1698,14 @@ public static class Scenes
 			profile.availability = MissionProfile.Availability.Free;
 			profile.locked = false;
 			profile.missionIndex = i;
-			profile.missionPrefabName = onlineMissions[i] + "Mission";
-			profile.location_prefab_name = "Islands";
+			string[] flight = flightMissions[5 + i];
+			profile.missionPrefabName = flight[0];
+			profile.location_prefab_name = flight[1];
 			profile.title = onlineMissions[i];
 			profile.onlineMode = onlineMissionModes[i];
-			profile.takeOffLocations = new string[] { "Airbase" };
-			profile.takeOffLocationsForFighter = new string[] { "Airbase" };
+			profile.takeOffLocations = new string[] { flight[2] };
+			profile.takeOffLocationsForFighter = profile.takeOffLocations;
+			MissionAircraftFilters(prefab.transform);
 			profile.startHour = 6 + i;
 			profile.startMin = 30;
 			if (profile.onlineMode == Global.OnlineMode.OFFLINE)
@@ -1280,10 +1733,10 @@ public static class Scenes
 		missions.camMover = mover;
 		missions.missionProfilePrefabPath = "OnlineMissionProfiles/";
 		missions.missionProfile_prefab_name = onlineMissions;
-		missions.txtTitle = NetChild<TextMesh>(scene, "txtTitle");
-		missions.txtObjective = NetChild<TextMesh>(scene, "txtObjective");
-		missions.txtEquipment = NetChild<TextMesh>(scene, "txtEquipment");
-		missions.txtReward = NetChild<TextMesh>(scene, "txtReward");
+		missions.txtTitle = Part<TextMesh>(scene, "txtTitle");
+		missions.txtObjective = Part<TextMesh>(scene, "txtObjective");
+		missions.txtEquipment = Part<TextMesh>(scene, "txtEquipment");
+		missions.txtReward = Part<TextMesh>(scene, "txtReward");
 		string[] buttons = { "btnFreeUnlock", "btnLocked", "btnContinue", "btnDownloadFullVersion", "btnNext", "btnPrev" };
 		GameObject[] made = new GameObject[buttons.Length];
 		for (int i = 0; i < buttons.Length; i++)
@@ -1295,15 +1748,15 @@ public static class Scenes
 		missions.btnDownloadFullVersion = made[3]; missions.btnNext = made[4]; missions.btnPrev = made[5];
 
 		OnlineGameRoomController room = scene.AddComponent<OnlineGameRoomController>();
-		room.popRoomSizeSelector = NetChild<UIPopupList>(scene, "popRoomSizeSelector");
+		room.popRoomSizeSelector = Part<UIPopupList>(scene, "popRoomSizeSelector");
 		room.popRoomSizeSelector.items.AddRange(new string[] { "2 players", "4 players", "6 players", "8 players" });
 		room.popRoomSizeSelector.value = "6 players";
 		room.roomSizeOptions = new int[] { 2, 4, 6, 8 };
-		room.popGameDifficultySelector = NetChild<UIPopupList>(scene, "popGameDifficultySelector");
+		room.popGameDifficultySelector = Part<UIPopupList>(scene, "popGameDifficultySelector");
 		room.popGameDifficultySelector.items.AddRange(new string[] { "semi-arcade", "hardcore", "iron man" });
 		room.popGameDifficultySelector.value = "semi-arcade";
 
-		TextMesh players = NetChild<TextMesh>(scene, "NetworkStats");
+		TextMesh players = Part<TextMesh>(scene, "NetworkStats");
 		players.text = "connecting...";
 		players.gameObject.AddComponent<Renderer>();
 		players.gameObject.AddComponent<NetworkStats>().textDisplay = players;
@@ -1315,73 +1768,56 @@ public static class Scenes
 	static ListViewController LobbyListView(GameObject parent, string name, string itemPrefab)
 	{
 		GameObject item = Host.Prefab(itemPrefab);
-		UILabel label = NetChild<UILabel>(item, "lblItemName");
+		UILabel label = Part<UILabel>(item, "lblItemName");
 		item.AddComponent<RoomItemController>().lblItemName = label;
-		ListViewController list = NetChild<ListViewController>(parent, name);
-		list.uiGrid = NetChild<UIGrid>(list.gameObject, "Grid");
+		ListViewController list = Part<ListViewController>(parent, name);
+		list.uiGrid = Part<UIGrid>(list.gameObject, "Grid");
 		list.uiGrid.arrangement = UIGrid.Arrangement.Vertical;
 		list.uiGrid.cellHeight = 40f;
 		list.item_prefab = item;
 		return list;
 	}
 
-	/// <summary>The online part of the flight scene's FlightEnvironment (the rest of `main` is the flight's):
-	/// the session's GameManager, the lobby of the unlimited mode, the survival mode's waiting room, the room
-	/// manager that relays reports, the spawn spot manager, the text and chat displays, and spawn spots.</summary>
-	public static GameObject OnlineFlightEnvironment()
+	/// <summary>The online part of the flight scene's FlightEnvironment: a network manager with its spawn-spot
+	/// manager for each of the offline and unlimited modes (only the one of Global.onlineMode stays; the unlimited
+	/// one's lobby lists rooms), the survival mode's waiting room, the room manager that relays reports, the chat,
+	/// and the NaviText that shows the messages (showText) of the session and of the unlimited mode's manager.</summary>
+	static NaviText OnlineFlightEnvironment(GameObject env)
 	{
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new Transform[5];
-		for (int i = 0; i < mover.positions.Length; i++)
-			mover.positions[i] = new GameObject("camPos" + i).transform;
+		NaviText navi = null;
+		Global.OnlineMode[] modes = { Global.OnlineMode.OFFLINE, Global.OnlineMode.Unlimited };
+		foreach (Global.OnlineMode mode in modes)
+		{
+			// Each manager on its own object: a manager of another mode removes the first GameManagerNET of its object.
+			GameObject net = FlightPart(env, "GameManagerNET_" + mode, Vector3.zero);
+			net.AddComponent<PhotonView>();
+			GameObject lobby = FlightPart(net, "SelectRoomToJoin", Vector3.zero);
+			lobby.SetActive(false);
+			GameManagerNET manager = net.AddComponent<GameManagerNET>();
+			manager.myOnlineMode = mode;
+			manager.uiSelectRoomToJoin = lobby.AddComponent<UIRoot>();
+			net.AddComponent<SpawnSpotManagerNET>();
+			if (mode != Global.OnlineMode.Unlimited) continue;
+			lobby.AddComponent<SelectRoomToJoinController>();
+			manager.lstRoomList = LobbyListView(lobby, "RoomList", "UI/RoomItem");
+			navi = Part<NaviText>(net, "NaviText");
+			navi.guiStyle = new GUIStyle();
+		}
 
-		GameObject env = new GameObject("FlightEnvironment");
-		env.tag = "FlightEnvironment";
-		env.SetActive(false);
-		env.AddComponent<PhotonView>();
-		GameManager game = env.AddComponent<GameManager>();
-		game.cameraMover = mover;
-		game.takeoffClearanceUI = new GameObject("TakeoffClearance");
-		game.takeoffClearanceUI.transform.parent = env.transform;
-
-		GameObject lobby = new GameObject("SelectRoomToJoin");
-		lobby.transform.parent = env.transform;
-		lobby.SetActive(false);
-		lobby.AddComponent<SelectRoomToJoinController>();
-		GameManagerNET unlimited = env.AddComponent<GameManagerNET>();
-		unlimited.myOnlineMode = Global.OnlineMode.Unlimited;
-		unlimited.uiSelectRoomToJoin = lobby.AddComponent<UIRoot>();
-		unlimited.lstRoomList = LobbyListView(lobby, "RoomList", "UI/RoomItem");
-
-		GameObject waiting = new GameObject("SurvivalMode");
-		waiting.transform.parent = env.transform;
+		GameObject waiting = FlightPart(env, "SurvivalMode", Vector3.zero);
 		waiting.SetActive(false);
 		GameManagerNETSurvival survival = env.AddComponent<GameManagerNETSurvival>();
 		survival.myOnlineMode = Global.OnlineMode.Survival;
 		survival.uiSurvivalMode = waiting.AddComponent<UIRoot>();
 		survival.lstOpponentList = LobbyListView(waiting, "OpponentList", "UI/OpponentItem");
-		survival.btnExit = NetChild<UIButton>(waiting, "btnExit");
+		survival.btnExit = Part<UIButton>(waiting, "btnExit");
 
 		env.AddComponent<RoomManagerNET>();
-		env.AddComponent<SpawnSpotManagerNET>();
-		NetChild<NaviText>(env, "NaviText").guiStyle = new GUIStyle();
-		ChatBraretia chat = NetChild<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
-		chat.tapChat = NetChild<Renderer>(chat.gameObject, "tapChat").gameObject.AddComponent<TouchReceiver>();
-		chat.tapChat2 = NetChild<Renderer>(chat.gameObject, "tapChat2").gameObject.AddComponent<TouchReceiver>();
+		ChatBraretia chat = Part<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
+		chat.tapChat = Part<Renderer>(chat.gameObject, "tapChat").gameObject.AddComponent<TouchReceiver>();
+		chat.tapChat2 = Part<Renderer>(chat.gameObject, "tapChat2").gameObject.AddComponent<TouchReceiver>();
 		chat.tapChat.touchEventTarget = chat.tapChat2.touchEventTarget = chat.gameObject;
-
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject spot = new GameObject("spawnSpot_Airbase_fighter_" + i);
-			spot.tag = "spawnSpot";
-			spot.transform.parent = env.transform;
-			spot.transform.position = new Vector3(200f * i, 50f, 0f);
-		}
-		env.SetActive(true);
-		return env;
+		return navi;
 	}
 
 	/// <summary>The intro scene's control settings: the main menu's button to them, the stick and head-look page
@@ -1403,7 +1839,7 @@ public static class Scenes
 		{
 			bars[i] = MenuSlideBar("slide" + rows[i], new Vector3(99f, 4f - i, 0f), page);
 			boxes[i] = MenuCheckBox("check" + rows[i], new Vector3(103f, 4f - i, 0f), page);
-			progress[i] = MenuWidget<TouchProgressBar>("bar" + rows[i], page);
+			progress[i] = Part<TouchProgressBar>(page, "bar" + rows[i]);
 		}
 		settings.touchRollSens = bars[0]; settings.touchPitchSens = bars[1]; settings.touchYawSens = bars[2];
 		settings.touchThrottleSens = bars[3]; settings.touchHeadPitchSens = bars[4]; settings.touchHeadYawSens = bars[5];
@@ -1424,8 +1860,8 @@ public static class Scenes
 		look.touchYawSens = MenuSlideBar("slideLookYaw", new Vector3(119f, 1f, 0f), more);
 		look.touchPitchInvert = MenuCheckBox("checkLookPitch", new Vector3(123f, 2f, 0f), more);
 		look.touchYawInvert = MenuCheckBox("checkLookYaw", new Vector3(123f, 1f, 0f), more);
-		look.touchProgPitch = MenuWidget<TouchProgressBar>("barLookPitch", more);
-		look.touchProgYaw = MenuWidget<TouchProgressBar>("barLookYaw", more);
+		look.touchProgPitch = Part<TouchProgressBar>(more, "barLookPitch");
+		look.touchProgYaw = Part<TouchProgressBar>(more, "barLookYaw");
 		MenuButton("tapBack", new Vector3(116f, -4f, 0f), more, more);
 		MenuButton("tapDefaultSettings", new Vector3(120f, -4f, 0f), more, more);
 		more.SetActive(true);
@@ -1450,18 +1886,18 @@ public static class Scenes
 		GameObject panel = new GameObject("PilotProfile");
 		panel.SetActive(false);
 		PilotProfileSceneController profile = panel.AddComponent<PilotProfileSceneController>();
-		profile.popGameMode = MenuWidget<UIPopupList>("popGameMode", panel);
+		profile.popGameMode = Part<UIPopupList>(panel, "popGameMode");
 		profile.popGameMode.items.AddRange(new[] { "Offline", "Online" });
-		profile.inCallsign = MenuWidget<UIInput>("inCallsign", panel);
-		profile.txtMaxG = MenuWidget<UILabel>("txtMaxG", panel);
-		profile.txtAirkills = MenuWidget<UILabel>("txtAirkills", panel);
-		profile.txtGndkills = MenuWidget<UILabel>("txtGndkills", panel);
-		profile.txtFriendlykills = MenuWidget<UILabel>("txtFriendlykills", panel);
-		profile.txtDeaths = MenuWidget<UILabel>("txtDeaths", panel);
-		profile.txtEjections = MenuWidget<UILabel>("txtEjections", panel);
-		profile.txtRescued = MenuWidget<UILabel>("txtRescued", panel);
-		profile.txtVictory = MenuWidget<UILabel>("txtVictory", panel);
-		profile.txtTotalPoint = MenuWidget<UILabel>("txtTotalPoint", panel);
+		profile.inCallsign = Part<UIInput>(panel, "inCallsign");
+		profile.txtMaxG = Part<UILabel>(panel, "txtMaxG");
+		profile.txtAirkills = Part<UILabel>(panel, "txtAirkills");
+		profile.txtGndkills = Part<UILabel>(panel, "txtGndkills");
+		profile.txtFriendlykills = Part<UILabel>(panel, "txtFriendlykills");
+		profile.txtDeaths = Part<UILabel>(panel, "txtDeaths");
+		profile.txtEjections = Part<UILabel>(panel, "txtEjections");
+		profile.txtRescued = Part<UILabel>(panel, "txtRescued");
+		profile.txtVictory = Part<UILabel>(panel, "txtVictory");
+		profile.txtTotalPoint = Part<UILabel>(panel, "txtTotalPoint");
 		panel.SetActive(true);
 		return profile;
 	}
@@ -1474,23 +1910,24 @@ public static class Scenes
 		panel.SetActive(false);
 		SinglePlayerSceneController controller = panel.AddComponent<SinglePlayerSceneController>();
 		controller.avail_campaigns = new[] { "Pusan Perimeter", "MiG Alley" };
-		controller.popCampaign = MenuWidget<UIPopupList>("popCampaign", panel);
-		controller.popDiff = MenuWidget<UIPopupList>("popDiff", panel);
+		controller.popCampaign = Part<UIPopupList>(panel, "popCampaign");
+		controller.popDiff = Part<UIPopupList>(panel, "popDiff");
 		controller.popDiff.items.AddRange(new[] { "Arcade", "Easy", "Hard", "Realistic" });
 		for (int c = 0; c < controller.avail_campaigns.Length; c++)
 		{
-			MissionListing listing = MenuWidget<MissionListing>("Campaign" + c, panel);
+			MissionListing listing = Part<MissionListing>(panel, "Campaign" + c);
 			listing.campaign_index = c;
-			listing.popMission = MenuWidget<UIPopupList>("popMission", listing.gameObject);
-			listing.lblMissionDesc = MenuWidget<UILabel>("lblMissionDesc", listing.gameObject);
+			listing.popMission = Part<UIPopupList>(listing.gameObject, "popMission");
+			listing.lblMissionDesc = Part<UILabel>(listing.gameObject, "lblMissionDesc");
 			listing.goMissions = new GameObject[3];
 			for (int m = 0; m < 3; m++)
 			{
 				GameObject mission = Host.Prefab("single_player/campaign" + c + "_mission" + (m + 1));
 				MissionProfile profile = mission.AddComponent<MissionProfile>();
-				profile.missionPrefabName = "mission_c" + c + "_m" + (m + 1);
-				profile.location_prefab_name = c == 0 ? "terrain_pusan" : "terrain_yalu";
-				profile.takeOffLocations = new[] { "K-" + (c + 1) + m };
+				string[] flight = flightMissions[10 + 3 * c + m];
+				profile.missionPrefabName = flight[0];
+				profile.location_prefab_name = flight[1];
+				profile.takeOffLocations = new[] { flight[2] };
 				profile.objective = "Objective " + (m + 1);
 				profile.startHour = 6 + m;
 				profile.startMin = 30;
@@ -1508,15 +1945,7 @@ public static class Scenes
 	/// chain, and the mission profile prefabs that it loads from Resources (index 0 is the debug profile).</summary>
 	public static MissionSelectionManager Missions()
 	{
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new[] { new GameObject("pos0").transform, new GameObject("pos1").transform };
-		mover.positions[1].position = new Vector3(20f, 0f, 0f);
-		cam.transform.position = new Vector3(0f, 0f, -10f);
-		TouchInput touch = cam.AddComponent<TouchInput>();
-		touch.firstCamera = cam.AddComponent<Camera>();
-		touch.RayLen = 100f;
+		CameraMover mover = TouchCamera("Main Camera", 2, 0);
 
 		// debug, a free mission, a rating-unlocked one (locked at first) and a locked full-version one.
 		MissionProfile.Availability[] availability = { MissionProfile.Availability.Free, MissionProfile.Availability.Free,
@@ -1528,11 +1957,12 @@ public static class Scenes
 			profile.availability = availability[i];
 			profile.locked = i >= 2;
 			profile.missionIndex = i;
-			profile.missionPrefabName = "Mission" + i;
+			profile.missionPrefabName = flightMissions[1 + i][0];
 			profile.title = names[i];
-			profile.location_prefab_name = "terrain_" + names[i];
-			profile.takeOffLocations = new[] { "airbase_" + names[i] };
+			profile.location_prefab_name = flightMissions[1 + i][1];
+			profile.takeOffLocations = new[] { flightMissions[1 + i][2] };
 			profile.startHour = 5 + i;
+			MissionAircraftFilters(profile.transform);
 		}
 
 		GameObject root = new GameObject("MissionSelectionManager");
@@ -1544,10 +1974,10 @@ public static class Scenes
 		manager.camMover = mover;
 		manager.missionProfilePrefabPath = "MissionProfiles/";
 		manager.missionProfile_prefab_name = names;
-		manager.txtTitle = MenuWidget<TextMesh>("txtTitle", root);
-		manager.txtObjective = MenuWidget<TextMesh>("txtObjective", root);
-		manager.txtEquipment = MenuWidget<TextMesh>("txtEquipment", root);
-		manager.txtReward = MenuWidget<TextMesh>("txtReward", root);
+		manager.txtTitle = Part<TextMesh>(root, "txtTitle");
+		manager.txtObjective = Part<TextMesh>(root, "txtObjective");
+		manager.txtEquipment = Part<TextMesh>(root, "txtEquipment");
+		manager.txtReward = Part<TextMesh>(root, "txtReward");
 		manager.btnContinue = MenuButton("btnContinue", new Vector3(0f, -3f, 0f), root, root);
 		manager.btnLocked = MenuButton("btnLocked", new Vector3(0f, -3f, 0f), root, root);
 		manager.btnFreeUnlock = MenuButton("btnFreeUnlock", new Vector3(0f, -3f, 0f), root, root);
@@ -1555,7 +1985,7 @@ public static class Scenes
 		manager.btnPrev = MenuButton("btnPrev", new Vector3(-5f, 0f, 0f), root, root);
 		manager.btnNext = MenuButton("btnNext", new Vector3(5f, 0f, 0f), root, root);
 		MenuButton("btnAbort", new Vector3(-5f, -4f, 0f), root, root);
-		TextMesh players = MenuWidget<TextMesh>("NetworkStats", root);
+		TextMesh players = Part<TextMesh>(root, "NetworkStats");
 		players.gameObject.AddComponent<Renderer>();
 		players.gameObject.AddComponent<NetworkStats>().textDisplay = players;
 		root.SetActive(true);
@@ -1568,11 +1998,7 @@ public static class Scenes
 		GameObject button = new GameObject(name);
 		if (parent != null) button.transform.parent = parent.transform;
 		button.transform.position = position;
-		button.AddComponent<BoxCollider>().size = new Vector3(3f, 0.8f, 0.2f);
-		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
-		receiver.allowTap = true;
-		receiver.allowDrag = false;
-		receiver.touchEventTarget = target;
+		Tappable(button, new Vector3(3f, 0.8f, 0.2f), target);
 		return button;
 	}
 
@@ -1600,17 +2026,11 @@ public static class Scenes
 		return box.AddComponent<TouchCheckBox>();
 	}
 
-	static T MenuWidget<T>(string name, GameObject parent) where T : Component
+	/// <summary>A main camera with its places along x (20 apart), at the place `start`, and the touch chain that taps
+	/// what it shows, as the menu scenes hold it.</summary>
+	static CameraMover TouchCamera(string name, int places, int start)
 	{
-		GameObject widget = new GameObject(name);
-		widget.transform.parent = parent.transform;
-		return widget.AddComponent<T>();
-	}
-
-	/// <summary>A menu camera with its places along x (20 apart) and the touch chain, as the menu scenes hold it.</summary>
-	static CameraMover MenuCamera(int places, int start)
-	{
-		GameObject cam = new GameObject("Main Camera");
+		GameObject cam = new GameObject(name);
 		cam.tag = "MainCamera";
 		cam.SetActive(false);
 		CameraMover mover = cam.AddComponent<CameraMover>();
@@ -1635,11 +2055,7 @@ public static class Scenes
 		GameObject button = new GameObject(name);
 		button.transform.parent = parent;
 		button.transform.position = position;
-		button.AddComponent<BoxCollider>().size = new Vector3(3f, 1.5f, 0.2f);
-		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
-		receiver.allowTap = true;
-		receiver.allowDrag = false;
-		receiver.touchEventTarget = target;
+		Tappable(button, new Vector3(3f, 1.5f, 0.2f), target);
 		return button;
 	}
 
@@ -1655,7 +2071,7 @@ public static class Scenes
 		AircraftDisplay("14.display_MIG-21_prefab", "MIG-21PFL Fishbed", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.FullVersionOnly, true, "jet_MIG21_player", "MIG21", 2, "mig21_upgrade", "2x K-13", "GP-9 gun pod");
 		AircraftDisplay("26.display_Mig-15bis_prefab", "Mig-15Bis Fagot", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.PutRating, true, "jet_Mig-15bis_player", "MIG15", 2, "", "N-37D, 2x NR-23");
 
-		CameraMover mover = MenuCamera(3, 1);
+		CameraMover mover = TouchCamera("Main Camera", 3, 1);
 		GameObject go = new GameObject("AircraftSelectManager");
 		go.SetActive(false);
 		go.AddComponent<AudioSource>();
@@ -1751,7 +2167,7 @@ public static class Scenes
 	/// text per product, restore and back, and the store receiver.</summary>
 	public static Mig21UpgradeManager Mig21Upgrade()
 	{
-		MenuCamera(1, 0);
+		TouchCamera("Main Camera", 1, 0);
 		GameObject go = new GameObject("Mig21UpgradeManager");
 		go.SetActive(false);
 		go.AddComponent<StoreStandIn>();
@@ -1774,7 +2190,7 @@ public static class Scenes
 	/// its controls ride with the camera.</summary>
 	public static LocationsSelectManager Locations()
 	{
-		CameraMover mover = MenuCamera(4, 0);
+		CameraMover mover = TouchCamera("Main Camera", 4, 0);
 		GameObject go = new GameObject("LocationsSelectManager");
 		go.SetActive(false);
 		go.AddComponent<AudioSource>();
@@ -1788,7 +2204,7 @@ public static class Scenes
 		manager.btnNext = TapButton("btnNext", manager.controls.transform, mover.transform.position + new Vector3(4f, 0f, 10f), go).GetComponent<TouchReceiver>();
 		manager.btnSelect = TapButton("btnFly", manager.controls.transform, mover.transform.position + new Vector3(0f, -3f, 10f), go).GetComponent<TouchReceiver>();
 		TapButton("btnMainMenu", manager.controls.transform, mover.transform.position + new Vector3(0f, 3f, 10f), go);
-		manager.locationNames = new string[] { "location_da_nang", "location_khe_sanh" };
+		manager.locationNames = flightLocations;
 		go.SetActive(true);
 		return manager;
 	}
@@ -1799,24 +2215,17 @@ public static class Scenes
 		GameObject panel = new GameObject("MissionResult");
 		panel.SetActive(false);
 		MissionResultController result = panel.AddComponent<MissionResultController>();
-		result.txtFriendlyKills = Label(panel, "txtFriendlyKills");
-		result.txtAirKill = Label(panel, "txtAirKill");
-		result.txtGroundKill = Label(panel, "txtGroundKill");
-		result.txtEjections = Label(panel, "txtEjections");
-		result.txtRescues = Label(panel, "txtRescues");
-		result.txtDeaths = Label(panel, "txtDeaths");
-		result.txtVictories = Label(panel, "txtVictories");
-		result.txtTotal = Label(panel, "txtTotal");
-		result.txtGgain = Label(panel, "txtGgain");
+		result.txtFriendlyKills = Part<UILabel>(panel, "txtFriendlyKills");
+		result.txtAirKill = Part<UILabel>(panel, "txtAirKill");
+		result.txtGroundKill = Part<UILabel>(panel, "txtGroundKill");
+		result.txtEjections = Part<UILabel>(panel, "txtEjections");
+		result.txtRescues = Part<UILabel>(panel, "txtRescues");
+		result.txtDeaths = Part<UILabel>(panel, "txtDeaths");
+		result.txtVictories = Part<UILabel>(panel, "txtVictories");
+		result.txtTotal = Part<UILabel>(panel, "txtTotal");
+		result.txtGgain = Part<UILabel>(panel, "txtGgain");
 		panel.SetActive(true);
 		return result;
-	}
-
-	static UILabel Label(GameObject parent, string name)
-	{
-		GameObject label = new GameObject(name);
-		label.transform.parent = parent.transform;
-		return label.AddComponent<UILabel>();
 	}
 
 	/// <summary>The replay settings: three check boxes and the loading panel; its NGUI buttons call the
@@ -1839,7 +2248,7 @@ public static class Scenes
 	/// and the main place 1; the code window's black cover; the version in the corner.</summary>
 	public static GameObject Purchase()
 	{
-		CameraMover mover = TouchCamera("Main Camera", 2);
+		CameraMover mover = TouchCamera("Main Camera", 2, 0);
 
 		GameObject managers = new GameObject("Managers");
 		managers.SetActive(false);
@@ -1851,39 +2260,20 @@ public static class Scenes
 		managers.AddComponent<VersionDisplayScript>().textStyle = new GUIStyle();
 		managers.SetActive(true);
 
-		TapButton(new GameObject("tapDownloadFullVersion"), new Vector3(0f, 2f, 0f), managers);
-		TapButton(new GameObject("tapBack"), new Vector3(0f, -2f, 0f), managers);
+		TapButton("tapDownloadFullVersion", null, new Vector3(0f, 2f, 0f), managers);
+		TapButton("tapBack", null, new Vector3(0f, -2f, 0f), managers);
 		return managers;
 	}
 
-	/// <summary>A button at this place whose taps the touch chain sends to the target.</summary>
-	static void TapButton(GameObject button, Vector3 position, GameObject target)
+	/// <summary>Makes the object a button: a collider of this size whose TouchReceiver taps the target.</summary>
+	static TouchReceiver Tappable(GameObject button, Vector3 size, GameObject target)
 	{
-		button.transform.position = position;
-		button.AddComponent<BoxCollider>().size = new Vector3(4f, 1.5f, 0.2f);
+		button.AddComponent<BoxCollider>().size = size;
 		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
 		receiver.allowTap = true;
 		receiver.allowDrag = false;
 		receiver.touchEventTarget = target;
-	}
-
-	/// <summary>A main camera whose places lie 20 apart along x, with the touch input that taps what it shows.</summary>
-	static CameraMover TouchCamera(string name, int places)
-	{
-		GameObject cam = new GameObject(name);
-		cam.tag = "MainCamera";
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new Transform[places];
-		for (int i = 0; i < places; i++)
-		{
-			mover.positions[i] = new GameObject(name + " pos" + i).transform;
-			mover.positions[i].position = new Vector3(i * 20f, 0f, 0f);
-		}
-		cam.transform.position = new Vector3(0f, 0f, -10f);
-		TouchInput touch = cam.AddComponent<TouchInput>();
-		touch.firstCamera = cam.AddComponent<Camera>();
-		touch.RayLen = 100f;
-		return mover;
+		return receiver;
 	}
 
 	/// <summary>The recorder controls of the multiplayer flight: under the game manager, which broadcasts
@@ -1891,7 +2281,7 @@ public static class Scenes
 	/// pause/resume tap seen by the UI camera.</summary>
 	public static EveryPlayController RecorderControls()
 	{
-		CameraMover mover = TouchCamera("UICamera", 5);
+		CameraMover mover = TouchCamera("UICamera", 5, 0);
 		new GameObject("HUDCamera").AddComponent<Camera>().gameObject.AddComponent<EveryplayHudCamera>();
 
 		GameObject pause = new GameObject("PausePanel");
@@ -1915,11 +2305,11 @@ public static class Scenes
 		controls.btnFaceCamOnOff = new GameObject("btnFaceCamOnOff");
 		controls.tapPauseResumeRecorder = new GameObject("tapPauseResumeRecorder");
 		controls.tapPauseResumeRecorder.AddComponent<Renderer>();
-		TapButton(controls.tapPauseResumeRecorder, Vector3.zero, recorder);
+		Tappable(controls.tapPauseResumeRecorder, new Vector3(4f, 1.5f, 0.2f), recorder);
 		controls.material_Pause = new Material((Shader)null) { name = "Pause" };
 		controls.material_Resume = new Material((Shader)null) { name = "Resume" };
-		controls.lblFaceCamOnOff = Label(recorder, "lblFaceCamOnOff");
-		controls.lblStartStopRecordVideo = Label(recorder, "lblStartStopRecordVideo");
+		controls.lblFaceCamOnOff = Part<UILabel>(recorder, "lblFaceCamOnOff");
+		controls.lblStartStopRecordVideo = Part<UILabel>(recorder, "lblStartStopRecordVideo");
 		controls.pausePanel = pausePanel;
 		manager.SetActive(true);
 		return controls;
