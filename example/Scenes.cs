@@ -9,6 +9,7 @@ public static class Scenes
 	public static void Start()
 	{
 		Host.Reset();
+		PhotonNetwork.HostReset();
 		Host.levels = levels;
 		Host.OnLevelLoad = Build;
 		Application.LoadLevel("boot");
@@ -58,20 +59,7 @@ public static class Scenes
 	/// <summary>The intro scene: the splash, the main menu and the readme are places of one camera.</summary>
 	public static GameObject Intro()
 	{
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		Camera camera = cam.AddComponent<Camera>();
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new Transform[8];
-		for (int i = 0; i < mover.positions.Length; i++)
-		{
-			mover.positions[i] = new GameObject("pos" + i).transform;
-			mover.positions[i].position = new Vector3(i * 20f, 0f, 0f);
-		}
-		cam.transform.position = new Vector3(0f, 0f, -10f);
-		TouchInput touch = cam.AddComponent<TouchInput>();
-		touch.firstCamera = camera;
-		touch.RayLen = 100f;
+		CameraMover mover = TouchCamera("Main Camera", 8, 0);
 
 		GameObject managers = new GameObject("Managers");
 		managers.SetActive(false);
@@ -94,11 +82,7 @@ public static class Scenes
 		{
 			GameObject button = new GameObject(buttons[i]);
 			button.transform.position = i == 0 ? Vector3.zero : i == 6 ? new Vector3(40f, 0f, 0f) : new Vector3(20f, 5f - 2f * i, 0f);
-			button.AddComponent<BoxCollider>().size = new Vector3(4f, 1.5f, 0.2f);
-			TouchReceiver receiver = button.AddComponent<TouchReceiver>();
-			receiver.allowTap = true;
-			receiver.allowDrag = false;
-			receiver.touchEventTarget = managers;
+			Tappable(button, new Vector3(4f, 1.5f, 0.2f), managers);
 		}
 		return managers;
 	}
@@ -134,7 +118,7 @@ public static class Scenes
 		ground.AddComponent<BoxCollider>().size = new Vector3(200000f, 10f, 200000f);
 		GameObject env = new GameObject("FlightEnvironment");
 		env.tag = "FlightEnvironment";
-		env.AddComponent<NaviText>();
+		env.AddComponent<NaviText>().guiStyle = new GUIStyle();
 		env.AddComponent<RoomManagerNET>();
 		return env;
 	}
@@ -367,6 +351,346 @@ public static class Scenes
 		return root;
 	}
 
+	/// <summary>A route's waypoint: a trigger box that hands AIs (tag "AI", layer 13) on to the next one and tells
+	/// notifyThisGO that it was reached.</summary>
+	public static AI_Waypoint AIWaypoint(string name, Transform parent, Vector3 position, float size, Transform nextWP, GameObject notifyThisGO)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		go.transform.parent = parent;
+		go.transform.position = position;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(size, size, size);
+		AI_Waypoint wp = go.AddComponent<AI_Waypoint>();
+		wp.nextWP = nextWP;
+		wp.notifyThisGO = notifyThisGO;
+		go.SetActive(true);
+		return wp;
+	}
+
+	/// <summary>The route flier prefab "AI_Flier": AI_FixedWing_Aircraft that flies to the waypoint it was last
+	/// handed, tagged for the waypoints; its rigid body is kinematic, for what hangs under it.</summary>
+	public static GameObject Flier(string path)
+	{
+		GameObject root = Host.Prefab(path);
+		root.tag = "AI";
+		root.layer = 13;
+		root.AddComponent<Rigidbody>().isKinematic = true;
+		AI_FixedWing_Aircraft wing = root.AddComponent<AI_FixedWing_Aircraft>();
+		wing.charController = root.AddComponent<CharacterController>();
+		wing.followThis_GO_Tag = "";
+		wing.terrainLayer = 1 << 8;
+		wing.minAGL = 300f;
+		wing.targetFwdSpeed = 200f;
+		wing.maxFwdSpeed = 200f;
+		wing.moveDirection = new Vector3(0f, 0f, 200f);
+		return root;
+	}
+
+	/// <summary>A group of AIs under AI_Group_Manager's trigger box, asleep until the player comes in.</summary>
+	public static AI_Group_Manager AIGroup(Vector3 position, float size, params GameObject[] members)
+	{
+		GameObject go = new GameObject("AI_Group");
+		go.SetActive(false);
+		go.transform.position = position;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(size, size, size);
+		foreach (GameObject m in members) m.transform.parent = go.transform;
+		AI_Group_Manager group = go.AddComponent<AI_Group_Manager>();
+		go.SetActive(true);
+		return group;
+	}
+
+	/// <summary>Bombs held under a carrier's rigid body by fixed joints until their Fire.</summary>
+	static void Bombs(Transform carrier, Rigidbody carrierRig, int count)
+	{
+		GameObject explosion = Host.Prefab("AI/Explosion");
+		explosion.AddComponent<TimedDestroy>().timeOut = 5f;
+		for (int i = 0; i < count; i++)
+		{
+			GameObject bomb = Child(carrier, "Bomb" + i, new Vector3(i * 2f - count + 1f, -2f, 0f));
+			bomb.AddComponent<Rigidbody>().mass = 227f;
+			bomb.AddComponent<BoxCollider>().isTrigger = true;
+			bomb.AddComponent<FixedJoint>().connectedBody = carrierRig;
+			SimBomb simBomb = bomb.AddComponent<SimBomb>();
+			simBomb.collidersToIgnore = new Collider[0];
+			simBomb.Explosion_prefab = explosion;
+		}
+	}
+
+	/// <summary>A bomber on patrol (AI_Bomber over AI_FixedWing_Aircraft): it flies to its patrol point and, once it
+	/// finds a target tagged USASmoke on layer 10, flies its bombing run through the initial and blast points.</summary>
+	public static AI_Bomber Bomber(Vector3 position, Transform patrol)
+	{
+		GameObject go = (GameObject)Object.Instantiate(Flier("AI/Bomber"), position, Quaternion.identity);
+		go.SetActive(false);
+		Transform t = go.transform;
+		GameObject run = Child(t, "BombingWP", Vector3.zero);
+		AI_Waypoint blast = AIWaypoint("BlastPoint", run.transform, position, 600f, null, go);
+		AI_Waypoint initial = AIWaypoint("InitialPoint", run.transform, position, 2000f, blast.transform, null);
+		initial.transform.localPosition = new Vector3(0f, position.y, -3000f);
+		blast.transform.localPosition = new Vector3(0f, position.y, -250f);
+		Bombs(t, go.rigidbody, 2);
+		AI_Bomber bomber = go.AddComponent<AI_Bomber>();
+		bomber.AI_aircraft = go.GetComponent<AI_FixedWing_Aircraft>();
+		bomber.AI_aircraft.tTarget = patrol;
+		bomber.targetLayer = 1 << 10;
+		bomber.tWaypoint = bomber.tResumeWaypoint = patrol;
+		bomber.tBombingWP = run.transform;
+		bomber.tBombInitialPoint = initial.transform;
+		go.SetActive(true);
+		return bomber;
+	}
+
+	/// <summary>A dive bomber (AI_DiveBomberPilot): its run starts high at the initial point and dives to the blast
+	/// point low over the target, where it lets its bombs go.</summary>
+	public static AI_DiveBomberPilot DiveBomber(Vector3 position, Transform route)
+	{
+		GameObject go = (GameObject)Object.Instantiate(Flier("AI/DiveBomber"), position, Quaternion.identity);
+		go.SetActive(false);
+		Transform t = go.transform;
+		GameObject run = Child(t, "BombingWP", Vector3.zero);
+		AI_Waypoint blast = AIWaypoint("BlastPoint", run.transform, position, 600f, null, go);
+		AI_Waypoint initial = AIWaypoint("InitialPoint", run.transform, position, 2000f, blast.transform, null);
+		initial.transform.localPosition = new Vector3(0f, position.y, -2500f);
+		blast.transform.localPosition = new Vector3(0f, 400f, -300f);
+		Bombs(t, go.rigidbody, 1);
+		AI_DiveBomberPilot pilot = go.AddComponent<AI_DiveBomberPilot>();
+		pilot.AI_aircraft = go.GetComponent<AI_FixedWing_Aircraft>();
+		pilot.AI_aircraft.tTarget = route;
+		pilot.AI_aircraft.minAGL = 100f;
+		pilot.targetLayer = 1 << 10;
+		pilot.tBombingWP = run.transform;
+		pilot.tBombInitialPoint = initial.transform;
+		pilot.wpBlastPoint = blast;
+		go.SetActive(true);
+		return pilot;
+	}
+
+	/// <summary>A level bomber (AI_Bombardier) on an airframe that keeps its velocity: it finds the MainTarget and
+	/// lets its rack go where its bombs will fall on it.</summary>
+	public static AI_Bombardier Bombardier(Vector3 position, Vector3 velocity)
+	{
+		GameObject go = new GameObject("AI_Bombardier");
+		go.SetActive(false);
+		go.layer = 13;
+		go.transform.position = position;
+		go.transform.rotation = Quaternion.LookRotation(velocity);
+		GameObject rack = Child(go.transform, "BombRack", Vector3.zero);
+		Rigidbody rb = go.AddComponent<Rigidbody>();
+		rb.useGravity = false;
+		rb.mass = 20000f;
+		rb.velocity = velocity;
+		go.AddComponent<BoxCollider>().size = new Vector3(20f, 4f, 15f);
+		SimAircraft aircraft = go.AddComponent<SimAircraft>();
+		aircraft.myRigid = rb;
+		Bombs(rack.transform, rb, 4);
+		AI_Bombardier bombardier = go.AddComponent<AI_Bombardier>();
+		bombardier.acf = aircraft;
+		bombardier.bombRack = rack;
+		go.SetActive(true);
+		return bombardier;
+	}
+
+	/// <summary>A missile site: an AIGunner whose turret is AI_MissileLauncher, with a pod (WeaponDrop) holding one
+	/// heat seeker.</summary>
+	public static AI_MissileLauncher MissileSite(Vector3 position)
+	{
+		GameObject go = new GameObject("SAM");
+		go.SetActive(false);
+		go.transform.position = position;
+		GameObject launcherGo = Child(go.transform, "Launcher", Vector3.zero);
+		GameObject pod = Child(launcherGo.transform, "Pod", new Vector3(0f, 2f, 0f));
+		GameObject missile = Child(pod.transform, "Missile", Vector3.zero);
+		GameObject trail = Child(missile.transform, "Trail", Vector3.zero);
+		missile.AddComponent<Rigidbody>().useGravity = false;
+		missile.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 3f);
+		SimHeatSeekMissile seeker = missile.AddComponent<SimHeatSeekMissile>();
+		seeker.trailRender = trail;
+		seeker.tLooker = Child(missile.transform, "Looker", Vector3.zero).transform;
+		seeker.collidersToIgnore = new Collider[0];
+		WeaponDrop drop = pod.AddComponent<WeaponDrop>();
+		drop.loads = new GameObject[] { missile };
+		drop.fullLoad = 1;
+		drop.dropRate = 0f;
+		AI_MissileLauncher launcher = launcherGo.AddComponent<AI_MissileLauncher>();
+		launcher.MissilePods = pod;
+		launcher.TargetReceivers = new GameObject[0];
+		launcher.AutoClearHeatSeekTarget = true;
+		AIGunner gunner = go.AddComponent<AIGunner>();
+		gunner.tGun = launcherGo.transform;
+		gunner.targetLayer = 1 << 10;
+		gunner.range = 5000f;
+		gunner.max_target_offset_angle = 30f;
+		launcher.aiGunner = gunner;
+		go.SetActive(true);
+		return launcher;
+	}
+
+	/// <summary>The player's rescue helicopter (layer 12, a transport): SimTransportable with four seats and two
+	/// deploy spots, and the hoist's hook (tag Hoist) under it. No flight model: the player's flying is the host's.</summary>
+	public static SimTransportable RescueHelicopter(Vector3 position)
+	{
+		GameObject go = new GameObject("Heli");
+		go.SetActive(false);
+		go.tag = "Player";
+		go.layer = 12;
+		go.transform.position = position;
+		Transform[] seats = new Transform[4];
+		for (int i = 0; i < 4; i++) seats[i] = Child(go.transform, "Seat" + i, new Vector3(i - 1.5f, 0f, 0f)).transform;
+		Transform[] spots = new Transform[2];
+		for (int i = 0; i < 2; i++) spots[i] = Child(go.transform, "DeploySpot" + i, new Vector3(i * 4f - 2f, -1f, 10f)).transform;
+		GameObject hook = Child(go.transform, "Hook", new Vector3(0f, -6f, 0f));
+		hook.tag = "Hoist";
+		Rigidbody rb = go.AddComponent<Rigidbody>();
+		rb.useGravity = false;
+		rb.mass = 3000f;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(16f, 6f, 16f);
+		Rigidbody hookRig = hook.AddComponent<Rigidbody>();
+		hookRig.useGravity = false;
+		hookRig.mass = 100f;
+		hook.AddComponent<BoxCollider>().isTrigger = true;
+		go.AddComponent<StateSyncNET>();
+		SimTransportable transport = go.AddComponent<SimTransportable>();
+		transport.aircraft_rig = rb;
+		transport.seats = seats;
+		transport.deploySpots = spots;
+		go.SetActive(true);
+		return transport;
+	}
+
+	/// <summary>A soldier waiting for a transport (layer 21): AI_Soldier on SimpleCharacterMotor.</summary>
+	public static AI_Soldier Soldier(string name, Vector3 position)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		go.tag = "Soldier";
+		go.layer = 21;
+		go.transform.position = position;
+		SimpleCharacterMotor motor = go.AddComponent<SimpleCharacterMotor>();
+		motor.charController = go.AddComponent<CharacterController>();
+		AI_Soldier soldier = go.AddComponent<AI_Soldier>();
+		soldier.controller = motor;
+		soldier.transportLayer = 1 << 12;
+		go.SetActive(true);
+		return soldier;
+	}
+
+	/// <summary>A downed pilot on the ground (tag DownedPilot, layer 21) with a look for each of its phases.</summary>
+	public static AI_Downed_Pilot DownedPilot(Vector3 position)
+	{
+		GameObject go = new GameObject("DownedPilot");
+		go.SetActive(false);
+		go.tag = "DownedPilot";
+		go.layer = 21;
+		go.transform.position = position;
+		GameObject[] looks = new GameObject[5];
+		string[] names = { "Wait", "Wave", "Run", "OnBoard", "Release" };
+		for (int i = 0; i < 5; i++) looks[i] = Child(go.transform, names[i], Vector3.zero);
+		go.AddComponent<Rigidbody>().mass = 80f;
+		go.AddComponent<BoxCollider>().size = new Vector3(1f, 2f, 1f);
+		go.AddComponent<TimedDestroy>().timeOut = 600f;
+		AI_Downed_Pilot pilot = go.AddComponent<AI_Downed_Pilot>();
+		pilot.transportLayer = 1 << 12;
+		pilot.go_A_WaitForRescue = looks[0];
+		pilot.go_B_WaveForRescue = looks[1];
+		pilot.go_C_RunForRescue = looks[2];
+		pilot.go_D_OnBoard = looks[3];
+		pilot.go_E_Release = looks[4];
+		go.SetActive(true);
+		return pilot;
+	}
+
+	/// <summary>The base: a reload zone (tag ReLoad) where the transport lets its passengers go, and the receive
+	/// centre that hands rescued pilots to the flight environment.</summary>
+	public static ReceiveCenter RescueBase(Vector3 position)
+	{
+		GameObject zone = new GameObject("ReLoadZone");
+		zone.tag = "ReLoad";
+		zone.transform.position = position;
+		BoxCollider box = zone.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(60f, 20f, 60f);
+		GameObject go = new GameObject("ReceiveCenter");
+		go.transform.position = position + new Vector3(0f, 0f, 10f);
+		box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(30f, 10f, 30f);
+		return go.AddComponent<ReceiveCenter>();
+	}
+
+	/// <summary>A sling load: cargo with HoistAttacher that hooks itself to a helicopter's Hoist hook, an attractor
+	/// round it that draws the hook in, and the drop-off zone where the load is let go.</summary>
+	public static HoistAttacher HoistCargo(Transform parent, Vector3 position, Vector3 dropOff)
+	{
+		GameObject go = new GameObject("Cargo");
+		go.SetActive(false);
+		go.transform.parent = parent;
+		go.transform.position = position;
+		go.AddComponent<Rigidbody>().mass = 500f;
+		go.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
+		HoistAttacher attacher = go.AddComponent<HoistAttacher>();
+		attacher.goCargo = go;
+		attacher.lineRenderer = go.AddComponent<LineRenderer>();
+		go.SetActive(true);
+		GameObject field = new GameObject("HoistAttractor");
+		field.SetActive(false);
+		field.transform.position = position + new Vector3(0f, 20f, 0f);
+		BoxCollider box = field.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(20f, 40f, 20f);
+		field.AddComponent<HoistAttractor>().tTarget = go.transform;
+		field.SetActive(true);
+		GameObject zone = new GameObject("DropOffZone");
+		zone.transform.position = dropOff;
+		box = zone.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(60f, 200f, 60f);
+		return attacher;
+	}
+
+	/// <summary>A boss that spawns its AIs (AI_Boss) at three spots round it and sends them home to its base.</summary>
+	public static AI_Boss Boss(Vector3 position, GameObject aiPrefab, Transform home)
+	{
+		GameObject go = new GameObject("AI_Boss");
+		go.SetActive(false);
+		go.transform.position = position;
+		Transform[] spots = new Transform[3];
+		for (int i = 0; i < 3; i++) spots[i] = Child(go.transform, "SpawnSpot" + i, new Vector3(i * 500f - 500f, 0f, 0f)).transform;
+		AI_Boss boss = go.AddComponent<AI_Boss>();
+		boss.AI_prefabs = new GameObject[] { aiPrefab };
+		boss.spawnSpots = spots;
+		boss.tHome = home;
+		boss.maxNumberOfInstances = 2;
+		boss.totalNumberOfInstances = 3;
+		go.SetActive(true);
+		return boss;
+	}
+
+	/// <summary>A mission's network AI spawner (AI_Multiplayer_Boss_Controller) with two spawn spots; the master
+	/// client spawns the network prefab (registered with Resources by its name) as scene objects.</summary>
+	public static AI_Multiplayer_Boss_Controller NetworkBoss(Transform parent, Vector3 position, GameObject networkPrefab)
+	{
+		GameObject go = new GameObject("AI_NetworkBoss");
+		go.SetActive(false);
+		go.transform.parent = parent;
+		go.transform.position = position;
+		Transform[] spots = new Transform[2];
+		for (int i = 0; i < 2; i++) spots[i] = Child(go.transform, "NetSpawnSpot" + i, new Vector3(i * 1000f, 0f, 0f)).transform;
+		AI_Multiplayer_Boss_Controller boss = go.AddComponent<AI_Multiplayer_Boss_Controller>();
+		boss.AI_network_prefab = new GameObject[] { networkPrefab };
+		boss.spawnSpots = spots;
+		boss.maxCurrentCount = 2;
+		boss.maxAvailable = 3;
+		boss.DisableIfPlayerSide = -1;
+		go.SetActive(true);
+		return boss;
+	}
+
 	// ---- The flight scene `main` (issue 10) and the prefabs that it loads through Resources.
 
 	public const string terrainPath = "MainPrefabs/Terrains/";
@@ -374,35 +698,76 @@ public static class Scenes
 	public const string playerPath = "MainPrefabs/Aircrafts/Players/";
 	public const string jetName = "jet_F-4D_USAF_player";
 	public const string heliName = "heli_UH-1D_player";
+	/// <summary>The flight's missions as the asset database holds them: each mission prefab with its terrain and
+	/// take-off location. The menu scenes' profiles hand these names to the flight: the free flight's own (0), the
+	/// missions scene's (1-4), the online missions' (5-9) and the single player's two campaigns (10-15).</summary>
+	public static readonly string[][] flightMissions = {
+		new[] { "Mission_Danang", "Terrain_Danang", "Danang" },
+		new[] { "Mission0", "terrain_debug", "airbase_debug" }, new[] { "Mission1", "terrain_mission1", "airbase_mission1" },
+		new[] { "Mission2", "terrain_mission2", "airbase_mission2" }, new[] { "Mission3", "terrain_mission3", "airbase_mission3" },
+		new[] { "DebugMission", "Islands", "Airbase" }, new[] { "SurvivalMission", "Islands", "Airbase" },
+		new[] { "DogfightMission", "Islands", "Airbase" }, new[] { "EscortMission", "Islands", "Airbase" },
+		new[] { "TrainingMission", "Islands", "Airbase" },
+		new[] { "mission_c0_m1", "terrain_pusan", "K-10" }, new[] { "mission_c0_m2", "terrain_pusan", "K-11" },
+		new[] { "mission_c0_m3", "terrain_pusan", "K-12" }, new[] { "mission_c1_m1", "terrain_yalu", "K-20" },
+		new[] { "mission_c1_m2", "terrain_yalu", "K-21" }, new[] { "mission_c1_m3", "terrain_yalu", "K-22" } };
+	/// <summary>The terrains that the locations scene hands to the flight.</summary>
+	public static readonly string[] flightLocations = { "location_da_nang", "location_khe_sanh" };
+	/// <summary>The player aircraft as the asset database holds them: the flight's own jet and helicopter and those
+	/// that the aircrafts scene offers (its profiles' prefab names).</summary>
+	public static readonly string[] flightAircraft = { jetName, heliName, "heli_H-19_player", "jet_F100D_player", "heli_AH-1G_player", "jet_MIG21_player", "jet_Mig-15bis_player" };
+
+	/// <summary>Registers the flight's prefabs with Resources: every mission, terrain and player aircraft (with its
+	/// networked wrapper) that a menu scene may hand to the flight.</summary>
+	static void FlightAssets()
+	{
+		foreach (string[] m in flightMissions)
+		{
+			MissionPrefab(m[0], m[2]);
+			if (Resources.Load(terrainPath + m[1]) == null) TerrainPrefab(m[1]);
+		}
+		foreach (string location in flightLocations) TerrainPrefab(location);
+		foreach (string aircraft in flightAircraft)
+		{
+			if (GlobalDB.GetAircraftType(aircraft) == "heli") HeliPrefab(aircraft);
+			else JetPrefab(aircraft);
+			NetworkPrefab(aircraft);
+		}
+	}
+
 	/// <summary>Where the scene's UI (the panels and their camera) stands, well away from the world.</summary>
 	const float uiX = 10000f;
 
 	/// <summary>Sets what the single-player and aircraft-select scenes hand to the flight (a mission with its
 	/// terrain and take-off location, the aircraft), then loads `main`, as their take-off tap does.</summary>
-	public static void StartFlight(string aircraftName)
+	public static void StartFlight(string aircraftName, string location = "Danang", Global.OnlineMode mode = Global.OnlineMode.Unlimited)
 	{
 		Host.Reset();
 		PhotonNetwork.HostReset();
 		Host.levels = levels;
 		Host.OnLevelLoad = Build;
 		if (Global.gameVersion == null) Global.gameVersion = "3.3.0";
-		SelectFlight(aircraftName);
+		SelectFlight(aircraftName, location, mode);
 		Application.LoadLevel("main");
 		Host.Frame();
 	}
 
-	public static void SelectFlight(string aircraftName)
+	/// <summary>The flight of a take-off location ("Danang": the runway; "Tonkin": in the air) and a play mode
+	/// (OFFLINE is the free flight that starts in the air).</summary>
+	public static void SelectFlight(string aircraftName, string location = "Danang", Global.OnlineMode mode = Global.OnlineMode.Unlimited)
 	{
-		Global.SelectedMissionPrefabName = "Mission_Danang";
-		Global.TerrainPrefabName = "Terrain_Danang";
-		Global.available_location_list = new string[] { "Danang" };
+		Global.SelectedMissionPrefabName = flightMissions[0][0];
+		Global.TerrainPrefabName = flightMissions[0][1];
+		Global.available_location_list = new string[] { location };
 		Global.available_location_list_for_fighters = Global.available_location_list;
 		Global.available_location_list_for_helis = Global.available_location_list;
-		Global.TakeoffLocation = "Danang";
-		Global.onlineMode = Global.OnlineMode.Unlimited;
+		Global.TakeoffLocation = location;
+		Global.onlineMode = mode;
 		Global.playOnlineMode = false;
 		Global.PlayerAircraftName = aircraftName;
 		Global.PlayerAircraftType = GlobalDB.GetAircraftType(aircraftName);
+		// The difficulty's flight model: the full one.
+		GlobalInput.easyFlightModel = false;
 	}
 
 	/// <summary>The flight scene `main`: the flight environment with the session managers, the world cameras,
@@ -410,12 +775,7 @@ public static class Scenes
 	/// prefabs that it loads.</summary>
 	public static GameObject Flight()
 	{
-		TerrainPrefab("Terrain_Danang");
-		MissionPrefab("Mission_Danang", "Danang");
-		JetPrefab(jetName);
-		NetworkPrefab(jetName);
-		HeliPrefab(heliName);
-		NetworkPrefab(heliName);
+		FlightAssets();
 
 		// The world cameras: chase (the main camera), cockpit and tower, and the cine view.
 		GameObject cams = new GameObject("CameraManager");
@@ -475,18 +835,18 @@ public static class Scenes
 		start.FlightEnvironmentObject = env;
 		start.cameraManager = cameraManager;
 		start.cameraMover = mover;
-		start.prompt = FlightPart(startPanel, "Prompt", Vector3.zero).AddComponent<TextMesh>();
-		FlightButton(startPanel, "tapStart", Vector3.zero, new Vector3(16f, 9f, 0.2f), startPanel);
+		start.prompt = Part<TextMesh>(startPanel, "Prompt");
+		FlightButton(startPanel, "tapStart", Vector2.zero, new Vector3(16f, 9f, 0.2f), startPanel);
 
 		// The in-flight panel: throttle bar, rudder, gear, pause and calibrate buttons.
-		GameObject throttle = FlightButton(inFlight, "throttle", new Vector3(-6f, -3f, 0f), Vector3.one, null);
+		GameObject throttle = FlightButton(inFlight, "throttle", new Vector2(-0.9f, -0.6f), Vector3.one, null);
 		throttle.tag = "uiControlThrottle";
 		TouchReceiver throttleBar = throttle.GetComponent<TouchReceiver>();
 		throttleBar.allowDrag = true;
 		throttleBar.DragXAxisAllow = false;
 		throttleBar.travelLimitMin = new Vector2(0f, 0f);
 		throttleBar.travelLimitMax = new Vector2(0f, 4f);
-		GameObject rudder = FlightButton(inFlight, "rudder", new Vector3(0f, -4f, 0f), Vector3.one, null);
+		GameObject rudder = FlightButton(inFlight, "rudder", new Vector2(0f, -0.8f), Vector3.one, null);
 		rudder.tag = "uiControlRudder";
 		TouchReceiver rudderBar = rudder.GetComponent<TouchReceiver>();
 		rudderBar.allowDrag = true;
@@ -494,24 +854,24 @@ public static class Scenes
 		rudderBar.DragYAxisAllow = false;
 		rudderBar.travelLimitMin = new Vector2(-1f, 0f);
 		rudderBar.travelLimitMax = new Vector2(1f, 0f);
-		GameObject throttleText = FlightPart(inFlight, "throttleText", new Vector3(-6f, 2f, 0f));
+		GameObject throttleText = FlightPart(inFlight, "throttleText", new Vector3(-6f, 1f, 0f));
 		throttleText.tag = "uiDisplayThrottle";
 		throttleText.AddComponent<TextMesh>();
-		GameObject gear = FlightButton(inFlight, "tapGear", new Vector3(7f, -3f, 0f), Vector3.one, null);
+		GameObject gear = FlightButton(inFlight, "tapGear", new Vector2(0.9f, -0.6f), Vector3.one, null);
 		gear.tag = "uiControlGear";
 		gear.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
-		FlightButton(inFlight, "tapPause", new Vector3(7f, 4f, 0f), Vector3.one, inFlight);
-		FlightButton(inFlight, "tapCenter", new Vector3(0f, 4f, 0f), Vector3.one, env);
+		FlightButton(inFlight, "tapPause", new Vector2(0.9f, 0.8f), Vector3.one, inFlight);
+		FlightButton(inFlight, "tapCenter", new Vector2(0f, 0.8f), Vector3.one, env);
 		inFlight.AddComponent<InputModuleController>();
 
 		// The pause menu (NGUI): its buttons call PausePanelScript's btnResume, btnRestart and btnEndGame.
 		UIRoot pauseRoot = pauseMenu.AddComponent<UIRoot>();
 		PausePanelScript pause = inFlight.AddComponent<PausePanelScript>();
 		pause.uiPauseMenu = pauseRoot;
-		pause.popLocationList = FlightPart(pauseMenu, "popLocationList", Vector3.zero).AddComponent<UIPopupList>();
-		pause.popAircraftList = FlightPart(pauseMenu, "popAircraftList", Vector3.zero).AddComponent<UIPopupList>();
-		pause.lblPromptText = FlightPart(pauseMenu, "lblPromptText", Vector3.zero).AddComponent<UILabel>();
-		pause.buttonRestart = FlightPart(pauseMenu, "btnRestart", Vector3.zero).AddComponent<UIButton>();
+		pause.popLocationList = Part<UIPopupList>(pauseMenu, "popLocationList");
+		pause.popAircraftList = Part<UIPopupList>(pauseMenu, "popAircraftList");
+		pause.lblPromptText = Part<UILabel>(pauseMenu, "lblPromptText");
+		pause.buttonRestart = Part<UIButton>(pauseMenu, "btnRestart");
 		pause.FlightEnvironmentObject = env;
 		pause.cameraManager = cameraManager;
 		pause.cameraMover = mover;
@@ -523,32 +883,21 @@ public static class Scenes
 		flightPanel.touchThrottle = throttleBar;
 		flightPanel.ReadyForTakeoff = FlightPart(inFlight, "ReadyForTakeoff", Vector3.zero);
 
-		// The flight environment: the session (GameManager), the mission and terrain loaders, and for each
-		// play mode a network manager with its spawn-spot manager.
+		// The flight environment: the session (GameManager), the mission and terrain loaders, and the online part.
+		env.AddComponent<PhotonView>();
 		GameManager game = env.AddComponent<GameManager>();
 		game.cameraMover = mover;
 		game.cameraManager = cameraManager;
 		game.takeoffClearanceUI = clearance;
-		game.takeoffClearanceCounter = FlightPart(clearance, "Counter", Vector3.zero).AddComponent<TextMesh>();
-		game.txtGamePauseNetworkTimeOut = FlightPart(inFlight, "NetworkTimeOut", Vector3.zero).AddComponent<TextMesh>();
+		game.takeoffClearanceCounter = Part<TextMesh>(clearance, "Counter");
+		game.txtGamePauseNetworkTimeOut = Part<TextMesh>(inFlight, "NetworkTimeOut");
 		game.UIInFlightPanel = inFlight;
-		// The messages of the flight (showText) are shown by NaviText.
-		NaviText navi = FlightPart(env, "NaviText", Vector3.zero).AddComponent<NaviText>();
-		navi.guiStyle = new GUIStyle();
-		start.naviText = navi;
+		start.naviText = OnlineFlightEnvironment(env);
+		Part<SimWind>(env, "Wind").windDir = SimWind.WindDirection.Calm;
 		env.AddComponent<MissionLoader>().gameManager = game;
 		TerrainLoader terrain = env.AddComponent<TerrainLoader>();
 		terrain.gameManager = game;
 		terrain.terrainPath = terrainPath;
-		Global.OnlineMode[] modes = { Global.OnlineMode.OFFLINE, Global.OnlineMode.Unlimited };
-		foreach (Global.OnlineMode mode in modes)
-		{
-			GameObject net = FlightPart(env, "GameManagerNET_" + mode, Vector3.zero);
-			GameManagerNET manager = net.AddComponent<GameManagerNET>();
-			manager.myOnlineMode = mode;
-			manager.uiSelectRoomToJoin = FlightPart(net, "SelectRoomToJoin", Vector3.zero).AddComponent<UIRoot>();
-			net.AddComponent<SpawnSpotManagerNET>();
-		}
 
 		cams.SetActive(true);
 		startPanel.SetActive(true);
@@ -586,8 +935,11 @@ public static class Scenes
 	{
 		GameObject mission = Host.Prefab(missionPath + name);
 		GameObject fighter = FlightPart(mission, "spawnSpot_" + location + "_fighter_1", new Vector3(0f, 5f, -1400f));
+		GameObject second = FlightPart(mission, "spawnSpot_" + location + "_fighter_2", new Vector3(0f, 5f, -1200f));
 		GameObject heli = FlightPart(mission, "spawnSpot_" + location + "_heli_1", new Vector3(60f, 5f, -1300f));
-		fighter.tag = heli.tag = "spawnSpot";
+		// An air start over the sea (offline free flight starts its aircraft in the air).
+		GameObject air = FlightPart(mission, "spawnSpot_Tonkin_fighter_1", new Vector3(0f, 1500f, 0f));
+		fighter.tag = second.tag = heli.tag = air.tag = "spawnSpot";
 		return mission;
 	}
 
@@ -650,6 +1002,17 @@ public static class Scenes
 			surfaces[i].wingArea = areas[i];
 		}
 		wings.AddComponent<SimNACA_64215>();
+		// The wing tips bend with their lift; the elevator input also twists the body (SimTorqueControl).
+		for (int i = 0; i < 2; i++)
+		{
+			SimWingFlex flex = parts[i].AddComponent<SimWingFlex>();
+			flex.airfoil = surfaces[i];
+			flex.wingJoint = FlightPart(parts[i], "WingTip", new Vector3(i == 0 ? -2f : 2f, 0f, 0f)).transform;
+			flex.reverse = i == 1;
+		}
+		SimTorqueControl torque = jet.AddComponent<SimTorqueControl>();
+		torque.aircraftControl = control;
+		torque.aircraft = aircraft;
 		tail.AddComponent<SimNACA_plate>().extAirfoils = new SimAirfoil[0];
 		aircraft.alphaProbe = surfaces[0];
 		control.ailLeft = surfaces[0];
@@ -657,14 +1020,15 @@ public static class Scenes
 		control.eleLeft = surfaces[2];
 		control.eleRight = surfaces[3];
 		control.rudder = surfaces[4];
-		SimAutoTrim trim = jet.AddComponent<SimAutoTrim>();
-		trim.eleAirfoil = surfaces[2];
+		// The elevators trim the nose down as the speed grows, so that the lift stays near the weight.
+		for (int i = 2; i < 4; i++)
+		{
+			SimAutoTrim trim = jet.AddComponent<SimAutoTrim>();
+			trim.eleAirfoil = surfaces[i];
+			trim.trimFactor = -0.016f;
+		}
 
-		SimTurbineEngine turbine = engine.AddComponent<SimTurbineEngine>();
-		turbine.aircraftControl = control;
-		turbine.engineON = true;
-		turbine.useThrottle = true;
-		turbine.engineUPResponse = 1f;
+		SimTurbineEngine turbine = FlightTurbine(engine, control);
 		turbine.engineDNResponse = 0.5f;
 		SimJetThrust thrust = engine.AddComponent<SimJetThrust>();
 		thrust.atmosphere = atmosphere;
@@ -697,11 +1061,7 @@ public static class Scenes
 		aircraft.bodyDragCo = 0.2f;
 		aircraft.stallSpeed = 0f;
 
-		SimTurbineEngine turbine = engine.AddComponent<SimTurbineEngine>();
-		turbine.aircraftControl = control;
-		turbine.engineON = true;
-		turbine.useThrottle = true;
-		turbine.engineUPResponse = 1f;
+		SimTurbineEngine turbine = FlightTurbine(engine, control);
 		SimHeliRotor main = rotor.AddComponent<SimHeliRotor>();
 		main.rotorsAnimation = rotor.AddComponent<Animation>();
 		main.rotorsAnimationClip = new AnimationClip();
@@ -724,7 +1084,7 @@ public static class Scenes
 	// and the controls.
 	static SimAircraftControl FlightBody(GameObject aircraftObject, Vector3 fuselageSize, GameObject[] wheels, float wheelRadius, float mass)
 	{
-		FlightPart(aircraftObject, "Fuselage", Vector3.zero).AddComponent<BoxCollider>().size = fuselageSize;
+		Part<BoxCollider>(aircraftObject, "Fuselage").size = fuselageSize;
 		foreach (GameObject w in wheels)
 		{
 			WheelCollider wheel = w.AddComponent<WheelCollider>();
@@ -740,6 +1100,17 @@ public static class Scenes
 		control.aircraft = aircraft;
 		control.flaps = new SimAirfoil[0];
 		return control;
+	}
+
+	// The turbine, running and on the throttle.
+	static SimTurbineEngine FlightTurbine(GameObject engine, SimAircraftControl control)
+	{
+		SimTurbineEngine turbine = engine.AddComponent<SimTurbineEngine>();
+		turbine.aircraftControl = control;
+		turbine.engineON = true;
+		turbine.useThrottle = true;
+		turbine.engineUPResponse = 1f;
+		return turbine;
 	}
 
 	// The gear: SimLandingGear with the AnimationMixer that plays its clips; the wheels are its gear objects.
@@ -786,23 +1157,492 @@ public static class Scenes
 		return part;
 	}
 
-	// A touch button or bar of the flight UI: a collider with a TouchReceiver that taps the target.
-	static GameObject FlightButton(GameObject parent, string name, Vector3 localPosition, Vector3 size, GameObject target)
+	// A touch button or bar of the flight UI: a collider with a TouchReceiver that taps the target, placed by its
+	// TouchObjectEditor at a place of the UI camera's view (-1..1 across and up).
+	static GameObject FlightButton(GameObject parent, string name, Vector2 place, Vector3 size, GameObject target)
 	{
-		GameObject button = FlightPart(parent, name, localPosition);
-		button.AddComponent<BoxCollider>().size = size;
-		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
-		receiver.allowTap = true;
-		receiver.allowDrag = false;
-		receiver.touchEventTarget = target;
+		GameObject button = FlightPart(parent, name, Vector3.zero);
+		TouchObjectEditor placing = button.AddComponent<TouchObjectEditor>();
+		placing.guiCam = GameObject.FindGameObjectWithTag("UICamera");
+		placing.position = place;
+		Tappable(button, size, target);
 		return button;
 	}
 
-	static T NetChild<T>(GameObject parent, string name) where T : Component
+	// Issue 17: the day-night rig, the terrain, the aircraft's sounds and the small helpers, built as the flight
+	// scene and its prefabs hold them (the flight scene itself belongs to the flight issue).
+
+	/// <summary>The player's aircraft as the code finds it: an object tagged Player with a Rigidbody.</summary>
+	public static GameObject PlayerStandIn(Vector3 position)
 	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<T>();
+		GameObject player = new GameObject("Player");
+		player.tag = "Player";
+		player.transform.position = position;
+		player.AddComponent<Rigidbody>().useGravity = false;
+		return player;
+	}
+
+	static Material NewMaterial(string name)
+	{
+		Material m = new Material(Shader.Find("Diffuse"));
+		m.name = name;
+		return m;
+	}
+
+	static GenericDayNightColorController DayNightColors(Transform parent, string name, Color night, Color noon)
+	{
+		GenericDayNightColorController c = new GameObject(name).AddComponent<GenericDayNightColorController>();
+		c.transform.parent = parent;
+		c.colorNight = night;
+		c.colorNoon = noon;
+		c.colorDawn = Color.Lerp(night, noon, 0.4f);
+		c.colorDusk = Color.Lerp(night, noon, 0.6f);
+		return c;
+	}
+
+	/// <summary>The flight scene's day and night: the sun and moon rig, the colour controllers and what they
+	/// colour, the runway lights and the cockpit lights.</summary>
+	public static GameObject DayNight()
+	{
+		GameObject env = new GameObject("DayNight");
+		env.SetActive(false);
+		Transform t = env.transform;
+		GameObject rig = new GameObject("SunMoon");
+		rig.transform.parent = t;
+		rig.AddComponent<SunMoonController>();
+		Light sun = new GameObject("Sun").AddComponent<Light>();
+		sun.transform.parent = rig.transform;
+
+		EnvColorController envColors = env.AddComponent<EnvColorController>();
+		envColors.sunColorController = DayNightColors(t, "SunColor", new Color(0.2f, 0.2f, 0.4f, 0f), new Color(1f, 0.95f, 0.9f, 0.5f));
+		envColors.moonColorController = DayNightColors(t, "MoonColor", Color.white, new Color(0f, 0f, 0f, 0f));
+		envColors.sunGlowColorController = envColors.sunFlareColorController = envColors.sunColorController;
+		envColors.skyColorController = DayNightColors(t, "SkyColor", new Color(0.02f, 0.02f, 0.1f, 1f), new Color(0.4f, 0.6f, 1f, 1f));
+		envColors.horizonColorController = envColors.skyColorController;
+		envColors.fogColorController = DayNightColors(t, "FogColor", new Color(0.05f, 0.05f, 0.1f, 1f), new Color(0.7f, 0.8f, 0.9f, 1f));
+		envColors.ambientColorController = DayNightColors(t, "AmbientColor", new Color(0.1f, 0.1f, 0.2f, 1f), new Color(0.6f, 0.6f, 0.6f, 1f));
+		envColors.waterColorController = envColors.whiteSmokeColorController = envColors.hudController = envColors.ambientColorController;
+		envColors.sunLight = sun;
+		envColors.sunGlow = new GameObject("SunGlow").AddComponent<Renderer>();
+		envColors.sunGlow.sharedMaterial = NewMaterial("SunGlow");
+		envColors.sunFlare = sun.gameObject.AddComponent<LensFlare>();
+		envColors.sky = new GameObject("Sky").AddComponent<Renderer>();
+		envColors.sky.sharedMaterial = NewMaterial("Sky");
+		envColors.Horizon = new GameObject("Horizon").AddComponent<Renderer>();
+		envColors.Horizon.sharedMaterial = NewMaterial("Horizon");
+		envColors.moonMaterial = NewMaterial("Moon");
+		envColors.waterMaterial = NewMaterial("Water");
+		envColors.whiteSmokeMaterial = NewMaterial("WhiteSmoke");
+		envColors.particle_materials = new Material[] { NewMaterial("Smoke") };
+		envColors.hud_materials = new Material[] { NewMaterial("HUD") };
+		foreach (Component c in new Component[] { envColors.sunGlow, envColors.sky, envColors.Horizon }) c.transform.parent = t;
+
+		GlassColorController glass = env.AddComponent<GlassColorController>();
+		glass.outsideColorController = DayNightColors(t, "GlassOutside", new Color(0f, 0f, 0f, 0.1f), new Color(1f, 1f, 1f, 0.8f));
+		glass.insideColorController = envColors.ambientColorController;
+		glass.glassInsideMaterial = NewMaterial("GlassInside");
+		glass.glassOutsideMaterial = NewMaterial("GlassOutside");
+		glass.glassOutsideMaterial_Advanced = NewMaterial("GlassOutsideAdvanced");
+		env.AddComponent<FlareRenderOnFog>().lensFlare = envColors.sunFlare;
+		SunColorController sunColor = env.AddComponent<SunColorController>();
+		sunColor.sunLight = sun;
+		sunColor.colorController = envColors.sunColorController;
+		sunColor.sunGlowMaterial = NewMaterial("SunGlowShared");
+		GenericDayNightColorApply clouds = new GameObject("Clouds").AddComponent<GenericDayNightColorApply>();
+		clouds.transform.parent = t;
+		clouds.colorController = envColors.skyColorController;
+		clouds.ren = clouds.gameObject.AddComponent<Renderer>();
+		clouds.ren.sharedMaterial = NewMaterial("Clouds");
+		clouds.propertyName = "_TintColor";
+
+		RunwayLightController runway = env.AddComponent<RunwayLightController>();
+		runway.goRunwayLight = new GameObject("RunwayLights");
+		runway.goRunwayLight.transform.parent = t;
+		CockpitLightController cockpit = env.AddComponent<CockpitLightController>();
+		cockpit.cockpitLight = new GameObject("CockpitLight").AddComponent<Light>();
+		cockpit.taxLight = new GameObject("TaxiLight").AddComponent<Light>();
+		cockpit.panelMaterial = NewMaterial("Panel");
+		cockpit.cockpitLight.transform.parent = cockpit.taxLight.transform.parent = t;
+		env.SetActive(true);
+		return env;
+	}
+
+	/// <summary>The terrain prefab's parts: tiles whose LOD textures Resources holds, a village (and its colliders)
+	/// shown near the player, the airbase's materials, parts and textures by texture resolution and edition, a
+	/// thermal, and the camera (a child of the player) with its layer distances and floating origin. The water
+	/// and the ground map follow the player over the sea level.</summary>
+	public static GameObject Terrain(GameObject player, params Vector3[] tiles)
+	{
+		GameObject cam = new GameObject("Main Camera");
+		cam.SetActive(false);
+		cam.tag = "MainCamera";
+		cam.transform.parent = player.transform;
+		cam.transform.localPosition = new Vector3(0f, 2f, -10f);
+		cam.AddComponent<Camera>();
+		cam.AddComponent<T4MCamera>();
+		cam.AddComponent<FloatingOrigin>();
+		cam.SetActive(true);
+
+		GameObject terrain = new GameObject("Terrain");
+		terrain.SetActive(false);
+		GameObject parts = new GameObject("Tiles");
+		parts.transform.parent = terrain.transform;
+		for (int i = 0; i < tiles.Length; i++)
+		{
+			GameObject tile = new GameObject("tile" + i);
+			tile.transform.parent = parts.transform;
+			tile.transform.position = tiles[i];
+			tile.AddComponent<Renderer>().sharedMaterial = NewMaterial("tile" + i);
+			new GameObject("Trees").transform.parent = tile.transform;
+			foreach (string lod in new[] { "LOD2", "LOD3" })
+				Host.Register("Terrains/" + lod + "/tile" + i, new Texture2D { name = lod + "_tile" + i });
+		}
+		LODTerrainManager lods = terrain.AddComponent<LODTerrainManager>();
+		lods.terrainParentGO = parts;
+		lods.LOD2_texture_path = "Terrains/LOD2/";
+		lods.LOD3_texture_path = "Terrains/LOD3/";
+		terrain.AddComponent<AutoAddMeshCollider>().parentTransform = parts.transform;
+
+		GameObject village = new GameObject("Village");
+		village.transform.parent = terrain.transform;
+		village.transform.position = new Vector3(0f, 0f, 3000f);
+		GameObject houses = new GameObject("Houses");
+		houses.transform.parent = village.transform;
+		new GameObject("House0").transform.parent = new GameObject("House1").transform.parent = houses.transform;
+		houses.AddComponent<MeshColliderManagerOnActive>();
+		village.AddComponent<PlayerDistanceGroupManager>();
+
+		GameObject airbase = new GameObject("Airbase");
+		airbase.transform.parent = terrain.transform;
+		GameObject hangar = new GameObject("Hangar");
+		hangar.transform.parent = airbase.transform;
+		hangar.AddComponent<Renderer>().sharedMaterial = NewMaterial("Hangar_quarter");
+		MultiMaterialManager materials = airbase.AddComponent<MultiMaterialManager>();
+		materials.FullResMaterial = NewMaterial("Hangar_full");
+		materials.HalfResMaterial = NewMaterial("Hangar_half");
+		materials.QuaResMaterial = hangar.renderer.sharedMaterial;
+		materials.Targets = new GameObject[] { hangar };
+		GameObject lowDetail = new GameObject("LowDetail"), highDetail = new GameObject("HighDetail");
+		lowDetail.transform.parent = highDetail.transform.parent = airbase.transform;
+		highDetail.SetActive(false);
+		PartRenderingManager rendering = airbase.AddComponent<PartRenderingManager>();
+		rendering.PartsToDisable_FullRes = rendering.PartsToDisable_HalfRes = new GameObject[] { lowDetail };
+		rendering.PartsToEnable_FullRes = rendering.PartsToEnable_HalfRes = new GameObject[] { highDetail };
+		rendering.PartsToDisable_QuatRes = rendering.PartsToEnable_QuatRes = new GameObject[0];
+		Host.Prefab("MainPrefabs/Airbase_prefabs/Tower");
+		MultiPartLoader loader = airbase.AddComponent<MultiPartLoader>();
+		loader.prefabPathAndName = "MainPrefabs/Airbase_prefabs/Tower";
+		loader.defLocalPosition = new Vector3(50f, 0f, 0f);
+
+		// The runway's textures by resolution, the edition's insignia and the map under the player.
+		TextureResManager textures = airbase.AddComponent<TextureResManager>();
+		textures.orgPath = "Terrains/Test/Textures/";
+		textures.materials = new Material[] { NewMaterial("Runway") };
+		textures.FullRes_Textures_path = new[] { "runway_full" };
+		textures.HalfRes_Textures_path = new[] { "runway_half" };
+		textures.QuatRes_Textures_path = new[] { "runway_quarter" };
+		foreach (string name in new[] { "runway_full", "runway_half", "runway_quarter" })
+			Host.Register(textures.orgPath + name, new Texture2D { name = name });
+		TextureDistManager insignia = airbase.AddComponent<TextureDistManager>();
+		insignia.gameDistribution = GlobalDist.GameDistribution.USAF;
+		insignia.targetMaterial = NewMaterial("Insignia");
+		insignia.applyTexture = new Texture2D { name = "insignia_USAF" };
+		MultiTextureResManager skin = airbase.AddComponent<MultiTextureResManager>();
+		skin.targetMaterial = NewMaterial("Skin");
+		skin.targetMaterial.mainTexture = new Texture2D { name = "skin" };
+		Host.Register(skin.TexturePath + "skin_half", new Texture2D { name = "skin_half" });
+		terrain.SetActive(true);
+		GameObject map = new GameObject("GroundMap");
+		map.SetActive(false);
+		map.transform.parent = player.transform;
+		map.transform.localPosition = Vector3.zero;
+		map.AddComponent<Renderer>().sharedMaterial = NewMaterial("Map");
+		map.AddComponent<TextureMapScroller>().aircraft = player.transform;
+
+		GameObject sea = new GameObject("SeaLevel");
+		sea.tag = "SeaLevel";
+		GameObject water = new GameObject("Water");
+		water.SetActive(false);
+		water.AddComponent<WaterFollowPlayer>().fixedAltitude = 1f;
+		water.SetActive(true);
+		map.SetActive(true);
+		GameObject thermal = new GameObject("Thermal");
+		thermal.SetActive(false);
+		thermal.transform.position = new Vector3(0f, 50f, 500f);
+		thermal.transform.localScale = new Vector3(100f, 200f, 100f);
+		thermal.AddComponent<SimThermal>().cloudPrefabs = new GameObject[] { Host.Prefab("Clouds/Cumulus") };
+		thermal.SetActive(true);
+		return terrain;
+	}
+
+	/// <summary>The player's aircraft's sounds: the engine under the throttle, the turbine, fly-by, cockpit and
+	/// wind sources, the damage sounds, the sources that pause with the game, and the flight scene's
+	/// GameManager holding the player.</summary>
+	public static GameObject AircraftSounds()
+	{
+		GameObject player = PlayerStandIn(Vector3.zero);
+		player.SetActive(false);
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.transform.parent = player.transform;
+		cam.AddComponent<Camera>();
+		SimAircraft aircraft = player.AddComponent<SimAircraft>();
+		aircraft.myRigid = player.rigidbody;
+		SimAircraftControl control = player.AddComponent<SimAircraftControl>();
+		control.aircraft = aircraft;
+		SimTurbineEngine engine = player.AddComponent<SimTurbineEngine>();
+		engine.aircraftControl = control;
+		engine.useThrottle = true;
+		engine.engineON = true;
+		engine.engineRPM = engine.engineMinRPM;
+		AudioClip loopClip = new AudioClip { name = "loop", length = 5f };
+		string[] names = { "Turbine", "FlyBy", "CockpitWind", "Wind", "DamageSound" };
+		AudioSource[] sources = new AudioSource[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			GameObject go = new GameObject(names[i]);
+			go.transform.parent = player.transform;
+			sources[i] = go.AddComponent<AudioSource>();
+			sources[i].clip = loopClip;
+			sources[i].loop = true;
+			go.AddComponent<AudioWillPause>();
+		}
+		sources[4].playOnAwake = false;
+		GameObject exhaust = new GameObject("Exhaust"), copy = new GameObject("TurbineEcho");
+		exhaust.transform.parent = copy.transform.parent = player.transform;
+		exhaust.AddComponent<AudioSource>().clip = copy.AddComponent<AudioSource>().clip = loopClip;
+		AudioSourceControlBySpeed bySpeed = exhaust.AddComponent<AudioSourceControlBySpeed>();
+		bySpeed.turbineEngine = engine;
+		bySpeed.rig_platform = player.rigidbody;
+		copy.AddComponent<AudioSourceCopy>().original = sources[0];
+		GameObject noise = new GameObject("WindNoise"), child = new GameObject("TurbineChild");
+		noise.transform.parent = player.transform;
+		child.transform.parent = sources[0].transform;
+		noise.AddComponent<AudioSource>().clip = child.AddComponent<AudioSource>().clip = loopClip;
+		noise.AddComponent<WindNoiseController>().rig = player.rigidbody;
+		sources[0].gameObject.AddComponent<AudioSourceChildController>().audChild = child.audio;
+		SimSoundEffectPlanes planes = player.AddComponent<SimSoundEffectPlanes>();
+		planes.simAircraft = aircraft;
+		planes.turbineEngine = engine;
+		planes.turbineSound = sources[0];
+		planes.planeSoundFar1 = sources[1];
+		planes.cockpit_wind = sources[2];
+		SimSoundEffectManager wind = player.AddComponent<SimSoundEffectManager>();
+		wind.aircraft = aircraft;
+		wind.wind = sources[3];
+		SimDamageSoundEffects damage = player.AddComponent<SimDamageSoundEffects>();
+		damage.audioSource = sources[4];
+		damage.audioClips = new AudioClip[] { new AudioClip { name = "hit", length = 0.5f } };
+		damage.audioClip_bigDamage = new AudioClip[] { new AudioClip { name = "bigHit", length = 2f } };
+		GameObject hull = new GameObject("Hull");
+		hull.transform.parent = player.transform;
+		hull.AddComponent<BoxCollider>();
+		player.SetActive(true);
+
+		GameObject manager = new GameObject("GameManager");
+		manager.SetActive(false);
+		manager.AddComponent<GameManager>().player = player;
+		manager.SetActive(true);
+		return player;
+	}
+
+	/// <summary>The menus' background music player, one that plays on across scenes.</summary>
+	public static AudioSource Music()
+	{
+		GameObject music = new GameObject("BGMusic");
+		music.SetActive(false);
+		AudioSource source = music.AddComponent<AudioSource>();
+		source.clip = new AudioClip { name = "theme", length = 120f };
+		source.loop = true;
+		music.AddComponent<BGMusicContinousPlayer>();
+		music.SetActive(true);
+		return source;
+	}
+
+	/// <summary>The boot scene's distribution object with apply set: the game mode manager and its store and
+	/// icon entries per edition and platform.</summary>
+	public static GameModeManager Distribution(GlobalDist.GameDistribution gameDist, GlobalDist.PlatformDistribution platDist)
+	{
+		GameObject boot = new GameObject("GameDistributionManager");
+		boot.SetActive(false);
+		GameModeManager modes = boot.AddComponent<GameModeManager>();
+		GameDistributionManager dist = boot.AddComponent<GameDistributionManager>();
+		dist.gameDist = gameDist;
+		dist.platDist = platDist;
+		dist.apply = true;
+		foreach (GlobalDist.GameDistribution d in new[] { GlobalDist.GameDistribution.USAF, GlobalDist.GameDistribution.VPAF })
+		{
+			GameDistAppStoreURL store = new GameObject("Store_" + d).AddComponent<GameDistAppStoreURL>();
+			store.transform.parent = boot.transform;
+			store.gameDist = d;
+			store.platDist = GlobalDist.PlatformDistribution.IOS;
+			store.APPSTORE_URL = "http://store.example/" + d;
+			store.APPSTORE_FULL_URL = "http://store.example/" + d + "/full";
+			store.APPSTORE_BUNDLE_ID = "example." + d;
+			GameDistIcons icons = new GameObject("Icons_" + d).AddComponent<GameDistIcons>();
+			icons.transform.parent = boot.transform;
+			icons.gameDist = d;
+			icons.AppName = "Game " + d;
+		}
+		boot.SetActive(true);
+		return modes;
+	}
+
+	/// <summary>The small helpers as scenes place them, each on its own object under "Helpers".</summary>
+	public static GameObject Helpers()
+	{
+		GameObject root = new GameObject("Helpers");
+		root.SetActive(false);
+		Transform anchor = FlightPart(root, "Anchor", new Vector3(10f, 0f, 0f)).transform;
+		GameObject attached = FlightPart(root, "Attached", Vector3.zero);
+		attached.transform.eulerAngles = new Vector3(0f, 45f, 0f);
+		AutoChild autoChild = attached.AddComponent<AutoChild>();
+		autoChild.targetParent = anchor;
+		autoChild.zeroEulerAngles = true;
+		Part<AutoDestroySharp>(root, "Debris").time = 1f;
+		GameObject wreck = FlightPart(root, "Wreck", Vector3.zero);
+		wreck.AddComponent<AutoDestroyWhenEmpty>();
+		Part<TimedDestroy>(wreck, "Burning").timeOut = 2f;
+		FlightPart(root, "Tower", Vector3.zero);
+		AutoObjectPositioning positioning = FlightPart(root, "TowerSpot", new Vector3(5f, 0f, 5f)).AddComponent<AutoObjectPositioning>();
+		positioning.objName = "Tower";
+		positioning.tRef = positioning.transform;
+		positioning.transform.eulerAngles = new Vector3(0f, 90f, 0f);
+		Part<AutoRotate>(root, "Radar");
+		GameObject hidden = FlightPart(root, "Reinforcements", Vector3.zero);
+		hidden.SetActive(false);
+		DelayEnable delay = Part<DelayEnable>(root, "DelayEnable");
+		delay.targetGO = hidden;
+		delay.delayTime = 1f;
+		Part<DisableOnStart>(root, "EditorOnly");
+		Part<DisplayOnStandAlone>(root, "StandAloneOnly");
+		GameObject fragment = FlightPart(root, "Fragment", Vector3.zero);
+		fragment.AddComponent<Rigidbody>().useGravity = false;
+		fragment.AddComponent<ExplosionOnStart>();
+		GameObject target = FlightPart(root, "WaypointTarget", Vector3.zero);
+		target.SetActive(false);
+		Part<GOEnableOnEnable>(root, "Waypoint").enableTarget = target;
+		GameObject missile = FlightPart(root, "Missile", Vector3.zero);
+		missile.AddComponent<ParticleAutoFade>().particleEmiter = Part<ParticleEmitter>(missile, "Smoke");
+		GameObject promo = FlightPart(root, "Promotion", Vector3.zero);
+		EnableOnDist onDist = Part<EnableOnDist>(root, "PromotionSwitch");
+		onDist.distribution = GlobalDist.GameDistribution.USAF;
+		onDist.targetObject = promo;
+		OpenURLOnTap rate = Part<OpenURLOnTap>(root, "RateButton");
+		rate.platform = GlobalDist.PlatformDistribution.IOS;
+		rate.buttonName = "tapRate";
+		rate.URL = "http://store.example/rate";
+		GameObject flightEnv = FlightPart(root, "FlightEnvironment", Vector3.zero);
+		flightEnv.AddComponent<GameTimeScaleManager>();
+		flightEnv.AddComponent<NaviText>();
+		GameObject jet = FlightPart(root, "Jet", Vector3.zero);
+		jet.AddComponent<Rigidbody>().useGravity = false;
+		EngineSmokeTrailController smoke = jet.AddComponent<EngineSmokeTrailController>();
+		smoke.obsRig = jet.rigidbody;
+		smoke.particleEmitter = Part<ParticleEmitter>(jet, "EngineSmoke");
+		GameObject soldier = FlightPart(root, "Soldier", Vector3.zero);
+		FastAnimation frames = soldier.AddComponent<FastAnimation>();
+		frames.stand = FlightPart(soldier, "stand", Vector3.zero);
+		frames.sit = FlightPart(soldier, "sit", Vector3.zero);
+		frames.runnings = new GameObject[] { FlightPart(soldier, "run0", Vector3.zero), FlightPart(soldier, "run1", Vector3.zero), FlightPart(soldier, "run2", Vector3.zero) };
+		frames.aniMode = FastAnimation.AniMode.Run;
+		GameObject flag = FlightPart(root, "Flag", Vector3.zero);
+		AnimationControl wave = flag.AddComponent<AnimationControl>();
+		wave.ani = flag.AddComponent<Animation>();
+		wave.clip = new AnimationClip { name = "wave", length = 1f };
+		wave.ani.AddClip(wave.clip, "wave");
+		wave.speed = 2f;
+		Part<ObjectInfo>(root, "Bunker");
+		root.SetActive(true);
+		return root;
+	}
+
+	/// <summary>The player's aircraft over the ground (layer 8) with its blob shadow projector, whose texture
+	/// shows the wings folded or open with the weapon rack.</summary>
+	public static ShadowManager BlobShadow(float height)
+	{
+		GameObject ground = new GameObject("Ground");
+		ground.layer = 8;
+		ground.AddComponent<BoxCollider>().size = new Vector3(1000f, 1f, 1000f);
+		new GameObject("SeaLevel").tag = "SeaLevel";
+		GameObject player = PlayerStandIn(new Vector3(0f, height, 0f));
+		player.SetActive(false);
+		SimAircraft aircraft = player.AddComponent<SimAircraft>();
+		aircraft.myRigid = player.rigidbody;
+		GameObject shadow = new GameObject("BlobShadow");
+		shadow.transform.parent = player.transform;
+		ShadowManager manager = shadow.AddComponent<ShadowManager>();
+		manager.simAircraft = aircraft;
+		manager.shadowProjector = shadow.AddComponent<Projector>();
+		SimAutoCanopy canopy = player.AddComponent<SimAutoCanopy>();
+		canopy.wingLoads = new GameObject[0];
+		ShadowSwitcher switcher = shadow.AddComponent<ShadowSwitcher>();
+		switcher.autoCanopy = canopy;
+		switcher.shadowMaterial = NewMaterial("Shadow");
+		switcher.wingFold_Shadow = new Texture2D { name = "wingFold" };
+		switcher.wingOpen_Shadow = new Texture2D { name = "wingOpen" };
+		player.SetActive(true);
+		return manager;
+	}
+
+	/// <summary>A scene's plain sun: one light that the clock turns and dims.</summary>
+	public static SunController PlainSun(float hour)
+	{
+		GameObject go = new GameObject("SunController");
+		go.SetActive(false);
+		SunController sun = go.AddComponent<SunController>();
+		sun.sunLight = new GameObject("PlainSunLight").AddComponent<Light>();
+		sun.hour = hour;
+		go.SetActive(true);
+		return sun;
+	}
+
+	/// <summary>The sound helpers as the scenes hold them: the cockpit's catapult sound, a horn played when
+	/// shown, a bell played on tap, the edition's music, a radio muted at first and debris that falls silent
+	/// on the ground.</summary>
+	public static GameObject SoundHelpers()
+	{
+		AudioClip clip = new AudioClip { name = "sound", length = 3f };
+		GameObject root = new GameObject("SoundHelpers");
+		root.SetActive(false);
+		GameObject aircraft = FlightPart(root, "Aircraft", Vector3.zero);
+		GameObject cockpit = FlightPart(aircraft, "CockpitCamera", Vector3.zero);
+		cockpit.AddComponent<AudioSource>().clip = clip;
+		cockpit.audio.playOnAwake = false;
+		cockpit.AddComponent<CatapultCockpitSoundPlayer>();
+		GameObject horn = FlightPart(root, "Horn", Vector3.zero);
+		horn.SetActive(false);
+		PlayOnEnable onEnable = horn.AddComponent<PlayOnEnable>();
+		onEnable.source = horn.AddComponent<AudioSource>();
+		onEnable.clip = clip;
+		GameObject bell = FlightPart(root, "Bell", Vector3.zero);
+		bell.AddComponent<AudioSource>().clip = clip;
+		bell.audio.playOnAwake = false;
+		bell.AddComponent<PlayOnTap>();
+		GameObject music = FlightPart(root, "EditionMusic", Vector3.zero);
+		GameDistMusic edition = music.AddComponent<GameDistMusic>();
+		edition.gameDist = GlobalDist.GameDistribution.USAF;
+		edition.musicClip = clip;
+		edition.player = music.AddComponent<AudioSource>();
+		GameObject radio = FlightPart(root, "Radio", Vector3.zero);
+		radio.AddComponent<AudioSource>().clip = clip;
+		radio.AddComponent<AudioSourceDelayStart>().delayMuteTime = 2f;
+		GameObject ground = FlightPart(root, "Ground", new Vector3(0f, -1f, 20f));
+		ground.layer = 8;
+		ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
+		GameObject debris = FlightPart(root, "Debris", new Vector3(0f, 3f, 20f));
+		debris.AddComponent<BoxCollider>();
+		debris.AddComponent<Rigidbody>();
+		debris.AddComponent<AudioSource>().clip = clip;
+		debris.AddComponent<MuteWhenHitGround>();
+		root.SetActive(true);
+		return root;
+	}
+
+	/// <summary>A child object of the parent with a new component of this type.</summary>
+	static T Part<T>(GameObject parent, string name) where T : Component
+	{
+		return FlightPart(parent, name, Vector3.zero).AddComponent<T>();
 	}
 
 	/// <summary>The network_settings scene: public or private play and the callsign.</summary>
@@ -811,9 +1651,9 @@ public static class Scenes
 		GameObject scene = new GameObject("PublicPrivateSceneController");
 		scene.SetActive(false);
 		PublicPrivateSceneController controller = scene.AddComponent<PublicPrivateSceneController>();
-		controller.txtCallSign = NetChild<UIInput>(scene, "txtCallSign");
-		controller.chkPublic = NetChild<UIToggle>(scene, "chkPublic");
-		controller.chkPrivate = NetChild<UIToggle>(scene, "chkPrivate");
+		controller.txtCallSign = Part<UIInput>(scene, "txtCallSign");
+		controller.chkPublic = Part<UIToggle>(scene, "chkPublic");
+		controller.chkPrivate = Part<UIToggle>(scene, "chkPrivate");
 		controller.pnlLoading = new GameObject("pnlLoading");
 		controller.pnlLoading.transform.parent = scene.transform;
 		controller.pnlLoading.SetActive(false);
@@ -827,15 +1667,15 @@ public static class Scenes
 		GameObject scene = new GameObject("PrivateSettingsController");
 		scene.SetActive(false);
 		PrivateSettingsController controller = scene.AddComponent<PrivateSettingsController>();
-		controller.chkPlayerCollision = NetChild<UIToggle>(scene, "chkPlayerCollision");
-		controller.chkFriendlyFires = NetChild<UIToggle>(scene, "chkFriendlyFires");
-		controller.chkUnlimitedFuel = NetChild<UIToggle>(scene, "chkUnlimitedFuel");
-		controller.chkUnlimitedAmmo = NetChild<UIToggle>(scene, "chkUnlimitedAmmo");
-		controller.chkUnlimitedCannon = NetChild<UIToggle>(scene, "chkUnlimitedCannon");
-		controller.chkNoHUD = NetChild<UIToggle>(scene, "chkNoHUD");
-		controller.chkNoDamage = NetChild<UIToggle>(scene, "chkNoDamage");
-		controller.txtNetworkCode = NetChild<UIInput>(scene, "txtNetworkCode");
-		controller.lblMaxPlayer = NetChild<UILabel>(scene, "lblMaxPlayer");
+		controller.chkPlayerCollision = Part<UIToggle>(scene, "chkPlayerCollision");
+		controller.chkFriendlyFires = Part<UIToggle>(scene, "chkFriendlyFires");
+		controller.chkUnlimitedFuel = Part<UIToggle>(scene, "chkUnlimitedFuel");
+		controller.chkUnlimitedAmmo = Part<UIToggle>(scene, "chkUnlimitedAmmo");
+		controller.chkUnlimitedCannon = Part<UIToggle>(scene, "chkUnlimitedCannon");
+		controller.chkNoHUD = Part<UIToggle>(scene, "chkNoHUD");
+		controller.chkNoDamage = Part<UIToggle>(scene, "chkNoDamage");
+		controller.txtNetworkCode = Part<UIInput>(scene, "txtNetworkCode");
+		controller.lblMaxPlayer = Part<UILabel>(scene, "lblMaxPlayer");
 		controller.pnlLoading = new GameObject("pnlLoading");
 		controller.pnlLoading.transform.parent = scene.transform;
 		controller.pnlLoading.SetActive(false);
@@ -860,12 +1700,14 @@ public static class Scenes
 			profile.availability = MissionProfile.Availability.Free;
 			profile.locked = false;
 			profile.missionIndex = i;
-			profile.missionPrefabName = onlineMissions[i] + "Mission";
-			profile.location_prefab_name = "Islands";
+			string[] flight = flightMissions[5 + i];
+			profile.missionPrefabName = flight[0];
+			profile.location_prefab_name = flight[1];
 			profile.title = onlineMissions[i];
 			profile.onlineMode = onlineMissionModes[i];
-			profile.takeOffLocations = new string[] { "Airbase" };
-			profile.takeOffLocationsForFighter = new string[] { "Airbase" };
+			profile.takeOffLocations = new string[] { flight[2] };
+			profile.takeOffLocationsForFighter = profile.takeOffLocations;
+			MissionAircraftFilters(prefab.transform);
 			profile.startHour = 6 + i;
 			profile.startMin = 30;
 			if (profile.onlineMode == Global.OnlineMode.OFFLINE)
@@ -893,10 +1735,10 @@ public static class Scenes
 		missions.camMover = mover;
 		missions.missionProfilePrefabPath = "OnlineMissionProfiles/";
 		missions.missionProfile_prefab_name = onlineMissions;
-		missions.txtTitle = NetChild<TextMesh>(scene, "txtTitle");
-		missions.txtObjective = NetChild<TextMesh>(scene, "txtObjective");
-		missions.txtEquipment = NetChild<TextMesh>(scene, "txtEquipment");
-		missions.txtReward = NetChild<TextMesh>(scene, "txtReward");
+		missions.txtTitle = Part<TextMesh>(scene, "txtTitle");
+		missions.txtObjective = Part<TextMesh>(scene, "txtObjective");
+		missions.txtEquipment = Part<TextMesh>(scene, "txtEquipment");
+		missions.txtReward = Part<TextMesh>(scene, "txtReward");
 		string[] buttons = { "btnFreeUnlock", "btnLocked", "btnContinue", "btnDownloadFullVersion", "btnNext", "btnPrev" };
 		GameObject[] made = new GameObject[buttons.Length];
 		for (int i = 0; i < buttons.Length; i++)
@@ -908,15 +1750,15 @@ public static class Scenes
 		missions.btnDownloadFullVersion = made[3]; missions.btnNext = made[4]; missions.btnPrev = made[5];
 
 		OnlineGameRoomController room = scene.AddComponent<OnlineGameRoomController>();
-		room.popRoomSizeSelector = NetChild<UIPopupList>(scene, "popRoomSizeSelector");
+		room.popRoomSizeSelector = Part<UIPopupList>(scene, "popRoomSizeSelector");
 		room.popRoomSizeSelector.items.AddRange(new string[] { "2 players", "4 players", "6 players", "8 players" });
 		room.popRoomSizeSelector.value = "6 players";
 		room.roomSizeOptions = new int[] { 2, 4, 6, 8 };
-		room.popGameDifficultySelector = NetChild<UIPopupList>(scene, "popGameDifficultySelector");
+		room.popGameDifficultySelector = Part<UIPopupList>(scene, "popGameDifficultySelector");
 		room.popGameDifficultySelector.items.AddRange(new string[] { "semi-arcade", "hardcore", "iron man" });
 		room.popGameDifficultySelector.value = "semi-arcade";
 
-		TextMesh players = NetChild<TextMesh>(scene, "NetworkStats");
+		TextMesh players = Part<TextMesh>(scene, "NetworkStats");
 		players.text = "connecting...";
 		players.gameObject.AddComponent<Renderer>();
 		players.gameObject.AddComponent<NetworkStats>().textDisplay = players;
@@ -928,73 +1770,56 @@ public static class Scenes
 	static ListViewController LobbyListView(GameObject parent, string name, string itemPrefab)
 	{
 		GameObject item = Host.Prefab(itemPrefab);
-		UILabel label = NetChild<UILabel>(item, "lblItemName");
+		UILabel label = Part<UILabel>(item, "lblItemName");
 		item.AddComponent<RoomItemController>().lblItemName = label;
-		ListViewController list = NetChild<ListViewController>(parent, name);
-		list.uiGrid = NetChild<UIGrid>(list.gameObject, "Grid");
+		ListViewController list = Part<ListViewController>(parent, name);
+		list.uiGrid = Part<UIGrid>(list.gameObject, "Grid");
 		list.uiGrid.arrangement = UIGrid.Arrangement.Vertical;
 		list.uiGrid.cellHeight = 40f;
 		list.item_prefab = item;
 		return list;
 	}
 
-	/// <summary>The online part of the flight scene's FlightEnvironment (the rest of `main` is the flight's):
-	/// the session's GameManager, the lobby of the unlimited mode, the survival mode's waiting room, the room
-	/// manager that relays reports, the spawn spot manager, the text and chat displays, and spawn spots.</summary>
-	public static GameObject OnlineFlightEnvironment()
+	/// <summary>The online part of the flight scene's FlightEnvironment: a network manager with its spawn-spot
+	/// manager for each of the offline and unlimited modes (only the one of Global.onlineMode stays; the unlimited
+	/// one's lobby lists rooms), the survival mode's waiting room, the room manager that relays reports, the chat,
+	/// and the NaviText that shows the messages (showText) of the session and of the unlimited mode's manager.</summary>
+	static NaviText OnlineFlightEnvironment(GameObject env)
 	{
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new Transform[5];
-		for (int i = 0; i < mover.positions.Length; i++)
-			mover.positions[i] = new GameObject("camPos" + i).transform;
+		NaviText navi = null;
+		Global.OnlineMode[] modes = { Global.OnlineMode.OFFLINE, Global.OnlineMode.Unlimited };
+		foreach (Global.OnlineMode mode in modes)
+		{
+			// Each manager on its own object: a manager of another mode removes the first GameManagerNET of its object.
+			GameObject net = FlightPart(env, "GameManagerNET_" + mode, Vector3.zero);
+			net.AddComponent<PhotonView>();
+			GameObject lobby = FlightPart(net, "SelectRoomToJoin", Vector3.zero);
+			lobby.SetActive(false);
+			GameManagerNET manager = net.AddComponent<GameManagerNET>();
+			manager.myOnlineMode = mode;
+			manager.uiSelectRoomToJoin = lobby.AddComponent<UIRoot>();
+			net.AddComponent<SpawnSpotManagerNET>();
+			if (mode != Global.OnlineMode.Unlimited) continue;
+			lobby.AddComponent<SelectRoomToJoinController>();
+			manager.lstRoomList = LobbyListView(lobby, "RoomList", "UI/RoomItem");
+			navi = Part<NaviText>(net, "NaviText");
+			navi.guiStyle = new GUIStyle();
+		}
 
-		GameObject env = new GameObject("FlightEnvironment");
-		env.tag = "FlightEnvironment";
-		env.SetActive(false);
-		env.AddComponent<PhotonView>();
-		GameManager game = env.AddComponent<GameManager>();
-		game.cameraMover = mover;
-		game.takeoffClearanceUI = new GameObject("TakeoffClearance");
-		game.takeoffClearanceUI.transform.parent = env.transform;
-
-		GameObject lobby = new GameObject("SelectRoomToJoin");
-		lobby.transform.parent = env.transform;
-		lobby.SetActive(false);
-		lobby.AddComponent<SelectRoomToJoinController>();
-		GameManagerNET unlimited = env.AddComponent<GameManagerNET>();
-		unlimited.myOnlineMode = Global.OnlineMode.Unlimited;
-		unlimited.uiSelectRoomToJoin = lobby.AddComponent<UIRoot>();
-		unlimited.lstRoomList = LobbyListView(lobby, "RoomList", "UI/RoomItem");
-
-		GameObject waiting = new GameObject("SurvivalMode");
-		waiting.transform.parent = env.transform;
+		GameObject waiting = FlightPart(env, "SurvivalMode", Vector3.zero);
 		waiting.SetActive(false);
 		GameManagerNETSurvival survival = env.AddComponent<GameManagerNETSurvival>();
 		survival.myOnlineMode = Global.OnlineMode.Survival;
 		survival.uiSurvivalMode = waiting.AddComponent<UIRoot>();
 		survival.lstOpponentList = LobbyListView(waiting, "OpponentList", "UI/OpponentItem");
-		survival.btnExit = NetChild<UIButton>(waiting, "btnExit");
+		survival.btnExit = Part<UIButton>(waiting, "btnExit");
 
 		env.AddComponent<RoomManagerNET>();
-		env.AddComponent<SpawnSpotManagerNET>();
-		NetChild<NaviText>(env, "NaviText").guiStyle = new GUIStyle();
-		ChatBraretia chat = NetChild<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
-		chat.tapChat = NetChild<Renderer>(chat.gameObject, "tapChat").gameObject.AddComponent<TouchReceiver>();
-		chat.tapChat2 = NetChild<Renderer>(chat.gameObject, "tapChat2").gameObject.AddComponent<TouchReceiver>();
+		ChatBraretia chat = Part<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
+		chat.tapChat = Part<Renderer>(chat.gameObject, "tapChat").gameObject.AddComponent<TouchReceiver>();
+		chat.tapChat2 = Part<Renderer>(chat.gameObject, "tapChat2").gameObject.AddComponent<TouchReceiver>();
 		chat.tapChat.touchEventTarget = chat.tapChat2.touchEventTarget = chat.gameObject;
-
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject spot = new GameObject("spawnSpot_Airbase_fighter_" + i);
-			spot.tag = "spawnSpot";
-			spot.transform.parent = env.transform;
-			spot.transform.position = new Vector3(200f * i, 50f, 0f);
-		}
-		env.SetActive(true);
-		return env;
+		return navi;
 	}
 
 	/// <summary>The intro scene's control settings: the main menu's button to them, the stick and head-look page
@@ -1016,7 +1841,7 @@ public static class Scenes
 		{
 			bars[i] = MenuSlideBar("slide" + rows[i], new Vector3(99f, 4f - i, 0f), page);
 			boxes[i] = MenuCheckBox("check" + rows[i], new Vector3(103f, 4f - i, 0f), page);
-			progress[i] = MenuWidget<TouchProgressBar>("bar" + rows[i], page);
+			progress[i] = Part<TouchProgressBar>(page, "bar" + rows[i]);
 		}
 		settings.touchRollSens = bars[0]; settings.touchPitchSens = bars[1]; settings.touchYawSens = bars[2];
 		settings.touchThrottleSens = bars[3]; settings.touchHeadPitchSens = bars[4]; settings.touchHeadYawSens = bars[5];
@@ -1037,8 +1862,8 @@ public static class Scenes
 		look.touchYawSens = MenuSlideBar("slideLookYaw", new Vector3(119f, 1f, 0f), more);
 		look.touchPitchInvert = MenuCheckBox("checkLookPitch", new Vector3(123f, 2f, 0f), more);
 		look.touchYawInvert = MenuCheckBox("checkLookYaw", new Vector3(123f, 1f, 0f), more);
-		look.touchProgPitch = MenuWidget<TouchProgressBar>("barLookPitch", more);
-		look.touchProgYaw = MenuWidget<TouchProgressBar>("barLookYaw", more);
+		look.touchProgPitch = Part<TouchProgressBar>(more, "barLookPitch");
+		look.touchProgYaw = Part<TouchProgressBar>(more, "barLookYaw");
 		MenuButton("tapBack", new Vector3(116f, -4f, 0f), more, more);
 		MenuButton("tapDefaultSettings", new Vector3(120f, -4f, 0f), more, more);
 		more.SetActive(true);
@@ -1063,18 +1888,18 @@ public static class Scenes
 		GameObject panel = new GameObject("PilotProfile");
 		panel.SetActive(false);
 		PilotProfileSceneController profile = panel.AddComponent<PilotProfileSceneController>();
-		profile.popGameMode = MenuWidget<UIPopupList>("popGameMode", panel);
+		profile.popGameMode = Part<UIPopupList>(panel, "popGameMode");
 		profile.popGameMode.items.AddRange(new[] { "Offline", "Online" });
-		profile.inCallsign = MenuWidget<UIInput>("inCallsign", panel);
-		profile.txtMaxG = MenuWidget<UILabel>("txtMaxG", panel);
-		profile.txtAirkills = MenuWidget<UILabel>("txtAirkills", panel);
-		profile.txtGndkills = MenuWidget<UILabel>("txtGndkills", panel);
-		profile.txtFriendlykills = MenuWidget<UILabel>("txtFriendlykills", panel);
-		profile.txtDeaths = MenuWidget<UILabel>("txtDeaths", panel);
-		profile.txtEjections = MenuWidget<UILabel>("txtEjections", panel);
-		profile.txtRescued = MenuWidget<UILabel>("txtRescued", panel);
-		profile.txtVictory = MenuWidget<UILabel>("txtVictory", panel);
-		profile.txtTotalPoint = MenuWidget<UILabel>("txtTotalPoint", panel);
+		profile.inCallsign = Part<UIInput>(panel, "inCallsign");
+		profile.txtMaxG = Part<UILabel>(panel, "txtMaxG");
+		profile.txtAirkills = Part<UILabel>(panel, "txtAirkills");
+		profile.txtGndkills = Part<UILabel>(panel, "txtGndkills");
+		profile.txtFriendlykills = Part<UILabel>(panel, "txtFriendlykills");
+		profile.txtDeaths = Part<UILabel>(panel, "txtDeaths");
+		profile.txtEjections = Part<UILabel>(panel, "txtEjections");
+		profile.txtRescued = Part<UILabel>(panel, "txtRescued");
+		profile.txtVictory = Part<UILabel>(panel, "txtVictory");
+		profile.txtTotalPoint = Part<UILabel>(panel, "txtTotalPoint");
 		panel.SetActive(true);
 		return profile;
 	}
@@ -1087,23 +1912,24 @@ public static class Scenes
 		panel.SetActive(false);
 		SinglePlayerSceneController controller = panel.AddComponent<SinglePlayerSceneController>();
 		controller.avail_campaigns = new[] { "Pusan Perimeter", "MiG Alley" };
-		controller.popCampaign = MenuWidget<UIPopupList>("popCampaign", panel);
-		controller.popDiff = MenuWidget<UIPopupList>("popDiff", panel);
+		controller.popCampaign = Part<UIPopupList>(panel, "popCampaign");
+		controller.popDiff = Part<UIPopupList>(panel, "popDiff");
 		controller.popDiff.items.AddRange(new[] { "Arcade", "Easy", "Hard", "Realistic" });
 		for (int c = 0; c < controller.avail_campaigns.Length; c++)
 		{
-			MissionListing listing = MenuWidget<MissionListing>("Campaign" + c, panel);
+			MissionListing listing = Part<MissionListing>(panel, "Campaign" + c);
 			listing.campaign_index = c;
-			listing.popMission = MenuWidget<UIPopupList>("popMission", listing.gameObject);
-			listing.lblMissionDesc = MenuWidget<UILabel>("lblMissionDesc", listing.gameObject);
+			listing.popMission = Part<UIPopupList>(listing.gameObject, "popMission");
+			listing.lblMissionDesc = Part<UILabel>(listing.gameObject, "lblMissionDesc");
 			listing.goMissions = new GameObject[3];
 			for (int m = 0; m < 3; m++)
 			{
 				GameObject mission = Host.Prefab("single_player/campaign" + c + "_mission" + (m + 1));
 				MissionProfile profile = mission.AddComponent<MissionProfile>();
-				profile.missionPrefabName = "mission_c" + c + "_m" + (m + 1);
-				profile.location_prefab_name = c == 0 ? "terrain_pusan" : "terrain_yalu";
-				profile.takeOffLocations = new[] { "K-" + (c + 1) + m };
+				string[] flight = flightMissions[10 + 3 * c + m];
+				profile.missionPrefabName = flight[0];
+				profile.location_prefab_name = flight[1];
+				profile.takeOffLocations = new[] { flight[2] };
 				profile.objective = "Objective " + (m + 1);
 				profile.startHour = 6 + m;
 				profile.startMin = 30;
@@ -1121,15 +1947,7 @@ public static class Scenes
 	/// chain, and the mission profile prefabs that it loads from Resources (index 0 is the debug profile).</summary>
 	public static MissionSelectionManager Missions()
 	{
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new[] { new GameObject("pos0").transform, new GameObject("pos1").transform };
-		mover.positions[1].position = new Vector3(20f, 0f, 0f);
-		cam.transform.position = new Vector3(0f, 0f, -10f);
-		TouchInput touch = cam.AddComponent<TouchInput>();
-		touch.firstCamera = cam.AddComponent<Camera>();
-		touch.RayLen = 100f;
+		CameraMover mover = TouchCamera("Main Camera", 2, 0);
 
 		// debug, a free mission, a rating-unlocked one (locked at first) and a locked full-version one.
 		MissionProfile.Availability[] availability = { MissionProfile.Availability.Free, MissionProfile.Availability.Free,
@@ -1141,11 +1959,12 @@ public static class Scenes
 			profile.availability = availability[i];
 			profile.locked = i >= 2;
 			profile.missionIndex = i;
-			profile.missionPrefabName = "Mission" + i;
+			profile.missionPrefabName = flightMissions[1 + i][0];
 			profile.title = names[i];
-			profile.location_prefab_name = "terrain_" + names[i];
-			profile.takeOffLocations = new[] { "airbase_" + names[i] };
+			profile.location_prefab_name = flightMissions[1 + i][1];
+			profile.takeOffLocations = new[] { flightMissions[1 + i][2] };
 			profile.startHour = 5 + i;
+			MissionAircraftFilters(profile.transform);
 		}
 
 		GameObject root = new GameObject("MissionSelectionManager");
@@ -1157,10 +1976,10 @@ public static class Scenes
 		manager.camMover = mover;
 		manager.missionProfilePrefabPath = "MissionProfiles/";
 		manager.missionProfile_prefab_name = names;
-		manager.txtTitle = MenuWidget<TextMesh>("txtTitle", root);
-		manager.txtObjective = MenuWidget<TextMesh>("txtObjective", root);
-		manager.txtEquipment = MenuWidget<TextMesh>("txtEquipment", root);
-		manager.txtReward = MenuWidget<TextMesh>("txtReward", root);
+		manager.txtTitle = Part<TextMesh>(root, "txtTitle");
+		manager.txtObjective = Part<TextMesh>(root, "txtObjective");
+		manager.txtEquipment = Part<TextMesh>(root, "txtEquipment");
+		manager.txtReward = Part<TextMesh>(root, "txtReward");
 		manager.btnContinue = MenuButton("btnContinue", new Vector3(0f, -3f, 0f), root, root);
 		manager.btnLocked = MenuButton("btnLocked", new Vector3(0f, -3f, 0f), root, root);
 		manager.btnFreeUnlock = MenuButton("btnFreeUnlock", new Vector3(0f, -3f, 0f), root, root);
@@ -1168,6 +1987,9 @@ public static class Scenes
 		manager.btnPrev = MenuButton("btnPrev", new Vector3(-5f, 0f, 0f), root, root);
 		manager.btnNext = MenuButton("btnNext", new Vector3(5f, 0f, 0f), root, root);
 		MenuButton("btnAbort", new Vector3(-5f, -4f, 0f), root, root);
+		TextMesh players = Part<TextMesh>(root, "NetworkStats");
+		players.gameObject.AddComponent<Renderer>();
+		players.gameObject.AddComponent<NetworkStats>().textDisplay = players;
 		root.SetActive(true);
 		return manager;
 	}
@@ -1178,11 +2000,7 @@ public static class Scenes
 		GameObject button = new GameObject(name);
 		if (parent != null) button.transform.parent = parent.transform;
 		button.transform.position = position;
-		button.AddComponent<BoxCollider>().size = new Vector3(3f, 0.8f, 0.2f);
-		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
-		receiver.allowTap = true;
-		receiver.allowDrag = false;
-		receiver.touchEventTarget = target;
+		Tappable(button, new Vector3(3f, 0.8f, 0.2f), target);
 		return button;
 	}
 
@@ -1210,17 +2028,11 @@ public static class Scenes
 		return box.AddComponent<TouchCheckBox>();
 	}
 
-	static T MenuWidget<T>(string name, GameObject parent) where T : Component
+	/// <summary>A main camera with its places along x (20 apart), at the place `start`, and the touch chain that taps
+	/// what it shows, as the menu scenes hold it.</summary>
+	static CameraMover TouchCamera(string name, int places, int start)
 	{
-		GameObject widget = new GameObject(name);
-		widget.transform.parent = parent.transform;
-		return widget.AddComponent<T>();
-	}
-
-	/// <summary>A menu camera with its places along x (20 apart) and the touch chain, as the menu scenes hold it.</summary>
-	static CameraMover MenuCamera(int places, int start)
-	{
-		GameObject cam = new GameObject("Main Camera");
+		GameObject cam = new GameObject(name);
 		cam.tag = "MainCamera";
 		cam.SetActive(false);
 		CameraMover mover = cam.AddComponent<CameraMover>();
@@ -1245,11 +2057,7 @@ public static class Scenes
 		GameObject button = new GameObject(name);
 		button.transform.parent = parent;
 		button.transform.position = position;
-		button.AddComponent<BoxCollider>().size = new Vector3(3f, 1.5f, 0.2f);
-		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
-		receiver.allowTap = true;
-		receiver.allowDrag = false;
-		receiver.touchEventTarget = target;
+		Tappable(button, new Vector3(3f, 1.5f, 0.2f), target);
 		return button;
 	}
 
@@ -1265,7 +2073,7 @@ public static class Scenes
 		AircraftDisplay("14.display_MIG-21_prefab", "MIG-21PFL Fishbed", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.FullVersionOnly, true, "jet_MIG21_player", "MIG21", 2, "mig21_upgrade", "2x K-13", "GP-9 gun pod");
 		AircraftDisplay("26.display_Mig-15bis_prefab", "Mig-15Bis Fagot", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.PutRating, true, "jet_Mig-15bis_player", "MIG15", 2, "", "N-37D, 2x NR-23");
 
-		CameraMover mover = MenuCamera(3, 1);
+		CameraMover mover = TouchCamera("Main Camera", 3, 1);
 		GameObject go = new GameObject("AircraftSelectManager");
 		go.SetActive(false);
 		go.AddComponent<AudioSource>();
@@ -1361,7 +2169,7 @@ public static class Scenes
 	/// text per product, restore and back, and the store receiver.</summary>
 	public static Mig21UpgradeManager Mig21Upgrade()
 	{
-		MenuCamera(1, 0);
+		TouchCamera("Main Camera", 1, 0);
 		GameObject go = new GameObject("Mig21UpgradeManager");
 		go.SetActive(false);
 		go.AddComponent<StoreStandIn>();
@@ -1384,7 +2192,7 @@ public static class Scenes
 	/// its controls ride with the camera.</summary>
 	public static LocationsSelectManager Locations()
 	{
-		CameraMover mover = MenuCamera(4, 0);
+		CameraMover mover = TouchCamera("Main Camera", 4, 0);
 		GameObject go = new GameObject("LocationsSelectManager");
 		go.SetActive(false);
 		go.AddComponent<AudioSource>();
@@ -1398,7 +2206,7 @@ public static class Scenes
 		manager.btnNext = TapButton("btnNext", manager.controls.transform, mover.transform.position + new Vector3(4f, 0f, 10f), go).GetComponent<TouchReceiver>();
 		manager.btnSelect = TapButton("btnFly", manager.controls.transform, mover.transform.position + new Vector3(0f, -3f, 10f), go).GetComponent<TouchReceiver>();
 		TapButton("btnMainMenu", manager.controls.transform, mover.transform.position + new Vector3(0f, 3f, 10f), go);
-		manager.locationNames = new string[] { "location_da_nang", "location_khe_sanh" };
+		manager.locationNames = flightLocations;
 		go.SetActive(true);
 		return manager;
 	}
@@ -1409,24 +2217,17 @@ public static class Scenes
 		GameObject panel = new GameObject("MissionResult");
 		panel.SetActive(false);
 		MissionResultController result = panel.AddComponent<MissionResultController>();
-		result.txtFriendlyKills = Label(panel, "txtFriendlyKills");
-		result.txtAirKill = Label(panel, "txtAirKill");
-		result.txtGroundKill = Label(panel, "txtGroundKill");
-		result.txtEjections = Label(panel, "txtEjections");
-		result.txtRescues = Label(panel, "txtRescues");
-		result.txtDeaths = Label(panel, "txtDeaths");
-		result.txtVictories = Label(panel, "txtVictories");
-		result.txtTotal = Label(panel, "txtTotal");
-		result.txtGgain = Label(panel, "txtGgain");
+		result.txtFriendlyKills = Part<UILabel>(panel, "txtFriendlyKills");
+		result.txtAirKill = Part<UILabel>(panel, "txtAirKill");
+		result.txtGroundKill = Part<UILabel>(panel, "txtGroundKill");
+		result.txtEjections = Part<UILabel>(panel, "txtEjections");
+		result.txtRescues = Part<UILabel>(panel, "txtRescues");
+		result.txtDeaths = Part<UILabel>(panel, "txtDeaths");
+		result.txtVictories = Part<UILabel>(panel, "txtVictories");
+		result.txtTotal = Part<UILabel>(panel, "txtTotal");
+		result.txtGgain = Part<UILabel>(panel, "txtGgain");
 		panel.SetActive(true);
 		return result;
-	}
-
-	static UILabel Label(GameObject parent, string name)
-	{
-		GameObject label = new GameObject(name);
-		label.transform.parent = parent.transform;
-		return label.AddComponent<UILabel>();
 	}
 
 	/// <summary>The replay settings: three check boxes and the loading panel; its NGUI buttons call the
@@ -1449,7 +2250,7 @@ public static class Scenes
 	/// and the main place 1; the code window's black cover; the version in the corner.</summary>
 	public static GameObject Purchase()
 	{
-		CameraMover mover = TouchCamera("Main Camera", 2);
+		CameraMover mover = TouchCamera("Main Camera", 2, 0);
 
 		GameObject managers = new GameObject("Managers");
 		managers.SetActive(false);
@@ -1461,39 +2262,20 @@ public static class Scenes
 		managers.AddComponent<VersionDisplayScript>().textStyle = new GUIStyle();
 		managers.SetActive(true);
 
-		TapButton(new GameObject("tapDownloadFullVersion"), new Vector3(0f, 2f, 0f), managers);
-		TapButton(new GameObject("tapBack"), new Vector3(0f, -2f, 0f), managers);
+		TapButton("tapDownloadFullVersion", null, new Vector3(0f, 2f, 0f), managers);
+		TapButton("tapBack", null, new Vector3(0f, -2f, 0f), managers);
 		return managers;
 	}
 
-	/// <summary>A button at this place whose taps the touch chain sends to the target.</summary>
-	static void TapButton(GameObject button, Vector3 position, GameObject target)
+	/// <summary>Makes the object a button: a collider of this size whose TouchReceiver taps the target.</summary>
+	static TouchReceiver Tappable(GameObject button, Vector3 size, GameObject target)
 	{
-		button.transform.position = position;
-		button.AddComponent<BoxCollider>().size = new Vector3(4f, 1.5f, 0.2f);
+		button.AddComponent<BoxCollider>().size = size;
 		TouchReceiver receiver = button.AddComponent<TouchReceiver>();
 		receiver.allowTap = true;
 		receiver.allowDrag = false;
 		receiver.touchEventTarget = target;
-	}
-
-	/// <summary>A main camera whose places lie 20 apart along x, with the touch input that taps what it shows.</summary>
-	static CameraMover TouchCamera(string name, int places)
-	{
-		GameObject cam = new GameObject(name);
-		cam.tag = "MainCamera";
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new Transform[places];
-		for (int i = 0; i < places; i++)
-		{
-			mover.positions[i] = new GameObject(name + " pos" + i).transform;
-			mover.positions[i].position = new Vector3(i * 20f, 0f, 0f);
-		}
-		cam.transform.position = new Vector3(0f, 0f, -10f);
-		TouchInput touch = cam.AddComponent<TouchInput>();
-		touch.firstCamera = cam.AddComponent<Camera>();
-		touch.RayLen = 100f;
-		return mover;
+		return receiver;
 	}
 
 	/// <summary>The recorder controls of the multiplayer flight: under the game manager, which broadcasts
@@ -1501,7 +2283,7 @@ public static class Scenes
 	/// pause/resume tap seen by the UI camera.</summary>
 	public static EveryPlayController RecorderControls()
 	{
-		CameraMover mover = TouchCamera("UICamera", 5);
+		CameraMover mover = TouchCamera("UICamera", 5, 0);
 		new GameObject("HUDCamera").AddComponent<Camera>().gameObject.AddComponent<EveryplayHudCamera>();
 
 		GameObject pause = new GameObject("PausePanel");
@@ -1525,11 +2307,11 @@ public static class Scenes
 		controls.btnFaceCamOnOff = new GameObject("btnFaceCamOnOff");
 		controls.tapPauseResumeRecorder = new GameObject("tapPauseResumeRecorder");
 		controls.tapPauseResumeRecorder.AddComponent<Renderer>();
-		TapButton(controls.tapPauseResumeRecorder, Vector3.zero, recorder);
+		Tappable(controls.tapPauseResumeRecorder, new Vector3(4f, 1.5f, 0.2f), recorder);
 		controls.material_Pause = new Material((Shader)null) { name = "Pause" };
 		controls.material_Resume = new Material((Shader)null) { name = "Resume" };
-		controls.lblFaceCamOnOff = Label(recorder, "lblFaceCamOnOff");
-		controls.lblStartStopRecordVideo = Label(recorder, "lblStartStopRecordVideo");
+		controls.lblFaceCamOnOff = Part<UILabel>(recorder, "lblFaceCamOnOff");
+		controls.lblStartStopRecordVideo = Part<UILabel>(recorder, "lblStartStopRecordVideo");
 		controls.pausePanel = pausePanel;
 		manager.SetActive(true);
 		return controls;
@@ -1546,8 +2328,7 @@ public static class Scenes
 	/// its ban controller; the UI camera.</summary>
 	public static GameObject MultiplayerFlight()
 	{
-		JetPrefab(jetName);
-		NetworkPrefab(jetName);
+		GameObject env = Flight();
 		NetworkAircraft(jetName);
 		StaticUnitPrefab(staticUnitName);
 		GameObject windObject = Host.Prefab(windName);
@@ -1556,12 +2337,8 @@ public static class Scenes
 		GameObject sea = new GameObject("SeaLevel");
 		sea.tag = "SeaLevel";
 		sea.transform.position = new Vector3(0f, -2f, 0f);
-		GameObject ui = TouchCamera("UICamera", 5).gameObject;
-		ui.tag = "UICamera";
-		GameObject gear = FlightButton(ui, "tapGear", new Vector3(7f, -3f, 10f), Vector3.one, null);
-		gear.tag = "uiControlGear";
-		gear.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
-		GameObject env = OnlineFlightEnvironment();
+		for (int i = 0; i < 4; i++)
+			FlightPart(env, "spawnSpot_Airbase_fighter_" + i, new Vector3(200f * i, 50f, 0f)).tag = "spawnSpot";
 		env.SetActive(false);
 		env.AddComponent<GameNetworkSettingSync>();
 		env.AddComponent<MasterGeneralServerNET>();
@@ -1579,7 +2356,7 @@ public static class Scenes
 		wind.AddComponent<WindManagerNET>();
 		GameObject missions = FlightPart(env, "MissionManager", Vector3.zero);
 		missions.AddComponent<Dyn_MissionManagerNetwork>().MissionPrefabs = new GameObject[] { NetworkMission("Mission_Bridge"), NetworkMission("Mission_Depot") };
-		GameObject race = FlightPart(env.transform.Find("NaviText").gameObject, "Race", Vector3.zero);
+		GameObject race = FlightPart(env.GetComponentInChildren<NaviText>().gameObject, "Race", Vector3.zero);
 		race.AddComponent<PhotonView>();
 		CompetitionManagerNET competition = race.AddComponent<CompetitionManagerNET>();
 		competition.tapRaceStart = FlightPart(race, "tapRaceStart", Vector3.zero);
@@ -1605,7 +2382,6 @@ public static class Scenes
 		manager.obsrvrPrefabPath = observerPath;
 		manager.obsrvrPrefabName = aircraftName;
 		net.AddComponent<PlayerMessageManagerNET>().playerManager = manager;
-		((GameObject)Resources.Load(playerPath + aircraftName)).AddComponent<StateSyncNET>();
 
 		GameObject observer = Host.Prefab(observerPath + aircraftName);
 		observer.tag = "Aircraft";
@@ -1680,7 +2456,7 @@ public static class Scenes
 	{
 		GameObject env = GameObject.Find("FlightEnvironment");
 		env.AddComponent<NaviText>().guiStyle = new GUIStyle();
-		GameObject endGame = FlightButton(GameObject.Find("InFlightPanel"), "tapMenu", new Vector3(7f, 2f, 0f), Vector3.one, GameObject.Find("InFlightPanel"));
+		GameObject endGame = FlightButton(GameObject.Find("InFlightPanel"), "tapMenu", new Vector2(0.9f, 0.4f), Vector3.one, GameObject.Find("InFlightPanel"));
 		endGame.tag = "uiControlInflightEndGame";
 
 		foreach (string name in new string[] { jetName, heliName })
@@ -2130,10 +2906,10 @@ public static class Scenes
 
 		GameObject inFlight = GameObject.Find("InFlightPanel");
 		inFlight.SetActive(false);
-		FlightButton(inFlight, "tapView", new Vector3(7f, 2f, 0f), Vector3.one, cams);
-		FlightButton(inFlight, "tapZoomPan", new Vector3(7f, 0f, 0f), Vector3.one, cams);
-		FlightButton(inFlight, "tapAuto", new Vector3(7f, -1.5f, 0f), Vector3.one, null).tag = "uiControlAuto";
-		GameObject pad = FlightButton(inFlight, "ZoomPanPad", new Vector3(3f, 0f, 0f), new Vector3(4f, 4f, 0.2f), null);
+		FlightButton(inFlight, "tapView", new Vector2(0.9f, 0.4f), Vector3.one, cams);
+		FlightButton(inFlight, "tapZoomPan", new Vector2(0.9f, 0f), Vector3.one, cams);
+		FlightButton(inFlight, "tapAuto", new Vector2(0.9f, -0.3f), Vector3.one, null).tag = "uiControlAuto";
+		GameObject pad = FlightButton(inFlight, "ZoomPanPad", new Vector2(0.4f, 0f), new Vector3(4f, 4f, 0.2f), null);
 		pad.tag = "uiZoomPanPad";
 		TouchReceiver padReceiver = pad.GetComponent<TouchReceiver>();
 		padReceiver.allowTap = false;
@@ -2149,7 +2925,7 @@ public static class Scenes
 		string[] spectatorUI = { "uiControlViewAircraft", "uiControlViewGround", "uiDisplayALT", "uiDisplayCamHDG" };
 		for (int i = 0; i < spectatorUI.Length; i++)
 		{
-			GameObject part = i < 2 ? FlightButton(inFlight, spectatorUI[i].Replace("uiControl", "tap"), new Vector3(-7f, 1f - 2f * i, 0f), Vector3.one, null)
+			GameObject part = i < 2 ? FlightButton(inFlight, spectatorUI[i].Replace("uiControl", "tap"), new Vector2(-0.9f, 0.2f - 0.4f * i), Vector3.one, null)
 				: FlightPart(inFlight, spectatorUI[i], new Vector3(0f, 2f * i, 0f));
 			part.tag = spectatorUI[i];
 			if (i >= 2) part.AddComponent<TextMesh>();
@@ -2257,7 +3033,7 @@ public static class Scenes
 		GameObject inFlight = GameObject.Find("InFlightPanel");
 		string[] names = { "tapAuto", "tapHook", "tapEject1", "tapEject2" };
 		string[] tags = { "uiControlAuto", "uiControlHook", "uiControlEject", "uiControlEject" };
-		Vector3[] places = { new Vector3(4f, 2f, 0f), new Vector3(4f, 0.5f, 0f), new Vector3(-3f, 1f, 0f), new Vector3(-1.5f, 1f, 0f) };
+		Vector2[] places = { new Vector2(0.5f, 0.4f), new Vector2(0.5f, 0.1f), new Vector2(-0.4f, 0.2f), new Vector2(-0.2f, 0.2f) };
 		for (int i = 0; i < names.Length; i++)
 		{
 			GameObject button = FlightButton(inFlight, names[i], places[i], Vector3.one, null);
@@ -2277,8 +3053,6 @@ public static class Scenes
 		fuel.AddComponent<TextMesh>();
 		fuel.AddComponent<Renderer>();
 		GameObject env = GameObject.FindWithTag("FlightEnvironment");
-		env.AddComponent<PhotonView>();
-		env.AddComponent<RoomManagerNET>();
 	}
 
 	/// <summary>The jet's systems: fuel with a drop tank, exhaust temperature, flaps, wheel brakes, canopy, air
@@ -2571,15 +3345,7 @@ public static class Scenes
 		recovery.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
 		spot.tag = recovery.tag = "spawnSpot";
 
-		GameObject chat = FlightPart(env, "Chat", Vector3.zero);
-		chat.SetActive(false);
-		chat.AddComponent<AudioSource>().clip = launchSound.clip;
-		ChatBraretia chatBox = chat.AddComponent<ChatBraretia>();
-		chatBox.tapChat = FlightButton(chat, "tapChat", Vector3.zero, Vector3.one, chat).GetComponent<TouchReceiver>();
-		chatBox.tapChat2 = FlightButton(chat, "tapChat2", Vector3.zero, Vector3.one, chat).GetComponent<TouchReceiver>();
-		chatBox.tapChat.gameObject.AddComponent<Renderer>();
-		chatBox.tapChat2.gameObject.AddComponent<Renderer>();
-		chat.SetActive(true);
+		env.GetComponentInChildren<ChatBraretia>().audio.clip = launchSound.clip;
 		carrier.transform.eulerAngles = new Vector3(0f, heading, 0f);
 		carrier.SetActive(true);
 		return carrier;
@@ -2621,7 +3387,7 @@ public static class Scenes
 		winch.powerFactor = 60000f;
 		winchObject.SetActive(true);
 		GameObject inFlight = GameObject.Find("InFlightPanel");
-		FlightButton(inFlight, "tapReadyForTakeoff", new Vector3(-3f, 3f, 0f), Vector3.one, inFlight);
+		FlightButton(inFlight, "tapReadyForTakeoff", new Vector2(-0.4f, 0.6f), Vector3.one, inFlight);
 		return winch;
 	}
 
@@ -2652,7 +3418,7 @@ public static class Scenes
 		string[] tags = { "uiControlFire", "uiControlFireCannon", "uiControlWeapon", "uiControlJettison", "uiControlRadarSelect", "uiControlRadarLock", "uiControlRadarRange", "uiControlRadarMode" };
 		for (int i = 0; i < taps.Length; i++)
 		{
-			GameObject tap = FlightButton(inFlight, taps[i], new Vector3(i < 4 ? 4f : -3f, i < 4 ? 2f - 1.5f * i : 8f - 1.5f * i, 0f), Vector3.one, null);
+			GameObject tap = FlightButton(inFlight, taps[i], new Vector2(i < 4 ? 0.5f : -0.4f, i < 4 ? 0.4f - 0.3f * i : 1.6f - 0.3f * i), Vector3.one, null);
 			tap.tag = tags[i];
 			tap.AddComponent<Renderer>();
 		}

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -52,7 +53,6 @@ public class AITests
 		Assert.Same(wp1, route.currentWP);
 		Assert.Equal(1200f, ap.setASL, 1);
 		Assert.True(ap.setBankAngle < 0f && ap.outRoll > 0f);
-		foreach (string e in Debug.errors) System.Console.WriteLine(e);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -81,7 +81,6 @@ public class AITests
 		Host.Run(5f);
 		Assert.True(Vector3.Distance(wingman.transform.position, leader.transform.position) < 300f);
 		Assert.Equal(150f, wingman.GetComponent<AI_FixedWing_Aircraft>().targetFwdSpeed);
-		foreach (string e in Debug.errors) System.Console.WriteLine(e);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -112,7 +111,6 @@ public class AITests
 		Assert.False(attack.gameObject.activeSelf);
 		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
 		Assert.True(plane.actionEnrouteWaypoint.gameObject.activeSelf);
-		foreach (string e in Debug.errors) System.Console.WriteLine(e);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -219,6 +217,329 @@ public class AITests
 		Host.Run(0.6f);
 		Assert.False(plane.actionClimb.gameObject.activeSelf);
 		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void WaypointHandsTheAIOnAndEnablesWhatItNames()
+	{
+		Offline();
+		GameObject convoy = new GameObject("Convoy");
+		GameObject trucks = new GameObject("Trucks");
+		trucks.transform.parent = convoy.transform;
+		convoy.SetActive(false);
+		convoy.AddComponent<EnableWhenAI_WP_reached>().goToEnable = trucks;
+		convoy.SetActive(true);
+		AI_Waypoint wp2 = Scenes.AIWaypoint("WP2", null, new Vector3(3000f, 2000f, 6000f), 300f, null, null);
+		wp2.gameObject.SetActive(false);
+		AI_Waypoint wp1 = Scenes.AIWaypoint("WP1", null, new Vector3(0f, 2000f, 3000f), 300f, wp2.transform, convoy);
+		GameObject flier = (GameObject)Object.Instantiate(Scenes.Flier("AI_Flier"), new Vector3(0f, 2000f, 0f), Quaternion.identity);
+		flier.SendMessage("SetTarget", wp1.transform);
+		Host.Frame();
+		Assert.False(trucks.activeSelf);
+		Host.Run(16f);
+		Assert.True(wp2.gameObject.activeSelf);
+		Assert.True(trucks.activeSelf);
+		AI_FixedWing_Aircraft wing = flier.GetComponent<AI_FixedWing_Aircraft>();
+		Assert.Same(wp2.transform, wing.tTarget);
+		Host.Run(5f);
+		Assert.True(wing.myBankAngle < -10f);
+		Assert.True(flier.transform.position.x > 0f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void GroupManagerWakesItsAIsWhileThePlayerIsInside()
+	{
+		Offline();
+		AIGunner gunner = Scenes.Gunner(null, "AAA", new Vector3(0f, 5f, 3000f), null);
+		AI_Group_Manager group = Scenes.AIGroup(new Vector3(0f, 5f, 3000f), 2000f, gunner.gameObject);
+		Host.Frame();
+		Assert.False(gunner.gameObject.activeSelf);
+		GameObject player = Scenes.Target("Player", "Player", 10, new Vector3(0f, 200f, 0f));
+		player.rigidbody.velocity = new Vector3(0f, 0f, 200f);
+		Host.Run(9.5f);
+		Assert.False(gunner.gameObject.activeSelf);
+		Host.Run(4f);
+		Assert.True(gunner.gameObject.activeSelf);
+		Assert.Same(player.transform, gunner.myTarget);
+		Host.Run(8f);
+		Assert.False(gunner.gameObject.activeSelf);
+		Assert.Empty(Debug.errors);
+	}
+
+	static Vector3[] Explosions()
+	{
+		return System.Array.ConvertAll(GameObject.FindObjectsOfType<TimedDestroy>(), x => x.transform.position)
+			.Where(p => p.y < 1f).ToArray();
+	}
+
+	[Fact]
+	public void BombersDropOnTheirTargetAndTheDiveBomberDives()
+	{
+		// The level bomber leaves its patrol for the target it finds and bombs it from its run's blast point.
+		Offline();
+		GameObject smoke = Scenes.Target("Smoke", "USASmoke", 10, new Vector3(0f, 2f, 6000f));
+		Transform patrol = Point("Patrol", new Vector3(0f, 1500f, 20000f));
+		AI_Bomber bomber = Scenes.Bomber(new Vector3(0f, 1500f, 0f), patrol);
+		Host.Run(6.1f);
+		Assert.Equal(AI_Bomber.BomberMode.Attack, bomber.bomberMode);
+		Assert.Same(smoke.transform, bomber.myTarget);
+		Assert.Equal(smoke.transform.position, bomber.tBombingWP.position);
+		Assert.Same(bomber.tBombInitialPoint, bomber.AI_aircraft.tTarget);
+		Assert.Empty(Explosions());
+		Host.Run(42f);
+		Vector3[] hits = Explosions();
+		Assert.Equal(2, hits.Length);
+		foreach (Vector3 hit in hits) Assert.True(Vector3.Distance(hit, smoke.transform.position) < 400f);
+
+		// The dive bomber dives from its initial point onto the blast point, bombs, and goes back to its route.
+		Offline();
+		smoke = Scenes.Target("Smoke", "USASmoke", 10, new Vector3(0f, 2f, 6000f));
+		patrol = Point("Patrol", new Vector3(0f, 1500f, 20000f));
+		AI_DiveBomberPilot diver = Scenes.DiveBomber(new Vector3(0f, 1500f, 0f), patrol);
+		AI_FixedWing_Aircraft wing = diver.AI_aircraft;
+		Host.Run(16f);
+		Assert.Same(diver.wpBlastPoint.transform, wing.tTarget);
+		Assert.Same(patrol, diver.wpBlastPoint.nextWP);
+		Assert.True(wing.myPitchAngle < -15f);
+		Assert.True(diver.transform.position.y < 1400f);
+		Host.Run(14f);
+		Assert.Same(patrol, wing.tTarget);
+		Host.Run(8f);
+		hits = Explosions();
+		Assert.Single(hits);
+		Assert.True(Vector3.Distance(hits[0], smoke.transform.position) < 400f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void BombardierLetsItsRackGoWhereTheBombsFallOnTheMainTarget()
+	{
+		Offline();
+		GameObject bridge = Scenes.Target("Bridge", "MainTarget", 10, new Vector3(0f, 2f, 5000f));
+		AI_Bombardier bombardier = Scenes.Bombardier(new Vector3(0f, 2500f, 0f), new Vector3(0f, 0f, 150f));
+		Host.Run(6f);
+		Assert.Same(bridge.transform, bombardier.myTarget);
+		// Level at 150 m/s from 2500 m a bomb falls 22.6 s and travels 3386 m.
+		Assert.Equal(3386f, bombardier.distToDrop, 0);
+		Assert.False(bombardier.dropNow);
+		Host.Run(2f);
+		Assert.True(bombardier.dropNow);
+		Assert.Null(bombardier.GetComponentInChildren<FixedJoint>());
+		Host.Run(23f);
+		Vector3[] hits = Explosions();
+		Assert.Equal(4, hits.Length);
+		foreach (Vector3 hit in hits) Assert.True(Mathf.Abs(hit.z - 5000f) < bombardier.carpetRadius);
+	}
+
+	[Fact]
+	public void GroundGunnerAndMissileSiteShootAtThePlayer()
+	{
+		Offline();
+		GameObject player = Scenes.Target("Player", "Player", 10, new Vector3(300f, 400f, 800f));
+		AIGunner gunner = Scenes.Gunner(null, "AAA", new Vector3(0f, 5f, 0f), null);
+		Host.Run(3.1f);
+		Assert.Same(player.transform, gunner.myTarget);
+		Assert.True(Vector3.Angle(gunner.tGun.forward, player.transform.position - gunner.tGun.position) < 10f);
+		Host.Run(4f);
+		Assert.Contains(GameObject.FindObjectsOfType<TimedDestroy>(),
+			x => x.name == "Splash(Clone)" && Vector3.Distance(x.transform.position, player.transform.position) < 50f);
+
+		// The missile site hands its target to the pod's heat seeker, then triggers the pod.
+		AI_MissileLauncher site = Scenes.MissileSite(new Vector3(0f, 5f, -200f));
+		SimHeatSeekMissile missile = site.GetComponentInChildren<SimHeatSeekMissile>();
+		Host.Run(3.1f);
+		Assert.Null(missile.myTarget);
+		Host.Run(2f);
+		Assert.Same(player.transform, missile.myTarget);
+		Host.Run(1f);
+		Assert.Null(missile.transform.parent);
+		Host.Run(0.2f);
+		Assert.True(Vector3.Dot(missile.rigidbody.velocity, player.transform.position - missile.transform.position) > 0f);
+		Assert.True(missile.rigidbody.velocity.magnitude > 100f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void GunnerTargetsAnAimSpotItselfUnlessSetToTargetItsParent()
+	{
+		foreach (bool targetParent in new bool[] { false, true })
+		{
+			Offline();
+			GameObject jet = new GameObject("PlayerJet");
+			jet.transform.position = new Vector3(0f, 300f, 600f);
+			GameObject spot = Scenes.Target("AimSpot", "aimSpotUSA", 10, new Vector3(0f, 300f, 630f));
+			spot.transform.parent = jet.transform;
+			AIGunner gunner = Scenes.Gunner(null, "AAA", new Vector3(0f, 5f, 0f), null);
+			gunner.targetParent = targetParent;
+			Host.Run(3.1f);
+			Assert.Same(targetParent ? jet.transform : spot.transform, gunner.myTarget);
+		}
+	}
+
+	[Fact]
+	public void RescueSoldiersBoardThePilotRunsAndTheBaseTakesThemIn()
+	{
+		Offline();
+		SimTransportable heli = Scenes.RescueHelicopter(new Vector3(0f, 400f, 0f));
+		Scenes.RescueBase(Vector3.zero);
+		AI_Downed_Pilot pilot = Scenes.DownedPilot(new Vector3(0f, 1f, 2000f));
+		AI_Soldier s1 = Scenes.Soldier("Soldier1", new Vector3(30f, 1f, 2020f)), s2 = Scenes.Soldier("Soldier2", new Vector3(-25f, 1f, 1990f));
+		int rescues = GlobalPilotProfile.offline_profile_rescues;
+		Host.Run(11f);
+		Assert.Equal(AI_Downed_Pilot.ActionPhase.A_WaitForRescue, pilot.currentActionPhase);
+		Assert.True(pilot.go_A_WaitForRescue.activeSelf);
+		Assert.Null(s1.target);
+
+		// The helicopter hovers 300 m off: the pilot waves (wave and wait by turns).
+		heli.transform.position = new Vector3(0f, 50f, 2300f);
+		Host.Run(4.5f);
+		System.Collections.Generic.List<AI_Downed_Pilot.ActionPhase> seen = new System.Collections.Generic.List<AI_Downed_Pilot.ActionPhase>();
+		for (int i = 0; i < 4; i++) { Host.Frame(); seen.Add(pilot.currentActionPhase); }
+		Assert.Contains(AI_Downed_Pilot.ActionPhase.B_WaveForRescue, seen);
+		Assert.DoesNotContain(AI_Downed_Pilot.ActionPhase.C_RunForRescue, seen);
+
+		// The player sets it down beside them: the pilot runs to it, the soldiers walk up and board.
+		heli.transform.position = new Vector3(0f, 3f, 2020f);
+		Host.Frames(2);
+		Assert.Equal(AI_Downed_Pilot.ActionPhase.C_RunForRescue, pilot.currentActionPhase);
+		Assert.True(pilot.go_C_RunForRescue.activeSelf);
+		Host.Run(5f);
+		Assert.Same(heli.transform, s1.target);
+		Host.Run(9f);
+		Assert.Equal(AI_Downed_Pilot.ActionPhase.D_OnBoard, pilot.currentActionPhase);
+		foreach (AI_Soldier s in new AI_Soldier[] { s1, s2 })
+		{
+			Assert.Equal(AI_Soldier.AIMode.Transporting, s.actionMode);
+			Assert.Same(heli.transform, s.transform.parent.parent);
+			Assert.False(s.controller.charController.enabled);
+		}
+		Assert.Equal(1, heli.availableSeat);
+		Assert.Equal(3, heli.passengerCount);
+
+		// Flown to the base and set down in its reload zone: the passengers get out, the pilot is taken in.
+		heli.transform.position = new Vector3(0f, 5f, 0f);
+		Host.Run(14f);
+		Assert.True(pilot == null);
+		Assert.Equal(rescues + 1, GlobalPilotProfile.offline_profile_rescues);
+		foreach (AI_Soldier s in new AI_Soldier[] { s1, s2 })
+		{
+			Assert.Equal(AI_Soldier.AIMode.Deployed, s.actionMode);
+			Assert.Null(s.transform.parent);
+			Assert.True(s.transform.position.z > 12f);
+		}
+		Assert.Equal(4, heli.availableSeat);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void HoistDrawsTheHookInLiftsTheLoadAndLetsItGoOverTheDropOffZone()
+	{
+		Offline();
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		SimTransportable heli = Scenes.RescueHelicopter(new Vector3(0f, 30f, 0f));
+		HoistAttacher cargo = Scenes.HoistCargo(env.transform, new Vector3(4f, 1f, 0f), new Vector3(0f, 0f, 300f));
+		Host.Run(1f);
+		Assert.Equal(HoistAttacher.HoistStatus.Released, cargo.hoistStatus);
+		Host.Run(1.2f);
+		Assert.Equal(HoistAttacher.HoistStatus.Attached, cargo.hoistStatus);
+		Assert.Same(heli.rigidbody, cargo.GetComponent<SpringJoint>().connectedBody);
+		Assert.True(cargo.lineRenderer.enabled);
+		heli.rigidbody.velocity = new Vector3(0f, 3f, 20f);
+		Host.Run(5f);
+		Assert.True(cargo.transform.position.y > 10f);
+		Host.Run(12.5f);
+		Assert.Equal(HoistAttacher.HoistStatus.Waiting, cargo.hoistStatus);
+		Assert.NotNull(cargo.GetComponent<SpringJoint>());
+		Host.Run(3f);
+		Assert.Null(cargo.GetComponent<SpringJoint>());
+		Assert.False(cargo.lineRenderer.enabled);
+		// The mission that holds the load takes HoistAttached and HoistReleased; here nothing does.
+		Assert.Equal(new[] { "Error: SendMessage HoistAttached has no receiver! (Cargo)", "Error: SendMessage HoistReleased has no receiver! (Cargo)" }, Debug.errors);
+	}
+
+	[Fact]
+	public void BossSpawnsItsAIsUpToItsLimitsAndTheyOutliveIt()
+	{
+		Host.Reset();
+		PhotonNetwork.HostReset();
+		Scenes.AIRange();
+		Transform home = Point("Airbase", new Vector3(0f, 0f, -20000f));
+		AI_Boss boss = Scenes.Boss(new Vector3(0f, 3000f, 0f), Scenes.DogFighter(), home);
+		Host.Run(5.1f);
+		Assert.Single(boss.AI_instances);
+		GameObject first = boss.AI_instances[0];
+		Assert.Same(home, first.GetComponentInChildren<AI_PilotDogFight>().myHome);
+		Assert.Same(boss.transform, first.transform.parent);
+		Host.Run(10f);
+		Assert.Equal(2, boss.AI_instances.Count);
+		Assert.Equal(2, boss.counter);
+		Object.Destroy(first);
+		Host.Run(5f);
+		Assert.Equal(3, boss.counter);
+		Assert.Equal(2, boss.AI_instances.Count);
+		GameObject[] alive = boss.AI_instances.ToArray();
+		// The quota spent, the boss goes; the AIs it spawned fly on.
+		Host.Run(5f);
+		Assert.True(boss == null);
+		foreach (GameObject ai in alive) Assert.False(ai == null);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void NetworkBossSpawnsFromItsPoolAndHearsTheMissionStartAndTheRestart()
+	{
+		Offline();
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		GameObject fighter = Scenes.DogFighter();
+		GameObject mission = Host.Prefab("MainPrefabs/Missions/AIMission");
+		Scenes.NetworkBoss(mission.transform, new Vector3(0f, 3000f, 0f), fighter);
+		Global.SelectedMissionPrefabName = "AIMission";
+		GameManager game = env.AddComponent<GameManager>();
+		game.UIInFlightPanel = new GameObject("UIInFlightPanel");
+		MissionLoader loader = env.AddComponent<MissionLoader>();
+		loader.gameManager = game;
+		loader.StartCoroutine(loader.LoadMission());
+		Host.Frame();
+		AI_Multiplayer_Boss_Controller boss = env.GetComponentInChildren<AI_Multiplayer_Boss_Controller>();
+		Host.Run(1.2f);
+		GameObject[] ais = GameObject.FindGameObjectsWithTag("AI");
+		Assert.Equal(2, ais.Length);
+		Assert.Equal(1, boss.maxAvailable);
+		// At the mission's start InitMission asks each network AI to spawn its unit (spawnUnit, which the network
+		// AI's manager takes; this plain fighter has none).
+		Host.Run(2f);
+		Assert.Equal(2, Debug.errors.FindAll(e => e.Contains("spawnUnit has no receiver")).Count);
+		Object.Destroy(ais[0]);
+		Host.Run(1f);
+		Assert.Equal(2, boss.currentCount);
+		Assert.Equal(0, boss.maxAvailable);
+		Object.Destroy(ais[1]);
+		Host.Run(1f);
+		Assert.Equal(1, boss.currentCount);
+		// The player's restart refills the pool.
+		env.SendMessage("GameRestart");
+		Host.Run(1f);
+		Assert.Equal(2, boss.currentCount);
+		Assert.Equal(2, boss.maxAvailable);
+	}
+
+	[Fact]
+	public void TeamMatesOfOneCallsignEngageDifferentBandits()
+	{
+		Offline();
+		GameObject b1 = Scenes.Target("Bandit1", "Aircraft", 10, new Vector3(-60f, 3050f, 1500f));
+		GameObject b2 = Scenes.Target("Bandit2", "Aircraft", 10, new Vector3(60f, 3050f, 1550f));
+		GameObject lead = Fighter(new Vector3(-100f, 3000f, 0f), new Vector3(0f, 0f, 200f));
+		GameObject wing = Fighter(new Vector3(100f, 3000f, 0f), new Vector3(0f, 0f, 200f));
+		foreach (GameObject b in new GameObject[] { b1, b2 }) b.rigidbody.velocity = new Vector3(0f, 0f, 190f);
+		Host.Run(14f);
+		Assert.Equal(1, lead.GetComponent<AITeamWork>().teamMateCount);
+		Transform t1 = lead.GetComponent<AIPlane>().actionAttack.myTarget, t2 = wing.GetComponent<AIPlane>().actionAttack.myTarget;
+		Assert.NotNull(t1);
+		Assert.NotNull(t2);
+		Assert.NotSame(t1, t2);
 		Assert.Empty(Debug.errors);
 	}
 }

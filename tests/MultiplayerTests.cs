@@ -23,7 +23,7 @@ public class MultiplayerTests
 		if (aceHasRoom) PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "room_1.0_Ace", 6, "Ace");
 		env.BroadcastMessage("GameStart");
 		Host.Run(1.2f);
-		GameObject lobby = env.transform.Find("SelectRoomToJoin").gameObject;
+		GameObject lobby = env.transform.Find("GameManagerNET_Unlimited/SelectRoomToJoin").gameObject;
 		if (aceHasRoom) lobby.GetComponentInChildren<RoomItemController>().SendMessage("btnJoinRoom");
 		else lobby.SendMessage("btnNewRoom");
 		Host.Frame();
@@ -295,7 +295,7 @@ public class MultiplayerTests
 	{
 		GameObject env = Join(false, 1);
 		Host.Run(4f);
-		GameObject race = env.transform.Find("NaviText/Race").gameObject;
+		GameObject race = env.transform.Find("GameManagerNET_Unlimited/NaviText/Race").gameObject;
 		Assert.True(race.transform.Find("tapRaceStart").gameObject.activeSelf);
 		PhotonPlayer bolt = PhotonNetwork.HostAddPlayer("Bolt");
 		race.SendMessage("TouchTap", "tapRaceStart");
