@@ -1158,14 +1158,17 @@ public static class Scenes
 	}
 
 	// A touch button or bar of the flight UI: a collider with a TouchReceiver that taps the target, placed by its
-	// TouchObjectEditor at a place of the UI camera's view (-1..1 across and up).
+	// TouchObjectEditor at a place of the UI camera's view (-1..1 across and up); built inactive, so that the
+	// placing's Awake sees its place also on a panel that is already active.
 	static GameObject FlightButton(GameObject parent, string name, Vector2 place, Vector3 size, GameObject target)
 	{
 		GameObject button = FlightPart(parent, name, Vector3.zero);
+		button.SetActive(false);
 		TouchObjectEditor placing = button.AddComponent<TouchObjectEditor>();
 		placing.guiCam = GameObject.FindGameObjectWithTag("UICamera");
 		placing.position = place;
 		Tappable(button, size, target);
+		button.SetActive(true);
 		return button;
 	}
 
@@ -2356,7 +2359,7 @@ public static class Scenes
 		wind.AddComponent<WindManagerNET>();
 		GameObject missions = FlightPart(env, "MissionManager", Vector3.zero);
 		missions.AddComponent<Dyn_MissionManagerNetwork>().MissionPrefabs = new GameObject[] { NetworkMission("Mission_Bridge"), NetworkMission("Mission_Depot") };
-		GameObject race = FlightPart(env.GetComponentInChildren<NaviText>().gameObject, "Race", Vector3.zero);
+		GameObject race = FlightPart(env.transform.Find("GameManagerNET_Unlimited/NaviText").gameObject, "Race", Vector3.zero);
 		race.AddComponent<PhotonView>();
 		CompetitionManagerNET competition = race.AddComponent<CompetitionManagerNET>();
 		competition.tapRaceStart = FlightPart(race, "tapRaceStart", Vector3.zero);
