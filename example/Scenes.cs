@@ -2342,14 +2342,19 @@ public static class Scenes
 		sea.transform.position = new Vector3(0f, -2f, 0f);
 		for (int i = 0; i < 4; i++)
 			FlightPart(env, "spawnSpot_Airbase_fighter_" + i, new Vector3(200f * i, 50f, 0f)).tag = "spawnSpot";
+		// What hears the unlimited manager's PhotonNetworkJoinedRoom stands under its object: the settings and time
+		// sync with the sky and HUD it sets, the chat, and the mission relay that starts the mission manager (the
+		// flight environment's own relay takes the mission RPCs on its view).
+		GameObject net = env.transform.Find("GameManagerNET_Unlimited").gameObject;
 		env.SetActive(false);
-		env.AddComponent<GameNetworkSettingSync>();
+		net.AddComponent<GameNetworkSettingSync>();
 		env.AddComponent<MasterGeneralServerNET>();
 		env.AddComponent<Dyn_MissionPhotonView>();
-		GameObject sky = FlightPart(env, "SunMoon", Vector3.zero);
+		net.AddComponent<Dyn_MissionPhotonView>();
+		GameObject sky = FlightPart(net, "SunMoon", Vector3.zero);
 		sky.AddComponent<SunMoonController>();
 		sky.AddComponent<GenericDayNightColorController>();
-		GameObject hud = FlightPart(env, "HUD", Vector3.zero);
+		GameObject hud = FlightPart(net, "HUD", Vector3.zero);
 		hud.AddComponent<GameSideInitial>().mySide = Global.playerSide;
 		HUDHightLightScript markers = hud.AddComponent<HUDHightLightScript>();
 		markers.objectTag = "Aircraft";
@@ -2357,9 +2362,9 @@ public static class Scenes
 		GameObject wind = FlightPart(env, "WindManager", Vector3.zero);
 		wind.tag = "WindManager";
 		wind.AddComponent<WindManagerNET>();
-		GameObject missions = FlightPart(env, "MissionManager", Vector3.zero);
+		GameObject missions = FlightPart(net, "MissionManager", Vector3.zero);
 		missions.AddComponent<Dyn_MissionManagerNetwork>().MissionPrefabs = new GameObject[] { NetworkMission("Mission_Bridge"), NetworkMission("Mission_Depot") };
-		GameObject race = FlightPart(env.transform.Find("GameManagerNET_Unlimited/NaviText").gameObject, "Race", Vector3.zero);
+		GameObject race = FlightPart(net.transform.Find("NaviText").gameObject, "Race", Vector3.zero);
 		race.AddComponent<PhotonView>();
 		CompetitionManagerNET competition = race.AddComponent<CompetitionManagerNET>();
 		competition.tapRaceStart = FlightPart(race, "tapRaceStart", Vector3.zero);
@@ -2369,6 +2374,7 @@ public static class Scenes
 		masterOnly.AddComponent<DisableIfNotMasterClient>().target = FlightPart(masterOnly, "AIGenerator", Vector3.zero);
 		FlightPart(env, "UnlimitedOnly", Vector3.zero).AddComponent<DisableOnOnlineMode>();
 		GameObject chat = env.transform.Find("Chat").gameObject;
+		chat.transform.parent = net.transform;
 		chat.AddComponent<PhotonView>();
 		chat.AddComponent<PlayerBanController>().FlightEnvironment = env;
 		env.SetActive(true);

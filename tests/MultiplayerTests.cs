@@ -35,7 +35,7 @@ public class MultiplayerTests
 	public void JoinerSpawnsAtTheMastersSpotTakesItsSettingsSeesAnotherAircraftMoveAndSendsItsHitsToTheOwner()
 	{
 		GameObject env = Join(true);
-		PhotonView view = env.GetComponent<PhotonView>();
+		PhotonView view = env.transform.Find("GameManagerNET_Unlimited").GetComponent<PhotonView>();
 		Assert.Contains("RequestNetSettings(Viper)", PhotonNetwork.HostSent);
 		Assert.Contains("RequestTimeSync(Viper)", PhotonNetwork.HostSent);
 		Assert.Contains("RPC_RequestSpawnSpot(Viper, Danang, fighter)", PhotonNetwork.HostSent);
@@ -78,7 +78,8 @@ public class MultiplayerTests
 		env.BroadcastMessage("RequestSpawnSceneObject", new object[] { Quaternion.identity, new Vector3(0f, 2f, 300f), Scenes.staticUnitName, 2 });
 		Host.Run(1.5f);
 		StaticObjectManagerNET unit = (StaticObjectManagerNET)Object.FindObjectOfType(typeof(StaticObjectManagerNET));
-		Assert.Equal(new Vector3(0f, 0f, 300f), unit.actor.transform.position);
+		// The unit stands where the master asked, from its sea level (its actor then rests on the flight's ground).
+		Assert.Equal(new Vector3(0f, 0f, 300f), unit.transform.position);
 		Assert.Null(unit.GetComponent<PhotonView>().owner);
 
 		// The countdown, then the mission the master picked, loaded on every client.
@@ -228,7 +229,7 @@ public class MultiplayerTests
 	public void OwnAircraftAnswersAStateRequestAndSendsItsGearAndLossWhileAnotherAircraftFollowsItsOwnersGearAndLoss()
 	{
 		GameObject env = Join(true);
-		PhotonNetwork.HostRPC(env.GetComponent<PhotonView>(), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
+		PhotonNetwork.HostRPC(env.transform.Find("GameManagerNET_Unlimited").GetComponent<PhotonView>(), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
 		Host.Run(1f);
 		GameObject net = env.GetComponent<GameManager>().player;
 		PhotonNetwork.HostRPC(net.GetComponent<PhotonView>(), ace, "RPC_InitialStateSync");
@@ -320,21 +321,21 @@ public class MultiplayerTests
 		Assert.Empty(Debug.errors);
 	}
 
-	// The master's unit, spawned at 71.3 s, is named "~71.3"; this client's aircraft is "~7" (its view ID).
+	// The master's unit, spawned at 91.3 s, is named "~91.3"; this client's aircraft is "~9" (its view ID).
 	[Fact]
 	public void AnotherAircraftsMissileLocksOnTheAircraftItsOwnerNamedNotOnAUnitWhoseNameStartsAlike()
 	{
 		GameObject env = Join(true);
-		GameObject unit = PhotonNetwork.HostInstantiate(null, Scenes.staticUnitName, Vector3.zero, Quaternion.identity, new object[] { Quaternion.identity, new Vector3(0f, 2f, 300f), 71.3, 2 });
+		GameObject unit = PhotonNetwork.HostInstantiate(null, Scenes.staticUnitName, Vector3.zero, Quaternion.identity, new object[] { Quaternion.identity, new Vector3(0f, 2f, 300f), 91.3, 2 });
 		Host.Run(1.5f);
-		PhotonNetwork.HostRPC(env.GetComponent<PhotonView>(), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
+		PhotonNetwork.HostRPC(env.transform.Find("GameManagerNET_Unlimited").GetComponent<PhotonView>(), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
 		GameObject aceNet = PhotonNetwork.HostInstantiate(ace, Scenes.jetName + "_network", Vector3.zero, Quaternion.identity, new object[] { "spawnSpot_Airbase_fighter_2" });
 		Host.Run(1.5f);
 		GameObject jet = GameObject.FindGameObjectWithTag("Player");
 		PhotonNetwork.HostRPC(aceNet.GetComponent<PhotonView>(), ace, "RPC_SetHeatSeekTarget", jet.name);
 		SimHeatSeekMissile missile = aceNet.GetComponent<PlayerManagerNET>().player.GetComponentInChildren<SimHeatSeekMissile>();
-		Assert.EndsWith("~7", jet.name);
-		Assert.Equal("SAM_site_network(Clone)~71.3", unit.GetComponent<StaticObjectManagerNET>().actor.name);
+		Assert.EndsWith("~9", jet.name);
+		Assert.Equal("SAM_site_network(Clone)~91.3", unit.GetComponent<StaticObjectManagerNET>().actor.name);
 		Assert.Equal(jet.transform, missile.myTarget);
 		Assert.Empty(Debug.errors);
 	}
