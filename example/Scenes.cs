@@ -2257,7 +2257,8 @@ public static class Scenes
 		GameObject inFlight = GameObject.Find("InFlightPanel");
 		string[] names = { "tapAuto", "tapHook", "tapEject1", "tapEject2" };
 		string[] tags = { "uiControlAuto", "uiControlHook", "uiControlEject", "uiControlEject" };
-		Vector3[] places = { new Vector3(4f, 2f, 0f), new Vector3(4f, 0.5f, 0f), new Vector3(-3f, 1f, 0f), new Vector3(-1.5f, 1f, 0f) };
+		// Beside the weapons' column (x 4) and the radar's (x -3), which Armory puts on the same panel.
+		Vector3[] places = { new Vector3(5.5f, 2f, 0f), new Vector3(5.5f, 0.5f, 0f), new Vector3(-4.5f, 1f, 0f), new Vector3(-1.5f, 1f, 0f) };
 		for (int i = 0; i < names.Length; i++)
 		{
 			GameObject button = FlightButton(inFlight, names[i], places[i], Vector3.one, null);
@@ -2270,10 +2271,10 @@ public static class Scenes
 			handle.travelLimitMin = new Vector2(0f, -1f);
 			handle.travelLimitMax = new Vector2(0f, 0f);
 		}
-		GameObject health = FlightPart(inFlight, "txtHealth", new Vector3(4f, -1f, 0f));
+		GameObject health = FlightPart(inFlight, "txtHealth", new Vector3(5.5f, -1f, 0f));
 		health.tag = "uiDisplayHealth";
 		health.AddComponent<TextMesh>();
-		GameObject fuel = FlightPart(inFlight, "txtFuel", new Vector3(4f, -2f, 0f));
+		GameObject fuel = FlightPart(inFlight, "txtFuel", new Vector3(5.5f, -2f, 0f));
 		fuel.AddComponent<TextMesh>();
 		fuel.AddComponent<Renderer>();
 		GameObject env = GameObject.FindWithTag("FlightEnvironment");
@@ -2382,7 +2383,9 @@ public static class Scenes
 		catapultSound.playOnAwake = false;
 		cockpit.AddComponent<CatapultCockpitSoundPlayer>();
 
-		SimDamagablePart damage = jet.AddComponent<SimDamagablePart>();
+		// The damage model that MissionParts put on the player aircraft when `main` loaded, if it did: one per aircraft.
+		SimDamagablePart damage = jet.GetComponent<SimDamagablePart>();
+		if (damage == null) damage = jet.AddComponent<SimDamagablePart>();
 		damage.unitType = GlobalPilotProfile.UnitType.AIR;
 		SimPlaneDamage planeDamage = jet.AddComponent<SimPlaneDamage>();
 		planeDamage.simDamagable = damage;
@@ -2447,7 +2450,8 @@ public static class Scenes
 		dust.terrainMask = 1 << 8;
 		dust.peDustParticle = FlightPart(dust.gameObject, "Dust", Vector3.zero).AddComponent<ParticleEmitter>();
 
-		SimDamagablePart damage = heli.AddComponent<SimDamagablePart>();
+		SimDamagablePart damage = heli.GetComponent<SimDamagablePart>();
+		if (damage == null) damage = heli.AddComponent<SimDamagablePart>();
 		damage.unitType = GlobalPilotProfile.UnitType.AIR;
 		SimHeliDamage heliDamage = heli.AddComponent<SimHeliDamage>();
 		heliDamage.simDamagable = damage;
