@@ -2243,6 +2243,8 @@ public static class Scenes
 	/// systems on both player aircraft prefabs, in place before the start tap spawns one.</summary>
 	public static void StartSystemsFlight(string aircraftName)
 	{
+		// The offline flight with damage and its display, whatever room rules an earlier session left in GlobalNetwork.
+		GlobalNetwork.isNoDamage = GlobalNetwork.isNoDamageIndicator = false;
 		StartFlight(aircraftName);
 		SystemsUI();
 		JetSystems((GameObject)Resources.Load(playerPath + jetName));
