@@ -3028,6 +3028,8 @@ public static class Scenes
 	/// systems on both player aircraft prefabs, in place before the start tap spawns one.</summary>
 	public static void StartSystemsFlight(string aircraftName)
 	{
+		// The offline flight with damage and its display, whatever room rules an earlier session left in GlobalNetwork.
+		GlobalNetwork.isNoDamage = GlobalNetwork.isNoDamageIndicator = false;
 		StartFlight(aircraftName);
 		SystemsUI();
 		JetSystems((GameObject)Resources.Load(playerPath + jetName));
@@ -3042,7 +3044,8 @@ public static class Scenes
 		GameObject inFlight = GameObject.Find("InFlightPanel");
 		string[] names = { "tapAuto", "tapHook", "tapEject1", "tapEject2" };
 		string[] tags = { "uiControlAuto", "uiControlHook", "uiControlEject", "uiControlEject" };
-		Vector2[] places = { new Vector2(0.5f, 0.4f), new Vector2(0.5f, 0.1f), new Vector2(-0.4f, 0.2f), new Vector2(-0.2f, 0.2f) };
+		// Beside the weapons' column (0.5 across) and the radar's (-0.4), which Armory puts on the same panel.
+		Vector2[] places = { new Vector2(0.7f, 0.4f), new Vector2(0.7f, 0.1f), new Vector2(-0.6f, 0.2f), new Vector2(-0.2f, 0.2f) };
 		for (int i = 0; i < names.Length; i++)
 		{
 			GameObject button = FlightButton(inFlight, names[i], places[i], Vector3.one, null);
@@ -3055,10 +3058,10 @@ public static class Scenes
 			handle.travelLimitMin = new Vector2(0f, -1f);
 			handle.travelLimitMax = new Vector2(0f, 0f);
 		}
-		GameObject health = FlightPart(inFlight, "txtHealth", new Vector3(4f, -1f, 0f));
+		GameObject health = FlightPart(inFlight, "txtHealth", new Vector3(5.5f, -1f, 0f));
 		health.tag = "uiDisplayHealth";
 		health.AddComponent<TextMesh>();
-		GameObject fuel = FlightPart(inFlight, "txtFuel", new Vector3(4f, -2f, 0f));
+		GameObject fuel = FlightPart(inFlight, "txtFuel", new Vector3(5.5f, -2f, 0f));
 		fuel.AddComponent<TextMesh>();
 		fuel.AddComponent<Renderer>();
 		GameObject env = GameObject.FindWithTag("FlightEnvironment");
@@ -3165,7 +3168,9 @@ public static class Scenes
 		catapultSound.playOnAwake = false;
 		cockpit.AddComponent<CatapultCockpitSoundPlayer>();
 
-		SimDamagablePart damage = jet.AddComponent<SimDamagablePart>();
+		// The damage model that MissionParts put on the player aircraft when `main` loaded, if it did: one per aircraft.
+		SimDamagablePart damage = jet.GetComponent<SimDamagablePart>();
+		if (damage == null) damage = jet.AddComponent<SimDamagablePart>();
 		damage.unitType = GlobalPilotProfile.UnitType.AIR;
 		SimPlaneDamage planeDamage = jet.AddComponent<SimPlaneDamage>();
 		planeDamage.simDamagable = damage;
@@ -3230,7 +3235,8 @@ public static class Scenes
 		dust.terrainMask = 1 << 8;
 		dust.peDustParticle = FlightPart(dust.gameObject, "Dust", Vector3.zero).AddComponent<ParticleEmitter>();
 
-		SimDamagablePart damage = heli.AddComponent<SimDamagablePart>();
+		SimDamagablePart damage = heli.GetComponent<SimDamagablePart>();
+		if (damage == null) damage = heli.AddComponent<SimDamagablePart>();
 		damage.unitType = GlobalPilotProfile.UnitType.AIR;
 		SimHeliDamage heliDamage = heli.AddComponent<SimHeliDamage>();
 		heliDamage.simDamagable = damage;
