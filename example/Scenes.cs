@@ -2130,7 +2130,7 @@ public static class Scenes
 
 		GameObject inFlight = GameObject.Find("InFlightPanel");
 		inFlight.SetActive(false);
-		FlightButton(inFlight, "tapView", new Vector3(7f, 2f, 0f), Vector3.one, cams);
+		FlightButton(inFlight, "tapView", new Vector3(7f, 1f, 0f), Vector3.one, cams);
 		FlightButton(inFlight, "tapZoomPan", new Vector3(7f, 0f, 0f), Vector3.one, cams);
 		FlightButton(inFlight, "tapAuto", new Vector3(7f, -1.5f, 0f), Vector3.one, null).tag = "uiControlAuto";
 		GameObject pad = FlightButton(inFlight, "ZoomPanPad", new Vector3(3f, 0f, 0f), new Vector3(4f, 4f, 0.2f), null);

@@ -96,11 +96,14 @@ public class CockpitTests
 	[Fact]
 	public void ViewTapsStepFromCockpitToTailAndCineViewsHeadLookFollowsThePadAndPinchZooms()
 	{
-		// The head-look yaw sensitivity as the control settings left it (GlobalInput, which CameraMountZoomPan reads).
-		GlobalInput.inputHeadYawSense = 2f;
-		GameObject jet = Spawn(Scenes.jetName);
+		// The head-look yaw sensitivity as the control settings' more page left it (keyLookYawSens, which
+		// CameraMountZoomPan reads), stored before the start tap spawns the jet.
+		Scenes.StartCockpitFlight(Scenes.jetName);
+		UtilsForControlSettings.setSense(UtilsForControlSettings.keyLookYawSens, 2f);
+		Host.Run(5f);
+		Touch("tapStart", Vector2.zero);
+		GameObject jet = GameObject.FindGameObjectWithTag("Player");
 		Host.Run(1f);
-		GlobalInput.LoadDefault2();
 		Assert.Equal("CockpitCamera", Camera.main.name);
 		Assert.Equal(80f, Camera.main.fieldOfView);
 
