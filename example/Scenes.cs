@@ -1977,12 +1977,14 @@ public static class Scenes
 		CockpitFlight("main");
 	}
 
-	// What `main` holds for the cockpit and views, with the view settings that boot's PlatformSettings stored and the
-	// side that the aircraft select hands on from the aircraft's profile.
+	// What `main` holds for the cockpit and views, with the view settings that boot's PlatformSettings stored, the
+	// side that the aircraft select hands on from the aircraft's profile and the outside views that the single-player
+	// scene's easier difficulties allow (a static that outlives Host.Reset).
 	static void CockpitFlight(string level)
 	{
 		if (level != "main") return;
 		Global.playerSide = 1;
+		GlobalNetwork.isNoOutsideView = false;
 		GameObject settings = new GameObject("PlatformSettings");
 		settings.SetActive(false);
 		settings.AddComponent<PlatformSettings>().sunLight = new GameObject("Sun").AddComponent<Light>();
