@@ -2762,12 +2762,14 @@ public static class Scenes
 		CockpitFlight("main");
 	}
 
-	// What `main` holds for the cockpit and views, with the view settings that boot's PlatformSettings stored and the
-	// side that the aircraft select hands on from the aircraft's profile.
+	// What `main` holds for the cockpit and views, with the view settings that boot's PlatformSettings stored, the
+	// side that the aircraft select hands on from the aircraft's profile and the outside views that the single-player
+	// scene's easier difficulties allow (a static that outlives Host.Reset).
 	static void CockpitFlight(string level)
 	{
 		if (level != "main") return;
 		Global.playerSide = 1;
+		GlobalNetwork.isNoOutsideView = false;
 		GameObject settings = new GameObject("PlatformSettings");
 		settings.SetActive(false);
 		settings.AddComponent<PlatformSettings>().sunLight = new GameObject("Sun").AddComponent<Light>();
@@ -2915,7 +2917,7 @@ public static class Scenes
 
 		GameObject inFlight = GameObject.Find("InFlightPanel");
 		inFlight.SetActive(false);
-		FlightButton(inFlight, "tapView", new Vector2(0.9f, 0.4f), Vector3.one, cams);
+		FlightButton(inFlight, "tapView", new Vector2(0.9f, 0.2f), Vector3.one, cams);
 		FlightButton(inFlight, "tapZoomPan", new Vector2(0.9f, 0f), Vector3.one, cams);
 		FlightButton(inFlight, "tapAuto", new Vector2(0.9f, -0.3f), Vector3.one, null).tag = "uiControlAuto";
 		GameObject pad = FlightButton(inFlight, "ZoomPanPad", new Vector2(0.4f, 0f), new Vector3(4f, 4f, 0.2f), null);
