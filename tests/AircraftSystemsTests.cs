@@ -38,12 +38,19 @@ public class AircraftSystemsTests
 		return TapStart();
 	}
 
-	// Full throttle from the runway until the jet has lifted off and climbs away.
+	// Full throttle from the runway until the jet has lifted off and climbs away: past 80 m/s and low, the pilot
+	// tilts the device back to pull up (the full flight model), then holds it level.
 	static SimAircraft TakeOff(GameObject jet)
 	{
 		Touch("throttle", new Vector2(0f, 4f));
-		Host.Run(25f);
-		return jet.GetComponent<SimAircraft>();
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		for (int i = 0; i < 50; i++)
+		{
+			Host.Acceleration(new Vector3(0f, aircraft.fwdAirspeed > 80f && aircraft.altitudeAGL < 20f ? -0.2f : 0f, -1f));
+			Host.Run(0.5f);
+		}
+		Host.Acceleration(new Vector3(0f, 0f, -1f));
+		return aircraft;
 	}
 
 	// ---- J18 engines and fuel, helicopters
@@ -383,8 +390,9 @@ public class AircraftSystemsTests
 	[Fact]
 	public void HitsTakeHealthDownAndALostPartDegradesTheJetAsTheDisplayShows()
 	{
-		Random.seed = 11;
 		GameObject jet = Spawn(Scenes.jetName);
+		// A sequence in which the ruin's parts break away within two seconds (the flight's start reseeds Random).
+		Random.seed = 1;
 		SimAircraft aircraft = TakeOff(jet);
 		SimDamagablePart part = jet.GetComponent<SimDamagablePart>();
 		SimAircraftControl control = jet.GetComponent<SimAircraftControl>();
@@ -425,9 +433,10 @@ public class AircraftSystemsTests
 	[Fact]
 	public void EngineLostToAHitIsReportedOnTheFlightsText()
 	{
-		// A sequence in which the engine's own roll on the health fails it before the aircraft's damage does.
-		Random.seed = 5;
 		GameObject jet = Spawn(Scenes.jetName);
+		// A sequence in which the engine's own roll on the health fails it before the aircraft's damage does (the
+		// flight's start reseeds Random).
+		Random.seed = 2;
 		SimTurbineEngine engine = jet.GetComponentInChildren<SimTurbineEngine>();
 		NaviText navi = Object.FindObjectOfType<NaviText>();
 		Host.Run(Global.spawnGraceDamageTime + 1f);

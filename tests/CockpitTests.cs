@@ -59,7 +59,13 @@ public class CockpitTests
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
 		SimFuelConsumption fuel = jet.GetComponent<SimFuelConsumption>();
 		Touch("throttle", new Vector2(0f, 4f));
-		Host.Run(35f);
+		// Past 80 m/s and low, the pilot tilts the device back to pull up (the full flight model), then holds it level.
+		for (int i = 0; i < 70; i++)
+		{
+			Host.Acceleration(new Vector3(0f, aircraft.fwdAirspeed > 80f && aircraft.altitudeAGL < 20f ? -0.2f : 0f, -1f));
+			Host.Run(0.5f);
+		}
+		Host.Acceleration(new Vector3(0f, 0f, -1f));
 
 		// Climbing out: about 1 g, the climb rate in feet per minute, fuel, flow and quantity, track and home.
 		Assert.InRange(jet.GetComponentInChildren<Gmeter>().g, 0.9f, 1.6f);
