@@ -5,6 +5,10 @@ using Xunit;
 // the armed jet of the flight scene `main`.
 public class WeaponsTests
 {
+	// The offline flight's rules: GlobalNetwork's statics outlive Host.Reset, so a difficulty or room that an earlier
+	// test chose would stay (friendly fire on, the FLIR's target view and the outside views off).
+	public WeaponsTests() { GlobalNetwork.isAllowFriendlyFires = GlobalNetwork.isNoTargetView = GlobalNetwork.isNoOutsideView = false; }
+
 	// A tap on the flight UI's named control through TouchInput; the device reports each touch for one frame.
 	static void Tap(string name)
 	{
