@@ -3030,8 +3030,9 @@ public static class Scenes
 	/// systems on both player aircraft prefabs, in place before the start tap spawns one.</summary>
 	public static void StartSystemsFlight(string aircraftName)
 	{
-		// The offline flight with damage and its display, whatever room rules an earlier session left in GlobalNetwork.
-		GlobalNetwork.isNoDamage = GlobalNetwork.isNoDamageIndicator = false;
+		// The offline flight with damage, its display and no friendly fire, whatever room rules an earlier session left in
+		// GlobalNetwork.
+		GlobalNetwork.isNoDamage = GlobalNetwork.isNoDamageIndicator = GlobalNetwork.isAllowFriendlyFires = false;
 		StartFlight(aircraftName);
 		SystemsUI();
 		JetSystems((GameObject)Resources.Load(playerPath + jetName));
