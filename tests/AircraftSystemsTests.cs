@@ -38,15 +38,15 @@ public class AircraftSystemsTests
 		return TapStart();
 	}
 
-	// Full throttle from the runway until the jet has lifted off and climbs away: past 80 m/s and low, the pilot
-	// tilts the device back to pull up (the full flight model), then holds it level.
+	// Full throttle from the runway until the jet has lifted off and climbs away: past 80 m/s and below 50 m, the
+	// pilot tilts the device back to pull up (the full flight model), then holds it level.
 	static SimAircraft TakeOff(GameObject jet)
 	{
 		Touch("throttle", new Vector2(0f, 4f));
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
 		for (int i = 0; i < 50; i++)
 		{
-			Host.Acceleration(new Vector3(0f, aircraft.fwdAirspeed > 80f && aircraft.altitudeAGL < 20f ? -0.2f : 0f, -1f));
+			Host.Acceleration(new Vector3(0f, aircraft.fwdAirspeed > 80f && aircraft.altitudeAGL < 50f ? -0.2f : 0f, -1f));
 			Host.Run(0.5f);
 		}
 		Host.Acceleration(new Vector3(0f, 0f, -1f));
