@@ -2314,4 +2314,52 @@ public static class Scenes
 		manager.SetActive(true);
 		return controls;
 	}
+	/// <summary>The player aircraft's sounds as their prefabs hold them, registered over the flight's plain
+	/// prefabs: the helicopter's rotor blade and engine sources under SimSoundEffectHeli, and the jet's turbine
+	/// source with its cockpit and outside copies (AudioSourceExtControl) by the canopy.</summary>
+	public static void FlightSoundPrefabs()
+	{
+		Transform heli = HeliPrefab(heliName).transform;
+		SimSoundEffectHeli rotorSounds = heli.gameObject.AddComponent<SimSoundEffectHeli>();
+		rotorSounds.atmosphere = heli.GetComponent<SimAtmosphere>();
+		rotorSounds.turbineEngine = heli.Find("Engine").GetComponent<SimTurbineEngine>();
+		rotorSounds.rotorSimulator = heli.Find("Rotor").GetComponent<SimHeliRotor>();
+		rotorSounds.audioBlade = Part<AudioSource>(heli.Find("Rotor").gameObject, "BladeSound");
+		rotorSounds.audioEngine = Part<AudioSource>(heli.Find("Engine").gameObject, "EngineSound");
+
+		GameObject jet = JetPrefab(jetName);
+		AudioSource turbine = Part<AudioSource>(jet.transform.Find("Engine").gameObject, "TurbineSound");
+		SimAutoCanopy canopy = jet.AddComponent<SimAutoCanopy>();
+		canopy.acf = jet.GetComponent<SimAircraft>();
+		canopy.aniMixer = jet.GetComponent<AnimationMixer>();
+		canopy.wingLoads = new GameObject[0];
+		foreach (string name in new string[] { "CockpitTurbine", "OutsideTurbine" })
+		{
+			AudioSource copy = Part<AudioSource>(jet, name);
+			AudioSourceExtControl control = copy.gameObject.AddComponent<AudioSourceExtControl>();
+			control.controllerAudioSource = turbine;
+			control.rig_platform = jet.rigidbody;
+			control.simAutoCanopy = canopy;
+			control.isExternal = name == "OutsideTurbine";
+		}
+	}
+
+	/// <summary>The flight scene `main` as it starts alone, without the menus: its TestEnvPresetManager fills the
+	/// mission, terrain, aircraft and take-off location that no menu chose (the flight's own helicopter).</summary>
+	public static GameObject PresetFlight()
+	{
+		GameObject go = new GameObject("TestEnvPresetManager");
+		go.SetActive(false);
+		TestEnvPresetManager preset = go.AddComponent<TestEnvPresetManager>();
+		preset.missionPrefabName = flightMissions[0][0];
+		preset.terrainPrefabName = flightMissions[0][1];
+		preset.takeOffLocation = flightMissions[0][2];
+		preset.available_location_list = new string[] { flightMissions[0][2] };
+		preset.aircraftNetworkPrefabName = heliName;
+		preset.aircraftType = "heli";
+		preset.onlineMode = Global.OnlineMode.Unlimited;
+		preset.gameDist = GlobalDist.gameDist;
+		go.SetActive(true);
+		return Flight();
+	}
 }
