@@ -98,4 +98,17 @@ public class WorldPartsTests
 		GlobalNetwork.isUnlimitedFuel = session[4];
 		GlobalNetwork.isNoHUD = session[5];
 	}
+	[Fact]
+	public void SunFlareShowsOnlyInTheFogThatTheBootSceneTurnsOn()
+	{
+		Scenes.Start();
+		Host.Run(3.1f);
+		LensFlare flare = Scenes.DayNight().GetComponent<EnvColorController>().sunFlare;
+		Host.Frame();
+		Assert.True(flare.enabled);
+		RenderSettings.fog = false;
+		Host.Frame();
+		Assert.False(flare.enabled);
+		RenderSettings.fog = true;
+	}
 }
