@@ -2314,4 +2314,40 @@ public static class Scenes
 		manager.SetActive(true);
 		return controls;
 	}
+
+	// Issue 10 (rest): the jet's polar curve, and the flight UI's zoom-pan pad with the head mount that reads it.
+
+	/// <summary>The jet prefab's polar curve: lift and drag offsets of its airfoils, one entry per 10 km/h of
+	/// airspeed.</summary>
+	public static PolarCurveModifier AddPolarCurve(GameObject jet, float[] clOffsets, float[] cdOffsets)
+	{
+		PolarCurveModifier polar = jet.AddComponent<PolarCurveModifier>();
+		polar.aircraft = jet.GetComponent<SimAircraft>();
+		polar.cl_offsets = clOffsets;
+		polar.cd_offsets = cdOffsets;
+		return polar;
+	}
+
+	/// <summary>The in-flight panel's zoom-pan pad (one finger pans, two pinch), placed on the right of the UI
+	/// camera's view, and the jet prefab's head mount that turns with it.</summary>
+	public static CameraMountZoomPan AddZoomPan(GameObject jet)
+	{
+		GameObject pad = FlightPart(GameObject.Find("InFlightPanel"), "ZoomPanPad", Vector3.zero);
+		pad.SetActive(false);
+		pad.tag = "uiZoomPanPad";
+		TouchObjectEditor placing = pad.AddComponent<TouchObjectEditor>();
+		placing.guiCam = GameObject.FindGameObjectWithTag("UICamera");
+		placing.position = new Vector2(0.5f, 0.2f);
+		TouchReceiver panel = Tappable(pad, new Vector3(4f, 4f, 0.2f), null);
+		panel.allowTap = false;
+		panel.allowDrag = true;
+		panel.autoCenter = true;
+		panel.travelLimitMin = new Vector2(-2f, -2f);
+		panel.travelLimitMax = new Vector2(2f, 2f);
+		TouchReceiverZoomPanExtension zoomPan = pad.AddComponent<TouchReceiverZoomPanExtension>();
+		zoomPan.touchInput = placing.guiCam.GetComponent<TouchInput>();
+		zoomPan.touchPanel = panel;
+		pad.SetActive(true);
+		return FlightPart(jet, "HeadMount", new Vector3(0f, 1f, 3f)).AddComponent<CameraMountZoomPan>();
+	}
 }
