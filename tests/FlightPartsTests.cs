@@ -7,24 +7,23 @@ public class FlightPartsTests
 {
 	static GameObject JetPrefab() { return (GameObject)Resources.Load(Scenes.playerPath + Scenes.jetName); }
 
-	static void Fingers(params Vector2[] at)
+	// Fingers on the device, each one at its place this frame.
+	static void Fingers(TouchPhase phase, params Vector2[] at)
 	{
 		Touch[] touches = new Touch[at.Length];
-		for (int i = 0; i < at.Length; i++)
-			touches[i] = new Touch { fingerId = i, position = at[i], phase = i == 0 && at.Length == 1 ? TouchPhase.Moved : TouchPhase.Moved };
+		for (int i = 0; i < at.Length; i++) touches[i] = new Touch { fingerId = i, position = at[i], phase = phase };
 		Host.Touches(touches);
 		Host.Frame();
 	}
 
+	// A tap on the named control of the flight UI, held for a few frames as a finger is.
 	static void Tap(string name)
 	{
 		Vector3 at = GameObject.FindGameObjectWithTag("UICamera").camera.WorldToScreenPoint(GameObject.Find(name).transform.position);
-		Host.Touches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Began });
+		Fingers(TouchPhase.Began, at);
 		Host.Frame();
-		Host.Touches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Ended });
-		Host.Frame();
-		Host.Touches();
-		Host.Frame();
+		Fingers(TouchPhase.Moved, at);
+		Fingers(TouchPhase.Ended, at);
 	}
 
 	[Fact]
@@ -70,6 +69,37 @@ public class FlightPartsTests
 		Host.Run(10f);
 		Assert.True(aircraft.fwdAirspeed < aircraft.stallSpeed);
 		Assert.True(jet.rigidbody.angularDrag > 3f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void ZoomPanPadPlacedOnTheScreenTurnsTheHeadWithOneFingerAndZoomsWithTwo()
+	{
+		Scenes.StartFlight(Scenes.jetName, "Tonkin", Global.OnlineMode.OFFLINE);
+		// The view pan senses that the boot stored.
+		PlayerPrefs.SetFloat(Utils.keyViewPanXSense, 5f);
+		PlayerPrefs.SetFloat(Utils.keyViewPanYSense, -5f);
+		Scenes.AddZoomPan(JetPrefab());
+		Host.Run(5f);
+		Tap("tapStart");
+		Host.Run(2f);
+		CameraMountZoomPan head = GameObject.FindGameObjectWithTag("Player").GetComponentInChildren<CameraMountZoomPan>();
+		TouchReceiverZoomPanExtension pad = GameObject.FindGameObjectWithTag("uiZoomPanPad").GetComponent<TouchReceiverZoomPanExtension>();
+
+		// The pad stands where its TouchObjectEditor put it: half right and a fifth up from the view's middle.
+		Vector2 at = new Vector2(Screen.width * 0.75f, Screen.height * 0.6f);
+		Fingers(TouchPhase.Began, at);
+		for (int i = 1; i <= 3; i++) Fingers(TouchPhase.Moved, at - new Vector2(i * 20f, 0f));
+		Assert.True(head.y < -1f);
+		Assert.Equal(0f, head.x, 3);
+
+		// A second finger: spread apart, the two zoom in.
+		for (int i = 0; i < 8; i++) Fingers(TouchPhase.Moved, at - new Vector2(60f + i * 10f, 0f), at + new Vector2(20f + i * 10f, 0f));
+		Assert.True(pad.zoom_mag > 0f);
+		Fingers(TouchPhase.Ended, at, at);
+		Host.Touches();
+		Host.Frames(2);
+		Assert.Equal(0f, pad.zoom_mag);
 		Assert.Empty(Debug.errors);
 	}
 }
