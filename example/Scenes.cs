@@ -2329,7 +2329,8 @@ public static class Scenes
 	}
 
 	/// <summary>The in-flight panel's zoom-pan pad (one finger pans, two pinch), placed on the right of the UI
-	/// camera's view, and the jet prefab's head mount that turns with it.</summary>
+	/// camera's view, the jet prefab's head mount that turns with it, and the main camera's zoom that takes the
+	/// mount's field-of-view requests.</summary>
 	public static CameraMountZoomPan AddZoomPan(GameObject jet)
 	{
 		GameObject pad = FlightPart(GameObject.Find("InFlightPanel"), "ZoomPanPad", Vector3.zero);
@@ -2348,6 +2349,7 @@ public static class Scenes
 		zoomPan.touchInput = placing.guiCam.GetComponent<TouchInput>();
 		zoomPan.touchPanel = panel;
 		pad.SetActive(true);
+		if (!Camera.main.GetComponent<CameraZoomController>()) Camera.main.gameObject.AddComponent<CameraZoomController>();
 		return FlightPart(jet, "HeadMount", new Vector3(0f, 1f, 3f)).AddComponent<CameraMountZoomPan>();
 	}
 }

@@ -76,9 +76,10 @@ public class FlightPartsTests
 	public void ZoomPanPadPlacedOnTheScreenTurnsTheHeadWithOneFingerAndZoomsWithTwo()
 	{
 		Scenes.StartFlight(Scenes.jetName, "Tonkin", Global.OnlineMode.OFFLINE);
-		// The view pan senses that the boot stored.
+		// The view pan senses and field of view that the boot stored.
 		PlayerPrefs.SetFloat(Utils.keyViewPanXSense, 5f);
 		PlayerPrefs.SetFloat(Utils.keyViewPanYSense, -5f);
+		PlayerPrefs.SetFloat(Utils.keyViewDefaultFOV, 80f);
 		Scenes.AddZoomPan(JetPrefab());
 		Host.Run(5f);
 		Tap("tapStart");
@@ -93,13 +94,37 @@ public class FlightPartsTests
 		Assert.True(head.y < -1f);
 		Assert.Equal(0f, head.x, 3);
 
-		// A second finger: spread apart, the two zoom in.
+		// A second finger: spread apart, the two zoom the main camera in.
+		Assert.Equal(80f, Camera.main.fieldOfView);
 		for (int i = 0; i < 8; i++) Fingers(TouchPhase.Moved, at - new Vector2(60f + i * 10f, 0f), at + new Vector2(20f + i * 10f, 0f));
 		Assert.True(pad.zoom_mag > 0f);
+		Assert.True(Camera.main.fieldOfView < 78f);
 		Fingers(TouchPhase.Ended, at, at);
 		Host.Touches();
 		Host.Frames(2);
 		Assert.Equal(0f, pad.zoom_mag);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void ControlSettingsProgressBarsShowTheHeadLookInputWithinTheirTravel()
+	{
+		Scenes.Start();
+		Host.Run(3.1f);
+		Application.platform = RuntimePlatform.OSXPlayer;
+		Scenes.ClickButton("backGround");
+		Scenes.ClickButton("tapInputSettings");
+		Host.Run(1.5f);
+		// The head pitch bar at the stored sensitivity (1): no input holds it in the middle of its travel (9.18),
+		// half input three quarters along, and more than full input at the end.
+		Transform bar = GameObject.Find("ControlSettings").transform.Find("barHeadPitch");
+		Assert.Equal(4.59f, bar.localPosition.x, 3);
+		Host.Axis("Look Pitch", 0.5f);
+		Host.Frame();
+		Assert.Equal(6.885f, bar.localPosition.x, 3);
+		Host.Axis("Look Pitch", -3f);
+		Host.Frame();
+		Assert.Equal(0f, bar.localPosition.x, 3);
 		Assert.Empty(Debug.errors);
 	}
 }
