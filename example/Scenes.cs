@@ -2314,6 +2314,44 @@ public static class Scenes
 		manager.SetActive(true);
 		return controls;
 	}
+
+	// Issue 10 (rest): the jet's polar curve, and the flight UI's zoom-pan pad with the head mount that reads it.
+
+	/// <summary>The jet prefab's polar curve: lift and drag offsets of its airfoils, one entry per 10 km/h of
+	/// airspeed.</summary>
+	public static PolarCurveModifier AddPolarCurve(GameObject jet, float[] clOffsets, float[] cdOffsets)
+	{
+		PolarCurveModifier polar = jet.AddComponent<PolarCurveModifier>();
+		polar.aircraft = jet.GetComponent<SimAircraft>();
+		polar.cl_offsets = clOffsets;
+		polar.cd_offsets = cdOffsets;
+		return polar;
+	}
+
+	/// <summary>The in-flight panel's zoom-pan pad (one finger pans, two pinch), placed on the right of the UI
+	/// camera's view, the jet prefab's head mount that turns with it, and the main camera's zoom that takes the
+	/// mount's field-of-view requests.</summary>
+	public static CameraMountZoomPan AddZoomPan(GameObject jet)
+	{
+		GameObject pad = FlightPart(GameObject.Find("InFlightPanel"), "ZoomPanPad", Vector3.zero);
+		pad.SetActive(false);
+		pad.tag = "uiZoomPanPad";
+		TouchObjectEditor placing = pad.AddComponent<TouchObjectEditor>();
+		placing.guiCam = GameObject.FindGameObjectWithTag("UICamera");
+		placing.position = new Vector2(0.5f, 0.2f);
+		TouchReceiver panel = Tappable(pad, new Vector3(4f, 4f, 0.2f), null);
+		panel.allowTap = false;
+		panel.allowDrag = true;
+		panel.autoCenter = true;
+		panel.travelLimitMin = new Vector2(-2f, -2f);
+		panel.travelLimitMax = new Vector2(2f, 2f);
+		TouchReceiverZoomPanExtension zoomPan = pad.AddComponent<TouchReceiverZoomPanExtension>();
+		zoomPan.touchInput = placing.guiCam.GetComponent<TouchInput>();
+		zoomPan.touchPanel = panel;
+		pad.SetActive(true);
+		if (!Camera.main.GetComponent<CameraZoomController>()) Camera.main.gameObject.AddComponent<CameraZoomController>();
+		return FlightPart(jet, "HeadMount", new Vector3(0f, 1f, 3f)).AddComponent<CameraMountZoomPan>();
+	}
 	/// <summary>The player aircraft's sounds as their prefabs hold them, registered over the flight's plain
 	/// prefabs: the helicopter's rotor blade and engine sources under SimSoundEffectHeli, and the jet's turbine
 	/// source with its cockpit and outside copies (AudioSourceExtControl) by the canopy.</summary>
