@@ -282,8 +282,8 @@ public class MenuScenesTests
 	[Fact]
 	public void PrivateOnlineMissionKeepsItsModeAndGoesToPrivateSettings()
 	{
-		GlobalNetwork.isPrivateGame = true;
 		MissionSelectionManager missions = Missions(true);
+		GlobalNetwork.isPrivateGame = true;
 		Tap(missions.btnContinue);
 		Host.Run(1.1f);
 		Assert.Equal("network_private_settings", Application.loadedLevelName);

@@ -7,10 +7,11 @@ using Xunit;
 public class ResultScreensTests
 {
 	// Boots to the intro (whose menu loads the pilot profile), then loads the result scene with this session.
-	static MissionResultController Result(int air, int ground, int rescues, int deaths, int friendly, int victories, float gGain)
+	static MissionResultController Result(int air, int ground, int rescues, int deaths, int friendly, int victories, float gGain, bool online = false)
 	{
 		Scenes.Start();
 		Host.Run(3.1f);
+		Global.playOnlineMode = online;
 		GlobalGameSession.reset();
 		GlobalGameSession.my_Air_kills = air;
 		GlobalGameSession.my_Ground_kills = ground;
@@ -46,19 +47,17 @@ public class ResultScreensTests
 	[Fact]
 	public void ResultClampsNegativeScoreCountsOnlineAndKoreaOfflineReturnsToSinglePlayer()
 	{
-		Global.playOnlineMode = true;
-		MissionResultController result = Result(1, 0, 0, 0, 1, 0, 20f);
+		MissionResultController result = Result(1, 0, 0, 0, 1, 0, 20f, true);
 		Assert.Equal("0", result.txtTotal.text);
 		Assert.Equal(12f, PlayerPrefs.GetFloat("profileMaxG"));
 
-		result = Result(2, 0, 1, 0, 0, 0, 0f);
+		result = Result(2, 0, 1, 0, 0, 0, 0f, true);
 		Assert.Equal(3, PlayerPrefs.GetInt("online_profile_total_points"));
 		Global.gameTitle = GlobalDist.GameTitle.KOREA;
 		result.btnOK();
 		Host.Frame();
 		Assert.Equal("aircrafts", Application.loadedLevelName);
 
-		Global.playOnlineMode = false;
 		result = Result(0, 0, 0, 0, 0, 0, 0f);
 		Global.gameTitle = GlobalDist.GameTitle.KOREA;
 		result.btnOK();

@@ -1,6 +1,9 @@
 // Host side of the engine stand-in, not Unity API: what Unity itself would do for a scene. Tests and the
 // example use it to reset the engine, register assets, feed the device's input and run frames.
 using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -26,7 +29,30 @@ namespace UnityEngine
 			RenderingState.Reset();
 			AudioListener.Reset();
 			levels = new string[0]; OnLevelLoad = null; frameTime = 1f / 60f;
+			ResetGameStatics();
 		}
+
+		// Unity starts each play with the game's statics fresh (it reloads the scripting domain); so does the host:
+		// the static fields of the game's assembly (Assembly-CSharp) get back the values they had at the first reset.
+		static List<KeyValuePair<FieldInfo, object>> statics;
+		static void ResetGameStatics()
+		{
+			if (statics == null)
+				foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				{
+					if (a.GetName().Name != "Assembly-CSharp") continue;
+					statics = new List<KeyValuePair<FieldInfo, object>>();
+					foreach (Type t in a.GetTypes())
+					{
+						if (t.ContainsGenericParameters) continue;
+						RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+						foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+							if (!f.IsLiteral && !f.IsInitOnly) statics.Add(new KeyValuePair<FieldInfo, object>(f, Copy(f.GetValue(null))));
+					}
+				}
+			if (statics != null) foreach (KeyValuePair<FieldInfo, object> s in statics) s.Key.SetValue(null, Copy(s.Value));
+		}
+		static object Copy(object value) { Array array = value as Array; return array != null ? array.Clone() : value; }
 
 		public static void Frame() { Engine.Frame(frameTime); }
 		public static void Frames(int count) { for (int i = 0; i < count; i++) Frame(); }
