@@ -2320,6 +2320,92 @@ public static class Scenes
 		return controls;
 	}
 
+	// Issue 10 (rest): the jet's polar curve, and the flight UI's zoom-pan pad with the head mount that reads it.
+
+	/// <summary>The jet prefab's polar curve: lift and drag offsets of its airfoils, one entry per 10 km/h of
+	/// airspeed.</summary>
+	public static PolarCurveModifier AddPolarCurve(GameObject jet, float[] clOffsets, float[] cdOffsets)
+	{
+		PolarCurveModifier polar = jet.AddComponent<PolarCurveModifier>();
+		polar.aircraft = jet.GetComponent<SimAircraft>();
+		polar.cl_offsets = clOffsets;
+		polar.cd_offsets = cdOffsets;
+		return polar;
+	}
+
+	/// <summary>The in-flight panel's zoom-pan pad (one finger pans, two pinch), placed on the right of the UI
+	/// camera's view, the jet prefab's head mount that turns with it, and the main camera's zoom that takes the
+	/// mount's field-of-view requests.</summary>
+	public static CameraMountZoomPan AddZoomPan(GameObject jet)
+	{
+		GameObject pad = FlightPart(GameObject.Find("InFlightPanel"), "ZoomPanPad", Vector3.zero);
+		pad.SetActive(false);
+		pad.tag = "uiZoomPanPad";
+		TouchObjectEditor placing = pad.AddComponent<TouchObjectEditor>();
+		placing.guiCam = GameObject.FindGameObjectWithTag("UICamera");
+		placing.position = new Vector2(0.5f, 0.2f);
+		TouchReceiver panel = Tappable(pad, new Vector3(4f, 4f, 0.2f), null);
+		panel.allowTap = false;
+		panel.allowDrag = true;
+		panel.autoCenter = true;
+		panel.travelLimitMin = new Vector2(-2f, -2f);
+		panel.travelLimitMax = new Vector2(2f, 2f);
+		TouchReceiverZoomPanExtension zoomPan = pad.AddComponent<TouchReceiverZoomPanExtension>();
+		zoomPan.touchInput = placing.guiCam.GetComponent<TouchInput>();
+		zoomPan.touchPanel = panel;
+		pad.SetActive(true);
+		if (!Camera.main.GetComponent<CameraZoomController>()) Camera.main.gameObject.AddComponent<CameraZoomController>();
+		return FlightPart(jet, "HeadMount", new Vector3(0f, 1f, 3f)).AddComponent<CameraMountZoomPan>();
+	}
+	/// <summary>The player aircraft's sounds as their prefabs hold them, registered over the flight's plain
+	/// prefabs: the helicopter's rotor blade and engine sources under SimSoundEffectHeli, and the jet's turbine
+	/// source with its cockpit and outside copies (AudioSourceExtControl) by the canopy.</summary>
+	public static void FlightSoundPrefabs()
+	{
+		Transform heli = HeliPrefab(heliName).transform;
+		SimSoundEffectHeli rotorSounds = heli.gameObject.AddComponent<SimSoundEffectHeli>();
+		rotorSounds.atmosphere = heli.GetComponent<SimAtmosphere>();
+		rotorSounds.turbineEngine = heli.Find("Engine").GetComponent<SimTurbineEngine>();
+		rotorSounds.rotorSimulator = heli.Find("Rotor").GetComponent<SimHeliRotor>();
+		rotorSounds.audioBlade = Part<AudioSource>(heli.Find("Rotor").gameObject, "BladeSound");
+		rotorSounds.audioEngine = Part<AudioSource>(heli.Find("Engine").gameObject, "EngineSound");
+
+		GameObject jet = JetPrefab(jetName);
+		AudioSource turbine = Part<AudioSource>(jet.transform.Find("Engine").gameObject, "TurbineSound");
+		SimAutoCanopy canopy = jet.AddComponent<SimAutoCanopy>();
+		canopy.acf = jet.GetComponent<SimAircraft>();
+		canopy.aniMixer = jet.GetComponent<AnimationMixer>();
+		canopy.wingLoads = new GameObject[0];
+		foreach (string name in new string[] { "CockpitTurbine", "OutsideTurbine" })
+		{
+			AudioSource copy = Part<AudioSource>(jet, name);
+			AudioSourceExtControl control = copy.gameObject.AddComponent<AudioSourceExtControl>();
+			control.controllerAudioSource = turbine;
+			control.rig_platform = jet.rigidbody;
+			control.simAutoCanopy = canopy;
+			control.isExternal = name == "OutsideTurbine";
+		}
+	}
+
+	/// <summary>The flight scene `main` as it starts alone, without the menus: its TestEnvPresetManager fills the
+	/// mission, terrain, aircraft and take-off location that no menu chose (the flight's own helicopter).</summary>
+	public static GameObject PresetFlight()
+	{
+		GameObject go = new GameObject("TestEnvPresetManager");
+		go.SetActive(false);
+		TestEnvPresetManager preset = go.AddComponent<TestEnvPresetManager>();
+		preset.missionPrefabName = flightMissions[0][0];
+		preset.terrainPrefabName = flightMissions[0][1];
+		preset.takeOffLocation = flightMissions[0][2];
+		preset.available_location_list = new string[] { flightMissions[0][2] };
+		preset.aircraftNetworkPrefabName = heliName;
+		preset.aircraftType = "heli";
+		preset.onlineMode = Global.OnlineMode.Unlimited;
+		preset.gameDist = GlobalDist.gameDist;
+		go.SetActive(true);
+		return Flight();
+	}
+
 	public const string observerPath = "MainPrefabs/Aircrafts/Observers/";
 	public const string staticUnitName = "SAM_site_network";
 	public const string windName = "Wind_network";

@@ -37,9 +37,11 @@ public class CockpitTests
 	}
 
 	// The flight up to the start panel's tap: the player's aircraft, with its cockpit, on its spawn spot.
-	static GameObject Spawn(string aircraft)
+	// The menus' choices that the flight reads (chosen) are made once the host has started the play afresh.
+	static GameObject Spawn(string aircraft, System.Action chosen = null)
 	{
 		Scenes.StartCockpitFlight(aircraft);
+		if (chosen != null) chosen();
 		Host.Run(5f);
 		Touch("tapStart", Vector2.zero);
 		return GameObject.FindGameObjectWithTag("Player");
@@ -304,9 +306,7 @@ public class CockpitTests
 		HUDHightLightScript markers = GameObject.Find("HUD_side1").GetComponentInChildren<HUDHightLightScript>();
 		Assert.True(markers.HUD_active);
 
-		GlobalNetwork.isNoHUD = true;
-		Spawn(Scenes.jetName);
-		GlobalNetwork.isNoHUD = false;
+		Spawn(Scenes.jetName, () => GlobalNetwork.isNoHUD = true);
 		Assert.Null(GameObject.Find("HUD_side1"));
 		Assert.Null(GameObject.Find("HUD_side2"));
 		Assert.Empty(Debug.errors);

@@ -6,9 +6,11 @@ using Xunit;
 public class MissionsTests
 {
 	// A mission's flight up to the start panel's tap (which sends MissionStart), through the UI camera.
-	static GameObject Fly(string mission, string aircraft)
+	// The menus' choices that the flight reads (chosen) are made once the host has started the play afresh.
+	static GameObject Fly(string mission, string aircraft, System.Action chosen = null)
 	{
 		Scenes.StartMission(mission, aircraft);
+		if (chosen != null) chosen();
 		Host.Run(5f);
 		Tap("tapStart");
 		return GameObject.FindGameObjectWithTag("Player");
@@ -213,9 +215,7 @@ public class MissionsTests
 	{
 		foreach (int lost in new[] { 1, 2 })
 		{
-			GlobalDist.gameDist = GlobalDist.GameDistribution.USAF;
-			Global.playerSide = 2;
-			Fly("Dyn_Mission", Scenes.heliName);
+			Fly("Dyn_Mission", Scenes.heliName, () => { GlobalDist.gameDist = GlobalDist.GameDistribution.USAF; Global.playerSide = 2; });
 			Host.Run(3f);
 			Assert.Equal("Destroy the enemy's primary targets.", Radio()[0]);
 			Host.Run(54f);
@@ -225,7 +225,6 @@ public class MissionsTests
 			Assert.Equal(lost == 1 ? "Main Objective Accomplished!" : "Main Objective Failed!", Radio()[0]);
 			Assert.Equal(lost == 1 ? 1 : 0, GlobalGameSession.my_victories);
 			Assert.Null(Object.FindObjectOfType<Dyn_MissionController>());
-			Global.playerSide = 0;
 		}
 	}
 

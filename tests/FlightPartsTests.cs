@@ -1,0 +1,130 @@
+using UnityEngine;
+using Xunit;
+
+// J16-J17, the flight's further parts: the polar curve and the atmosphere, the easy flight model, the progress
+// bars of the control settings, the flight UI's placing (TouchObjectEditor) and its zoom-pan pad.
+public class FlightPartsTests
+{
+	static GameObject JetPrefab() { return (GameObject)Resources.Load(Scenes.playerPath + Scenes.jetName); }
+
+	// Fingers on the device, each one at its place this frame.
+	static void Fingers(TouchPhase phase, params Vector2[] at)
+	{
+		Touch[] touches = new Touch[at.Length];
+		for (int i = 0; i < at.Length; i++) touches[i] = new Touch { fingerId = i, position = at[i], phase = phase };
+		Host.Touches(touches);
+		Host.Frame();
+	}
+
+	// A tap on the named control of the flight UI, held for a few frames as a finger is.
+	static void Tap(string name)
+	{
+		Vector3 at = GameObject.FindGameObjectWithTag("UICamera").camera.WorldToScreenPoint(GameObject.Find(name).transform.position);
+		Fingers(TouchPhase.Began, at);
+		Host.Frame();
+		Fingers(TouchPhase.Moved, at);
+		Fingers(TouchPhase.Ended, at);
+	}
+
+	[Fact]
+	public void PolarCurveOffsetsTheAirfoilsByAirspeedAndTheAirThinsWithAltitude()
+	{
+		Scenes.StartFlight(Scenes.jetName, "Tonkin", Global.OnlineMode.OFFLINE);
+		float[] cl = new float[150], cd = new float[150];
+		for (int i = 0; i < cl.Length; i++) { cl[i] = i * 0.001f; cd[i] = 0.3f; }
+		Scenes.AddPolarCurve(JetPrefab(), cl, cd);
+		Host.Run(5f);
+		Tap("tapStart");
+		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		float speed = aircraft.fwdAirspeed;
+		Host.Run(1f);
+		// Between the table's entries the offset runs straight: entry i holds i * 0.001, so the offset is
+		// the airspeed in km/h / 10 * 0.001.
+		Assert.Equal(aircraft.fwdAirspeed * 3.6f / 10f * 0.001f, aircraft.airfoils_cl_offset, 3);
+		Assert.Equal(0.3f, aircraft.airfoils_cd_offset, 3);
+		// The drag offset brakes the glide well below its stall speed in ten seconds (without it the jet
+		// glides above it).
+		Host.Run(9f);
+		Assert.True(aircraft.fwdAirspeed < aircraft.stallSpeed, "speed " + speed + " -> " + aircraft.fwdAirspeed);
+		// At 1.5 km the air is thinner than at sea level (1.22).
+		Assert.InRange(jet.GetComponent<SimAtmosphere>().density, 1.0f, 1.1f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void EasyFlightModelKeepsTheBodyDampedBelowStallAndSoftensTheStick()
+	{
+		Scenes.StartFlight(Scenes.jetName);
+		// The difficulty chose the easy flight model.
+		GlobalInput.easyFlightModel = true;
+		Host.Run(5f);
+		Tap("tapStart");
+		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		Host.Acceleration(new Vector3(0.3f, 0f, -1f));
+		Host.Frames(2);
+		Assert.Equal(0.3f * GlobalInput.accelInputSense * 0.5f * GlobalInput.inputAilSense, InputModuleController.aileronControl, 3);
+		Host.Acceleration(new Vector3(0f, 0f, -1f));
+		Host.Run(10f);
+		Assert.True(aircraft.fwdAirspeed < aircraft.stallSpeed);
+		Assert.True(jet.rigidbody.angularDrag > 3f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void ZoomPanPadPlacedOnTheScreenTurnsTheHeadWithOneFingerAndZoomsWithTwo()
+	{
+		Scenes.StartFlight(Scenes.jetName, "Tonkin", Global.OnlineMode.OFFLINE);
+		// The view pan senses and field of view that the boot stored.
+		PlayerPrefs.SetFloat(Utils.keyViewPanXSense, 5f);
+		PlayerPrefs.SetFloat(Utils.keyViewPanYSense, -5f);
+		PlayerPrefs.SetFloat(Utils.keyViewDefaultFOV, 80f);
+		Scenes.AddZoomPan(JetPrefab());
+		Host.Run(5f);
+		Tap("tapStart");
+		Host.Run(2f);
+		CameraMountZoomPan head = GameObject.FindGameObjectWithTag("Player").GetComponentInChildren<CameraMountZoomPan>();
+		TouchReceiverZoomPanExtension pad = GameObject.FindGameObjectWithTag("uiZoomPanPad").GetComponent<TouchReceiverZoomPanExtension>();
+
+		// The pad stands where its TouchObjectEditor put it: half right and a fifth up from the view's middle.
+		Vector2 at = new Vector2(Screen.width * 0.75f, Screen.height * 0.6f);
+		Fingers(TouchPhase.Began, at);
+		for (int i = 1; i <= 3; i++) Fingers(TouchPhase.Moved, at - new Vector2(i * 20f, 0f));
+		Assert.True(head.y < -1f);
+		Assert.Equal(0f, head.x, 3);
+
+		// A second finger: spread apart, the two zoom the main camera in.
+		Assert.Equal(80f, Camera.main.fieldOfView);
+		for (int i = 0; i < 8; i++) Fingers(TouchPhase.Moved, at - new Vector2(60f + i * 10f, 0f), at + new Vector2(20f + i * 10f, 0f));
+		Assert.True(pad.zoom_mag > 0f);
+		Assert.True(Camera.main.fieldOfView < 78f);
+		Fingers(TouchPhase.Ended, at, at);
+		Host.Touches();
+		Host.Frames(2);
+		Assert.Equal(0f, pad.zoom_mag);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void ControlSettingsProgressBarsShowTheHeadLookInputWithinTheirTravel()
+	{
+		Scenes.Start();
+		Host.Run(3.1f);
+		Application.platform = RuntimePlatform.OSXPlayer;
+		Scenes.ClickButton("backGround");
+		Scenes.ClickButton("tapInputSettings");
+		Host.Run(1.5f);
+		// The head pitch bar at the stored sensitivity (1): no input holds it in the middle of its travel (9.18),
+		// half input three quarters along, and more than full input at the end.
+		Transform bar = GameObject.Find("ControlSettings").transform.Find("barHeadPitch");
+		Assert.Equal(4.59f, bar.localPosition.x, 3);
+		Host.Axis("Look Pitch", 0.5f);
+		Host.Frame();
+		Assert.Equal(6.885f, bar.localPosition.x, 3);
+		Host.Axis("Look Pitch", -3f);
+		Host.Frame();
+		Assert.Equal(0f, bar.localPosition.x, 3);
+		Assert.Empty(Debug.errors);
+	}
+}
