@@ -59,10 +59,11 @@ public class CockpitTests
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
 		SimFuelConsumption fuel = jet.GetComponent<SimFuelConsumption>();
 		Touch("throttle", new Vector2(0f, 4f));
-		// Past 80 m/s and low, the pilot tilts the device back to pull up (the full flight model), then holds it level.
+		// Past 80 m/s and below 50 m, the pilot tilts the device back to pull up (the full flight model), then holds it
+		// level.
 		for (int i = 0; i < 70; i++)
 		{
-			Host.Acceleration(new Vector3(0f, aircraft.fwdAirspeed > 80f && aircraft.altitudeAGL < 20f ? -0.2f : 0f, -1f));
+			Host.Acceleration(new Vector3(0f, aircraft.fwdAirspeed > 80f && aircraft.altitudeAGL < 50f ? -0.2f : 0f, -1f));
 			Host.Run(0.5f);
 		}
 		Host.Acceleration(new Vector3(0f, 0f, -1f));
@@ -84,7 +85,8 @@ public class CockpitTests
 		float nm = Vector3.Distance(jet.transform.position, GameObject.FindGameObjectWithTag("wpHome").transform.position) * 0.000539957f;
 		Assert.Equal(string.Format("{0: 0.0}", System.Math.Round(nm, 1)), Part(jet, "GPSText2").GetComponent<TextMesh>().text);
 
-		// Nose down to gain speed, then a full pull: about 5 g, and the pilot blacks out; the HUD goes.
+		// Height to dive from; nose down to gain speed, then a full pull: about 5 g, and the pilot blacks out; the HUD goes.
+		Host.Run(30f);
 		BlackOutRedOutController blackOut = Object.FindObjectOfType<BlackOutRedOutController>();
 		Host.Acceleration(new Vector3(0f, 0.5f, 0f));
 		for (int i = 0; i < 30 && aircraft.fwdAirspeed < 165f; i++) Host.Run(0.5f);
