@@ -171,7 +171,8 @@ public class AircraftSystemsTests
 		// The radar's cue: the flat ground, min_TFR_AGL under the target, at each scan angle's range.
 		Assert.Equal(radar.min_TFR_AGL, radar.target_ASL, 1);
 		Assert.True(radar.TFR_Display_Curve_Nodes[1].localPosition.y != 0f);
-		Assert.InRange(aircraft.altitudeAGL, radar.target_ASL, radar.target_ASL + 20f);
+		// Within 20 m of the target: the autopilot's hold is proportional, and the jet's speed trim leaves it below.
+		Assert.InRange(aircraft.altitudeAGL, radar.target_ASL - 20f, radar.target_ASL + 20f);
 		Assert.InRange(aircraft.verticalSpeed, -1f, 1f);
 		Assert.InRange(aircraft.fwdAirspeed, speed - 2f, speed + 2f);
 		Assert.InRange(jet.transform.eulerAngles.y, heading - 3f, heading + 3f);

@@ -87,15 +87,16 @@ public class CockpitTests
 		float nm = Vector3.Distance(jet.transform.position, GameObject.FindGameObjectWithTag("wpHome").transform.position) * 0.000539957f;
 		Assert.Equal(string.Format("{0: 0.0}", System.Math.Round(nm, 1)), Part(jet, "GPSText2").GetComponent<TextMesh>().text);
 
-		// Height to dive from; nose down to gain speed, then a full pull: about 5 g, and the pilot blacks out; the HUD goes.
+		// Height to dive from; nose down to gain speed, then a full pull past the pilot's g limit blacks the pilot out; the HUD goes.
 		Host.Run(30f);
 		BlackOutRedOutController blackOut = Object.FindObjectOfType<BlackOutRedOutController>();
 		Host.Acceleration(new Vector3(0f, 0.5f, 0f));
 		for (int i = 0; i < 30 && aircraft.fwdAirspeed < 165f; i++) Host.Run(0.5f);
 		Assert.False(blackOut.renderer.enabled);
 		Host.Acceleration(new Vector3(0f, -1f, 0f));
-		for (int i = 0; i < 20 && blackOut.alfa < 0.8f; i++) Host.Run(0.5f);
-		Assert.InRange(GlobalGameSession.gLoad, 3.5f, 6f);
+		float peak = 0f;
+		for (int i = 0; i < 100 && blackOut.alfa < 0.8f; i++) { Host.Run(0.1f); peak = Mathf.Max(peak, GlobalGameSession.gLoad); }
+		Assert.InRange(peak, blackOut.maxG, 6f);
 		Assert.True(blackOut.renderer.enabled);
 		Assert.InRange(blackOut.alfa, 0.7f, 1f);
 		Assert.Equal(0f, blackOut.redOut);
