@@ -1,29 +1,11 @@
 using UnityEngine;
 using Xunit;
+using static FlightUI;
 
 // J18-J22: the aircraft systems in the flight scene `main` (engines and fuel, helicopters, autopilot, gear and
 // flaps, carrier and tow, damage and ejection), run through the game's own components.
 public class AircraftSystemsTests
 {
-	// A finger on the flight UI, through TouchInput: down on the named control, moved by `move` (world units
-	// of the UI camera), then lifted. The device reports each touch for one frame.
-	static void Touch(string name, Vector2 move)
-	{
-		Camera ui = GameObject.FindGameObjectWithTag("UICamera").camera;
-		Vector3 at = GameObject.Find(name).transform.position;
-		Finger(ui.WorldToScreenPoint(at), TouchPhase.Began);
-		Host.Frame();
-		Finger(ui.WorldToScreenPoint(at + (Vector3)move), TouchPhase.Moved);
-		Finger(ui.WorldToScreenPoint(at + (Vector3)move), TouchPhase.Moved);
-		Finger(ui.WorldToScreenPoint(at + (Vector3)move), TouchPhase.Ended);
-	}
-
-	static void Finger(Vector3 screen, TouchPhase phase)
-	{
-		Host.Touches(new Touch { fingerId = 0, position = screen, phase = phase });
-		Host.Frame();
-	}
-
 	// The start panel's tap, once terrain and mission are in: the player's aircraft on its spawn spot.
 	static GameObject TapStart()
 	{

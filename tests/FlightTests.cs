@@ -1,28 +1,10 @@
 using UnityEngine;
 using Xunit;
+using static FlightUI;
 
 // J15-J17: the flight scene `main` (session, flight model, controls), run through the game's own components.
 public class FlightTests
 {
-	// A finger on the flight UI, through TouchInput: down on the named control, moved by `move` (world
-	// units of the UI camera) in two steps, then lifted. The device reports each touch for one frame.
-	static void Touch(string name, Vector2 move)
-	{
-		Camera ui = GameObject.FindGameObjectWithTag("UICamera").camera;
-		Vector3 at = GameObject.Find(name).transform.position;
-		Finger(ui.WorldToScreenPoint(at), TouchPhase.Began);
-		Host.Frame();
-		Finger(ui.WorldToScreenPoint(at + (Vector3)move), TouchPhase.Moved);
-		Finger(ui.WorldToScreenPoint(at + (Vector3)move), TouchPhase.Moved);
-		Finger(ui.WorldToScreenPoint(at + (Vector3)move), TouchPhase.Ended);
-	}
-
-	static void Finger(Vector3 screen, TouchPhase phase)
-	{
-		Host.Touches(new Touch { fingerId = 0, position = screen, phase = phase });
-		Host.Frame();
-	}
-
 	// The flight up to the start panel's tap: terrain, mission and the player's aircraft on its spawn spot.
 	static GameObject Spawn(string aircraft, string location = "Danang", Global.OnlineMode mode = Global.OnlineMode.Unlimited)
 	{

@@ -1,24 +1,11 @@
 using UnityEngine;
 using Xunit;
+using static FlightUI;
 
 // J33/J35: the parts of the world that live in the flight scene `main` and its aircraft prefabs, run through the
 // game's own components as example/Scenes.cs places them.
 public class WorldPartsTests
 {
-	// A finger on the flight UI's named control, through TouchInput: down, moved by `move` (world units of the
-	// UI camera), lifted.
-	static void Touch(string name, Vector2 move)
-	{
-		Camera ui = GameObject.FindGameObjectWithTag("UICamera").camera;
-		Vector3 at = GameObject.Find(name).transform.position;
-		TouchPhase[] phases = { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Moved, TouchPhase.Ended };
-		for (int i = 0; i < phases.Length; i++)
-		{
-			Host.Touches(new Touch { fingerId = 0, position = ui.WorldToScreenPoint(at + (i > 0 ? (Vector3)move : Vector3.zero)), phase = phases[i] });
-			Host.Frame();
-		}
-	}
-
 	static GameObject Fly(string aircraft)
 	{
 		Scenes.StartFlight(aircraft);
