@@ -2497,6 +2497,11 @@ public static class Scenes
 		state.goLandingGearUp = gearUp;
 		state.goLandingGearDown = gearDown;
 		gearUp.SetActive(false);
+		// The loadouts as the armed jet's (ArmJet): the one its owner arms is shown here (RPC_SetLoadoutConfig).
+		LoadoutManager loadouts = observer.AddComponent<LoadoutManager>();
+		loadouts.isRemote = true;
+		loadouts.loadouts = System.Array.ConvertAll(new[] { 0, 1, 2 }, i => FlightPart(observer, "Loadout" + i, Vector3.zero).AddComponent<WeaponsManager>());
+		foreach (WeaponsManager w in loadouts.loadouts) w.isRemote = true;
 		return observer;
 	}
 
@@ -3558,6 +3563,8 @@ public static class Scenes
 
 		ArmJet(JetPrefab(armedJetName));
 		NetworkPrefab(armedJetName);
+		// The F-100D that the aircraft select offers with its loadouts.
+		ArmJet((GameObject)Resources.Load(playerPath + "jet_F100D_player"));
 	}
 
 	// An ordnance prefab: a trigger sphere on a rigid body (kinematic when it flies by itself, mass 0).
@@ -3644,6 +3651,9 @@ public static class Scenes
 		manager.haveJettison = true;
 		manager.Gunsights = new GameObject[0];
 		manager.AIGunnersToDisable = new AIGunner[0];
+		// The loadouts that the aircraft select offers (Global.loadoutConfigID): 0 all the weapons above, 1 the gun
+		// and heat seekers, 2 the gun and bombs.
+		jet.AddComponent<LoadoutManager>().loadouts = new WeaponsManager[] { manager, Loadout(weapons, 0, 1), Loadout(weapons, 0, 3) };
 
 		// The radar in the nose; what it finds goes to its children by RadarUpdate.
 		GameObject radar = FlightPart(jet, "Radar", new Vector3(0f, 0f, 8f));
@@ -3726,6 +3736,22 @@ public static class Scenes
 
 		RWRReceiver(jet);
 		return jet;
+	}
+
+	// A loadout beside the jet's weapons: their copy (made while they are inactive, so that it starts with the jet
+	// that is instantiated) that carries only the picked ones.
+	static WeaponsManager Loadout(GameObject weapons, params int[] picked)
+	{
+		weapons.SetActive(false);
+		GameObject copy = (GameObject)Object.Instantiate(weapons);
+		weapons.SetActive(true);
+		copy.transform.parent = weapons.transform.parent;
+		copy.SetActive(true);
+		WeaponsManager manager = copy.GetComponent<WeaponsManager>();
+		GameObject[] all = manager.Weapons;
+		manager.Weapons = System.Array.ConvertAll(picked, i => all[i]);
+		foreach (GameObject w in all) w.SetActive(System.Array.IndexOf(manager.Weapons, w) >= 0);
+		return manager;
 	}
 
 	/// <summary>A radar warning receiver in an aircraft: its four lamps, the vectors it draws, and its tone.</summary>

@@ -62,6 +62,44 @@ public class AircraftSelectTests
 		Assert.Equal(2, Global.loadoutConfigID);
 		Assert.Equal(1, Global.playerSide);
 		Assert.Empty(Debug.errors);
+
+		// In `main` the jet's LoadoutManager, 2 s after its start, arms the chosen loadout and only that one.
+		Host.Run(4f);
+		FlightUI.Touch("tapStart", Vector2.zero);
+		WeaponsManager[] loadouts = GameObject.FindGameObjectWithTag("Player").GetComponent<LoadoutManager>().loadouts;
+		Host.Run(2.1f);
+		Assert.Equal(new[] { false, false, true }, System.Array.ConvertAll(loadouts, w => w.gameObject.activeSelf));
+		Assert.Empty(Debug.errors);
+	}
+
+	// Online the jet's LoadoutManager sends its loadout to the room (StateSyncNET), and the copy here of another
+	// client's aircraft shows the one that its owner sends (PlayerMessageManagerNET).
+	[Fact]
+	public void OnlineTheChosenLoadoutGoesToTheRoomAndAnotherClientsAircraftShowsTheOneItsOwnerSends()
+	{
+		Scenes.Start();
+		Host.Run(3.1f);
+		Scenes.SelectFlight(Scenes.armedJetName);
+		Global.playOnlineMode = true;
+		Global.loadoutConfigID = 1;
+		GameObject env = Scenes.MultiplayerFlight();
+		Scenes.Armory();
+		Host.Frame();
+		PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "room_1.0_Ace", 6, "Ace");
+		env.BroadcastMessage("GameStart");
+		Host.Run(1.2f);
+		env.GetComponentInChildren<RoomItemController>().SendMessage("btnJoinRoom");
+		Host.Frame();
+		PhotonPlayer ace = PhotonNetwork.masterClient;
+		PhotonNetwork.HostRPC(env.transform.Find("GameManagerNET_Unlimited").GetComponent<PhotonView>(), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
+		GameObject aceNet = PhotonNetwork.HostInstantiate(ace, Scenes.jetName + "_network", Vector3.zero, Quaternion.identity, new object[] { "spawnSpot_Airbase_fighter_2" });
+		Host.Run(2.6f);
+		Assert.Contains("RPC_SetLoadoutConfig(1)", PhotonNetwork.HostSent);
+
+		PhotonNetwork.HostRPC(aceNet.GetComponent<PhotonView>(), ace, "RPC_SetLoadoutConfig", 2);
+		WeaponsManager[] aces = aceNet.GetComponent<PlayerManagerNET>().player.GetComponent<LoadoutManager>().loadouts;
+		Assert.Equal(new[] { false, false, true }, System.Array.ConvertAll(aces, w => w.gameObject.activeSelf));
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
