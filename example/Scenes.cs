@@ -2535,12 +2535,18 @@ public static class Scenes
 	// the player aircraft that they work with, and the dynamic mission and the turn-point course.
 
 	/// <summary>Sets what the mission select and the aircraft select hand to the flight for single play (the
-	/// mission, its terrain and take-off location, the aircraft), then loads `main`.</summary>
+	/// mission, its terrain and take-off location, the aircraft), then loads `main`; the jet carries its autopilot,
+	/// bound to the in-flight panel's autopilot button, which a lost mission switches on.</summary>
 	public static void StartMission(string missionName, string aircraftName)
 	{
 		StartFlight(aircraftName);
 		Global.SelectedMissionPrefabName = missionName;
 		Global.onlineMode = Global.OnlineMode.OFFLINE;
+		GameObject jet = (GameObject)Resources.Load(playerPath + jetName);
+		SimPlaneAutoPilot autoPilot = FlightPart(jet, "AutoPilot", Vector3.zero).AddComponent<SimPlaneAutoPilot>();
+		autoPilot.simAircraft = jet.GetComponent<SimAircraft>();
+		autoPilot.simAircraftControl = jet.GetComponent<SimAircraftControl>();
+		FlightButton(GameObject.Find("InFlightPanel"), "tapAuto", new Vector2(0.9f, -0.3f), Vector3.one, null).tag = "uiControlAuto";
 	}
 
 	/// <summary>What `main` holds for the missions: the NaviText on the flight environment that the missions'
@@ -2672,28 +2678,40 @@ public static class Scenes
 		GameObject mission;
 		MissionManager manager = MissionRoot(name, out mission);
 		if (two) mission.AddComponent<Mission2>(); else mission.AddComponent<Mission3>();
-		GameObject drop = FlightPart(mission, "DropOffZone", new Vector3(0f, 0f, 2000f));
-		BoxCollider zone = drop.AddComponent<BoxCollider>();
-		zone.size = new Vector3(60f, 20f, 60f);
-		zone.isTrigger = true;
+		Vector3 drop = new Vector3(0f, 0f, 2000f);
 		System.Collections.Generic.List<WayPoint> wps = new System.Collections.Generic.List<WayPoint>();
 		string[] cargoNames = { "Howitzer", "Truck" };
 		for (int i = 0; i < loads; i++)
 		{
 			Vector3 at = new Vector3(800f + i * 300f, 1f, 0f);
-			GameObject cargo = FlightPart(mission, cargoNames[i], at);
-			cargo.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
-			cargo.AddComponent<Rigidbody>().mass = 500f;
-			HoistAttacher attacher = cargo.AddComponent<HoistAttacher>();
-			attacher.goCargo = cargo;
-			attacher.lineRenderer = cargo.AddComponent<LineRenderer>();
+			SlingLoad(mission, cargoNames[i], at, drop);
 			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.Reach, at, null));
 			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.DoNothing, at, null));
-			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.Reach, drop.transform.localPosition, null));
-			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.DoNothing, drop.transform.localPosition, null));
+			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.Reach, drop, null));
+			wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.DoNothing, drop, null));
 		}
 		wps.Add(MissionWayPoint(mission, wps.Count, WayPoint.WaypointMode.Reach, new Vector3(0f, 0f, -800f), null));
 		manager.wayPoints = wps.ToArray();
+	}
+
+	/// <summary>A sling load of a mission: the cargo with its HoistAttacher, under the mission's root (which takes its
+	/// HoistAttached and HoistReleased), and the mission's drop-off zone where the hoist lets it go, made with the
+	/// first load.</summary>
+	public static HoistAttacher SlingLoad(GameObject mission, string name, Vector3 at, Vector3 dropOff)
+	{
+		if (mission.transform.Find("DropOffZone") == null)
+		{
+			BoxCollider zone = FlightPart(mission, "DropOffZone", dropOff).AddComponent<BoxCollider>();
+			zone.size = new Vector3(60f, 20f, 60f);
+			zone.isTrigger = true;
+		}
+		GameObject cargo = FlightPart(mission, name, at);
+		cargo.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
+		cargo.AddComponent<Rigidbody>().mass = 500f;
+		HoistAttacher attacher = cargo.AddComponent<HoistAttacher>();
+		attacher.goCargo = cargo;
+		attacher.lineRenderer = cargo.AddComponent<LineRenderer>();
+		return attacher;
 	}
 
 	/// <summary>Missions 4 to 10, strikes and escorts: reach the area, destroy its units, (reach the second area,

@@ -131,6 +131,34 @@ public class MissionsTests
 		}
 	}
 
+	// Missions 4 to 10 take a sling load's reports too: in Mission5 the hoist hooks a load up and lets it go over the
+	// drop-off zone, each counting one waypoint, and home then wins the mission.
+	[Fact]
+	public void StrikeMissionCountsTheHookUpAndReleaseOfASlingLoad()
+	{
+		GameObject heli = Fly("Mission5", Scenes.heliName);
+		HoistAttacher cargo = Scenes.SlingLoad(Manager().gameObject, "Crate", new Vector3(800f, 1f, 0f), new Vector3(800f, 0f, 600f));
+		Host.Run(4f);
+		heli.transform.position = cargo.transform.position + new Vector3(0f, 2.8f, 0f);
+		heli.rigidbody.velocity = Vector3.zero;
+		Host.Run(0.5f);
+		Assert.Same(heli.rigidbody, cargo.GetComponent<SpringJoint>().connectedBody);
+		Assert.Equal(1, Manager().currentWP);
+		Assert.Equal("This HQ, enemy is now attacking another bridge nearby.", Radio()[0]);
+		heli.transform.position += new Vector3(0f, 0f, 600f);
+		cargo.transform.position += new Vector3(0f, 0f, 600f);
+		Host.Run(0.5f);
+		Assert.Equal(HoistAttacher.HoistStatus.Waiting, cargo.hoistStatus);
+		Assert.Equal(1, Manager().currentWP);
+		Host.Run(3.5f);
+		Assert.Null(cargo.GetComponent<SpringJoint>());
+		Assert.Equal(2, Manager().currentWP);
+		Assert.Equal("HQ, the bridge is now under our control. Over!", Radio()[0]);
+		Move(heli, 0f, -800f, 1.5f);
+		Assert.Equal("Mission #5 completed succesfully.", Radio()[0]);
+		Assert.Empty(Debug.errors);
+	}
+
 	// Missions 4 to 10: reach each area, destroy its units (counted by the Destroy waypoint once all are gone),
 	// then home; each mission's own parts follow its waypoints, and a win opens the next mission.
 	[Fact]
@@ -181,6 +209,9 @@ public class MissionsTests
 		Assert.Equal(4, UICamera().currentIndex);
 		Assert.Equal(UICamera().positions[4].position.x, UICamera().transform.position.x, 1);
 		Assert.Equal(0, Manager().currentWP);
+		// The crash report (PlayerCrashedReport) reaches the flight environment's room relay offline too.
+		Assert.Equal(Scenes.heliName, PlayerPrefs.GetString(GlobalKey.lastCrashAircraftName));
+		Assert.Empty(Debug.errors);
 
 		Tap("tapPause");
 		Host.Run(0.3f);
@@ -198,7 +229,9 @@ public class MissionsTests
 	public void LosingABomberEndsMissionTenAsFailed()
 	{
 		GameObject jet = Fly("Mission10", Scenes.jetName);
+		SimPlaneAutoPilot autoPilot = jet.GetComponentInChildren<SimPlaneAutoPilot>();
 		Host.Run(57f);
+		Assert.False(autoPilot.activate);
 		Hit(GameObject.Find("AI_B-52_lead"), 2f);
 		Host.Run(1f);
 		Assert.Equal("B-52 shot downed!.........\nMission failed!", GUI.lastLabel);
@@ -206,6 +239,10 @@ public class MissionsTests
 		Host.Run(10f);
 		Assert.Equal(4, UICamera().currentIndex);
 		Assert.False(jet.GetComponentInChildren<SimTurbineEngine>().engineON);
+		// The autopilot has the controls, the pilot's stick no longer.
+		Assert.True(autoPilot.activate);
+		Assert.False(jet.GetComponent<SimAircraftControl>().enablePilotInput);
+		Assert.Empty(Debug.errors);
 	}
 
 	// The dynamic mission judges the end from the player's side (set by the aircraft select): a player of side 2
