@@ -2338,6 +2338,14 @@ public static class Scenes
 	/// mount's field-of-view requests.</summary>
 	public static CameraMountZoomPan AddZoomPan(GameObject jet)
 	{
+		ZoomPanPad();
+		if (!Camera.main.GetComponent<CameraZoomController>()) Camera.main.gameObject.AddComponent<CameraZoomController>();
+		return FlightPart(jet, "HeadMount", new Vector3(0f, 1f, 3f)).AddComponent<CameraMountZoomPan>();
+	}
+
+	// The zoom-pan pad of the in-flight panel, seen by the UI camera.
+	static void ZoomPanPad()
+	{
 		GameObject pad = FlightPart(GameObject.Find("InFlightPanel"), "ZoomPanPad", Vector3.zero);
 		pad.SetActive(false);
 		pad.tag = "uiZoomPanPad";
@@ -2354,8 +2362,6 @@ public static class Scenes
 		zoomPan.touchInput = placing.guiCam.GetComponent<TouchInput>();
 		zoomPan.touchPanel = panel;
 		pad.SetActive(true);
-		if (!Camera.main.GetComponent<CameraZoomController>()) Camera.main.gameObject.AddComponent<CameraZoomController>();
-		return FlightPart(jet, "HeadMount", new Vector3(0f, 1f, 3f)).AddComponent<CameraMountZoomPan>();
 	}
 	/// <summary>The player aircraft's sounds as their prefabs hold them, registered over the flight's plain
 	/// prefabs: the helicopter's rotor blade and engine sources under SimSoundEffectHeli, and the jet's turbine
@@ -2560,6 +2566,7 @@ public static class Scenes
 			GameObject aim = FlightPart(player, "AimSpot", Vector3.zero);
 			aim.tag = "aimSpotUSA";
 			aim.AddComponent<BoxCollider>().isTrigger = true;
+			aim.AddComponent<AimSpotScript>().simAircraft = player.GetComponent<SimAircraft>();
 			GameObject body = FlightPart(player, "TriggerBody", Vector3.zero);
 			body.tag = "Aircraft";
 			BoxCollider reach = body.AddComponent<BoxCollider>();
@@ -3545,9 +3552,16 @@ public static class Scenes
 		seeker.trailRender = FlightPart(missile, "Trail", Vector3.zero);
 		seeker.tLooker = FlightPart(missile, "Looker", Vector3.zero).transform;
 		seeker.Explosion_prefab = splash;
-		SimRocket rocket = Ordnance("Rocket", 0.5f, 0f).AddComponent<SimRocket>();
+		SimRWRTrans warner = missile.AddComponent<SimRWRTrans>();
+		warner.simHeatSeek = seeker;
+		warner.isPlayerRadar = true;
+		SimRocket rocket = Ordnance("Rocket", 0.5f, 20f).AddComponent<SimRocket>();
 		rocket.ExplosionPrefab = splash;
 		rocket.damageRadius = 20f;
+		rocket.rigidbody.useGravity = false;
+		SimRocketEngine motor = FlightPart(rocket.gameObject, "Motor", Vector3.zero).AddComponent<SimRocketEngine>();
+		motor.mainObject = rocket.gameObject;
+		motor.duration = 0.5f;
 		SimBomb bomb = Ordnance("Mk82", 0.5f, 227f).AddComponent<SimBomb>();
 		bomb.Explosion_prefab = splash;
 		bomb.damageRadius = 50f;
@@ -3696,6 +3710,7 @@ public static class Scenes
 		fire.missilePods = seekers;
 		fire.missilePod_more = new GameObject[0];
 		fire.isAllowToggleLock = false;
+		fire.radarDisplayLimitX = fire.radarDisplayLimitY = 3f;
 		fire.blipAbovePlayerPrefab = Blip(housing, "BlipAbove");
 		fire.blipBelowPlayerPrefab = Blip(housing, "BlipBelow");
 		screen.AddComponent<SimRWRTrans>().isPlayerRadar = true;
@@ -3991,6 +4006,12 @@ public static class Scenes
 		turret.cameraMountAccelPan = accelPan;
 		turret.cameraMountZoomPan = mount.AddComponent<CameraMountZoomPan>();
 		turret.cameraMountZoomPan.enabled = false;
+		// The flight UI's zoom-pan pad, which the mount reads once the gunner hands the gun back.
+		GameObject ui = new GameObject("UICamera");
+		ui.tag = "UICamera";
+		ui.AddComponent<TouchInput>().firstCamera = ui.AddComponent<Camera>();
+		new GameObject("InFlightPanel");
+		ZoomPanPad();
 		GameObject gunship = (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);
 		// What an AI's aircraft setting tells its airframe before it starts.
 		gunship.BroadcastMessage("SetAIAircraft", SendMessageOptions.DontRequireReceiver);

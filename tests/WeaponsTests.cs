@@ -54,6 +54,7 @@ public class WeaponsTests
 		GameObject jet = Spawn(Scenes.armedJetName);
 		Host.Run(4f);
 		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 60f, 1000f), new Vector3(12f, 4f, 20f), 2f, new Vector3(0f, 0f, 30f), true);
+		SimRWRReceiver warning = Scenes.RWRReceiver(bandit);
 		SimHeatSeekTone tone = jet.GetComponentInChildren<SimHeatSeekTone>();
 		Assert.Same(tone.seekTone, tone.audio.clip);
 		Host.Run(1.5f);
@@ -64,8 +65,13 @@ public class WeaponsTests
 		Host.Run(Global.spawnGraceDamageTime);
 		Tap("tapWeapon");
 		Assert.Equal("AIM-9 x 2", GameObject.Find("uiDisplayWeapon").GetComponent<TextMesh>().text);
+		// From here the bandit keeps off the radar's layer until a warning paints it: the launch does.
+		bandit.AddComponent<RadarPickup>();
 		Random.seed = 1;
 		Tap("tapFire");
+		Assert.NotNull(warning.transform.Find("VectorLaunch(Clone)"));
+		Assert.Equal("RadarPainted", bandit.tag);
+		Assert.Equal(Scenes.airLayer, bandit.layer);
 		Host.Run(0.5f);
 		SimHeatSeekMissile missile = (SimHeatSeekMissile)Object.FindObjectOfType(typeof(SimHeatSeekMissile));
 		Assert.Null(missile.transform.parent);
@@ -132,7 +138,7 @@ public class WeaponsTests
 			// Bearing across, range up the screen (its bottom is 0, its top the display range).
 			Transform blip = BlipLike(screen, target == above ? "BlipAbove" : "BlipBelow");
 			Assert.Equal(0f, blip.localPosition.x, 3);
-			Assert.Equal(-0.3f + Vector3.Distance(at, target.transform.position) / 10000f * 0.6f, blip.localPosition.y, 3);
+			Assert.Equal(-3f + Vector3.Distance(at, target.transform.position) / 10000f * 6f, blip.localPosition.y, 3);
 		}
 
 		Tap("tapRadarRange");
@@ -149,6 +155,7 @@ public class WeaponsTests
 	{
 		GameObject jet = Spawn(Scenes.armedJetName);
 		Host.Run(4f);
+		Scenes.Target("Nearer", jet.transform.position + new Vector3(0f, 200f, 2000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
 		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 200f, 4000f), new Vector3(12f, 4f, 20f), 2f, Vector3.zero, true);
 		SimRWRReceiver warning = Scenes.RWRReceiver(bandit);
 		FireRadarDisplay screen = jet.GetComponentInChildren<FireRadarDisplay>();
@@ -217,7 +224,13 @@ public class WeaponsTests
 		Tap("tapWeapon");
 		Tap("tapWeapon");
 		Tap("tapFire");
-		Host.Run(1.5f);
+		// The rocket's motor pushes its body (2000 N on 20 kg) for half a second: 50 m/s more, then no more.
+		SimRocketEngine motor = ((SimRocket)Object.FindObjectOfType(typeof(SimRocket))).GetComponentInChildren<SimRocketEngine>();
+		Assert.InRange(motor.mainRigid.velocity.magnitude, 1f, 49f);
+		Host.Run(0.5f);
+		Assert.False(motor.act);
+		Assert.Equal(50f, motor.mainRigid.velocity.magnitude, 2);
+		Host.Run(1f);
 		Assert.Equal("LAU-3 x 18", GameObject.Find("uiDisplayWeapon").GetComponent<TextMesh>().text);
 		Assert.Equal(100f - 32f, truck.GetComponent<SimDamagablePart>().health);
 		Assert.Null(Object.FindObjectOfType(typeof(SimRocket)));
@@ -366,6 +379,18 @@ public class WeaponsTests
 		Assert.False(turret.AIGunnerToDisable.enabled);
 		Assert.True(turret.hitPoint == new Vector3(1.2f, 20f, 194f));
 		Assert.True(turret.tGun.forward == (turret.hitPoint - turret.tGun.position).normalized);
+		// The stick pans the mount; the autopilot off, the gun goes back to its AI gunner and the view to the pad.
+		InputModuleController.aileronControl = 0.5f;
+		Host.Run(0.5f);
+		Assert.Equal(12.5f, turret.transform.localEulerAngles.y, 3);
+		Assert.True(turret.hitPoint.x > 1.2f);
+		turret.heliAP.transform.parent.BroadcastMessage("StopAutoPilot");
+		Host.Run(1f);
+		Assert.False(turret.isActive);
+		Assert.True(turret.AIGunnerToDisable.enabled);
+		Assert.True(turret.tGun.localEulerAngles == Vector3.zero && turret.transform.localEulerAngles == Vector3.zero);
+		Assert.False(turret.cameraMountAccelPan.enabled);
+		Assert.True(turret.cameraMountZoomPan.enabled);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -391,6 +416,46 @@ public class WeaponsTests
 		Host.Frame();
 		Assert.NotEqual(spun, diamond.localEulerAngles.z);
 		Assert.Equal(0f, Mathf.Round(diamond.localEulerAngles.z) % 18f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void GyroGunsightLeadsTheTurnByTheTargetsRange()
+	{
+		Scenes.StartFlight(Scenes.armedJetName, "Tonkin", Global.OnlineMode.OFFLINE);
+		GlobalNetwork.isNoOutsideView = true;
+		Host.Run(5f);
+		Tap("tapStart");
+		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		Scenes.Target("Bandit", jet.transform.position + jet.transform.forward * 800f, new Vector3(12f, 4f, 20f), 2f, jet.rigidbody.velocity, true);
+		Host.Acceleration(new Vector3(0.3f, 0f, -1f));
+		Host.Run(1f);
+		Host.Acceleration(new Vector3(0f, 0f, -1f));
+		Host.Run(3f);
+		// In the turn the pipper eases (0.05 a frame) towards the turn rate times 0.00275 times the bandit's range.
+		Transform pipper = jet.transform.Find("Gunsight/Pipper");
+		Vector3 was = pipper.localPosition;
+		Host.Frame();
+		float range = jet.GetComponentInChildren<SimRangeDisplay>().distance;
+		Assert.InRange(range, 800f, 1200f);
+		Vector3 goal = new Vector3(-aircraft.vFuseAngularLocal.y, aircraft.vFuseAngularLocal.x, 0f) * 0.00275f * range;
+		Assert.True(goal.x < -0.03f);
+		Assert.InRange(Vector3.Distance(pipper.localPosition, Vector3.Lerp(was, goal, 0.05f)), 0f, 1e-5f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void AimSpotLeadsThePlayersJetByItsGroundVelocity()
+	{
+		Scenes.StartFlight(Scenes.jetName, "Tonkin", Global.OnlineMode.OFFLINE);
+		Host.Run(5f);
+		Tap("tapStart");
+		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		Host.Run(1f);
+		Vector3 velocity = jet.GetComponent<SimAircraft>().vFuseGndSpeedLocal;
+		Assert.True(velocity.z > 200f);
+		Assert.True(jet.transform.Find("AimSpot").localPosition == velocity);
 		Assert.Empty(Debug.errors);
 	}
 }

@@ -35,4 +35,8 @@ public class RadarPickup : MonoBehaviour {
 	void RWR_Vector_LOCK (Vector3 relPos){
 		RWR_Vector_SEARCH(relPos);
 	}
+	
+	void RWR_Vector_LAUNCH (Vector3 relPos){
+		RWR_Vector_SEARCH(relPos);
+	}
 }
