@@ -3586,7 +3586,8 @@ public static class Scenes
 		return o;
 	}
 
-	/// <summary>Arms a jet: the weapons manager with 0 the gun, 1 two heat seekers on hangers, 2 a rocket pod,
+	/// <summary>Arms a jet: the weapons manager with 0 the gun, 1 two heat seekers on hangers (each warns its target
+	/// at launch), 2 a rocket pod (each rocket's motor burns half a second),
 	/// 3 two bombs on hangers that can be jettisoned;
 	/// the radar with the heat-seek tone, range displays, bullet lead and gunsights, the fire-control radar
 	/// screen with its range, mode and auto-lock, the ground map, and the radar warning receiver.</summary>
@@ -3710,6 +3711,7 @@ public static class Scenes
 		fire.missilePods = seekers;
 		fire.missilePod_more = new GameObject[0];
 		fire.isAllowToggleLock = false;
+		// The screen's half size in the housing's units: a blip's sphere (radius 0.5, a unit blip) covers a sixth of it.
 		fire.radarDisplayLimitX = fire.radarDisplayLimitY = 3f;
 		fire.blipAbovePlayerPrefab = Blip(housing, "BlipAbove");
 		fire.blipBelowPlayerPrefab = Blip(housing, "BlipBelow");
@@ -3969,7 +3971,7 @@ public static class Scenes
 	/// <summary>A gunship holding its hover on autopilot (the helicopter's airframe, set in the scene as an
 	/// AI's) with a door gun on its right: the gunner's mount (panned by the controls) looks through the camera `cameraAim` (the main
 	/// camera), the turret controller points the gun at what the mount sees, and the gun's AI gunner rests
-	/// meanwhile.</summary>
+	/// meanwhile; the UI camera's zoom-pan pad takes the view back when the gunner hands the gun back.</summary>
 	public static GunTurretController DoorGun(Vector3 position)
 	{
 		GameObject prefab = HeliPrefab("heli_gunship");
