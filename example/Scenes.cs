@@ -2941,6 +2941,14 @@ public static class Scenes
 		vario.aircraft = aircraft;
 		vario.indicator = parts[8];
 		vario.varioMinLift = 0.5f;
+		// The g and climb tapes: textures that scroll with the g load and the climb rate.
+		Gmeter_TAPE gTape = FlightPart(panel, "GTape", Vector3.zero).AddComponent<Gmeter_TAPE>();
+		gTape.gMeter = g;
+		gTape.objTape = gTape.gameObject.AddComponent<Renderer>();
+		VSI_TAPE vsiTape = FlightPart(panel, "VSITape", Vector3.zero).AddComponent<VSI_TAPE>();
+		vsiTape.aircraft = aircraft;
+		vsiTape.renTape = vsiTape.gameObject.AddComponent<Renderer>();
+		gTape.objTape.material = vsiTape.renTape.material = new Material(Shader.Find("Diffuse"));
 		aircraftObject.AddComponent<ShowFlightData>().aircraft = aircraft;
 		GameObject boom = FlightPart(aircraftObject, "SonicBoom", Vector3.zero);
 		boom.AddComponent<AudioSource>().clip = new AudioClip { length = 3f };
@@ -3048,7 +3056,7 @@ public static class Scenes
 			GameObject hud = FlightPart(sync, "HUD_side" + side, Vector3.zero);
 			hud.AddComponent<GameSideInitial>().mySide = side;
 			HUDHightLightScript markers = FlightPart(hud, "Markers", Vector3.zero).AddComponent<HUDHightLightScript>();
-			markers.layerMask = 1 << 9;
+			markers.layerMask = (1 << airLayer) | (1 << groundLayer);
 			markers.objectTag = "ShowAll";
 			markers.updateTime = 0.5f;
 			markers.cacheTargetColliders = new Collider[0];

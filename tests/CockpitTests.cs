@@ -49,6 +49,9 @@ public class CockpitTests
 
 	static Transform Part(GameObject jet, string name) { return jet.transform.Find("Panel/" + name); }
 
+	// The texture offset that a tape scrolls to.
+	static float Tape(GameObject jet, string name) { return Part(jet, name).renderer.material.GetTextureOffset("_MainTex").y; }
+
 	static void Needle(float angle, GameObject jet, string name)
 	{
 		Assert.InRange(Mathf.DeltaAngle(angle, Part(jet, name).localEulerAngles.z), -2f, 2f);
@@ -75,6 +78,9 @@ public class CockpitTests
 		float fpm = aircraft.verticalSpeed * 196.85f;
 		Assert.True(fpm > 300f);
 		Needle(Mathf.Clamp(180f * fpm / 6000f, -180f, 180f), jet, "VSINeedle");
+		// The tapes scroll 0.04 a dash: a g a dash, and downwards 1000 ft/min a dash.
+		Assert.Equal(jet.GetComponentInChildren<Gmeter>().g * 0.04f, Tape(jet, "GTape"), 3);
+		Assert.Equal(-fpm * 0.04f / 1000f, Tape(jet, "VSITape"), 3);
 		Needle(fuel.totalFuel * 2.2f / 7000f * 320f, jet, "FuelNeedle");
 		Needle(-fuel.flowRate_kg_per_hour / 1000f * 15f, jet, "FlowNeedle");
 		Needle(-fuel.currentIntFuel * 0.81f * GlobalDifficulty.fuelConsumptionScale * 2.2f / 200f * 15f, jet, "QuantityNeedle");
@@ -97,6 +103,9 @@ public class CockpitTests
 		float peak = 0f;
 		for (int i = 0; i < 100 && blackOut.alfa < 0.8f; i++) { Host.Run(0.1f); peak = Mathf.Max(peak, GlobalGameSession.gLoad); }
 		Assert.InRange(peak, blackOut.maxG, 6f);
+		// Climbing past 12000 ft/min in the pull, the climb tape stops at its end.
+		Assert.True(aircraft.verticalSpeed * 196.85f > 12000f);
+		Assert.Equal(-0.48f, Tape(jet, "VSITape"), 3);
 		Assert.True(blackOut.renderer.enabled);
 		Assert.InRange(blackOut.alfa, 0.7f, 1f);
 		Assert.Equal(0f, blackOut.redOut);
@@ -308,6 +317,12 @@ public class CockpitTests
 		Assert.Null(GameObject.Find("HUD_side2"));
 		HUDHightLightScript markers = GameObject.Find("HUD_side1").GetComponentInChildren<HUDHightLightScript>();
 		Assert.True(markers.HUD_active);
+		// A truck 3 km ahead: its marker shows its distance in nautical miles.
+		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		GameObject truck = Scenes.Target("Truck", jet.transform.position + jet.transform.forward * 3000f, new Vector3(8f, 4f, 12f), 2f, Vector3.zero, false);
+		Host.Run(10.5f);
+		float nm = Mathf.Round(Vector3.Distance(Camera.main.transform.position, truck.transform.position)) * 0.000539957f;
+		Assert.Contains(nm.ToString("0.00") + "nm", GUI.labels);
 
 		Spawn(Scenes.jetName, () => GlobalNetwork.isNoHUD = true);
 		Assert.Null(GameObject.Find("HUD_side1"));

@@ -185,7 +185,7 @@ public class HUDHightLightScript : MonoBehaviour
 
         guiStyle.normal.textColor = markColor;
         // With the unit "nm" and the factor 0.000539957, 3704 m is shown as about 2 nm.
-        string distanceFormat = "{0:0 . 00}" + distanceUnit;
+        string distanceFormat = "{0:0.00}" + distanceUnit;
         string healthFormat = "{0:0}%";
 
         OwnerInfo oi = null;

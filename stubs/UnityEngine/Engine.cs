@@ -417,6 +417,7 @@ namespace UnityEngine
 			RunInvokes();
 			RunCoroutines(false);
 			Broadcast("LateUpdate");
+			GUI.labels.Clear();
 			Broadcast("OnGUI");
 			RunDestroys();
 			Input.EndFrame();

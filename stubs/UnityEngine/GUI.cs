@@ -1,6 +1,7 @@
 // Stand-in for Unity 4's immediate-mode GUI (GUI, GUILayout, GUIStyle, Event) and the touch keyboard: nothing is
 // drawn and nothing is typed. Buttons return false unless the host pressed one (GUI.pressedButton); text
-// fields return their text; a window's function runs once; the last label's text is kept (GUI.lastLabel).
+// fields return their text; a window's function runs once; the last label's text is kept (GUI.lastLabel),
+// and the texts of the last GUI pass's labels (GUI.labels).
 // Not Unity's code.
 namespace UnityEngine
 {
@@ -37,6 +38,8 @@ namespace UnityEngine
 		public static string pressedButton;
 		/// <summary>Host side, not Unity API: the text of the last label drawn, which a host may read.</summary>
 		public static string lastLabel;
+		/// <summary>Host side, not Unity API: the texts of the labels drawn in the last GUI pass, in order.</summary>
+		public static readonly System.Collections.Generic.List<string> labels = new System.Collections.Generic.List<string>();
 
 		public delegate void WindowFunction(int id);
 
@@ -46,8 +49,8 @@ namespace UnityEngine
 
 		public static GUISkin skin { get { return skinValue; } set { skinValue = value ?? new GUISkin(); } }
 
-		public static void Label(Rect position, string text) { lastLabel = text; }
-		public static void Label(Rect position, string text, GUIStyle style) { lastLabel = text; }
+		public static void Label(Rect position, string text) { lastLabel = text; labels.Add(text); }
+		public static void Label(Rect position, string text, GUIStyle style) { lastLabel = text; labels.Add(text); }
 		public static void DrawTexture(Rect position, Texture image) { }
 
 		public static bool Button(Rect position, string text)
@@ -76,7 +79,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			pressedButton = null; lastLabel = null; color = Color.white; skinValue = new GUISkin();
+			pressedButton = null; lastLabel = null; labels.Clear(); color = Color.white; skinValue = new GUISkin();
 			focused = "";
 			Event.current = new Event();
 		}
