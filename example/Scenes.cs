@@ -4024,4 +4024,15 @@ public static class Scenes
 		sight.SetActive(true);
 		return controller;
 	}
+
+	/// <summary>A ground vehicle (a Target) whose prefab gives the spectator's camera its zoom limits for it
+	/// (ZoomInfo).</summary>
+	public static ZoomInfo ZoomedVehicle(string name, Vector3 position)
+	{
+		ZoomInfo zoom = Target(name, position, new Vector3(4f, 3f, 8f), 2f, Vector3.zero, false).AddComponent<ZoomInfo>();
+		zoom.defaultZoom = 3f;
+		zoom.maxZoomIn = 1f;
+		zoom.maxZoomOut = 8f;
+		return zoom;
+	}
 }

@@ -186,11 +186,14 @@ public class CockpitTests
 	}
 
 	// Global.tailCamMountDelayMode: the spectator (from the pause menu) takes the tail camera's mount off delay mode
-	// and the tail camera rides the spectator's pivot; a restart puts it back and returns to the first view.
+	// and the tail camera rides the spectator's pivot, which its view taps move between aircraft and ground vehicles; a
+	// restart puts it back and returns to the first view.
 	[Fact]
 	public void SpectatorTakesTheTailMountOffDelayModeAndRestartPutsItBack()
 	{
 		Spawn(Scenes.jetName);
+		GameObject plane = Scenes.Target("Plane", new Vector3(0f, 500f, 0f), new Vector3(10f, 3f, 12f), 2f, new Vector3(0f, 0f, 100f), true);
+		ZoomInfo truck = Scenes.ZoomedVehicle("Truck", new Vector3(500f, 0f, 0f));
 		Host.Run(1f);
 		CameraMountScript tailMount = GameObject.Find("cameraTail").transform.parent.GetComponent<CameraMountScript>();
 		Assert.True(tailMount.delayMode);
@@ -205,6 +208,22 @@ public class CockpitTests
 		Assert.True(Vector3.Distance(spectator.transform.Find("SpectatorPan/SpectatorMount").position, Camera.main.transform.position) < 0.01f);
 		TextMesh alt = GameObject.FindGameObjectWithTag("uiDisplayALT").GetComponent<TextMesh>();
 		Assert.Equal("Camera ALT: " + string.Format("{0:0}", spectator.transform.position.y - GameObject.FindGameObjectWithTag("SeaLevel").transform.position.y) + " m", alt.text);
+
+		// The spectator's view taps: the ground vehicle, with the zoom limits that its ZoomInfo gives, then the aircraft
+		// again, with the usual limits.
+		SpectatorController controller = spectator.GetComponent<SpectatorController>();
+		CameraMountZoomPan zoomPan = controller.mountZoomPan;
+		Assert.Equal(plane.transform, controller.smoothFollow.target);
+		Touch("tapViewGround", Vector2.zero);
+		Host.Run(0.5f);
+		Assert.Equal(truck.transform, controller.smoothFollow.target);
+		Assert.True(Vector3.Distance(truck.transform.position, spectator.transform.position) < 0.01f);
+		Assert.Equal(new Vector3(3f, 8f, 1f), new Vector3(zoomPan.defaultScale, zoomPan.maxScale, zoomPan.minScale));
+		Touch("tapViewAircraft", Vector2.zero);
+		Host.Run(0.5f);
+		Assert.Equal(plane.transform, controller.smoothFollow.target);
+		Assert.True(Vector3.Distance(plane.transform.position, spectator.transform.position) < 0.01f);
+		Assert.Equal(new Vector3(5f, 60f, 2.5f), new Vector3(zoomPan.defaultScale, zoomPan.maxScale, zoomPan.minScale));
 
 		GameObject.FindGameObjectWithTag("FlightEnvironment").BroadcastMessage("GameRestart");
 		Host.Run(1f);
@@ -374,8 +393,12 @@ public class CockpitTests
 		Assert.Equal(autoPilot.outPitch * 0.03f, pitchBar.localPosition.y, 4);
 		Assert.Equal(autoPilot.outRoll * -0.03f, bankBar.localPosition.x, 4);
 		Assert.NotEqual(0f, pitchBar.localPosition.y);
+		// The radio line (NaviText) tells that the autopilot is on, then that it is off.
+		Assert.Contains("Auto Pilot ON", GUI.labels);
 		Touch("tapAuto", Vector2.zero);
 		Assert.False(pitchBar.renderer.enabled || bankBar.renderer.enabled);
+		Assert.Contains("Auto Pilot OFF", GUI.labels);
+		Assert.DoesNotContain("Auto Pilot ON", GUI.labels);
 		Assert.Empty(Debug.errors);
 	}
 }
