@@ -2961,6 +2961,8 @@ public static class Scenes
 			autoPilot.simAircraft = aircraft;
 			autoPilot.simAircraftControl = aircraftObject.GetComponent<SimAircraftControl>();
 			seat.AddComponent<CameraMountAccelPan>().heliAutoPilot = autoPilot;
+			// Its gunner's aim camera zooms narrower than the other views.
+			aircraftObject.AddComponent<OverrideDefaultFOV>();
 		}
 		else
 		{
@@ -2980,7 +2982,7 @@ public static class Scenes
 		return aircraftObject;
 	}
 
-	/// <summary>The view rig of `main`. The world cameras are the cockpit camera (0), the tower camera (1) and the
+	/// <summary>The view rig of `main`. The world cameras are the cockpit camera (0), the gunner's aim camera (1) and the
 	/// tail camera (2), each tagged as the main camera while it is on, zooming and shaking; the cockpit and tail
 	/// cameras ride mounts that follow their mount points; the tail camera carries the outside screen's camera;
 	/// the cine camera's pivot follows the aircraft and looks at it. The in-flight panel gets the view and
@@ -2994,6 +2996,7 @@ public static class Scenes
 		cams.SetActive(false);
 		manager.cameraControllers = new CameraController[] { cockpit, tower, chase };
 		chase.name = "cameraTail";
+		tower.name = "cameraAim";
 		ViewMount(cams, cockpit, "CamMount1", false);
 		ViewMount(cams, chase, "CamMount2", true);
 		ViewMount(cams, tower, null, false);

@@ -350,7 +350,7 @@ public class CockpitTests
 	}
 
 	// While the helicopter's autopilot flies, tilting the device pans the pilot's view, building up each step up to
-	// its limits; the autopilot's stop resets the view.
+	// its limits; the autopilot's stop resets the view. The helicopter narrows the aim camera's zoom.
 	[Fact]
 	public void TiltPansTheHelicopterPilotsViewWhileTheAutopilotFlies()
 	{
@@ -373,6 +373,13 @@ public class CockpitTests
 		Touch("tapAuto", Vector2.zero);
 		Assert.Equal(0f, pan.x);
 		Assert.Equal(Vector3.zero, seat.localEulerAngles);
+		// Three seconds after the helicopter came, its override gave the aim camera a narrower default: the zoom-pan
+		// button resets that view to it and the cockpit view to the stored one.
+		Camera aim = GameObject.Find("cameraAim").camera;
+		Assert.Equal(80f, aim.fieldOfView);
+		Touch("tapZoomPan", Vector2.zero);
+		Assert.Equal(20f, aim.fieldOfView);
+		Assert.Equal(80f, Camera.main.fieldOfView);
 		Assert.Empty(Debug.errors);
 	}
 
