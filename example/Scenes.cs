@@ -2971,6 +2971,14 @@ public static class Scenes
 		vario.aircraft = aircraft;
 		vario.indicator = parts[8];
 		vario.varioMinLift = 0.5f;
+		// The g and climb tapes: textures that scroll with the g load and the climb rate.
+		Gmeter_TAPE gTape = FlightPart(panel, "GTape", Vector3.zero).AddComponent<Gmeter_TAPE>();
+		gTape.gMeter = g;
+		gTape.objTape = gTape.gameObject.AddComponent<Renderer>();
+		VSI_TAPE vsiTape = FlightPart(panel, "VSITape", Vector3.zero).AddComponent<VSI_TAPE>();
+		vsiTape.aircraft = aircraft;
+		vsiTape.renTape = vsiTape.gameObject.AddComponent<Renderer>();
+		gTape.objTape.material = vsiTape.renTape.material = new Material(Shader.Find("Diffuse"));
 		aircraftObject.AddComponent<ShowFlightData>().aircraft = aircraft;
 		GameObject boom = FlightPart(aircraftObject, "SonicBoom", Vector3.zero);
 		boom.AddComponent<AudioSource>().clip = new AudioClip { length = 3f };
@@ -2983,6 +2991,8 @@ public static class Scenes
 			autoPilot.simAircraft = aircraft;
 			autoPilot.simAircraftControl = aircraftObject.GetComponent<SimAircraftControl>();
 			seat.AddComponent<CameraMountAccelPan>().heliAutoPilot = autoPilot;
+			// Its gunner's aim camera zooms narrower than the other views.
+			aircraftObject.AddComponent<OverrideDefaultFOV>();
 		}
 		else
 		{
@@ -3002,7 +3012,7 @@ public static class Scenes
 		return aircraftObject;
 	}
 
-	/// <summary>The view rig of `main`. The world cameras are the cockpit camera (0), the tower camera (1) and the
+	/// <summary>The view rig of `main`. The world cameras are the cockpit camera (0), the gunner's aim camera (1) and the
 	/// tail camera (2), each tagged as the main camera while it is on, zooming and shaking; the cockpit and tail
 	/// cameras ride mounts that follow their mount points; the tail camera carries the outside screen's camera;
 	/// the cine camera's pivot follows the aircraft and looks at it. The in-flight panel gets the view and
@@ -3016,6 +3026,7 @@ public static class Scenes
 		cams.SetActive(false);
 		manager.cameraControllers = new CameraController[] { cockpit, tower, chase };
 		chase.name = "cameraTail";
+		tower.name = "cameraAim";
 		ViewMount(cams, cockpit, "CamMount1", false);
 		ViewMount(cams, chase, "CamMount2", true);
 		ViewMount(cams, tower, null, false);
@@ -3078,7 +3089,7 @@ public static class Scenes
 			GameObject hud = FlightPart(sync, "HUD_side" + side, Vector3.zero);
 			hud.AddComponent<GameSideInitial>().mySide = side;
 			HUDHightLightScript markers = FlightPart(hud, "Markers", Vector3.zero).AddComponent<HUDHightLightScript>();
-			markers.layerMask = 1 << 9;
+			markers.layerMask = (1 << airLayer) | (1 << groundLayer);
 			markers.objectTag = "ShowAll";
 			markers.updateTime = 0.5f;
 			markers.cacheTargetColliders = new Collider[0];
@@ -4082,5 +4093,16 @@ public static class Scenes
 		sight.AddComponent<RectileSpinner>().tDiamondRoot = FlightPart(sight, "Diamond", Vector3.zero).transform;
 		sight.SetActive(true);
 		return controller;
+	}
+
+	/// <summary>A ground vehicle (a Target) whose prefab gives the spectator's camera its zoom limits for it
+	/// (ZoomInfo).</summary>
+	public static ZoomInfo ZoomedVehicle(string name, Vector3 position)
+	{
+		ZoomInfo zoom = Target(name, position, new Vector3(4f, 3f, 8f), 2f, Vector3.zero, false).AddComponent<ZoomInfo>();
+		zoom.defaultZoom = 3f;
+		zoom.maxZoomIn = 1f;
+		zoom.maxZoomOut = 8f;
+		return zoom;
 	}
 }

@@ -49,6 +49,9 @@ public class CockpitTests
 
 	static Transform Part(GameObject jet, string name) { return jet.transform.Find("Panel/" + name); }
 
+	// The texture offset that a tape scrolls to.
+	static float Tape(GameObject jet, string name) { return Part(jet, name).renderer.material.GetTextureOffset("_MainTex").y; }
+
 	static void Needle(float angle, GameObject jet, string name)
 	{
 		Assert.InRange(Mathf.DeltaAngle(angle, Part(jet, name).localEulerAngles.z), -2f, 2f);
@@ -75,6 +78,9 @@ public class CockpitTests
 		float fpm = aircraft.verticalSpeed * 196.85f;
 		Assert.True(fpm > 300f);
 		Needle(Mathf.Clamp(180f * fpm / 6000f, -180f, 180f), jet, "VSINeedle");
+		// The tapes scroll 0.04 a dash: a g a dash, and downwards 1000 ft/min a dash.
+		Assert.Equal(jet.GetComponentInChildren<Gmeter>().g * 0.04f, Tape(jet, "GTape"), 3);
+		Assert.Equal(-fpm * 0.04f / 1000f, Tape(jet, "VSITape"), 3);
 		Needle(fuel.totalFuel * 2.2f / 7000f * 320f, jet, "FuelNeedle");
 		Needle(-fuel.flowRate_kg_per_hour / 1000f * 15f, jet, "FlowNeedle");
 		Needle(-fuel.currentIntFuel * 0.81f * GlobalDifficulty.fuelConsumptionScale * 2.2f / 200f * 15f, jet, "QuantityNeedle");
@@ -97,6 +103,9 @@ public class CockpitTests
 		float peak = 0f;
 		for (int i = 0; i < 100 && blackOut.alfa < 0.8f; i++) { Host.Run(0.1f); peak = Mathf.Max(peak, GlobalGameSession.gLoad); }
 		Assert.InRange(peak, blackOut.maxG, 6f);
+		// Climbing past 12000 ft/min in the pull, the climb tape stops at its end.
+		Assert.True(aircraft.verticalSpeed * 196.85f > 12000f);
+		Assert.Equal(-0.48f, Tape(jet, "VSITape"), 3);
 		Assert.True(blackOut.renderer.enabled);
 		Assert.InRange(blackOut.alfa, 0.7f, 1f);
 		Assert.Equal(0f, blackOut.redOut);
@@ -177,11 +186,14 @@ public class CockpitTests
 	}
 
 	// Global.tailCamMountDelayMode: the spectator (from the pause menu) takes the tail camera's mount off delay mode
-	// and the tail camera rides the spectator's pivot; a restart puts it back and returns to the first view.
+	// and the tail camera rides the spectator's pivot, which its view taps move between aircraft and ground vehicles; a
+	// restart puts it back and returns to the first view.
 	[Fact]
 	public void SpectatorTakesTheTailMountOffDelayModeAndRestartPutsItBack()
 	{
 		Spawn(Scenes.jetName);
+		GameObject plane = Scenes.Target("Plane", new Vector3(0f, 500f, 0f), new Vector3(10f, 3f, 12f), 2f, new Vector3(0f, 0f, 100f), true);
+		ZoomInfo truck = Scenes.ZoomedVehicle("Truck", new Vector3(500f, 0f, 0f));
 		Host.Run(1f);
 		CameraMountScript tailMount = GameObject.Find("cameraTail").transform.parent.GetComponent<CameraMountScript>();
 		Assert.True(tailMount.delayMode);
@@ -196,6 +208,22 @@ public class CockpitTests
 		Assert.True(Vector3.Distance(spectator.transform.Find("SpectatorPan/SpectatorMount").position, Camera.main.transform.position) < 0.01f);
 		TextMesh alt = GameObject.FindGameObjectWithTag("uiDisplayALT").GetComponent<TextMesh>();
 		Assert.Equal("Camera ALT: " + string.Format("{0:0}", spectator.transform.position.y - GameObject.FindGameObjectWithTag("SeaLevel").transform.position.y) + " m", alt.text);
+
+		// The spectator's view taps: the ground vehicle, with the zoom limits that its ZoomInfo gives, then the aircraft
+		// again, with the usual limits.
+		SpectatorController controller = spectator.GetComponent<SpectatorController>();
+		CameraMountZoomPan zoomPan = controller.mountZoomPan;
+		Assert.Equal(plane.transform, controller.smoothFollow.target);
+		Touch("tapViewGround", Vector2.zero);
+		Host.Run(0.5f);
+		Assert.Equal(truck.transform, controller.smoothFollow.target);
+		Assert.True(Vector3.Distance(truck.transform.position, spectator.transform.position) < 0.01f);
+		Assert.Equal(new Vector3(3f, 8f, 1f), new Vector3(zoomPan.defaultScale, zoomPan.maxScale, zoomPan.minScale));
+		Touch("tapViewAircraft", Vector2.zero);
+		Host.Run(0.5f);
+		Assert.Equal(plane.transform, controller.smoothFollow.target);
+		Assert.True(Vector3.Distance(plane.transform.position, spectator.transform.position) < 0.01f);
+		Assert.Equal(new Vector3(5f, 60f, 2.5f), new Vector3(zoomPan.defaultScale, zoomPan.maxScale, zoomPan.minScale));
 
 		GameObject.FindGameObjectWithTag("FlightEnvironment").BroadcastMessage("GameRestart");
 		Host.Run(1f);
@@ -308,6 +336,12 @@ public class CockpitTests
 		Assert.Null(GameObject.Find("HUD_side2"));
 		HUDHightLightScript markers = GameObject.Find("HUD_side1").GetComponentInChildren<HUDHightLightScript>();
 		Assert.True(markers.HUD_active);
+		// A truck 3 km ahead: its marker shows its distance in nautical miles.
+		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		GameObject truck = Scenes.Target("Truck", jet.transform.position + jet.transform.forward * 3000f, new Vector3(8f, 4f, 12f), 2f, Vector3.zero, false);
+		Host.Run(10.5f);
+		float nm = Mathf.Round(Vector3.Distance(Camera.main.transform.position, truck.transform.position)) * 0.000539957f;
+		Assert.Contains(nm.ToString("0.00") + "nm", GUI.labels);
 
 		Spawn(Scenes.jetName, () => GlobalNetwork.isNoHUD = true);
 		Assert.Null(GameObject.Find("HUD_side1"));
@@ -316,7 +350,7 @@ public class CockpitTests
 	}
 
 	// While the helicopter's autopilot flies, tilting the device pans the pilot's view, building up each step up to
-	// its limits; the autopilot's stop resets the view.
+	// its limits; the autopilot's stop resets the view. The helicopter narrows the aim camera's zoom.
 	[Fact]
 	public void TiltPansTheHelicopterPilotsViewWhileTheAutopilotFlies()
 	{
@@ -339,6 +373,13 @@ public class CockpitTests
 		Touch("tapAuto", Vector2.zero);
 		Assert.Equal(0f, pan.x);
 		Assert.Equal(Vector3.zero, seat.localEulerAngles);
+		// Three seconds after the helicopter came, its override gave the aim camera a narrower default: the zoom-pan
+		// button resets that view to it and the cockpit view to the stored one.
+		Camera aim = GameObject.Find("cameraAim").camera;
+		Assert.Equal(80f, aim.fieldOfView);
+		Touch("tapZoomPan", Vector2.zero);
+		Assert.Equal(20f, aim.fieldOfView);
+		Assert.Equal(80f, Camera.main.fieldOfView);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -359,8 +400,12 @@ public class CockpitTests
 		Assert.Equal(autoPilot.outPitch * 0.03f, pitchBar.localPosition.y, 4);
 		Assert.Equal(autoPilot.outRoll * -0.03f, bankBar.localPosition.x, 4);
 		Assert.NotEqual(0f, pitchBar.localPosition.y);
+		// The radio line (NaviText) tells that the autopilot is on, then that it is off.
+		Assert.Contains("Auto Pilot ON", GUI.labels);
 		Touch("tapAuto", Vector2.zero);
 		Assert.False(pitchBar.renderer.enabled || bankBar.renderer.enabled);
+		Assert.Contains("Auto Pilot OFF", GUI.labels);
+		Assert.DoesNotContain("Auto Pilot ON", GUI.labels);
 		Assert.Empty(Debug.errors);
 	}
 }
