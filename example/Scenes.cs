@@ -917,12 +917,14 @@ public static class Scenes
 		GameObject sea = FlightPart(terrain, "SeaLevel", Vector3.zero);
 		sea.tag = "SeaLevel";
 		ground.layer = runway.layer = 8;
+		runway.tag = "PavedSurface";
 		BoxCollider groundBox = ground.AddComponent<BoxCollider>();
 		groundBox.size = new Vector3(8000f, 10f, 12000f);
 		groundBox.center = new Vector3(0f, -5f, 0f);
 		BoxCollider runwayBox = runway.AddComponent<BoxCollider>();
 		runwayBox.size = new Vector3(50f, 0.2f, 3200f);
-		runwayBox.center = new Vector3(0f, -0.1f, 0f);
+		// The runway lies on the ground: its surface 5 cm above the ground's, so that a wheel on it finds the runway.
+		runwayBox.center = new Vector3(0f, -0.05f, 0f);
 		AutoAddMeshCollider colliders = terrain.AddComponent<AutoAddMeshCollider>();
 		colliders.parentTransform = tiles.transform;
 		colliders.countProgress = false;
@@ -1030,12 +1032,16 @@ public static class Scenes
 
 		SimTurbineEngine turbine = FlightTurbine(engine, control);
 		turbine.engineDNResponse = 0.5f;
-		SimJetThrust thrust = engine.AddComponent<SimJetThrust>();
-		thrust.atmosphere = atmosphere;
-		thrust.turbineEngine = turbine;
-		thrust.aircraft = aircraft;
-		thrust.RPM_Thurst_Ratio = 6f;
-		thrust.AfterBurnerThrust = 30000f;
+		// A propeller aircraft's thrust is its own (PropPrefab).
+		if (GlobalDB.GetAircraftType(name) != "prop")
+		{
+			SimJetThrust thrust = engine.AddComponent<SimJetThrust>();
+			thrust.atmosphere = atmosphere;
+			thrust.turbineEngine = turbine;
+			thrust.aircraft = aircraft;
+			thrust.RPM_Thurst_Ratio = 6f;
+			thrust.AfterBurnerThrust = 30000f;
+		}
 
 		FlightGear(jet, aircraft, control, body, wheels);
 		FlightPilot(jet, -2.25f);
@@ -3286,12 +3292,15 @@ public static class Scenes
 		ruin.AddComponent<Rigidbody>().mass = 8000f;
 		RuinedScript ruined = ruin.AddComponent<RuinedScript>();
 		ruined.CameraPivot_prefabs = new GameObject[0];
+		ruined.waterSplash = Host.Prefab("MainPrefabs/Effects/water_splash");
 		ruined.goParts = new GameObject[2];
 		for (int i = 0; i < 2; i++)
 		{
 			ruined.goParts[i] = FlightPart(ruin, "Wing" + i, new Vector3(i == 0 ? -3f : 3f, 0f, 0f));
 			ruined.goParts[i].AddComponent<BoxCollider>().size = new Vector3(5f, 0.3f, 3f);
-			ruined.goParts[i].AddComponent<FragmentScript>().CameraPivot_prefabs = new GameObject[0];
+			FragmentScript fragment = ruined.goParts[i].AddComponent<FragmentScript>();
+			fragment.CameraPivot_prefabs = new GameObject[0];
+			fragment.waterSplash = ruined.waterSplash;
 		}
 		return ruin;
 	}
@@ -3323,6 +3332,11 @@ public static class Scenes
 		dust.control = control;
 		dust.terrainMask = 1 << 8;
 		dust.peDustParticle = FlightPart(dust.gameObject, "Dust", Vector3.zero).AddComponent<ParticleEmitter>();
+		// The main rotor's disc: what it strikes wrecks the helicopter (RotorCollision).
+		BoxCollider disc = FlightPart(rotor.gameObject, "RotorDisc", Vector3.zero).AddComponent<BoxCollider>();
+		disc.size = new Vector3(14f, 0.3f, 14f);
+		disc.isTrigger = true;
+		disc.gameObject.AddComponent<RotorCollision>();
 
 		SimDamagablePart damage = heli.GetComponent<SimDamagablePart>();
 		if (damage == null) damage = heli.AddComponent<SimDamagablePart>();
@@ -3381,6 +3395,7 @@ public static class Scenes
 		SimCarrierAniMixer mixer = carrier.AddComponent<SimCarrierAniMixer>();
 		GameObject deck = FlightPart(carrier, "Deck", new Vector3(0f, 20f, 0f));
 		deck.layer = 8;
+		deck.tag = "PavedSurface";
 		deck.AddComponent<BoxCollider>().size = new Vector3(40f, 2f, 300f);
 		GameObject catcher = FlightPart(carrier, "Catcher", new Vector3(0f, 5f, 0f));
 		BoxCollider catcherBox = catcher.AddComponent<BoxCollider>();
@@ -4015,5 +4030,114 @@ public static class Scenes
 		sight.AddComponent<RectileSpinner>().tDiamondRoot = FlightPart(sight, "Diamond", Vector3.zero).transform;
 		sight.SetActive(true);
 		return controller;
+	}
+
+	// ---- Aircraft systems, continued (issue 11): the propeller aircraft, the networked AI aircraft whose autopilot
+	// the room keeps in step, the sea off the coast, and the automatic reload of the armed jet.
+
+	public const string propName = "prop_A-1H_player";
+	public const string autoPilotUnitName = "AI_Aircraft_network";
+
+	/// <summary>The systems flight in the propeller aircraft from a spot of the free flight's mission: on the runway
+	/// ("Danang") or on the grass beside it ("Grass").</summary>
+	public static GameObject StartPropFlight(string location)
+	{
+		StartSystemsFlight(propName);
+		GameObject mission = (GameObject)Resources.Load(missionPath + flightMissions[0][0]);
+		FlightPart(mission, "spawnSpot_Danang_prop_1", new Vector3(0f, 5f, -1000f)).tag = "spawnSpot";
+		FlightPart(mission, "spawnSpot_Grass_prop_1", new Vector3(100f, 5f, -1000f)).tag = "spawnSpot";
+		Global.available_location_list = new string[] { location };
+		Global.TakeoffLocation = location;
+		NetworkPrefab(propName);
+		return PropPrefab(propName);
+	}
+
+	/// <summary>A propeller aircraft: the jet's airframe with a piston engine in the nose, its thrust
+	/// (SimJetThrust2) and its propeller (SimPropAnimation: a spinning disc over the static blades); each wheel's
+	/// strut (SuspensionAnimator) with its touch-down sound and the AnimationMixer's suspension clip.</summary>
+	public static GameObject PropPrefab(string name)
+	{
+		GameObject prop = JetPrefab(name);
+		SimAircraft aircraft = prop.GetComponent<SimAircraft>();
+		aircraft.myRigid.mass = 7000f;
+		GameObject engine = prop.transform.Find("Engine").gameObject;
+		engine.transform.localPosition = new Vector3(0f, 0f, 8f);
+		SimTurbineEngine piston = engine.GetComponent<SimTurbineEngine>();
+		piston.isPistonEngine = true;
+		piston.engineMinRPM = 600f;
+		piston.engineMaxRPM = 2800f;
+		SimJetThrust2 thrust = engine.AddComponent<SimJetThrust2>();
+		thrust.atmosphere = prop.GetComponent<SimAtmosphere>();
+		thrust.turbineEngine = piston;
+		thrust.aircraft = aircraft;
+		GameObject propeller = FlightPart(engine, "Propeller", Vector3.zero);
+		SimPropAnimation spin = propeller.AddComponent<SimPropAnimation>();
+		spin.aircraft = aircraft;
+		spin.propEngine = piston;
+		spin.propAnimation = propeller.AddComponent<Animation>();
+		spin.propAnimationClip = Clip(1f);
+		spin.propAnimationClip.name = "propeller";
+		spin.propAnimationClip.wrapMode = WrapMode.Loop;
+		spin.propAnimation.AddClip(spin.propAnimationClip, "propeller");
+		spin.propSpinRender = new Renderer[] { Part<Renderer>(propeller, "SpinDisc") };
+		spin.propStaticRender = new Renderer[] { Part<Renderer>(propeller, "Blades") };
+
+		AnimationMixer mixer = prop.GetComponent<AnimationMixer>();
+		string[] wheels = { "WheelNose", "WheelLeft", "WheelRight" };
+		mixer.suspensionClipNames = new string[wheels.Length];
+		mixer.suspensionAnimators = new SuspensionAnimator[wheels.Length];
+		for (int i = 0; i < wheels.Length; i++)
+		{
+			GameObject wheel = prop.transform.Find(wheels[i]).gameObject;
+			wheel.AddComponent<AudioSource>().playOnAwake = false;
+			SuspensionAnimator strut = wheel.AddComponent<SuspensionAnimator>();
+			strut.aircraft = aircraft;
+			strut.wc = wheel.GetComponent<WheelCollider>();
+			strut.wheelRenderer = FlightPart(wheel, "Tyre", Vector3.zero).transform;
+			mixer.suspensionClipNames[i] = "suspension_" + wheels[i];
+			mixer.suspensionAnimators[i] = strut;
+			prop.animation.AddClip(Clip(1f), mixer.suspensionClipNames[i]);
+		}
+		return prop;
+	}
+
+	/// <summary>The sea off the coast: the water (layer 4) east of the land, its surface at sea level.</summary>
+	public static GameObject Sea()
+	{
+		GameObject sea = new GameObject("Sea");
+		sea.layer = 4;
+		sea.transform.position = new Vector3(8000f, -5f, 0f);
+		sea.AddComponent<BoxCollider>().size = new Vector3(8000f, 10f, 12000f);
+		return sea;
+	}
+
+	/// <summary>A shelter on the ground layer: its roof 8 m above the ground at `position`.</summary>
+	public static GameObject Shelter(Vector3 position)
+	{
+		GameObject roof = new GameObject("ShelterRoof");
+		roof.layer = 8;
+		roof.transform.position = position + new Vector3(0f, 8.5f, 0f);
+		roof.AddComponent<BoxCollider>().size = new Vector3(30f, 1f, 30f);
+		return roof;
+	}
+
+	/// <summary>The armed jet's automatic reload (ReloadAuto) on its prefab, for the rooms of unlimited ammunition.</summary>
+	public static ReloadAuto AutoReload()
+	{
+		return ((GameObject)Resources.Load(playerPath + armedJetName)).AddComponent<ReloadAuto>();
+	}
+
+	/// <summary>An AI aircraft that the master spawns for the room (MasterGeneralServerNET): its networked wrapper
+	/// builds the AI aircraft (AIAircraft) and keeps its autopilot's targets in step (SyncAutoPilot).</summary>
+	public static GameObject AutoPilotUnitPrefab()
+	{
+		GameObject net = Host.Prefab(autoPilotUnitName);
+		net.AddComponent<PhotonView>();
+		StaticObjectManagerNET manager = net.AddComponent<StaticObjectManagerNET>();
+		manager.actorPrefab = AIAircraft();
+		manager.random_Y_Rotation = false;
+		manager.InitialSpeed = 150f;
+		net.AddComponent<SyncAutoPilot>().objMan = manager;
+		return net;
 	}
 }

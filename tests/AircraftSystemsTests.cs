@@ -130,6 +130,49 @@ public class AircraftSystemsTests
 		Assert.Empty(Debug.errors);
 	}
 
+	[Fact]
+	public void PropellerSpinsWithTheEngineItsThrustFollowsTheThrottleAndTheStrutsRideTheRunwayUntilLiftOff()
+	{
+		Scenes.StartPropFlight("Danang");
+		GameObject prop = TapStart();
+		SimTurbineEngine engine = prop.GetComponentInChildren<SimTurbineEngine>();
+		SimJetThrust2 thrust = prop.GetComponentInChildren<SimJetThrust2>();
+		SimPropAnimation propeller = prop.GetComponentInChildren<SimPropAnimation>();
+		SimAircraft aircraft = prop.GetComponent<SimAircraft>();
+		SuspensionAnimator[] struts = prop.GetComponentsInChildren<SuspensionAnimator>();
+		float density = prop.GetComponent<SimAtmosphere>().density;
+		Host.Run(4f);
+		Assert.InRange(engine.engineRPM, 550f, 600f);
+		Assert.Equal(engine.engineRPM / 2800f * 33800f * density, thrust.thrustForce, 0);
+		// Turning, the blurred disc stands for the blades; the clip runs at three quarters of the propeller's RPM.
+		Assert.True(propeller.propSpinRender[0].enabled && !propeller.propStaticRender[0].enabled);
+		Assert.Equal(0.75f * propeller.propRPM, propeller.propAnimation["propeller"].speed, 1);
+		// Resting on its wheels, each strut is half compressed and its clip is out.
+		Assert.InRange(struts[1].suspensionOutput, 0.5f, 0.7f);
+		Assert.Equal(1f, prop.animation["suspension_WheelLeft"].time, 2);
+
+		Touch("throttle", new Vector2(0f, 4f));
+		Host.Run(8f);
+		Assert.InRange(engine.engineRPM, 2790f, 2800f);
+		Assert.Equal(engine.engineRPM / 2800f * 33800f * density, thrust.thrustForce, 0);
+		// Rolling, the air turns the propeller faster than the engine alone.
+		Assert.True(aircraft.fwdGndspeed > 30f);
+		Assert.Equal(engine.engineRPM + aircraft.fwdGndspeed * 4f, propeller.propRPM, 0);
+		// Past 30 m/s on the paved runway the wheels hold; the lift unloads the struts.
+		Assert.Equal(3, prop.GetComponentsInChildren<SuspensionAnimator>().Length);
+		Assert.True(struts[1].suspensionOutput < 0.45f);
+		for (int i = 0; i < 10; i++)
+		{
+			Host.Acceleration(new Vector3(0f, aircraft.fwdAirspeed > 50f ? -0.2f : 0f, -1f));
+			Host.Run(0.5f);
+		}
+		Assert.True(aircraft.altitudeAGL > 5f);
+		Assert.Equal(3, prop.GetComponentsInChildren<SuspensionAnimator>().Length);
+		Assert.Equal(0f, struts[1].suspensionOutput);
+		Assert.Equal(0f, prop.animation["suspension_WheelLeft"].time, 2);
+		Assert.Empty(Debug.errors);
+	}
+
 	// ---- J19 autopilot and terrain following
 
 	[Fact]
@@ -180,6 +223,47 @@ public class AircraftSystemsTests
 		Host.Run(60f);
 		Assert.InRange(aircraft.altitude, autoPilot.setASL - 60f, autoPilot.setASL + 30f);
 		Assert.InRange(aircraft.verticalSpeed, -2f, 2f);
+		Assert.Empty(Debug.errors);
+	}
+
+	// The multiplayer flight offline or in a room of its own, with an AI aircraft that the master's spawn server
+	// has put up: its networked wrapper's SyncAutoPilot, joined to the AI's autopilot.
+	static SyncAutoPilot SpawnAutoPilotUnit(bool online)
+	{
+		Scenes.Start();
+		PhotonNetwork.HostReset();
+		Host.Run(3.1f);
+		Scenes.SelectFlight(Scenes.jetName);
+		Global.playOnlineMode = online;
+		GameObject env = Scenes.MultiplayerFlight();
+		Scenes.AutoPilotUnitPrefab();
+		Host.Frame();
+		env.BroadcastMessage("GameStart");
+		Host.Run(1.2f);
+		if (online) env.transform.Find("GameManagerNET_Unlimited/SelectRoomToJoin").SendMessage("btnNewRoom");
+		Host.Frame();
+		env.BroadcastMessage("RequestSpawnSceneObject", new object[] { Quaternion.identity, new Vector3(0f, 1000f, 0f), Scenes.autoPilotUnitName, 2 });
+		Host.Run(1.5f);
+		return Object.FindObjectOfType<SyncAutoPilot>();
+	}
+
+	[Fact]
+	public void AutopilotTargetsGoToTheRoomEveryFiveSecondsOnlineOnlyAndComeBackFromIt()
+	{
+		SyncAutoPilot sync = SpawnAutoPilotUnit(false);
+		Assert.NotNull(sync.autoPilot);
+		Host.Run(6f);
+		Assert.DoesNotContain(PhotonNetwork.HostSent, m => m.StartsWith("RPC_UpdateAutoPilot"));
+
+		sync = SpawnAutoPilotUnit(true);
+		SimPlaneAutoPilot autoPilot = sync.autoPilot;
+		Assert.Same(Object.FindObjectOfType<StaticObjectManagerNET>().actor, autoPilot.transform.parent.gameObject);
+		Host.Run(4f);
+		Assert.Contains("RPC_UpdateAutoPilot(" + autoPilot.setAirSpeed + ", " + autoPilot.setASL + ", " + autoPilot.setHeadingVector + ")", PhotonNetwork.HostSent);
+		PhotonNetwork.HostRPC(sync.photonView, PhotonNetwork.HostAddPlayer("Ace"), "RPC_UpdateAutoPilot", 150f, 900f, new Vector3(0f, 90f, 0f));
+		Assert.Equal(150f, autoPilot.setAirSpeed);
+		Assert.Equal(900f, autoPilot.setASL);
+		Assert.Equal(new Vector3(0f, 90f, 0f), autoPilot.setHeadingVector);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -255,6 +339,21 @@ public class AircraftSystemsTests
 		Host.Run(8f);
 		Assert.True(wheel.brakeTorque > 10000f);
 		Assert.True(aircraft.fwdAirspeed < 0.5f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void FastRollOnUnpavedGroundBreaksTheWheels()
+	{
+		Scenes.StartPropFlight("Grass");
+		GameObject prop = TapStart();
+		SimAircraft aircraft = prop.GetComponent<SimAircraft>();
+		Touch("throttle", new Vector2(0f, 4f));
+		while (aircraft.fwdGndspeed < 28f) Host.Frame();
+		Assert.Equal(3, prop.GetComponentsInChildren<SuspensionAnimator>().Length);
+		Host.Run(1.5f);
+		Assert.Empty(prop.GetComponentsInChildren<SuspensionAnimator>());
+		Assert.Empty(prop.GetComponentsInChildren<WheelCollider>());
 		Assert.Empty(Debug.errors);
 	}
 
@@ -342,6 +441,23 @@ public class AircraftSystemsTests
 		Assert.Null(carrier.transform.Find("Wire1").GetComponent<SimArresterWire>().tAircraft);
 		Assert.Null(carrier.transform.Find("Wire2").GetComponent<SimArresterWire>().tAircraft);
 		Assert.True(jet.GetComponent<SimAircraft>().fwdAirspeed > 25f);
+	}
+
+	[Fact]
+	public void CatcherUnderTheDeckRemovesWhatFallsInOnceItsTenSecondsHavePassed()
+	{
+		GameObject carrier = Scenes.StartCarrierFlight("Recovery", false);
+		GameObject jet = TapStart();
+		Collider catcher = carrier.transform.Find("Catcher").collider;
+		Host.Run(9.8f - Time.time);
+		Assert.False(catcher.enabled);
+		Host.Run(0.4f);
+		Assert.True(catcher.enabled);
+		// The jet, through the deck, falls into the hull.
+		jet.transform.position = carrier.transform.TransformPoint(new Vector3(0f, 12f, 0f));
+		Host.Run(1f);
+		Assert.True(jet == null);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
@@ -463,8 +579,6 @@ public class AircraftSystemsTests
 		Assert.Empty(Debug.errors);
 	}
 
-	// The pad's "Aircraft Reloaded & Repaired" goes up to a showText receiver that the flight scene keeps on a
-	// child of the flight environment (NaviText), so Unity logs that no one received it.
 	[Fact]
 	public void ReloadPadRepairsAndRefuelsTheJetRollingOntoIt()
 	{
@@ -495,6 +609,9 @@ public class AircraftSystemsTests
 			Host.Run(5f);
 			Assert.True(jet.GetComponent<SimAutoCanopy>().isCanopyOpen);
 			Assert.Equal(0f, jet.animation["canopy"].time);
+			// The pad's word goes up to the flight environment's text.
+			Assert.Equal("Aircraft Reloaded & Repaired", typeof(NaviText).GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameObject.FindWithTag("FlightEnvironment").GetComponent<NaviText>()));
+			Assert.Empty(Debug.errors);
 		}
 		finally { Global.playerSide = 0; }
 	}
@@ -527,6 +644,76 @@ public class AircraftSystemsTests
 		Host.Run(9f);
 		Assert.False(engine.engineON);
 		Assert.Equal("Health " + heli.GetComponent<SimDamagablePart>().health_percent + "%", GameObject.FindWithTag("uiDisplayHealth").GetComponent<TextMesh>().text);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void RotorStrikingTheShelterRoofWrecksTheHelicopter()
+	{
+		GameObject heli = Spawn(Scenes.heliName);
+		Scenes.Shelter(new Vector3(heli.transform.position.x, 0f, heli.transform.position.z));
+		SimDamagablePart part = heli.GetComponent<SimDamagablePart>();
+		Host.Run(Global.spawnGraceDamageTime);
+		Touch("throttle", new Vector2(0f, 4f));
+		Host.Run(2.5f);
+		Assert.Equal(100f, part.health);
+		Host.Run(1f);
+		Assert.Equal(0f, part.health);
+		Assert.True(heli.transform.position.y < 7.5f);
+	}
+
+	[Fact]
+	public void WithUnlimitedAmmunitionTheArmedJetReloadsEveryTenSeconds()
+	{
+		Scenes.StartFlight(Scenes.armedJetName);
+		Scenes.AutoReload();
+		GlobalNetwork.isUnlimitedAmmo = true;
+		try
+		{
+			GameObject jet = TapStart();
+			WeaponDrop bombs = jet.GetComponentInChildren<WeaponDrop>();
+			Transform hanger = jet.transform.Find("Weapons/Bombs/BombPylon0/Hanger");
+			Host.Run(4f);
+			Transform bomb = hanger.GetChild(0);
+			Vector3 jettison = GameObject.FindWithTag("UICamera").camera.WorldToScreenPoint(GameObject.Find("tapJettison").transform.position);
+			foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Stationary, TouchPhase.Ended }) Finger(jettison, phase);
+			Host.Touches();
+			Host.Run(4f);
+			Assert.Equal(0, bombs.count);
+			// ReloadAuto's tick, 10 s after the jet's start: before the hangers' own reload, 10 s after their drop.
+			Host.Run(2f);
+			Assert.Equal(bombs.fullLoad, bombs.count);
+			Assert.Null(bomb.parent);
+			Assert.Equal(1, hanger.childCount);
+			Assert.Empty(Debug.errors);
+		}
+		finally { GlobalNetwork.isUnlimitedAmmo = false; }
+	}
+
+	[Fact]
+	public void RuinFallingIntoTheSeaSplashesWingFirstAndOneLandingSlowlyLiesThirtySeconds()
+	{
+		Scenes.StartSystemsFlight(Scenes.jetName);
+		Scenes.Sea();
+		// Ruins as SimDamagePartBlowUp leaves them: one over the sea in a steep bank, one low over the land.
+		GameObject prefab = (GameObject)Resources.Load("MainPrefabs/Ruins/jet_ruin");
+		GameObject sunk = (GameObject)Object.Instantiate(prefab, new Vector3(4500f, 60f, 0f), Quaternion.Euler(0f, 0f, -90f));
+		GameObject landed = (GameObject)Object.Instantiate(prefab, new Vector3(0f, 10f, 1000f), Quaternion.identity);
+		Transform wing = sunk.transform.Find("Wing1");
+		while (wing != null) Host.Frame();
+		// The wing, broken away and lower, reaches the water first: its own splash, and the hull still falls.
+		Assert.NotNull(sunk);
+		Assert.Single(System.Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith("water_splash")));
+		Host.Run(1f);
+		Assert.True(sunk == null);
+		Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith("water_splash")).Length);
+
+		RuinedScript ruin = landed.GetComponent<RuinedScript>();
+		Assert.True(ruin.isExploded);
+		Host.Run(30f - Time.time);
+		Assert.NotNull(landed);
+		Host.Run(5f);
+		Assert.True(landed == null);
 		Assert.Empty(Debug.errors);
 	}
 }
