@@ -923,8 +923,8 @@ public static class Scenes
 		groundBox.center = new Vector3(0f, -5f, 0f);
 		BoxCollider runwayBox = runway.AddComponent<BoxCollider>();
 		runwayBox.size = new Vector3(50f, 0.2f, 3200f);
-		// The runway lies on the ground: its surface 5 cm above the ground's, so that a wheel on it finds the runway.
-		runwayBox.center = new Vector3(0f, -0.05f, 0f);
+		// The runway lies on the ground: its surface 1 mm above the ground's, so that a wheel on it finds the runway.
+		runwayBox.center = new Vector3(0f, -0.099f, 0f);
 		AutoAddMeshCollider colliders = terrain.AddComponent<AutoAddMeshCollider>();
 		colliders.parentTransform = tiles.transform;
 		colliders.countProgress = false;

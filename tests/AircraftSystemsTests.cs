@@ -134,16 +134,21 @@ public class AircraftSystemsTests
 	public void PropellerSpinsWithTheEngineItsThrustFollowsTheThrottleAndTheStrutsRideTheRunwayUntilLiftOff()
 	{
 		Scenes.StartPropFlight("Danang");
-		GameObject prop = TapStart();
+		GameObject prop = null;
+		while (prop == null) { Host.Frame(); prop = GameObject.FindGameObjectWithTag("Player"); }
+		Host.Frame();
+		SimPropAnimation propeller = prop.GetComponentInChildren<SimPropAnimation>();
+		// The engine just turning over: the blades show.
+		Assert.True(propeller.propRPM < 70f && propeller.propStaticRender[0].enabled && !propeller.propSpinRender[0].enabled);
+		Assert.Same(prop, TapStart());
 		SimTurbineEngine engine = prop.GetComponentInChildren<SimTurbineEngine>();
 		SimJetThrust2 thrust = prop.GetComponentInChildren<SimJetThrust2>();
-		SimPropAnimation propeller = prop.GetComponentInChildren<SimPropAnimation>();
 		SimAircraft aircraft = prop.GetComponent<SimAircraft>();
 		SuspensionAnimator[] struts = prop.GetComponentsInChildren<SuspensionAnimator>();
 		float density = prop.GetComponent<SimAtmosphere>().density;
 		Host.Run(4f);
 		Assert.InRange(engine.engineRPM, 550f, 600f);
-		Assert.Equal(engine.engineRPM / 2800f * 33800f * density, thrust.thrustForce, 0);
+		Assert.Equal(1f, thrust.thrustForce / (engine.engineRPM / 2800f * 33800f * density), 2);
 		// Turning, the blurred disc stands for the blades; the clip runs at three quarters of the propeller's RPM.
 		Assert.True(propeller.propSpinRender[0].enabled && !propeller.propStaticRender[0].enabled);
 		Assert.Equal(0.75f * propeller.propRPM, propeller.propAnimation["propeller"].speed, 1);
@@ -154,7 +159,7 @@ public class AircraftSystemsTests
 		Touch("throttle", new Vector2(0f, 4f));
 		Host.Run(8f);
 		Assert.InRange(engine.engineRPM, 2790f, 2800f);
-		Assert.Equal(engine.engineRPM / 2800f * 33800f * density, thrust.thrustForce, 0);
+		Assert.Equal(1f, thrust.thrustForce / (engine.engineRPM / 2800f * 33800f * density), 2);
 		// Rolling, the air turns the propeller faster than the engine alone.
 		Assert.True(aircraft.fwdGndspeed > 30f);
 		Assert.Equal(engine.engineRPM + aircraft.fwdGndspeed * 4f, propeller.propRPM, 0);
@@ -196,7 +201,8 @@ public class AircraftSystemsTests
 		// The radar's cue: the flat ground, min_TFR_AGL under the target, at each scan angle's range.
 		Assert.Equal(radar.min_TFR_AGL, radar.target_ASL, 1);
 		Assert.True(radar.TFR_Display_Curve_Nodes[1].localPosition.y != 0f);
-		// Within 20 m of the target: the autopilot's hold is proportional, and the jet's speed trim leaves it below.
+		// Within 20 m of the target: the hold is proportional, so the nose-up stick that level flight needs (0.17) keeps
+		// the jet about 11.6 m below it (0.17 = 11.6 m x gainPitch x 3).
 		Assert.InRange(aircraft.altitudeAGL, radar.target_ASL - 20f, radar.target_ASL + 20f);
 		Assert.InRange(aircraft.verticalSpeed, -1f, 1f);
 		Assert.InRange(aircraft.fwdAirspeed, speed - 2f, speed + 2f);
