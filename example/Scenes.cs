@@ -861,6 +861,7 @@ public static class Scenes
 		gear.tag = "uiControlGear";
 		gear.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
 		FlightButton(inFlight, "tapPause", new Vector2(0.9f, 0.8f), Vector3.one, inFlight);
+		FlightButton(inFlight, "tapAuto", new Vector2(0.9f, -0.3f), Vector3.one, null).tag = "uiControlAuto";
 		FlightButton(inFlight, "tapCenter", new Vector2(0f, 0.8f), Vector3.one, env);
 		inFlight.AddComponent<InputModuleController>();
 
@@ -1045,6 +1046,10 @@ public static class Scenes
 
 		FlightGear(jet, aircraft, control, body, wheels);
 		FlightPilot(jet, -2.25f);
+		// Its autopilot (tapAuto): offline it holds the jet until the start tap, and it takes over when a mission is lost.
+		SimPlaneAutoPilot autoPilot = FlightPart(jet, "AutoPilot", Vector3.zero).AddComponent<SimPlaneAutoPilot>();
+		autoPilot.simAircraft = aircraft;
+		autoPilot.simAircraftControl = control;
 		return jet;
 	}
 
@@ -2552,18 +2557,12 @@ public static class Scenes
 	// the player aircraft that they work with, and the dynamic mission and the turn-point course.
 
 	/// <summary>Sets what the mission select and the aircraft select hand to the flight for single play (the
-	/// mission, its terrain and take-off location, the aircraft), then loads `main`; the jet carries its autopilot,
-	/// bound to the in-flight panel's autopilot button, which a lost mission switches on.</summary>
+	/// mission, its terrain and take-off location, the aircraft), then loads `main`.</summary>
 	public static void StartMission(string missionName, string aircraftName)
 	{
 		StartFlight(aircraftName);
 		Global.SelectedMissionPrefabName = missionName;
 		Global.onlineMode = Global.OnlineMode.OFFLINE;
-		GameObject jet = (GameObject)Resources.Load(playerPath + jetName);
-		SimPlaneAutoPilot autoPilot = FlightPart(jet, "AutoPilot", Vector3.zero).AddComponent<SimPlaneAutoPilot>();
-		autoPilot.simAircraft = jet.GetComponent<SimAircraft>();
-		autoPilot.simAircraftControl = jet.GetComponent<SimAircraftControl>();
-		FlightButton(GameObject.Find("InFlightPanel"), "tapAuto", new Vector2(0.9f, -0.3f), Vector3.one, null).tag = "uiControlAuto";
 	}
 
 	/// <summary>What `main` holds for the missions: the NaviText on the flight environment that the missions'
@@ -3003,9 +3002,7 @@ public static class Scenes
 		else
 		{
 			// A jet's autopilot, whose pitch and bank commands the HUD's bars show while it flies.
-			SimPlaneAutoPilot autoPilot = FlightPart(aircraftObject, "AutoPilot", Vector3.zero).AddComponent<SimPlaneAutoPilot>();
-			autoPilot.simAircraft = aircraft;
-			autoPilot.simAircraftControl = aircraftObject.GetComponent<SimAircraftControl>();
+			SimPlaneAutoPilot autoPilot = aircraftObject.transform.Find("AutoPilot").GetComponent<SimPlaneAutoPilot>();
 			SimHUDPitchBank_bar_controller bars = panel.AddComponent<SimHUDPitchBank_bar_controller>();
 			bars.planeAutoPilot = autoPilot;
 			bars.tPitchBar = FlightPart(panel, "PitchBar", Vector3.zero).transform;
@@ -3052,7 +3049,6 @@ public static class Scenes
 		inFlight.SetActive(false);
 		FlightButton(inFlight, "tapView", new Vector2(0.9f, 0.2f), Vector3.one, cams);
 		FlightButton(inFlight, "tapZoomPan", new Vector2(0.9f, 0f), Vector3.one, cams);
-		FlightButton(inFlight, "tapAuto", new Vector2(0.9f, -0.3f), Vector3.one, null).tag = "uiControlAuto";
 		GameObject pad = FlightButton(inFlight, "ZoomPanPad", new Vector2(0.4f, 0f), new Vector3(4f, 4f, 0.2f), null);
 		pad.tag = "uiZoomPanPad";
 		TouchReceiver padReceiver = pad.GetComponent<TouchReceiver>();
@@ -3172,22 +3168,22 @@ public static class Scenes
 		HeliSystems((GameObject)Resources.Load(playerPath + heliName));
 	}
 
-	/// <summary>The in-flight panel's autopilot and hook buttons, the two ejection handles (pulled down), the
+	/// <summary>The in-flight panel's hook button, the two ejection handles (pulled down), the
 	/// health and fuel texts; on the flight environment, the room's relay RoomManagerNET (ejection, landing,
 	/// catapult and crew messages).</summary>
 	public static void SystemsUI()
 	{
 		GameObject inFlight = GameObject.Find("InFlightPanel");
-		string[] names = { "tapAuto", "tapHook", "tapEject1", "tapEject2" };
-		string[] tags = { "uiControlAuto", "uiControlHook", "uiControlEject", "uiControlEject" };
+		string[] names = { "tapHook", "tapEject1", "tapEject2" };
+		string[] tags = { "uiControlHook", "uiControlEject", "uiControlEject" };
 		// Beside the weapons' column (0.5 across) and the radar's (-0.4), which Armory puts on the same panel.
-		Vector2[] places = { new Vector2(0.7f, 0.4f), new Vector2(0.7f, 0.1f), new Vector2(-0.6f, 0.2f), new Vector2(-0.2f, 0.2f) };
+		Vector2[] places = { new Vector2(0.7f, 0.1f), new Vector2(-0.6f, 0.2f), new Vector2(-0.2f, 0.2f) };
 		for (int i = 0; i < names.Length; i++)
 		{
 			GameObject button = FlightButton(inFlight, names[i], places[i], Vector3.one, null);
 			button.tag = tags[i];
 			button.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
-			if (i < 2) continue;
+			if (i < 1) continue;
 			TouchReceiver handle = button.GetComponent<TouchReceiver>();
 			handle.allowDrag = true;
 			handle.DragXAxisAllow = false;
@@ -3266,10 +3262,7 @@ public static class Scenes
 		spoilers.aircraftControl = control;
 		spoilers.airfoils = new SimAirfoil[] { control.ailLeft, control.ailRight };
 
-		GameObject pilot = FlightPart(jet, "AutoPilot", Vector3.zero);
-		SimPlaneAutoPilot autoPilot = pilot.AddComponent<SimPlaneAutoPilot>();
-		autoPilot.simAircraft = aircraft;
-		autoPilot.simAircraftControl = control;
+		SimPlaneAutoPilot autoPilot = jet.transform.Find("AutoPilot").GetComponent<SimPlaneAutoPilot>();
 		// Pitch gains for this airframe's strong elevator: with the defaults the altitude swings by hundreds of metres.
 		autoPilot.gainPitch = 0.005f;
 		autoPilot.gainPitchDamper = 5f;
