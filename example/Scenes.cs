@@ -3614,8 +3614,11 @@ public static class Scenes
 
 		ArmJet(JetPrefab(armedJetName));
 		NetworkPrefab(armedJetName);
-		// The F-100D that the aircraft select offers with its loadouts.
-		ArmJet((GameObject)Resources.Load(playerPath + "jet_F100D_player"));
+		// The F-100D that the aircraft select offers with its loadouts; its first is the gun alone, as the select lists it.
+		GameObject f100 = ArmJet((GameObject)Resources.Load(playerPath + "jet_F100D_player"));
+		GameObject allWeapons = f100.transform.Find("Weapons").gameObject;
+		f100.GetComponent<LoadoutManager>().loadouts[0] = Loadout(allWeapons, 0);
+		allWeapons.SetActive(false);
 	}
 
 	// An ordnance prefab: a trigger sphere on a rigid body (kinematic when it flies by itself, mass 0).
@@ -3705,7 +3708,8 @@ public static class Scenes
 		manager.AIGunnersToDisable = new AIGunner[0];
 		// The loadouts that the aircraft select offers (Global.loadoutConfigID): 0 all the weapons above, 1 the gun
 		// and heat seekers, 2 the gun and bombs.
-		jet.AddComponent<LoadoutManager>().loadouts = new WeaponsManager[] { manager, Loadout(weapons, 0, 1), Loadout(weapons, 0, 3) };
+		WeaponsManager[] loadouts = { manager, Loadout(weapons, 0, 1), Loadout(weapons, 0, 3) };
+		jet.AddComponent<LoadoutManager>().loadouts = loadouts;
 
 		// The radar in the nose; what it finds goes to its children by RadarUpdate.
 		GameObject radar = FlightPart(jet, "Radar", new Vector3(0f, 0f, 8f));
@@ -3719,7 +3723,8 @@ public static class Scenes
 		SimHeatSeekTone seekTone = tone.AddComponent<SimHeatSeekTone>();
 		seekTone.radar = simRadar;
 		seekTone.heatSeekMissiles = seekers;
-		seekTone.heatSeekMissiles2 = new GameObject[0];
+		// The other heat seekers: the second loadout's.
+		seekTone.heatSeekMissiles2 = new GameObject[] { loadouts[1].Weapons[1] };
 		seekTone.seekTone = new AudioClip();
 		seekTone.lockTone = new AudioClip();
 		SimRangeDisplay range = FlightPart(radar, "RangeDisplay", Vector3.zero).AddComponent<SimRangeDisplay>();
@@ -3756,7 +3761,7 @@ public static class Scenes
 		fire.tDot = FlightPart(housing, "Dot", Vector3.zero).transform;
 		fire.tScanBar = FlightPart(housing, "ScanBar", Vector3.zero).transform;
 		fire.missilePods = seekers;
-		fire.missilePod_more = new GameObject[0];
+		fire.missilePod_more = seekTone.heatSeekMissiles2;
 		fire.isAllowToggleLock = false;
 		// The screen's half size in the housing's units: a blip's sphere (radius 0.5, a unit blip) covers a sixth of it.
 		fire.radarDisplayLimitX = fire.radarDisplayLimitY = 3f;

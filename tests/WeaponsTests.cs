@@ -23,10 +23,12 @@ public class WeaponsTests
 		Host.Frame();
 	}
 
-	// The flight up to the start tap, with the aircraft on its spawn spot on the runway facing +z.
-	static GameObject Spawn(string aircraft)
+	// The flight up to the start tap, with the aircraft (in the loadout that the aircraft select chose) on its spawn
+	// spot on the runway facing +z.
+	static GameObject Spawn(string aircraft, int loadout = 0)
 	{
 		Scenes.StartFlight(aircraft);
+		Global.loadoutConfigID = loadout;
 		Host.Run(5f);
 		Tap("tapStart");
 		return GameObject.FindGameObjectWithTag("Player");
@@ -51,7 +53,8 @@ public class WeaponsTests
 	[Fact]
 	public void HeatSeekerLocksWithItsToneThenGuidesToTheBanditAndDestroysIt()
 	{
-		GameObject jet = Spawn(Scenes.armedJetName);
+		// The gun and heat seekers loadout: the radar's tone cues these seekers too (heatSeekMissiles2).
+		GameObject jet = Spawn(Scenes.armedJetName, 1);
 		Host.Run(4f);
 		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 60f, 1000f), new Vector3(12f, 4f, 20f), 2f, new Vector3(0f, 0f, 30f), true);
 		SimRWRReceiver warning = Scenes.RWRReceiver(bandit);
