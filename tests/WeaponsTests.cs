@@ -143,6 +143,13 @@ public class WeaponsTests
 			Assert.Equal(0f, blip.localPosition.x, 3);
 			Assert.Equal(-3f + Vector3.Distance(at, target.transform.position) / 10000f * 6f, blip.localPosition.y, 3);
 		}
+		// A blip fades from its full colour and gives up its collider a second after it shows (BlipFading).
+		GameObject shown = BlipLike(screen, "BlipAbove").gameObject;
+		Assert.NotNull(shown.GetComponent<SphereCollider>());
+		float alpha = shown.renderer.material.GetColor("_Color").a;
+		Host.Run(1f);
+		Assert.True(shown.renderer.material.GetColor("_Color").a < alpha);
+		Assert.Null(shown.GetComponent<SphereCollider>());
 
 		Tap("tapRadarRange");
 		Host.Run(2.5f);
