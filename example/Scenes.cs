@@ -2989,13 +2989,14 @@ public static class Scenes
 		boom.AddComponent<AudioSource>().clip = new AudioClip { length = 3f };
 		boom.AddComponent<SuoerSonicEffect>().aircraft = aircraft;
 
-		// A helicopter's autopilot; while it flies, tilting the device pans the pilot's view.
+		// A helicopter's autopilot; while it flies, tilting the device pans the pilot's view (and the door gunner's).
 		if (aircraft.isHeli)
 		{
 			SimHeliAutoPilot autoPilot = FlightPart(aircraftObject, "AutoPilot", Vector3.zero).AddComponent<SimHeliAutoPilot>();
 			autoPilot.simAircraft = aircraft;
 			autoPilot.simAircraftControl = aircraftObject.GetComponent<SimAircraftControl>();
 			seat.AddComponent<CameraMountAccelPan>().heliAutoPilot = autoPilot;
+			DoorGun(aircraftObject, autoPilot);
 			// Its gunner's aim camera zooms narrower than the other views.
 			aircraftObject.AddComponent<OverrideDefaultFOV>();
 		}
@@ -3016,7 +3017,7 @@ public static class Scenes
 	}
 
 	/// <summary>The view rig of `main`. The world cameras are the cockpit camera (0), the gunner's aim camera (1) and the
-	/// tail camera (2), each tagged as the main camera while it is on, zooming and shaking; the cockpit and tail
+	/// tail camera (2), each tagged as the main camera while it is on, zooming and shaking; the cockpit, aim and tail
 	/// cameras ride mounts that follow their mount points; the tail camera carries the outside screen's camera;
 	/// the cine camera's pivot follows the aircraft and looks at it. The in-flight panel gets the view and
 	/// zoom-pan buttons, the head-look pad and the outside screen's display; the scene gets the black-out
@@ -3032,7 +3033,7 @@ public static class Scenes
 		tower.name = "cameraAim";
 		ViewMount(cams, cockpit, "CamMount1", false);
 		ViewMount(cams, chase, "CamMount2", true);
-		ViewMount(cams, tower, null, false);
+		ViewMount(cams, tower, "CamMount3", false);
 		GameObject cinePivot = ViewMount(cams, manager.cineviewController, null, false);
 		cinePivot.AddComponent<CameraMountZoomPan>();
 		SmoothFollowCS follow = cinePivot.AddComponent<SmoothFollowCS>();
@@ -4036,25 +4037,17 @@ public static class Scenes
 		return gunner;
 	}
 
-	/// <summary>A gunship holding its hover on autopilot (the helicopter's airframe, set in the scene as an
-	/// AI's) with a door gun on its right: the gunner's mount (panned by the controls) looks through the camera `cameraAim` (the main
-	/// camera), the turret controller points the gun at what the mount sees, and the gun's AI gunner rests
-	/// meanwhile; the UI camera's zoom-pan pad takes the view back when the gunner hands the gun back.</summary>
-	public static GunTurretController DoorGun(Vector3 position)
+	/// <summary>The door gun on the right of a player helicopter: while its autopilot holds and the gunner looks
+	/// through the aim camera `cameraAim` (camera 1 of the view rig, riding the gunner's mount, CamMount3), the mount
+	/// pans by the controls, the turret controller points the gun at what the mount sees and the gun's AI gunner
+	/// rests; the mount's zoom-pan takes the view back when the gunner hands the gun back. The tail view's gunsight
+	/// (GunsightController) keeps its HUD camera on the gun's aim point, and the reticle's diamond spins.</summary>
+	public static GunTurretController DoorGun(GameObject heli, SimHeliAutoPilot autopilot)
 	{
-		GameObject prefab = HeliPrefab("heli_gunship");
-		prefab.tag = "Untagged";
-		prefab.rigidbody.isKinematic = true;
-		SimHeliAutoPilot autopilot = FlightPart(prefab, "AutoPilot", Vector3.zero).AddComponent<SimHeliAutoPilot>();
-		autopilot.simAircraft = prefab.GetComponent<SimAircraft>();
-		autopilot.simAircraftControl = prefab.GetComponent<SimAircraftControl>();
-		autopilot.activate = true;
-		GameObject mount = FlightPart(prefab, "GunnerMount", new Vector3(1.2f, 0f, 0.5f));
-		GameObject aim = FlightPart(mount, "cameraAim", Vector3.zero);
-		aim.tag = "MainCamera";
-		aim.AddComponent<Camera>();
-		GameObject gun = FlightPart(prefab, "DoorGun", new Vector3(1.2f, -0.3f, 0.5f));
-		GameObject weapons = FlightPart(prefab, "Weapons", Vector3.zero);
+		GameObject mount = FlightPart(heli, "GunnerMount", new Vector3(1.2f, 0f, 0.5f));
+		mount.tag = "CamMount3";
+		GameObject gun = FlightPart(heli, "DoorGun", new Vector3(1.2f, -0.3f, 0.5f));
+		GameObject weapons = FlightPart(heli, "Weapons", Vector3.zero);
 		MultipleGunShootManager shoot = FlightPart(weapons, "M60", Vector3.zero).AddComponent<MultipleGunShootManager>();
 		shoot.Weapons = new GameObject[] { gun };
 		shoot.weaponDesc = "M60";
@@ -4076,36 +4069,14 @@ public static class Scenes
 		turret.cameraMountAccelPan = accelPan;
 		turret.cameraMountZoomPan = mount.AddComponent<CameraMountZoomPan>();
 		turret.cameraMountZoomPan.enabled = false;
-		// The flight UI's zoom-pan pad, which the mount reads once the gunner hands the gun back.
-		GameObject ui = new GameObject("UICamera");
-		ui.tag = "UICamera";
-		ui.AddComponent<TouchInput>().firstCamera = ui.AddComponent<Camera>();
-		new GameObject("InFlightPanel");
-		ZoomPanPad();
-		GameObject gunship = (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);
-		// What an AI's aircraft setting tells its airframe before it starts.
-		gunship.BroadcastMessage("SetAIAircraft", SendMessageOptions.DontRequireReceiver);
-		return gunship.GetComponentInChildren<GunTurretController>();
-	}
 
-	/// <summary>The tail view's gunsight: the tail camera `cameraTail` (the main camera) at `position`, the HUD
-	/// camera that GunsightController keeps centred on the gun's aim point, and the reticle's spinning
-	/// diamond.</summary>
-	public static GunsightController TailGunsight(Vector3 position)
-	{
-		GameObject tail = new GameObject("cameraTail");
-		tail.tag = "MainCamera";
-		tail.transform.position = position;
-		tail.AddComponent<Camera>();
-		GameObject sight = new GameObject("TailGunsight");
-		sight.SetActive(false);
+		GameObject sight = FlightPart(heli, "TailGunsight", Vector3.zero);
 		GunsightController controller = sight.AddComponent<GunsightController>();
 		controller.HUDCam = FlightPart(sight, "HUDCamera", Vector3.zero).AddComponent<Camera>();
 		controller.HUDCam.rect = new Rect(0.4f, 0.4f, 0.2f, 0.2f);
-		controller.tGunAim = FlightPart(sight, "GunAim", position + Vector3.forward * 500f).transform;
+		controller.tGunAim = FlightPart(gun, "GunAim", Vector3.forward * 500f).transform;
 		sight.AddComponent<RectileSpinner>().tDiamondRoot = FlightPart(sight, "Diamond", Vector3.zero).transform;
-		sight.SetActive(true);
-		return controller;
+		return turret;
 	}
 
 	// ---- Aircraft systems, continued (issue 11): the propeller aircraft, the networked AI aircraft whose autopilot

@@ -378,27 +378,46 @@ public class WeaponsTests
 		Assert.Empty(Debug.errors);
 	}
 
+	// The helicopter of the cockpit flight, on its spot, with the view rig and its door gun.
+	static GameObject SpawnHeli()
+	{
+		Scenes.StartCockpitFlight(Scenes.heliName);
+		Host.Run(5f);
+		Tap("tapStart");
+		return GameObject.FindGameObjectWithTag("Player");
+	}
+
 	[Fact]
 	public void DoorGunTurretAimsWhereTheGunnerLooksWhileTheAutopilotHolds()
 	{
-		Host.Reset();
-		GunTurretController turret = Scenes.DoorGun(new Vector3(0f, 20f, 0f));
-		Scenes.Target("Truck", new Vector3(0f, 20f, 200f), new Vector3(8f, 4f, 12f), 2f, Vector3.zero, false);
-		Host.Run(0.5f);
+		GameObject heli = SpawnHeli();
+		GunTurretController turret = heli.GetComponentInChildren<GunTurretController>();
+		Transform mount = turret.transform;
+		Scenes.Target("Truck", mount.position + heli.transform.forward * 200f, new Vector3(20f, 20f, 12f), 2f, Vector3.zero, false);
+		// The gunner's view: no view tap reaches the rig's camera 1 (tapView goes cockpit, tail, cine), so the host
+		// shows it as the camera manager does.
+		GameObject.FindGameObjectWithTag("CamManager").GetComponent<CameraManager>().ActiveCamera(1);
+		Host.Run(1.1f);
+		Assert.False(turret.isActive);
+		Tap("tapAuto");
+		Host.Run(1.1f);
 		Assert.True(turret.isActive);
 		Assert.False(turret.AIGunnerToDisable.enabled);
-		Assert.True(turret.hitPoint == new Vector3(1.2f, 20f, 194f));
-		Assert.True(turret.tGun.forward == (turret.hitPoint - turret.tGun.position).normalized);
-		// The stick pans the mount; the autopilot off, the gun goes back to its AI gunner and the view to the pad.
-		InputModuleController.aileronControl = 0.5f;
+		Assert.InRange(Vector3.Distance(mount.position + mount.forward * 194f, turret.hitPoint), 0f, 0.5f);
+		Assert.True(Vector3.Angle(turret.tGun.forward, turret.hitPoint - turret.tGun.position) < 0.1f);
+		Assert.True(Vector3.Distance(mount.position, Camera.main.transform.position) < 0.01f);
+		// Tilting the device pans the mount, the aim camera and the gun with it.
+		Host.Acceleration(new Vector3(0.1f, 0f, 0f));
 		Host.Run(0.5f);
-		Assert.Equal(12.5f, turret.transform.localEulerAngles.y, 3);
-		Assert.True(turret.hitPoint.x > 1.2f);
-		turret.heliAP.transform.parent.BroadcastMessage("StopAutoPilot");
-		Host.Run(1f);
+		Assert.InRange(Mathf.DeltaAngle(0f, mount.localEulerAngles.y), 2f, 180f);
+		Assert.True(Vector3.Angle(mount.forward, Camera.main.transform.forward) < 0.1f);
+		Assert.True(Vector3.Angle(turret.tGun.forward, turret.hitPoint - turret.tGun.position) < 0.1f);
+		// The autopilot off: the gun goes back to its AI gunner, the mount to its zoom-pan.
+		Tap("tapAuto");
+		Host.Run(1.1f);
 		Assert.False(turret.isActive);
 		Assert.True(turret.AIGunnerToDisable.enabled);
-		Assert.True(turret.tGun.localEulerAngles == Vector3.zero && turret.transform.localEulerAngles == Vector3.zero);
+		Assert.True(turret.tGun.localEulerAngles == Vector3.zero && mount.localEulerAngles == Vector3.zero);
 		Assert.False(turret.cameraMountAccelPan.enabled);
 		Assert.True(turret.cameraMountZoomPan.enabled);
 		Assert.Empty(Debug.errors);
@@ -407,25 +426,26 @@ public class WeaponsTests
 	[Fact]
 	public void TailGunsightFollowsTheAimPointInViewAndHidesOutOfIt()
 	{
-		Host.Reset();
-		GunsightController sight = Scenes.TailGunsight(Vector3.zero);
-		Host.Frame();
-		Assert.True(sight.HUDCam.enabled);
-		Assert.Equal(0.4f, sight.HUDCam.rect.x, 3);
-		Vector3 aim = Camera.main.ViewportToWorldPoint(new Vector3(0.7f, 0.6f, 500f));
-		sight.tGunAim.position = aim;
-		Host.Frame();
-		Assert.Equal(0.6f, sight.HUDCam.rect.x, 3);
-		Assert.Equal(0.5f, sight.HUDCam.rect.y, 3);
-		sight.tGunAim.position = Camera.main.ViewportToWorldPoint(new Vector3(0.95f, 0.6f, 500f));
+		GameObject heli = SpawnHeli();
+		GunsightController sight = heli.GetComponentInChildren<GunsightController>();
 		Host.Frame();
 		Assert.False(sight.HUDCam.enabled);
+		Tap("tapView");
+		Host.Run(0.1f);
+		Assert.Equal("cameraTail", Camera.main.name);
+		Assert.True(sight.HUDCam.enabled);
+		Vector3 aim = Camera.main.WorldToViewportPoint(sight.tGunAim.position);
+		Assert.Equal(aim.x - 0.1f, sight.HUDCam.rect.x, 3);
+		Assert.Equal(aim.y - 0.1f, sight.HUDCam.rect.y, 3);
 		// The reticle's diamond spins in steps of 18 degrees.
 		Transform diamond = sight.transform.Find("Diamond");
 		float spun = diamond.localEulerAngles.z;
 		Host.Frame();
 		Assert.NotEqual(spun, diamond.localEulerAngles.z);
 		Assert.Equal(0f, Mathf.Round(diamond.localEulerAngles.z) % 18f);
+		Tap("tapView");
+		Assert.Equal("CineCamera", Camera.main.name);
+		Assert.False(sight.HUDCam.enabled);
 		Assert.Empty(Debug.errors);
 	}
 
