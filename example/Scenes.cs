@@ -4057,6 +4057,7 @@ public static class Scenes
 		manager.AIGunnersToDisable = new AIGunner[0];
 		AIGunner gunner = gun.AddComponent<AIGunner>();
 		gunner.tGun = gun.transform;
+		gunner.targetLayer = 1 << groundLayer;
 		gunner.isFirable = false;
 		GunTurretController turret = mount.AddComponent<GunTurretController>();
 		turret.hitLayer = (1 << 8) | (1 << groundLayer);

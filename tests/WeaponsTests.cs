@@ -393,9 +393,9 @@ public class WeaponsTests
 		GameObject heli = SpawnHeli();
 		GunTurretController turret = heli.GetComponentInChildren<GunTurretController>();
 		Transform mount = turret.transform;
-		Scenes.Target("Truck", mount.position + heli.transform.forward * 200f, new Vector3(20f, 20f, 12f), 2f, Vector3.zero, false);
-		// The gunner's view: no view tap reaches the rig's camera 1 (tapView goes cockpit, tail, cine), so the host
-		// shows it as the camera manager does.
+		GameObject convoy = Scenes.Target("Convoy", mount.position + heli.transform.forward * 200f, new Vector3(300f, 20f, 12f), 2f, Vector3.zero, false);
+		// The gunner's view, the rig's camera 1: no view tap reaches it (tapView goes cockpit, tail, cine), so the host
+		// shows it through the camera manager.
 		GameObject.FindGameObjectWithTag("CamManager").GetComponent<CameraManager>().ActiveCamera(1);
 		Host.Run(1.1f);
 		Assert.False(turret.isActive);
@@ -411,13 +411,15 @@ public class WeaponsTests
 		Host.Run(0.5f);
 		Assert.InRange(Mathf.DeltaAngle(0f, mount.localEulerAngles.y), 2f, 180f);
 		Assert.True(Vector3.Angle(mount.forward, Camera.main.transform.forward) < 0.1f);
+		Assert.True(Vector3.Angle(mount.forward, turret.hitPoint - mount.position) < 0.1f);
 		Assert.True(Vector3.Angle(turret.tGun.forward, turret.hitPoint - turret.tGun.position) < 0.1f);
 		// The autopilot off: the gun goes back to its AI gunner, the mount to its zoom-pan.
 		Tap("tapAuto");
 		Host.Run(1.1f);
 		Assert.False(turret.isActive);
 		Assert.True(turret.AIGunnerToDisable.enabled);
-		Assert.True(turret.tGun.localEulerAngles == Vector3.zero && mount.localEulerAngles == Vector3.zero);
+		Assert.True(Vector3.Angle(turret.tGun.forward, convoy.transform.position - turret.tGun.position) < 0.5f);
+		Assert.True(mount.localEulerAngles == Vector3.zero);
 		Assert.False(turret.cameraMountAccelPan.enabled);
 		Assert.True(turret.cameraMountZoomPan.enabled);
 		Assert.Empty(Debug.errors);
@@ -443,8 +445,10 @@ public class WeaponsTests
 		Host.Frame();
 		Assert.NotEqual(spun, diamond.localEulerAngles.z);
 		Assert.Equal(0f, Mathf.Round(diamond.localEulerAngles.z) % 18f);
-		Tap("tapView");
-		Assert.Equal("CineCamera", Camera.main.name);
+		// A truck off the right: the gun's AI gunner swings the gun and its aim point out of the view.
+		Scenes.Target("Truck", heli.transform.position + heli.transform.right * 200f, new Vector3(8f, 4f, 12f), 2f, Vector3.zero, false);
+		Host.Run(3f);
+		Assert.True(Vector3.Angle(heli.transform.right, sight.tGunAim.position - heli.transform.position) < 5f);
 		Assert.False(sight.HUDCam.enabled);
 		Assert.Empty(Debug.errors);
 	}
