@@ -4040,7 +4040,7 @@ public static class Scenes
 	/// <summary>The door gun on the right of a player helicopter: while its autopilot holds and the gunner looks
 	/// through the aim camera `cameraAim` (camera 1 of the view rig, riding the gunner's mount, CamMount3), the mount
 	/// pans by the controls, the turret controller points the gun at what the mount sees and the gun's AI gunner
-	/// rests; the mount's zoom-pan takes the view back when the gunner hands the gun back. The tail view's gunsight
+	/// (which otherwise turns it to ground targets) rests; the mount's zoom-pan takes the view back when the gunner hands the gun back. The tail view's gunsight
 	/// (GunsightController) keeps its HUD camera on the gun's aim point, and the reticle's diamond spins.</summary>
 	public static GunTurretController DoorGun(GameObject heli, SimHeliAutoPilot autopilot)
 	{
