@@ -6,14 +6,6 @@ using static FlightUI;
 // flaps, carrier and tow, damage and ejection), run through the game's own components.
 public class AircraftSystemsTests
 {
-	// The start panel's tap, once terrain and mission are in: the player's aircraft on its spawn spot.
-	static GameObject TapStart()
-	{
-		Host.Run(5f);
-		Touch("tapStart", Vector2.zero);
-		return GameObject.FindGameObjectWithTag("Player");
-	}
-
 	static GameObject Spawn(string aircraft)
 	{
 		Scenes.StartSystemsFlight(aircraft);
@@ -551,7 +543,7 @@ public class AircraftSystemsTests
 			Host.Run(0.3f);
 		}
 		Assert.False(engine.engineON);
-		Assert.Equal("Engine damaged!", typeof(NaviText).GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(navi));
+		Assert.Equal("Engine damaged!", Shown(navi));
 	}
 
 	[Fact]
@@ -616,7 +608,7 @@ public class AircraftSystemsTests
 			Assert.True(jet.GetComponent<SimAutoCanopy>().isCanopyOpen);
 			Assert.Equal(0f, jet.animation["canopy"].time);
 			// The pad's word goes up to the flight environment's text.
-			Assert.Equal("Aircraft Reloaded & Repaired", typeof(NaviText).GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameObject.FindWithTag("FlightEnvironment").GetComponent<NaviText>()));
+			Assert.Equal("Aircraft Reloaded & Repaired", Shown(GameObject.FindWithTag("FlightEnvironment").GetComponent<NaviText>()));
 			Assert.Empty(Debug.errors);
 		}
 		finally { Global.playerSide = 0; }

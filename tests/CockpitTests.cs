@@ -1,23 +1,11 @@
 using UnityEngine;
 using Xunit;
+using static FlightUI;
 
 // J26-J27: the cockpit's instruments and HUD, the cameras and views of the flight scene `main`, run through the
 // game's own components.
 public class CockpitTests
 {
-	// A finger on the flight UI, through TouchInput: down on the named control, moved by `move` (world units of the
-	// UI camera), then lifted. The device reports each touch for one frame.
-	static void Touch(string name, Vector2 move)
-	{
-		Camera ui = GameObject.FindGameObjectWithTag("UICamera").camera;
-		Vector3 at = GameObject.Find(name).transform.position;
-		Fingers(ui, TouchPhase.Began, at);
-		Host.Frame();
-		Fingers(ui, TouchPhase.Moved, at + (Vector3)move);
-		Fingers(ui, TouchPhase.Moved, at + (Vector3)move);
-		Fingers(ui, TouchPhase.Ended, at + (Vector3)move);
-	}
-
 	// Two fingers on the named pad, spread apart by `spread` world units over a few frames, then lifted.
 	static void Pinch(string name, float spread)
 	{
@@ -42,9 +30,7 @@ public class CockpitTests
 	{
 		Scenes.StartCockpitFlight(aircraft);
 		if (chosen != null) chosen();
-		Host.Run(5f);
-		Touch("tapStart", Vector2.zero);
-		return GameObject.FindGameObjectWithTag("Player");
+		return TapStart();
 	}
 
 	static Transform Part(GameObject jet, string name) { return jet.transform.Find("Panel/" + name); }

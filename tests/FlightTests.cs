@@ -9,9 +9,7 @@ public class FlightTests
 	static GameObject Spawn(string aircraft, string location = "Danang", Global.OnlineMode mode = Global.OnlineMode.Unlimited)
 	{
 		Scenes.StartFlight(aircraft, location, mode);
-		Host.Run(5f);
-		Touch("tapStart", Vector2.zero);
-		return GameObject.FindGameObjectWithTag("Player");
+		return TapStart();
 	}
 
 	static void Tilt(float x, float y) { Host.Acceleration(new Vector3(x, y, -1f)); }

@@ -16,6 +16,20 @@ public static class FlightUI
 		Finger(ui.WorldToScreenPoint(at + (Vector3)move), TouchPhase.Ended);
 	}
 
+	// The start panel's tap, once terrain and mission are in: the player's aircraft on its spawn spot.
+	public static GameObject TapStart()
+	{
+		Host.Run(5f);
+		Touch("tapStart", Vector2.zero);
+		return GameObject.FindGameObjectWithTag("Player");
+	}
+
+	// The text that a NaviText shows now.
+	public static string Shown(NaviText navi)
+	{
+		return (string)typeof(NaviText).GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(navi);
+	}
+
 	public static void Finger(Vector3 screen, TouchPhase phase)
 	{
 		Host.Touches(new Touch { fingerId = 0, position = screen, phase = phase });

@@ -316,8 +316,7 @@ public class MultiplayerTests
 		race.BroadcastMessage("RaceFinished");
 		Assert.Contains("RPC_RaceFinished(Viper has finished the race.)", PhotonNetwork.HostSent);
 		PhotonNetwork.HostRPC(race.GetComponent<PhotonView>(), bolt, "RPC_RaceFinished", "Bolt has finished the race.");
-		NaviText text = env.GetComponentInChildren<NaviText>();
-		Assert.Equal("Bolt has finished the race.", typeof(NaviText).GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(text));
+		Assert.Equal("Bolt has finished the race.", FlightUI.Shown(env.GetComponentInChildren<NaviText>()));
 		Assert.Empty(Debug.errors);
 	}
 

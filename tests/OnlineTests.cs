@@ -48,8 +48,7 @@ public class OnlineTests
 	/// <summary>The text that the flight's NaviText shows now.</summary>
 	static string Shown(GameObject env)
 	{
-		NaviText text = env.transform.Find("GameManagerNET_Unlimited/NaviText").GetComponent<NaviText>();
-		return (string)typeof(NaviText).GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(text);
+		return FlightUI.Shown(env.transform.Find("GameManagerNET_Unlimited/NaviText").GetComponent<NaviText>());
 	}
 
 	static string[] Rows(GameObject list)
