@@ -23,6 +23,9 @@ public static class Scenes
 		if (level == "main") Flight();
 		if (level == "main") Armory();
 		if (level == "main") MissionParts();
+		if (level == "main") PlayerAircraftParts();
+		if (level == "main") WorldParts();
+		if (level == "main") OnlineParts();
 		if (level == "network_settings") NetworkSettings();
 		if (level == "network_private_settings") NetworkPrivateSettings();
 		if (level == "online") Online();
@@ -1181,6 +1184,11 @@ public static class Scenes
 		Tappable(button, size, target);
 		button.SetActive(true);
 		return button;
+	}
+
+	/// <summary>The world of `main`: sky, terrain parts, sounds and the small helpers.</summary>
+	static void WorldParts()
+	{
 	}
 
 	// Issue 17: the day-night rig, the terrain, the aircraft's sounds and the small helpers, built as the flight
@@ -2423,6 +2431,11 @@ public static class Scenes
 		return Flight();
 	}
 
+	/// <summary>The online parts of `main`.</summary>
+	static void OnlineParts()
+	{
+	}
+
 	public const string observerPath = "MainPrefabs/Aircrafts/Observers/";
 	public const string staticUnitName = "SAM_site_network";
 	public const string windName = "Wind_network";
@@ -2867,6 +2880,11 @@ public static class Scenes
 		competition.AddComponent<PhotonView>();
 		CompetitionManagerNET net = competition.AddComponent<CompetitionManagerNET>();
 		net.tapRaceStart = FlightPart(competition, "tapRaceStart", Vector3.zero);
+	}
+
+	/// <summary>What every player aircraft prefab of `main` carries beside its airframe, and the view rig.</summary>
+	static void PlayerAircraftParts()
+	{
 	}
 
 	// ---- Instruments, HUD, cameras and views (issue 13): the cockpit of the player's aircraft and the view rig of
