@@ -2885,6 +2885,7 @@ public static class Scenes
 	/// <summary>What every player aircraft prefab of `main` carries beside its airframe, and the view rig.</summary>
 	static void PlayerAircraftParts()
 	{
+		Views();
 	}
 
 	// ---- Instruments, HUD, cameras and views (issue 13): the cockpit of the player's aircraft and the view rig of
@@ -2916,7 +2917,6 @@ public static class Scenes
 		Object.Destroy(settings);
 		Cockpit((GameObject)Resources.Load(playerPath + jetName));
 		Cockpit((GameObject)Resources.Load(playerPath + heliName));
-		Views();
 	}
 
 	/// <summary>The cockpit of a player aircraft prefab: its fuel system, the instrument panel (g meter with its
@@ -3100,7 +3100,9 @@ public static class Scenes
 		black.renderer1 = FlightPart(blackOut, "BlackOutEdge", Vector3.zero).AddComponent<Renderer>();
 
 		// The HUD of each side: it waits, off, for the network settings (or the offline room) to start it.
-		GameObject net = GameObject.Find("GameManagerNET_" + Global.onlineMode);
+		// The survival mode's manager stands on the flight environment itself.
+		GameObject env = GameObject.FindGameObjectWithTag("FlightEnvironment");
+		GameObject net = GameObject.Find("GameManagerNET_" + Global.onlineMode) ?? env;
 		net.SetActive(false);
 		GameObject sync = FlightPart(net, "GameNetworkSettingSync", Vector3.zero);
 		sync.AddComponent<PhotonView>();
@@ -3115,7 +3117,7 @@ public static class Scenes
 			markers.updateTime = 0.5f;
 			markers.cacheTargetColliders = new Collider[0];
 		}
-		FlightPart(GameObject.FindGameObjectWithTag("FlightEnvironment"), "wpHome", new Vector3(3000f, 0f, -1400f)).tag = "wpHome";
+		FlightPart(env, "wpHome", new Vector3(3000f, 0f, -1400f)).tag = "wpHome";
 
 		cams.SetActive(true);
 		inFlight.SetActive(true);
