@@ -950,7 +950,9 @@ public static class Scenes
 	}
 
 	/// <summary>The networked wrapper that GameManager.Spawn instantiates by name (aircraft + "_network"): its
-	/// PlayerManagerNET builds the aircraft from MainPrefabs/Aircrafts/Players/.</summary>
+	/// PlayerManagerNET builds the aircraft from MainPrefabs/Aircrafts/Players/ for its owner, elsewhere the observer
+	/// that stands for it (a body that the wrapper moves, its owner's name, its gear, a missile, its ruin, the loadouts
+	/// as the armed jet's); its message relay passes the owner's RPCs to that observer.</summary>
 	public static GameObject NetworkPrefab(string aircraftName)
 	{
 		GameObject net = Host.Prefab(aircraftName + "_network");
@@ -958,6 +960,31 @@ public static class Scenes
 		PlayerManagerNET manager = net.AddComponent<PlayerManagerNET>();
 		manager.playerPrefabPath = playerPath;
 		manager.playerPrefabName = aircraftName;
+		manager.obsrvrPrefabPath = observerPath;
+		manager.obsrvrPrefabName = aircraftName;
+		net.AddComponent<PlayerMessageManagerNET>().playerManager = manager;
+
+		GameObject observer = Host.Prefab(observerPath + aircraftName);
+		observer.tag = "Aircraft";
+		observer.AddComponent<BoxCollider>().size = new Vector3(11f, 2f, 16f);
+		Rigidbody body = observer.AddComponent<Rigidbody>();
+		body.mass = 10000f;
+		body.useGravity = false;
+		observer.AddComponent<OwnerInfo>();
+		observer.AddComponent<StateSyncRemoteNET>();
+		SimHeatSeekMissile missile = FlightPart(observer, "Missile", new Vector3(0f, -1f, 0f)).AddComponent<SimHeatSeekMissile>();
+		missile.trailRender = FlightPart(missile.gameObject, "Trail", Vector3.zero);
+		GameObject ruin = Host.Prefab(observerPath + aircraftName + "_ruin");
+		ruin.AddComponent<Rigidbody>().useGravity = false;
+		observer.AddComponent<SimDamagePartBlowUp>().ruin_prefab = ruin;
+		StateObserverController state = observer.AddComponent<StateObserverController>();
+		state.goLandingGearUp = FlightPart(observer, "GearUp", Vector3.zero);
+		state.goLandingGearDown = FlightPart(observer, "GearDown", Vector3.zero);
+		state.goLandingGearUp.SetActive(false);
+		LoadoutManager loadouts = observer.AddComponent<LoadoutManager>();
+		loadouts.isRemote = true;
+		loadouts.loadouts = System.Array.ConvertAll(new[] { 0, 1, 2 }, i => FlightPart(observer, "Loadout" + i, Vector3.zero).AddComponent<WeaponsManager>());
+		foreach (WeaponsManager w in loadouts.loadouts) w.isRemote = true;
 		return net;
 	}
 
@@ -1711,8 +1738,9 @@ public static class Scenes
 	static readonly Global.OnlineMode[] onlineMissionModes = { Global.OnlineMode.Unlimited, Global.OnlineMode.Survival,
 		Global.OnlineMode.Unlimited, Global.OnlineMode.NoFriendlyFire, Global.OnlineMode.OFFLINE };
 
-	/// <summary>The online scene: the mission selection with its room size and difficulty popups and the
-	/// players-online display, which connects to the cloud of the selected mission's version.</summary>
+	/// <summary>The online scene: the mission selection, its buttons tapped through the camera's touch chain, with
+	/// its room size and difficulty popups and the players-online display, which connects to the cloud of the
+	/// selected mission's version.</summary>
 	public static GameObject Online()
 	{
 		for (int i = 0; i < onlineMissions.Length; i++)
@@ -1741,12 +1769,7 @@ public static class Scenes
 			}
 		}
 
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		CameraMover mover = cam.AddComponent<CameraMover>();
-		mover.positions = new Transform[] { new GameObject("posSelect").transform, new GameObject("posLeave").transform };
-		mover.positions[1].position = new Vector3(20f, 0f, 0f);
+		CameraMover mover = TouchCamera("Main Camera", 2, 0);
 
 		GameObject scene = new GameObject("MissionSelection");
 		scene.SetActive(false);
@@ -1761,15 +1784,13 @@ public static class Scenes
 		missions.txtObjective = Part<TextMesh>(scene, "txtObjective");
 		missions.txtEquipment = Part<TextMesh>(scene, "txtEquipment");
 		missions.txtReward = Part<TextMesh>(scene, "txtReward");
-		string[] buttons = { "btnFreeUnlock", "btnLocked", "btnContinue", "btnDownloadFullVersion", "btnNext", "btnPrev" };
-		GameObject[] made = new GameObject[buttons.Length];
-		for (int i = 0; i < buttons.Length; i++)
-		{
-			made[i] = new GameObject(buttons[i]);
-			made[i].transform.parent = scene.transform;
-		}
-		missions.btnFreeUnlock = made[0]; missions.btnLocked = made[1]; missions.btnContinue = made[2];
-		missions.btnDownloadFullVersion = made[3]; missions.btnNext = made[4]; missions.btnPrev = made[5];
+		missions.btnContinue = MenuButton("btnContinue", new Vector3(0f, -3f, 0f), scene, scene);
+		missions.btnLocked = MenuButton("btnLocked", new Vector3(0f, -3f, 0f), scene, scene);
+		missions.btnFreeUnlock = MenuButton("btnFreeUnlock", new Vector3(0f, -3f, 0f), scene, scene);
+		missions.btnDownloadFullVersion = MenuButton("btnDownloadFullVersion", new Vector3(0f, -3f, 0f), scene, scene);
+		missions.btnPrev = MenuButton("btnPrev", new Vector3(-5f, 0f, 0f), scene, scene);
+		missions.btnNext = MenuButton("btnNext", new Vector3(5f, 0f, 0f), scene, scene);
+		MenuButton("btnAbort", new Vector3(-5f, -4f, 0f), scene, scene);
 
 		OnlineGameRoomController room = scene.AddComponent<OnlineGameRoomController>();
 		room.popRoomSizeSelector = Part<UIPopupList>(scene, "popRoomSizeSelector");
@@ -1804,8 +1825,9 @@ public static class Scenes
 
 	/// <summary>The online part of the flight scene's FlightEnvironment: a network manager with its spawn-spot
 	/// manager for each of the offline and unlimited modes (only the one of Global.onlineMode stays; the unlimited
-	/// one's lobby lists rooms), the survival mode's waiting room, the room manager that relays reports, the chat,
-	/// and the NaviText that shows the messages (showText) of the session and of the unlimited mode's manager.</summary>
+	/// one's lobby lists rooms), the survival mode's waiting room, the room manager that relays reports, the chat
+	/// with its view, its ban controller and its taps on the in-flight panel, and the NaviText that shows the
+	/// messages (showText) of the session and of the unlimited mode's manager.</summary>
 	static NaviText OnlineFlightEnvironment(GameObject env)
 	{
 		NaviText navi = null;
@@ -1837,10 +1859,15 @@ public static class Scenes
 		survival.btnExit = Part<UIButton>(waiting, "btnExit");
 
 		env.AddComponent<RoomManagerNET>();
-		ChatBraretia chat = Part<AudioSource>(env, "Chat").gameObject.AddComponent<ChatBraretia>();
-		chat.tapChat = Part<Renderer>(chat.gameObject, "tapChat").gameObject.AddComponent<TouchReceiver>();
-		chat.tapChat2 = Part<Renderer>(chat.gameObject, "tapChat2").gameObject.AddComponent<TouchReceiver>();
-		chat.tapChat.touchEventTarget = chat.tapChat2.touchEventTarget = chat.gameObject;
+		GameObject chat = Part<PhotonView>(env, "Chat").gameObject;
+		chat.AddComponent<AudioSource>();
+		chat.AddComponent<PlayerBanController>().FlightEnvironment = env;
+		ChatBraretia chatView = chat.AddComponent<ChatBraretia>();
+		GameObject inFlight = env.GetComponent<GameManager>().UIInFlightPanel;
+		chatView.tapChat = FlightButton(inFlight, "tapChat", new Vector2(-0.5f, 0.8f), Vector3.one, chat).GetComponent<TouchReceiver>();
+		chatView.tapChat2 = FlightButton(inFlight, "tapChat2", new Vector2(0.5f, 0.8f), Vector3.one, chat).GetComponent<TouchReceiver>();
+		chatView.tapChat.gameObject.AddComponent<Renderer>();
+		chatView.tapChat2.gameObject.AddComponent<Renderer>();
 		return navi;
 	}
 
@@ -2300,45 +2327,6 @@ public static class Scenes
 		return receiver;
 	}
 
-	/// <summary>The recorder controls of the multiplayer flight: under the game manager, which broadcasts
-	/// PhotonNetworkJoinedRoom when a room is joined; the pause panel it resumes; the HUD camera; and the
-	/// pause/resume tap seen by the UI camera.</summary>
-	public static EveryPlayController RecorderControls()
-	{
-		CameraMover mover = TouchCamera("UICamera", 5, 0);
-		new GameObject("HUDCamera").AddComponent<Camera>().gameObject.AddComponent<EveryplayHudCamera>();
-
-		GameObject pause = new GameObject("PausePanel");
-		pause.SetActive(false);
-		PausePanelScript pausePanel = pause.AddComponent<PausePanelScript>();
-		pausePanel.uiPauseMenu = new GameObject("uiPauseMenu").AddComponent<UIRoot>();
-		pausePanel.cameraMover = mover;
-		pause.SetActive(true);
-
-		GameObject manager = new GameObject("GameManager");
-		manager.SetActive(false);
-		GameManagerNET net = manager.AddComponent<GameManagerNET>();
-		net.myOnlineMode = Global.onlineMode;
-		net.uiSelectRoomToJoin = new GameObject("uiSelectRoomToJoin").AddComponent<UIRoot>();
-		net.lstRoomList = new GameObject("lstRoomList").AddComponent<ListViewController>();
-		net.lstRoomList.uiGrid = new GameObject("uiGrid").AddComponent<UIGrid>();
-		GameObject recorder = new GameObject("EveryPlayController");
-		recorder.transform.parent = manager.transform;
-		EveryPlayController controls = recorder.AddComponent<EveryPlayController>();
-		controls.btnStartStopRecordVideo = new GameObject("btnStartStopRecordVideo");
-		controls.btnFaceCamOnOff = new GameObject("btnFaceCamOnOff");
-		controls.tapPauseResumeRecorder = new GameObject("tapPauseResumeRecorder");
-		controls.tapPauseResumeRecorder.AddComponent<Renderer>();
-		Tappable(controls.tapPauseResumeRecorder, new Vector3(4f, 1.5f, 0.2f), recorder);
-		controls.material_Pause = new Material((Shader)null) { name = "Pause" };
-		controls.material_Resume = new Material((Shader)null) { name = "Resume" };
-		controls.lblFaceCamOnOff = Part<UILabel>(recorder, "lblFaceCamOnOff");
-		controls.lblStartStopRecordVideo = Part<UILabel>(recorder, "lblStartStopRecordVideo");
-		controls.pausePanel = pausePanel;
-		manager.SetActive(true);
-		return controls;
-	}
-
 	// Issue 10 (rest): the jet's polar curve, and the flight UI's zoom-pan pad with the head mount that reads it.
 
 	/// <summary>The jet prefab's polar curve: lift and drag offsets of its airfoils, one entry per 10 km/h of
@@ -2431,108 +2419,66 @@ public static class Scenes
 		return Flight();
 	}
 
-	/// <summary>The online parts of `main`.</summary>
-	static void OnlineParts()
-	{
-	}
-
 	public const string observerPath = "MainPrefabs/Aircrafts/Observers/";
 	public const string staticUnitName = "SAM_site_network";
 	public const string windName = "Wind_network";
 
-	/// <summary>The online flight (J31, J32): the online part of `main` (OnlineFlightEnvironment) with the jet and its
-	/// networked wrapper, and what multiplayer play adds to them: on the flight environment's view the settings and
-	/// time sync, the master's spawn server and the mission relay; the sky, the HUD, the sea level, the wind manager,
-	/// the dynamic mission with two missions, a race, a master-only and an unlimited-only object; the chat's view and
-	/// its ban controller; the UI camera.</summary>
-	public static GameObject MultiplayerFlight()
+	/// <summary>The online parts of `main` (J31, J32), the same whatever the mode (the managers' own mode checks
+	/// decide at run time): the unit that the master spawns for the room and the wind prefab; on the flight
+	/// environment the master's spawn server with the sea level it measures from, the mission relay of its view,
+	/// the wind manager and a master-only object; under the settings and time sync (which the mode's manager tells
+	/// of a joined room) the day-night rig whose time it sets, the chat and the pause panel's recorder controls (the
+	/// UI camera is the recorder's HUD camera); under the unlimited mode's manager its mission relay, an
+	/// unlimited-only object with the dynamic mission manager of two missions, and beside its NaviText the race.</summary>
+	static void OnlineParts()
 	{
-		GameObject env = Flight();
-		NetworkAircraft(jetName);
 		StaticUnitPrefab(staticUnitName);
 		GameObject windObject = Host.Prefab(windName);
 		windObject.AddComponent<PhotonView>();
 		windObject.AddComponent<WindObjectNET>().simWind = windObject.AddComponent<SimWind>();
-		GameObject sea = new GameObject("SeaLevel");
-		sea.tag = "SeaLevel";
-		sea.transform.position = new Vector3(0f, -2f, 0f);
-		for (int i = 0; i < 4; i++)
-			FlightPart(env, "spawnSpot_Airbase_fighter_" + i, new Vector3(200f * i, 50f, 0f)).tag = "spawnSpot";
-		// What hears the unlimited manager's PhotonNetworkJoinedRoom stands under its object: the settings and time
-		// sync with the sky and HUD it sets, the chat, and the mission relay that starts the mission manager (the
-		// flight environment's own relay takes the mission RPCs on its view).
-		GameObject net = env.transform.Find("GameManagerNET_Unlimited").gameObject;
-		env.SetActive(false);
-		net.AddComponent<GameNetworkSettingSync>();
+		GameObject env = GameObject.FindGameObjectWithTag("FlightEnvironment");
+		GameObject sync = ((GameNetworkSettingSync)Object.FindObjectOfType(typeof(GameNetworkSettingSync))).gameObject;
+		GameObject net = GameObject.Find("GameManagerNET_Unlimited");
+		FlightPart(env, "SeaLevel", Vector3.zero).tag = "SeaLevel";
 		env.AddComponent<MasterGeneralServerNET>();
 		env.AddComponent<Dyn_MissionPhotonView>();
 		net.AddComponent<Dyn_MissionPhotonView>();
-		GameObject sky = FlightPart(net, "SunMoon", Vector3.zero);
-		sky.AddComponent<SunMoonController>();
-		sky.AddComponent<GenericDayNightColorController>();
-		GameObject hud = FlightPart(net, "HUD", Vector3.zero);
-		hud.AddComponent<GameSideInitial>().mySide = Global.playerSide;
-		HUDHightLightScript markers = hud.AddComponent<HUDHightLightScript>();
-		markers.objectTag = "Aircraft";
-		markers.cacheTargetColliders = new Collider[0];
+		SunMoonController sun = (SunMoonController)Object.FindObjectOfType(typeof(SunMoonController));
+		(sun ? sun.transform.root.gameObject : DayNight()).transform.parent = sync.transform;
 		GameObject wind = FlightPart(env, "WindManager", Vector3.zero);
 		wind.tag = "WindManager";
-		wind.AddComponent<WindManagerNET>();
-		GameObject missions = FlightPart(net, "MissionManager", Vector3.zero);
+		wind.AddComponent<WindManagerNET>().windObjectPrefab = windObject;
+		GameObject masterOnly = FlightPart(env, "MasterOnly", Vector3.zero);
+		masterOnly.AddComponent<DisableIfNotMasterClient>().target = FlightPart(masterOnly, "AIGenerator", Vector3.zero);
+		GameObject unlimitedOnly = FlightPart(net, "UnlimitedOnly", Vector3.zero);
+		unlimitedOnly.AddComponent<DisableOnOnlineMode>();
+		env.transform.Find("Chat").parent = sync.transform;
+
+		GameObject inFlight = GameObject.Find("InFlightPanel");
+		PausePanelScript pause = inFlight.GetComponent<PausePanelScript>();
+		GameObject.FindGameObjectWithTag("UICamera").AddComponent<EveryplayHudCamera>();
+		GameObject recorder = FlightPart(sync, "EveryPlayController", Vector3.zero);
+		recorder.SetActive(false);
+		EveryPlayController controls = recorder.AddComponent<EveryPlayController>();
+		controls.pausePanel = pause;
+		controls.btnStartStopRecordVideo = Part<UIButton>(pause.uiPauseMenu.gameObject, "btnStartStopRecordVideo").gameObject;
+		controls.btnFaceCamOnOff = Part<UIButton>(pause.uiPauseMenu.gameObject, "btnFaceCamOnOff").gameObject;
+		controls.lblStartStopRecordVideo = Part<UILabel>(controls.btnStartStopRecordVideo, "lblStartStopRecordVideo");
+		controls.lblFaceCamOnOff = Part<UILabel>(controls.btnFaceCamOnOff, "lblFaceCamOnOff");
+		controls.tapPauseResumeRecorder = FlightButton(inFlight, "tapPauseResumeRecorder", new Vector2(0f, 0.5f), Vector3.one, recorder);
+		controls.tapPauseResumeRecorder.AddComponent<Renderer>();
+		controls.material_Pause = new Material((Shader)null) { name = "Pause" };
+		controls.material_Resume = new Material((Shader)null) { name = "Resume" };
+		recorder.SetActive(true);
+
+		GameObject missions = FlightPart(unlimitedOnly, "MissionManager", Vector3.zero);
 		missions.AddComponent<Dyn_MissionManagerNetwork>().MissionPrefabs = new GameObject[] { NetworkMission("Mission_Bridge"), NetworkMission("Mission_Depot") };
-		GameObject race = FlightPart(net.transform.Find("NaviText").gameObject, "Race", Vector3.zero);
+		GameObject race = FlightPart(GameObject.Find("NaviText"), "Race", Vector3.zero);
 		race.AddComponent<PhotonView>();
 		CompetitionManagerNET competition = race.AddComponent<CompetitionManagerNET>();
 		competition.tapRaceStart = FlightPart(race, "tapRaceStart", Vector3.zero);
 		competition.tapRaceStart.SetActive(false);
 		FlightPart(env, "wpStartPoint", new Vector3(0f, 300f, 1000f)).tag = "wpStartPoint";
-		GameObject masterOnly = FlightPart(env, "MasterOnly", Vector3.zero);
-		masterOnly.AddComponent<DisableIfNotMasterClient>().target = FlightPart(masterOnly, "AIGenerator", Vector3.zero);
-		FlightPart(env, "UnlimitedOnly", Vector3.zero).AddComponent<DisableOnOnlineMode>();
-		GameObject chat = env.transform.Find("Chat").gameObject;
-		chat.transform.parent = net.transform;
-		chat.AddComponent<PhotonView>();
-		chat.AddComponent<PlayerBanController>().FlightEnvironment = env;
-		env.SetActive(true);
-		return env;
-	}
-
-	/// <summary>The networked parts of an aircraft: the wrapper's message relay and observer prefab, the player
-	/// aircraft's state sender, and the observer that stands for another client's aircraft here (a body that
-	/// the wrapper moves, its owner's name, its gear, a missile, its ruin and the relay of hits and radar warnings to its owner).</summary>
-	public static GameObject NetworkAircraft(string aircraftName)
-	{
-		GameObject net = (GameObject)Resources.Load(aircraftName + "_network");
-		PlayerManagerNET manager = net.GetComponent<PlayerManagerNET>();
-		manager.obsrvrPrefabPath = observerPath;
-		manager.obsrvrPrefabName = aircraftName;
-		net.AddComponent<PlayerMessageManagerNET>().playerManager = manager;
-
-		GameObject observer = Host.Prefab(observerPath + aircraftName);
-		observer.tag = "Aircraft";
-		GameObject gearUp = FlightPart(observer, "GearUp", Vector3.zero);
-		GameObject gearDown = FlightPart(observer, "GearDown", Vector3.zero);
-		observer.AddComponent<BoxCollider>().size = new Vector3(11f, 2f, 16f);
-		Rigidbody body = observer.AddComponent<Rigidbody>();
-		body.mass = 10000f;
-		body.useGravity = false;
-		observer.AddComponent<OwnerInfo>();
-		observer.AddComponent<StateSyncRemoteNET>();
-		SimHeatSeekMissile missile = FlightPart(observer, "Missile", new Vector3(0f, -1f, 0f)).AddComponent<SimHeatSeekMissile>();
-		missile.trailRender = FlightPart(missile.gameObject, "Trail", Vector3.zero);
-		GameObject ruin = Host.Prefab(observerPath + aircraftName + "_ruin");
-		ruin.AddComponent<Rigidbody>().useGravity = false;
-		observer.AddComponent<SimDamagePartBlowUp>().ruin_prefab = ruin;
-		StateObserverController state = observer.AddComponent<StateObserverController>();
-		state.goLandingGearUp = gearUp;
-		state.goLandingGearDown = gearDown;
-		gearUp.SetActive(false);
-		// The loadouts as the armed jet's (ArmJet): the one its owner arms is shown here (RPC_SetLoadoutConfig).
-		LoadoutManager loadouts = observer.AddComponent<LoadoutManager>();
-		loadouts.isRemote = true;
-		loadouts.loadouts = System.Array.ConvertAll(new[] { 0, 1, 2 }, i => FlightPart(observer, "Loadout" + i, Vector3.zero).AddComponent<WeaponsManager>());
-		foreach (WeaponsManager w in loadouts.loadouts) w.isRemote = true;
-		return observer;
 	}
 
 	/// <summary>A dynamic mission: its targets keep their destroyed parts in step across the room.</summary>

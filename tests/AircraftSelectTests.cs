@@ -78,17 +78,12 @@ public class AircraftSelectTests
 	public void OnlineTheChosenLoadoutGoesToTheRoomAndAnotherClientsAircraftShowsTheOneItsOwnerSends()
 	{
 		Scenes.Start();
-		Host.Run(3.1f);
-		Scenes.SelectFlight(Scenes.armedJetName);
-		Global.playOnlineMode = true;
+		GameObject env = OnlineTests.EnterFlight(2, Scenes.armedJetName);
 		Global.loadoutConfigID = 1;
-		GameObject env = Scenes.MultiplayerFlight();
-		Scenes.Armory();
-		Host.Frame();
 		PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "room_1.0_Ace", 6, "Ace");
-		env.BroadcastMessage("GameStart");
+		OnlineTests.AwaitGameStart();
 		Host.Run(1.2f);
-		env.GetComponentInChildren<RoomItemController>().SendMessage("btnJoinRoom");
+		OnlineTests.Lobby(env).GetComponentInChildren<RoomItemController>().SendMessage("btnJoinRoom");
 		Host.Frame();
 		PhotonPlayer ace = PhotonNetwork.masterClient;
 		PhotonNetwork.HostRPC(env.transform.Find("GameManagerNET_Unlimited").GetComponent<PhotonView>(), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");

@@ -224,21 +224,17 @@ public class AircraftSystemsTests
 		Assert.Empty(Debug.errors);
 	}
 
-	// The multiplayer flight offline or in a room of its own, with an AI aircraft that the master's spawn server
-	// has put up: its networked wrapper's SyncAutoPilot, joined to the AI's autopilot.
+	// The flight offline (from the select) or online in a room of its own (from the menus), with an AI aircraft that
+	// the master's spawn server has put up: its networked wrapper's SyncAutoPilot, joined to the AI's autopilot.
 	static SyncAutoPilot SpawnAutoPilotUnit(bool online)
 	{
-		Scenes.Start();
-		PhotonNetwork.HostReset();
-		Host.Run(3.1f);
-		Scenes.SelectFlight(Scenes.jetName);
-		Global.playOnlineMode = online;
-		GameObject env = Scenes.MultiplayerFlight();
+		if (!online) Scenes.StartFlight(Scenes.jetName);
+		else { Scenes.Start(); OnlineTests.EnterFlight(2); }
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
 		Scenes.AutoPilotUnitPrefab();
-		Host.Frame();
-		env.BroadcastMessage("GameStart");
+		OnlineTests.AwaitGameStart();
 		Host.Run(1.2f);
-		if (online) env.transform.Find("GameManagerNET_Unlimited/SelectRoomToJoin").SendMessage("btnNewRoom");
+		if (online) OnlineTests.Lobby(env).SendMessage("btnNewRoom");
 		Host.Frame();
 		env.BroadcastMessage("RequestSpawnSceneObject", new object[] { Quaternion.identity, new Vector3(0f, 1000f, 0f), Scenes.autoPilotUnitName, 2 });
 		Host.Run(1.5f);

@@ -7,62 +7,68 @@ public class MultiplayerTests
 {
 	static PhotonPlayer ace;
 
-	/// <summary>The online flight of the jet as "Viper": Ace's room (Ace is master) is joined from the lobby,
-	/// or, with no room, a new room is made (this client is master). Returns the flight environment.</summary>
+	/// <summary>The online flight of the jet as "Viper" through the menus (the dogfight mission, public play):
+	/// Ace's room (Ace is master) is joined from the lobby, or, with no room, a new room is made (this client is
+	/// master). Returns the flight environment.</summary>
 	static GameObject Join(bool aceHasRoom, int competitionMode = 0)
 	{
 		Scenes.Start();
-		PhotonNetwork.HostReset();
-		Host.Run(3.1f);
 		PlayerPrefs.SetInt(Utils.keyCompetitionMode, competitionMode);
-		Scenes.SelectFlight(Scenes.jetName);
-		Global.playOnlineMode = true;
-		GlobalPilotProfile.profileCallsign = "Viper";
-		GameObject env = Scenes.MultiplayerFlight();
-		Host.Frame();
+		GameObject env = OnlineTests.EnterFlight(2);
 		if (aceHasRoom) PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "room_1.0_Ace", 6, "Ace");
-		env.BroadcastMessage("GameStart");
+		OnlineTests.AwaitGameStart();
 		Host.Run(1.2f);
-		GameObject lobby = env.transform.Find("GameManagerNET_Unlimited/SelectRoomToJoin").gameObject;
+		GameObject lobby = OnlineTests.Lobby(env);
 		if (aceHasRoom) lobby.GetComponentInChildren<RoomItemController>().SendMessage("btnJoinRoom");
 		else lobby.SendMessage("btnNewRoom");
 		Host.Frame();
 		ace = aceHasRoom ? PhotonNetwork.masterClient : null;
+		FlightUI.Touch("tapStart", Vector2.zero);
 		return env;
+	}
+
+	static PhotonView NetView(GameObject env) { return env.transform.Find("GameManagerNET_Unlimited").GetComponent<PhotonView>(); }
+
+	/// <summary>Ace's aircraft, instantiated on its client at the second fighter spot, once its observer is here.</summary>
+	static GameObject AceAircraft()
+	{
+		GameObject aceNet = PhotonNetwork.HostInstantiate(ace, Scenes.jetName + "_network", Vector3.zero, Quaternion.identity, new object[] { "spawnSpot_Airbase_fighter_2" });
+		Host.Run(0.6f);
+		return aceNet;
 	}
 
 	[Fact]
 	public void JoinerSpawnsAtTheMastersSpotTakesItsSettingsSeesAnotherAircraftMoveAndSendsItsHitsToTheOwner()
 	{
 		GameObject env = Join(true);
-		PhotonView view = env.transform.Find("GameManagerNET_Unlimited").GetComponent<PhotonView>();
 		Assert.Contains("RequestNetSettings(Viper)", PhotonNetwork.HostSent);
 		Assert.Contains("RequestTimeSync(Viper)", PhotonNetwork.HostSent);
-		Assert.Contains("RPC_RequestSpawnSpot(Viper, Danang, fighter)", PhotonNetwork.HostSent);
+		Assert.Contains("RPC_RequestSpawnSpot(Viper, Airbase, fighter)", PhotonNetwork.HostSent);
 
-		// The master's replies: its rules, its time of day, and a spawn spot.
-		PhotonNetwork.HostRPC(view, ace, "ReplyNetSettings", true, false, true, false, true, false);
-		PhotonNetwork.HostRPC(view, ace, "ReplyTimeSync", 18f, 45f);
-		PhotonNetwork.HostRPC(view, ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
+		// The master's replies: its rules, its time of day (to the settings sync's view), and a spawn spot.
+		PhotonView sync = env.GetComponentInChildren<GameNetworkSettingSync>().photonView;
+		PhotonNetwork.HostRPC(sync, ace, "ReplyNetSettings", true, false, true, false, true, false);
+		PhotonNetwork.HostRPC(sync, ace, "ReplyTimeSync", 18f, 45f);
+		PhotonNetwork.HostRPC(NetView(env), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
 		Host.Run(1.5f);
 		Assert.True(GlobalNetwork.isNoDamage);
 		Assert.False(GlobalNetwork.isAllowFriendlyFires);
-		SunMoonController sky = env.GetComponentInChildren<SunMoonController>();
+		SunMoonController sky = (SunMoonController)Object.FindObjectOfType(typeof(SunMoonController));
 		Assert.Equal(18f, sky.hour);
 		Assert.Equal(45f, sky.minute, 0);
 		GameObject jet = GameObject.FindGameObjectWithTag("Player");
-		Assert.Equal(200f, jet.transform.position.x, 1);
+		Assert.Equal(OnlineTests.Spot("spawnSpot_Airbase_fighter_1").z, jet.transform.position.z, 1);
 		Assert.Equal(env.GetComponent<GameManager>().player.GetComponent<PlayerManagerNET>(), jet.GetComponent<StateSyncNET>().parentNETManager);
 
 		// Ace's aircraft, instantiated on its client, appears here as an observer and moves from Ace's stream.
-		GameObject aceNet = PhotonNetwork.HostInstantiate(ace, Scenes.jetName + "_network", Vector3.zero, Quaternion.identity, new object[] { "spawnSpot_Airbase_fighter_2" });
-		Host.Run(0.6f);
+		GameObject aceNet = AceAircraft();
 		GameObject observer = aceNet.GetComponent<PlayerManagerNET>().player;
 		Assert.Equal("Ace", observer.GetComponent<OwnerInfo>().ownerName);
-		Assert.Equal(new Vector3(400f, 50f, 0f), observer.transform.position);
+		Vector3 spot = OnlineTests.Spot("spawnSpot_Airbase_fighter_2");
+		Assert.Equal(spot, observer.transform.position);
 		PhotonNetwork.HostSerialize(aceNet.GetComponent<PhotonView>(), ace, new Vector3(0f, 0f, 20f), Quaternion.identity, new Vector3(0f, 0f, 2f));
 		Host.Run(2f);
-		Assert.InRange(observer.transform.position.z, 15f, 30f);
+		Assert.InRange(observer.transform.position.z - spot.z, 15f, 30f);
 
 		// A hit on Ace's aircraft here goes to Ace.
 		observer.BroadcastMessage("Damage", new Vector2(25f, 2f));
@@ -78,8 +84,8 @@ public class MultiplayerTests
 		env.BroadcastMessage("RequestSpawnSceneObject", new object[] { Quaternion.identity, new Vector3(0f, 2f, 300f), Scenes.staticUnitName, 2 });
 		Host.Run(1.5f);
 		StaticObjectManagerNET unit = (StaticObjectManagerNET)Object.FindObjectOfType(typeof(StaticObjectManagerNET));
-		// The unit stands where the master asked, from its sea level (its actor then rests on the flight's ground).
-		Assert.Equal(new Vector3(0f, 0f, 300f), unit.transform.position);
+		// The unit stands where the master asked, from the scene's sea level.
+		Assert.Equal(new Vector3(0f, 2f, 300f), unit.transform.position);
 		Assert.Null(unit.GetComponent<PhotonView>().owner);
 
 		// The countdown, then the mission the master picked, loaded on every client.
@@ -136,10 +142,11 @@ public class MultiplayerTests
 		Assert.Empty(Debug.errors);
 	}
 
-	/// <summary>Types a line on the chat's keyboard, opened by the chat tap, and closes it; the chat sends it on its next GUI pass.</summary>
+	/// <summary>Types a line on the chat's keyboard, opened by the in-flight panel's chat tap, and closes it; the chat
+	/// sends it on its next GUI pass.</summary>
 	static void Type(ChatBraretia chat, string text)
 	{
-		chat.SendMessage("TouchTap", "tapChat");
+		FlightUI.Touch("tapChat", Vector2.zero);
 		TouchScreenKeyboard.hostOpened.text = text;
 		TouchScreenKeyboard.hostOpened.active = false;
 		Host.Frame();
@@ -229,7 +236,7 @@ public class MultiplayerTests
 	public void OwnAircraftAnswersAStateRequestAndSendsItsGearAndLossWhileAnotherAircraftFollowsItsOwnersGearAndLoss()
 	{
 		GameObject env = Join(true);
-		PhotonNetwork.HostRPC(env.transform.Find("GameManagerNET_Unlimited").GetComponent<PhotonView>(), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
+		PhotonNetwork.HostRPC(NetView(env), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
 		Host.Run(1f);
 		GameObject net = env.GetComponent<GameManager>().player;
 		PhotonNetwork.HostRPC(net.GetComponent<PhotonView>(), ace, "RPC_InitialStateSync");
@@ -237,8 +244,8 @@ public class MultiplayerTests
 		GameObject.FindGameObjectWithTag("Player").BroadcastMessage("TouchTap", "tapGear");
 		Assert.Equal("RPC_LandingGearUp()", PhotonNetwork.HostSent[PhotonNetwork.HostSent.Count - 1]);
 
-		GameObject aceNet = PhotonNetwork.HostInstantiate(ace, Scenes.jetName + "_network", Vector3.zero, Quaternion.identity, new object[] { "spawnSpot_Airbase_fighter_2" });
-		Host.Run(2.6f);
+		GameObject aceNet = AceAircraft();
+		Host.Run(2f);
 		Assert.Contains("RPC_InitialStateSync()", PhotonNetwork.HostSent);
 		PhotonNetwork.HostRPC(aceNet.GetComponent<PhotonView>(), ace, "RPC_LandingGearUp");
 		StateObserverController observer = aceNet.GetComponent<PlayerManagerNET>().player.GetComponent<StateObserverController>();
@@ -280,15 +287,16 @@ public class MultiplayerTests
 		GameObject env = Join(true);
 		Host.Frame();
 		Assert.False(env.transform.Find("MasterOnly/AIGenerator").gameObject.activeSelf);
-		Assert.True(env.transform.Find("UnlimitedOnly").gameObject.activeSelf);
+		Assert.True(env.transform.Find("GameManagerNET_Unlimited/UnlimitedOnly").gameObject.activeSelf);
 		PhotonNetwork.HostRemovePlayer(ace);
 		Host.Frame();
 		Assert.True(env.transform.Find("MasterOnly/AIGenerator").gameObject.activeSelf);
 
+		// The same scene in the survival mode.
 		Global.onlineMode = Global.OnlineMode.Survival;
-		env = Scenes.MultiplayerFlight();
-		Host.Frame();
-		Assert.False(env.transform.Find("UnlimitedOnly").gameObject.activeSelf);
+		Application.LoadLevel("main");
+		Host.Frames(2);
+		Assert.False(GameObject.Find("GameManagerNET_Unlimited").transform.Find("UnlimitedOnly").gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -320,21 +328,22 @@ public class MultiplayerTests
 		Assert.Empty(Debug.errors);
 	}
 
-	// The master's unit, spawned at 91.3 s, is named "~91.3"; this client's aircraft is "~9" (its view ID).
+	// The master's unit, spawned at (this client's aircraft's view ID).3 s, is named "~<ID>.3"; the aircraft is "~<ID>".
 	[Fact]
 	public void AnotherAircraftsMissileLocksOnTheAircraftItsOwnerNamedNotOnAUnitWhoseNameStartsAlike()
 	{
 		GameObject env = Join(true);
-		GameObject unit = PhotonNetwork.HostInstantiate(null, Scenes.staticUnitName, Vector3.zero, Quaternion.identity, new object[] { Quaternion.identity, new Vector3(0f, 2f, 300f), 91.3, 2 });
-		Host.Run(1.5f);
-		PhotonNetwork.HostRPC(env.transform.Find("GameManagerNET_Unlimited").GetComponent<PhotonView>(), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
-		GameObject aceNet = PhotonNetwork.HostInstantiate(ace, Scenes.jetName + "_network", Vector3.zero, Quaternion.identity, new object[] { "spawnSpot_Airbase_fighter_2" });
-		Host.Run(1.5f);
+		PhotonNetwork.HostRPC(NetView(env), ace, "RPC_ClearedToSpawn", "spawnSpot_Airbase_fighter_1");
+		GameObject aceNet = AceAircraft();
+		Host.Run(0.9f);
 		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		string id = env.GetComponent<GameManager>().player.GetComponent<PhotonView>().viewID.ID.ToString();
+		GameObject unit = PhotonNetwork.HostInstantiate(null, Scenes.staticUnitName, Vector3.zero, Quaternion.identity, new object[] { Quaternion.identity, new Vector3(0f, 2f, 300f), double.Parse(id + ".3"), 2 });
+		Host.Run(1.5f);
 		PhotonNetwork.HostRPC(aceNet.GetComponent<PhotonView>(), ace, "RPC_SetHeatSeekTarget", jet.name);
 		SimHeatSeekMissile missile = aceNet.GetComponent<PlayerManagerNET>().player.GetComponentInChildren<SimHeatSeekMissile>();
-		Assert.EndsWith("~9", jet.name);
-		Assert.Equal("SAM_site_network(Clone)~91.3", unit.GetComponent<StaticObjectManagerNET>().actor.name);
+		Assert.EndsWith("~" + id, jet.name);
+		Assert.Equal("SAM_site_network(Clone)~" + id + ".3", unit.GetComponent<StaticObjectManagerNET>().actor.name);
 		Assert.Equal(jet.transform, missile.myTarget);
 		Assert.Empty(Debug.errors);
 	}
@@ -342,15 +351,12 @@ public class MultiplayerTests
 	[Fact]
 	public void OfflineTheSameFlightSpawnsWithoutTheCloudHidesTheChatAndServesItsOwnRequests()
 	{
-		Scenes.Start();
-		PhotonNetwork.HostReset();
-		Scenes.SelectFlight(Scenes.jetName);
-		GameObject env = Scenes.MultiplayerFlight();
-		Host.Frame();
-		env.BroadcastMessage("GameStart");
+		Scenes.StartFlight(Scenes.jetName);
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		OnlineTests.AwaitGameStart();
 		Host.Run(1.5f);
 		Assert.True(PhotonNetwork.offlineMode);
-		Assert.Equal("spawnSpot_Airbase_fighter_0", (string)env.GetComponent<GameManager>().player.GetComponent<PhotonView>().instantiationData[0]);
+		Assert.Equal("spawnSpot_Danang_fighter_1", (string)env.GetComponent<GameManager>().player.GetComponent<PhotonView>().instantiationData[0]);
 		Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
 		ChatBraretia chat = env.GetComponentInChildren<ChatBraretia>();
 		Assert.False(chat.tapChat.renderer.enabled);

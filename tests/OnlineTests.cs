@@ -15,35 +15,43 @@ public class OnlineTests
 
 	static GameObject Selection() { return GameObject.Find("MissionSelection"); }
 
-	/// <summary>Public play as "Viper" in a jet from the Airbase on the online mission at that index (1 survival,
-	/// 2 dogfight), then the flight scene `main`, once its Starts have run: its FlightEnvironment.</summary>
-	static GameObject EnterFlight(int mission)
+	/// <summary>A finger's tap on the named button where the online scene's camera shows it.</summary>
+	static void Tap(string name)
 	{
-		Scenes.Start();
-		PhotonNetwork.HostReset();
+		Host.Run(0.1f);
+		Vector3 at = Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position);
+		FlightUI.Finger(at, TouchPhase.Began);
+		FlightUI.Finger(at, TouchPhase.Ended);
+	}
+
+	/// <summary>From the boot (Scenes.Start), public play as "Viper" in this aircraft (a jet) from the Airbase on the
+	/// online mission at that index (1 survival, 2 dogfight), then the flight scene `main`, once its Starts have run:
+	/// its FlightEnvironment.</summary>
+	internal static GameObject EnterFlight(int mission, string aircraft = Scenes.jetName)
+	{
 		Host.Run(3.1f);
 		PublicPrivateSceneController settings = OpenNetworkSettings();
 		settings.txtCallSign.value = "Viper";
 		settings.chkPublic.value = true;
 		settings.SendMessage("btnContinue");
 		Host.Frames(2);
-		for (int i = 1; i < mission; i++) Selection().SendMessage("TouchTap", "btnNext");
+		for (int i = 1; i < mission; i++) Tap("btnNext");
 		Global.SetAircraftType(AircraftProfile.AcfType.fighter);
-		Global.PlayerAircraftName = Scenes.jetName;
+		Global.PlayerAircraftName = aircraft;
 		Application.LoadLevel("main");
 		Host.Frames(2);
 		return GameObject.FindWithTag("FlightEnvironment");
 	}
 
 	/// <summary>The flight's own start: the terrain, then the mission, and its GameStart 3 s later.</summary>
-	static void AwaitGameStart()
+	internal static void AwaitGameStart()
 	{
 		for (int i = 0; i < 600 && !Debug.log.Contains("Warning: GameManager STEP 3 => GameStart"); i++) Host.Frame();
 	}
 
-	static GameObject Lobby(GameObject env) { return env.transform.Find("GameManagerNET_Unlimited/SelectRoomToJoin").gameObject; }
+	internal static GameObject Lobby(GameObject env) { return env.transform.Find("GameManagerNET_Unlimited/SelectRoomToJoin").gameObject; }
 
-	static Vector3 Spot(string name) { return GameObject.Find(name).transform.position; }
+	internal static Vector3 Spot(string name) { return GameObject.Find(name).transform.position; }
 
 	/// <summary>The text that the flight's NaviText shows now.</summary>
 	static string Shown(GameObject env)
@@ -74,7 +82,7 @@ public class OnlineTests
 		Assert.Equal("plc", GlobalNetwork.NetworkCode);
 
 		// The dogfight mission (Unlimited), played iron man in rooms of 4.
-		Selection().SendMessage("TouchTap", "btnNext");
+		Tap("btnNext");
 		Host.Frame();
 		OnlineGameRoomController room = Selection().GetComponent<OnlineGameRoomController>();
 		room.popGameDifficultySelector.value = "iron man";
@@ -125,10 +133,10 @@ public class OnlineTests
 		Assert.Equal(0, PlayerPrefs.GetInt("isPublicSelected", 1));
 
 		// Private rooms take no difficulty; the dogfight mission goes on to the private settings.
-		Selection().SendMessage("TouchTap", "btnNext");
+		Tap("btnNext");
 		Selection().GetComponent<OnlineGameRoomController>().OnOptionChanged();
 		Assert.False(PlayerPrefs.HasKey("popRoomSizeSelector"));
-		Selection().SendMessage("TouchTap", "btnContinue");
+		Tap("btnContinue");
 		Host.Run(1.1f);
 		Host.Frame();
 		Assert.Equal("network_private_settings", Application.loadedLevelName);
@@ -146,9 +154,9 @@ public class OnlineTests
 
 		// The escort mission (NoFriendlyFire) forces collisions and friendly fire on, damage on, and keeps
 		// what is changed out of the saved settings.
-		Selection().SendMessage("TouchTap", "btnNext");
+		Tap("btnNext");
 		Assert.Equal(Global.OnlineMode.NoFriendlyFire, Global.onlineMode);
-		Selection().SendMessage("TouchTap", "btnContinue");
+		Tap("btnContinue");
 		Host.Run(1.1f);
 		Host.Frame();
 		rules = Object.FindObjectOfType(typeof(PrivateSettingsController)) as PrivateSettingsController;
@@ -177,7 +185,7 @@ public class OnlineTests
 		Application.LoadLevel("online");
 		Host.Frames(2);
 		Assert.Equal("", Global.gameDifficultySelector);
-		for (int i = 0; i < 3; i++) Selection().SendMessage("TouchTap", "btnNext");
+		for (int i = 0; i < 3; i++) Tap("btnNext");
 		Assert.False(GlobalNetwork.isUnlimitedAmmo);
 		Host.Frame();
 		Assert.Equal(Global.OnlineMode.OFFLINE, Global.onlineMode);
@@ -191,6 +199,7 @@ public class OnlineTests
 	[Fact]
 	public void LobbyListsRoomsOfItsVersionOnlyJoinsOneAndRefusesTheBannedRoom()
 	{
+		Scenes.Start();
 		GameObject env = EnterFlight(2);
 		string version = Global.composeGameVersion();
 		PhotonNetwork.HostAddRoom(version, "room_12.5_Ace", 6, "Ace", "Bolt");
@@ -222,6 +231,7 @@ public class OnlineTests
 	[Fact]
 	public void FullRoomIsRefreshedNotJoinedAndNewRoomSpawnsItsMaster()
 	{
+		Scenes.Start();
 		GameObject env = EnterFlight(2);
 		PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "room_3.0_Ace", 2, "Ace", "Bolt");
 		AwaitGameStart();
@@ -266,7 +276,7 @@ public class OnlineTests
 		Assert.Equal("2 waiting\n3 playing", stats.text);
 
 		// The dogfight mission's cloud is another version: it has one player, in an open room.
-		Selection().SendMessage("TouchTap", "btnNext");
+		Tap("btnNext");
 		PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "3.5", 6, "Jet");
 		Host.Run(2f);
 		Assert.Equal("1 playing", stats.text);
@@ -276,6 +286,7 @@ public class OnlineTests
 	[Fact]
 	public void SurvivalMatchCountsDownSpawnsEachPlayerAndReportsTheLastOneFlyingAsVictor()
 	{
+		Scenes.Start();
 		GameObject env = EnterFlight(1);
 		int victories = GlobalPilotProfile.online_profile_victory;
 		AwaitGameStart();
@@ -317,6 +328,7 @@ public class OnlineTests
 	[Fact]
 	public void SurvivalAutoMatchJoinsAnOpenRoomAndKillAndRescueReportsTravelBothWays()
 	{
+		Scenes.Start();
 		GameObject env = EnterFlight(1);
 		string version = Global.composeGameVersion();
 		Assert.Equal("VIETNAM_3.3_2_plc_Survival_", version);

@@ -115,51 +115,58 @@ public class ResultScreensTests
 	[Fact]
 	public void RecorderControlsHideWithoutServiceAndManualRecordingPausesByTap()
 	{
-		Host.Reset();
-		PhotonNetwork.HostReset();
-		Application.platform = RuntimePlatform.OSXPlayer;
+		Scenes.Start();
 		PlayerPrefs.SetInt("isDontRecordHUD", 0);
 		PlayerPrefs.SetInt("isAutoStartRecorder", 1);
 		PlayerPrefs.SetInt("isAutoStartFacecam", 1);
-		EveryPlayController controls = Scenes.RecorderControls();
-		Host.Frame();
-		Assert.Empty(Debug.errors);
+		GameObject env = OnlineTests.EnterFlight(2);
+		EveryPlayController controls = env.GetComponentInChildren<EveryPlayController>();
 		Assert.False(controls.tapPauseResumeRecorder.activeSelf);
 		Assert.Equal("start\nrecord\nvideo", controls.lblStartStopRecordVideo.text);
-		Assert.True(controls.btnFaceCamOnOff.activeSelf);
 
 		// Creating a room from the empty room list: once it settles the buttons hide, and auto-start does not record.
-		PhotonNetwork.ConnectUsingSettings(Global.gameVersion);
-		Host.Run(1.1f);
-		controls.transform.parent.GetComponent<GameManagerNET>().CreateNewRoom();
+		OnlineTests.AwaitGameStart();
+		Host.Run(1.2f);
+		OnlineTests.Lobby(env).SendMessage("btnNewRoom");
 		Host.Run(5.5f);
 		Assert.False(controls.btnStartStopRecordVideo.activeSelf);
 		Assert.False(controls.btnFaceCamOnOff.activeSelf);
 		Assert.False(Everyplay.IsRecording());
-		Assert.False(controls.tapPauseResumeRecorder.activeSelf);
 
-		// The manual start resumes the game and records two seconds later; the tap pauses and resumes.
-		Time.timeScale = 0f;
+		// In flight, in the pause menu: its record button resumes the game and records two seconds later; the
+		// in-flight panel's tap pauses and resumes the recording; the button again stops it.
+		FlightUI.Touch("tapStart", Vector2.zero);
+		Host.Run(1f);
+		FlightUI.Touch("tapPause", Vector2.zero);
+		Host.Run(0.3f);
+		Assert.True(controls.pausePanel.uiPauseMenu.gameObject.activeSelf);
 		controls.btnStartStopRecordVideo_Click();
-		Assert.Equal(1f, Time.timeScale);
 		Assert.False(controls.pausePanel.uiPauseMenu.gameObject.activeSelf);
 		Host.Run(2.1f);
 		Assert.True(Everyplay.IsRecording());
-		Scenes.ClickButton("tapPauseResumeRecorder");
+		FlightUI.Touch("tapPauseResumeRecorder", Vector2.zero);
 		Assert.True(Everyplay.IsPaused());
 		Assert.Same(controls.material_Resume, controls.tapPauseResumeRecorder.renderer.sharedMaterial);
-		Scenes.ClickButton("tapPauseResumeRecorder");
+		FlightUI.Touch("tapPauseResumeRecorder", Vector2.zero);
 		Assert.False(Everyplay.IsPaused());
 		Assert.Same(controls.material_Pause, controls.tapPauseResumeRecorder.renderer.sharedMaterial);
+		controls.btnStartStopRecordVideo_Click();
+		Assert.False(Everyplay.IsRecording());
+		Assert.False(controls.tapPauseResumeRecorder.activeSelf);
 
 		// No face camera: the permission is refused and no session starts.
 		controls.btnFaceCamOnOff_Click();
 		Assert.False(Everyplay.FaceCamIsSessionRunning());
 		Assert.Equal("face cam \noff", controls.lblFaceCamOnOff.text);
 
-		Object.Destroy(controls.transform.parent.gameObject);
-		Host.Frame();
+		// Recording when the game ends: leaving `main` stops it.
+		controls.btnStartStopRecordVideo_Click();
+		Host.Run(2.1f);
+		env.GetComponent<GameManager>().UIInFlightPanel.SendMessage("btnEndGame");
+		Host.Frames(2);
+		Assert.Equal("session_result", Application.loadedLevelName);
 		Assert.False(Everyplay.IsRecording());
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]

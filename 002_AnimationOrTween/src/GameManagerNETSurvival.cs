@@ -10,7 +10,7 @@ using P31RestKit;
 using ProductionConstant;
 
 public class GameManagerNETSurvival : Photon.MonoBehaviour {
-	public Global.OnlineMode myOnlineMode = Global.OnlineMode.Survival;
+	public Global.OnlineMode myOnlineMode;
 	public UIRoot uiSurvivalMode;
 	public ListViewController lstOpponentList;
 	public UIButton btnExit;
