@@ -27,10 +27,9 @@ public static class Program
 		Scenes.ClickButton("tapHard");
 		Host.Frames(2);
 		Console.WriteLine("level: " + Application.loadedLevelName + ", easy flight model: " + GlobalInput.easyFlightModel);
-		// The mission select (its touches end as TouchTap messages): the first mission, continued.
-		GameObject selection = GameObject.Find("MissionSelection");
-		Console.WriteLine("mission: " + selection.GetComponent<MissionSelectionManager>().txtTitle.text);
-		selection.SendMessage("TouchTap", "btnContinue");
+		// The online scene's mission select: the first mission, continued by the mouse.
+		Console.WriteLine("mission: " + GameObject.Find("MissionSelection").GetComponent<MissionSelectionManager>().txtTitle.text);
+		Scenes.ClickButton("btnContinue");
 		Host.Run(1.1f);
 		Host.Frame();
 		Console.WriteLine("level: " + Application.loadedLevelName + ", mission " + Global.SelectedMissionPrefabName + ", terrain " + Global.TerrainPrefabName + ", take-off at " + Global.TakeoffLocation + ", mode " + Global.onlineMode);
