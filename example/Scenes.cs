@@ -2443,8 +2443,8 @@ public static class Scenes
 		env.AddComponent<MasterGeneralServerNET>();
 		env.AddComponent<Dyn_MissionPhotonView>();
 		net.AddComponent<Dyn_MissionPhotonView>();
-		SunMoonController sun = (SunMoonController)Object.FindObjectOfType(typeof(SunMoonController));
-		(sun ? sun.transform.root.gameObject : DayNight()).transform.parent = sync.transform;
+		EnvColorController sky = (EnvColorController)Object.FindObjectOfType(typeof(EnvColorController));
+		(sky ? sky.gameObject : DayNight()).transform.parent = sync.transform;
 		GameObject wind = FlightPart(env, "WindManager", Vector3.zero);
 		wind.tag = "WindManager";
 		wind.AddComponent<WindManagerNET>().windObjectPrefab = windObject;

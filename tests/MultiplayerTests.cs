@@ -29,10 +29,11 @@ public class MultiplayerTests
 
 	static PhotonView NetView(GameObject env) { return env.transform.Find("GameManagerNET_Unlimited").GetComponent<PhotonView>(); }
 
-	/// <summary>Ace's aircraft, instantiated on its client at the second fighter spot, once its observer is here.</summary>
+	/// <summary>Ace's aircraft, an F-100D that the aircraft select offers, instantiated on its client at the second
+	/// fighter spot, once its observer is here.</summary>
 	static GameObject AceAircraft()
 	{
-		GameObject aceNet = PhotonNetwork.HostInstantiate(ace, Scenes.jetName + "_network", Vector3.zero, Quaternion.identity, new object[] { "spawnSpot_Airbase_fighter_2" });
+		GameObject aceNet = PhotonNetwork.HostInstantiate(ace, "jet_F100D_player_network", Vector3.zero, Quaternion.identity, new object[] { "spawnSpot_Airbase_fighter_2" });
 		Host.Run(0.6f);
 		return aceNet;
 	}
@@ -263,7 +264,7 @@ public class MultiplayerTests
 		PhotonNetwork.HostRPC(aceNet.GetComponent<PhotonView>(), ace, "RPC_Destroyed");
 		Host.Frame();
 		Assert.True(observer == null);
-		Assert.NotNull(GameObject.Find(Scenes.jetName + "_ruin(Clone)"));
+		Assert.NotNull(GameObject.Find("jet_F100D_player_ruin(Clone)"));
 		Assert.Empty(Debug.errors);
 	}
 
