@@ -1825,9 +1825,8 @@ public static class Scenes
 
 	/// <summary>The online part of the flight scene's FlightEnvironment: a network manager with its spawn-spot
 	/// manager for each of the offline and unlimited modes (only the one of Global.onlineMode stays; the unlimited
-	/// one's lobby lists rooms), the survival mode's waiting room, the room manager that relays reports, the chat
-	/// with its view, its ban controller and its taps on the in-flight panel, and the NaviText that shows the
-	/// messages (showText) of the session and of the unlimited mode's manager.</summary>
+	/// one's lobby lists rooms), the survival mode's waiting room, the room manager that relays reports, and the
+	/// NaviText that shows the messages (showText) of the session and of the unlimited mode's manager.</summary>
 	static NaviText OnlineFlightEnvironment(GameObject env)
 	{
 		NaviText navi = null;
@@ -1859,15 +1858,6 @@ public static class Scenes
 		survival.btnExit = Part<UIButton>(waiting, "btnExit");
 
 		env.AddComponent<RoomManagerNET>();
-		GameObject chat = Part<PhotonView>(env, "Chat").gameObject;
-		chat.AddComponent<AudioSource>();
-		chat.AddComponent<PlayerBanController>().FlightEnvironment = env;
-		ChatBraretia chatView = chat.AddComponent<ChatBraretia>();
-		GameObject inFlight = env.GetComponent<GameManager>().UIInFlightPanel;
-		chatView.tapChat = FlightButton(inFlight, "tapChat", new Vector2(-0.5f, 0.8f), Vector3.one, chat).GetComponent<TouchReceiver>();
-		chatView.tapChat2 = FlightButton(inFlight, "tapChat2", new Vector2(0.5f, 0.8f), Vector3.one, chat).GetComponent<TouchReceiver>();
-		chatView.tapChat.gameObject.AddComponent<Renderer>();
-		chatView.tapChat2.gameObject.AddComponent<Renderer>();
 		return navi;
 	}
 
@@ -2427,9 +2417,10 @@ public static class Scenes
 	/// decide at run time): the unit that the master spawns for the room and the wind prefab; on the flight
 	/// environment the master's spawn server with the sea level it measures from, the mission relay of its view,
 	/// the wind manager and a master-only object; under the settings and time sync (which the mode's manager tells
-	/// of a joined room) the day-night rig whose time it sets, the chat and the pause panel's recorder controls (the
-	/// UI camera is the recorder's HUD camera); under the unlimited mode's manager its mission relay, an
-	/// unlimited-only object with the dynamic mission manager of two missions, and beside its NaviText the race.</summary>
+	/// of a joined room) the day-night rig whose time it sets, the chat with its view, its ban controller and its taps
+	/// on the in-flight panel, and the pause panel's recorder controls (the UI camera is the recorder's HUD camera);
+	/// under the unlimited mode's manager its mission relay and an unlimited-only object with the dynamic mission
+	/// manager of two missions. The race is the Competition mission's (CompetitionCourse).</summary>
 	static void OnlineParts()
 	{
 		StaticUnitPrefab(staticUnitName);
@@ -2452,13 +2443,20 @@ public static class Scenes
 		masterOnly.AddComponent<DisableIfNotMasterClient>().target = FlightPart(masterOnly, "AIGenerator", Vector3.zero);
 		GameObject unlimitedOnly = FlightPart(net, "UnlimitedOnly", Vector3.zero);
 		unlimitedOnly.AddComponent<DisableOnOnlineMode>();
-		env.transform.Find("Chat").parent = sync.transform;
 
 		GameObject inFlight = GameObject.Find("InFlightPanel");
+		GameObject chat = Part<PhotonView>(sync, "Chat").gameObject;
+		chat.AddComponent<AudioSource>();
+		chat.AddComponent<PlayerBanController>().FlightEnvironment = env;
+		ChatBraretia chatView = chat.AddComponent<ChatBraretia>();
+		chatView.tapChat = FlightButton(inFlight, "tapChat", new Vector2(-0.5f, 0.8f), Vector3.one, chat).GetComponent<TouchReceiver>();
+		chatView.tapChat2 = FlightButton(inFlight, "tapChat2", new Vector2(0.5f, 0.8f), Vector3.one, chat).GetComponent<TouchReceiver>();
+		chatView.tapChat.gameObject.AddComponent<Renderer>();
+		chatView.tapChat2.gameObject.AddComponent<Renderer>();
+
 		PausePanelScript pause = inFlight.GetComponent<PausePanelScript>();
 		GameObject.FindGameObjectWithTag("UICamera").AddComponent<EveryplayHudCamera>();
 		GameObject recorder = FlightPart(sync, "EveryPlayController", Vector3.zero);
-		recorder.SetActive(false);
 		EveryPlayController controls = recorder.AddComponent<EveryPlayController>();
 		controls.pausePanel = pause;
 		controls.btnStartStopRecordVideo = Part<UIButton>(pause.uiPauseMenu.gameObject, "btnStartStopRecordVideo").gameObject;
@@ -2469,16 +2467,9 @@ public static class Scenes
 		controls.tapPauseResumeRecorder.AddComponent<Renderer>();
 		controls.material_Pause = new Material((Shader)null) { name = "Pause" };
 		controls.material_Resume = new Material((Shader)null) { name = "Resume" };
-		recorder.SetActive(true);
 
 		GameObject missions = FlightPart(unlimitedOnly, "MissionManager", Vector3.zero);
 		missions.AddComponent<Dyn_MissionManagerNetwork>().MissionPrefabs = new GameObject[] { NetworkMission("Mission_Bridge"), NetworkMission("Mission_Depot") };
-		GameObject race = FlightPart(GameObject.Find("NaviText"), "Race", Vector3.zero);
-		race.AddComponent<PhotonView>();
-		CompetitionManagerNET competition = race.AddComponent<CompetitionManagerNET>();
-		competition.tapRaceStart = FlightPart(race, "tapRaceStart", Vector3.zero);
-		competition.tapRaceStart.SetActive(false);
-		FlightPart(env, "wpStartPoint", new Vector3(0f, 300f, 1000f)).tag = "wpStartPoint";
 	}
 
 	/// <summary>A dynamic mission: its targets keep their destroyed parts in step across the room.</summary>

@@ -10,11 +10,14 @@ public class MultiplayerTests
 	/// <summary>The online flight of the jet as "Viper" through the menus (the dogfight mission, public play):
 	/// Ace's room (Ace is master) is joined from the lobby, or, with no room, a new room is made (this client is
 	/// master). Returns the flight environment.</summary>
-	static GameObject Join(bool aceHasRoom, int competitionMode = 0)
+	static GameObject Join(bool aceHasRoom)
 	{
 		Scenes.Start();
-		PlayerPrefs.SetInt(Utils.keyCompetitionMode, competitionMode);
-		GameObject env = OnlineTests.EnterFlight(2);
+		return Room(OnlineTests.EnterFlight(2), aceHasRoom);
+	}
+
+	static GameObject Room(GameObject env, bool aceHasRoom)
+	{
 		if (aceHasRoom) PhotonNetwork.HostAddRoom(Global.composeGameVersion(), "room_1.0_Ace", 6, "Ace");
 		OnlineTests.AwaitGameStart();
 		Host.Run(1.2f);
@@ -303,9 +306,18 @@ public class MultiplayerTests
 	[Fact]
 	public void RaceMasterCountsDownClosesTheRoomStartsTheRaceAndResultsAreShared()
 	{
-		GameObject env = Join(false, 1);
+		// The stored competition mode, the Competition mission and the jet, online as "Viper", in a room of its own.
+		Scenes.Start();
+		PlayerPrefs.SetInt(Utils.keyCompetitionMode, 1);
+		Scenes.SelectFlight(Scenes.jetName);
+		Global.SelectedMissionPrefabName = "Competition";
+		Global.playOnlineMode = true;
+		GlobalPilotProfile.profileCallsign = "Viper";
+		Application.LoadLevel("main");
+		Host.Frames(2);
+		GameObject env = Room(GameObject.FindWithTag("FlightEnvironment"), false);
 		Host.Run(4f);
-		GameObject race = env.transform.Find("GameManagerNET_Unlimited/NaviText/Race").gameObject;
+		GameObject race = env.GetComponentInChildren<CompetitionManagerNET>().gameObject;
 		Assert.True(race.transform.Find("tapRaceStart").gameObject.activeSelf);
 		PhotonPlayer bolt = PhotonNetwork.HostAddPlayer("Bolt");
 		race.SendMessage("TouchTap", "tapRaceStart");
@@ -317,8 +329,9 @@ public class MultiplayerTests
 		Assert.Contains("RaceStart()", PhotonNetwork.HostSent);
 		GameObject jet = GameObject.FindGameObjectWithTag("Player");
 		// Put on the start point, scattered by its actor number (1), and launched along its heading half a second ago.
-		Assert.Equal(20f, jet.transform.position.x, 1);
-		Assert.InRange(jet.transform.position.z, 1030f, 1040f);
+		Vector3 start = GameObject.FindWithTag("wpStartPoint").transform.position;
+		Assert.Equal(start.x + 20f, jet.transform.position.x, 1);
+		Assert.InRange(jet.transform.position.z - start.z, 30f, 40f);
 
 		race.BroadcastMessage("TurnPointReached", 3);
 		Assert.Contains("RPC_TurnPointReached(Viper has completed task#3)", PhotonNetwork.HostSent);
