@@ -1132,11 +1132,7 @@ public static class Scenes
 	{
 		Animation clips = aircraftObject.AddComponent<Animation>();
 		foreach (string clip in new string[] { "elevator", "aileron", "throttle", "rudder", "gear" })
-		{
-			AnimationClip c = new AnimationClip();
-			c.length = 1f;
-			clips.AddClip(c, clip);
-		}
+			clips.AddClip(Clip(1f), clip);
 		AnimationMixer mixer = aircraftObject.AddComponent<AnimationMixer>();
 		mixer.acfRig = body;
 		mixer.target = clips;
@@ -3234,8 +3230,8 @@ public static class Scenes
 		SimTurbineEngine turbine = engine.GetComponent<SimTurbineEngine>();
 		jet.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1.5f, 16f);
 		Animation clips = jet.GetComponent<Animation>();
-		// The moving parts' clips hold at their ends (the gear's too), where AnimationMixer parks them.
-		foreach (string clip in new string[] { "gear", "flaps", "hook", "airbrakes", "spoilers", "canopy" })
+		// The moving parts' clips hold at their ends, where AnimationMixer parks them.
+		foreach (string clip in new string[] { "flaps", "hook", "airbrakes", "spoilers", "canopy" })
 			clips.AddClip(Clip(1f), clip);
 		mixer.hasFlaps = mixer.hasHook = mixer.hasAirbrakes = mixer.hasSpoilers = mixer.hasCanopy = true;
 
@@ -3255,6 +3251,8 @@ public static class Scenes
 		flaps.aircraft = aircraft;
 		flaps.animationMixer = mixer;
 		flaps.airfoils = new SimAirfoil[] { control.ailLeft, control.ailRight };
+		// The wings start as the flaps do: down.
+		control.ailLeft.flap_constant = control.ailRight.flap_constant = flaps.flapsConstant;
 		flaps.flapsSoundSource = jet.AddComponent<AudioSource>();
 		flaps.flapsUpClip = new AudioClip();
 		flaps.flapsUpClip.length = 1f;
@@ -3274,6 +3272,7 @@ public static class Scenes
 		airbrake.aircraft = aircraft;
 		airbrake.airspdMinActivate = 250f;
 		airbrake.airspdMinDeactivate = 230f;
+		aircraft.simAutoAirbrake = airbrake;
 		SimAutoCanopy canopy = jet.AddComponent<SimAutoCanopy>();
 		canopy.aniMixer = mixer;
 		canopy.acf = aircraft;

@@ -278,6 +278,7 @@ public class AircraftSystemsTests
 		GameObject wheel = jet.transform.Find("WheelNose").gameObject;
 		Host.Run(5f);
 		Assert.True(gear.gearDown);
+		Assert.Equal(0.2f, wing.flap_constant);
 
 		Touch("tapGear", Vector2.zero);
 		Host.Run(0.2f);
@@ -337,6 +338,8 @@ public class AircraftSystemsTests
 		Host.Run(8f);
 		Assert.True(wheel.brakeTorque > 10000f);
 		Assert.True(aircraft.fwdAirspeed < 0.5f);
+		// The air brake's drag is on the body's.
+		Assert.True(aircraft.myRigid.drag > 0.07f);
 		Assert.Empty(Debug.errors);
 	}
 
