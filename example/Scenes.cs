@@ -3251,7 +3251,8 @@ public static class Scenes
 		flaps.aircraft = aircraft;
 		flaps.animationMixer = mixer;
 		flaps.airfoils = new SimAirfoil[] { control.ailLeft, control.ailRight };
-		// The wings start as the flaps do: down.
+		// A setting whose drag the jet's thrust carries on the take-off roll; the wings start with it, as the flaps start down.
+		flaps.flapsConstant = 0.05f;
 		control.ailLeft.flap_constant = control.ailRight.flap_constant = flaps.flapsConstant;
 		flaps.flapsSoundSource = jet.AddComponent<AudioSource>();
 		flaps.flapsUpClip = new AudioClip();

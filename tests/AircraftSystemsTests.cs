@@ -212,7 +212,10 @@ public class AircraftSystemsTests
 		GameObject jet = Spawn(Scenes.jetName);
 		SimAircraft aircraft = TakeOff(jet);
 		Touch("tapGear", Vector2.zero);
+		// Climbing on past the terrain-following height (1000 ft), then level.
+		Host.Acceleration(new Vector3(0f, -0.1f, -1f));
 		Host.Run(25f);
+		Host.Acceleration(new Vector3(0f, 0f, -1f));
 		Assert.True(aircraft.altitudeAGL > 304.8f);
 		Touch("tapAuto", Vector2.zero);
 		SimPlaneAutoPilot autoPilot = jet.GetComponentInChildren<SimPlaneAutoPilot>();
@@ -278,7 +281,7 @@ public class AircraftSystemsTests
 		GameObject wheel = jet.transform.Find("WheelNose").gameObject;
 		Host.Run(5f);
 		Assert.True(gear.gearDown);
-		Assert.Equal(0.2f, wing.flap_constant);
+		Assert.Equal(0.05f, wing.flap_constant);
 
 		Touch("tapGear", Vector2.zero);
 		Host.Run(0.2f);
@@ -296,7 +299,7 @@ public class AircraftSystemsTests
 		Touch("tapGear", Vector2.zero);
 		Host.Run(0.2f);
 		Assert.True(gear.gearDown && wheel.activeSelf);
-		Assert.Equal(0.2f, wing.flap_constant);
+		Assert.Equal(0.05f, wing.flap_constant);
 		Assert.True(wing.lift > lift * 1.1f);
 		Assert.True(wing.drag > drag * 2f);
 		Host.Run(2f);
