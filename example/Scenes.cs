@@ -2952,6 +2952,7 @@ public static class Scenes
 		Gmeter g = panel.AddComponent<Gmeter>();
 		g.tweight = parts[0];
 		g.tNeedle = parts[1];
+		g.minG = -4f;
 		VSI vsi = panel.AddComponent<VSI>();
 		vsi.aircraft = aircraft;
 		vsi.indicator = parts[2];

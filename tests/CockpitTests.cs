@@ -96,6 +96,11 @@ public class CockpitTests
 		Assert.InRange(blackOut.alfa, 0.7f, 1f);
 		Assert.Equal(0f, blackOut.redOut);
 		Assert.False(GlobalGameSession.displayHUD);
+		// Then a full push: past -2 g on the g meter the screen reds out.
+		Host.Acceleration(new Vector3(0f, 1f, 0f));
+		for (int i = 0; i < 60 && blackOut.redOut < 0.5f; i++) Host.Run(0.5f);
+		Assert.True(jet.GetComponentInChildren<Gmeter>().g < -2f);
+		Assert.True(blackOut.redOut >= 0.5f);
 		Assert.Empty(Debug.errors);
 	}
 
