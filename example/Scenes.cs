@@ -3077,12 +3077,14 @@ public static class Scenes
 		zoomPan.touchInput = GameObject.FindGameObjectWithTag("UICamera").GetComponent<TouchInput>();
 		zoomPan.touchPanel = padReceiver;
 		FlightPart(inFlight, "displayRWR", new Vector3(-7f, 4f, 0f)).AddComponent<Renderer>();
-		// The spectator's buttons and readouts, hidden until a spectator takes them.
+		// The spectator's buttons and readouts, hidden until a spectator takes them, where the UI camera's spectator
+		// place (4) shows them: three places right of the in-flight panel.
 		string[] spectatorUI = { "uiControlViewAircraft", "uiControlViewGround", "uiDisplayALT", "uiDisplayCamHDG" };
+		GameObject spectatorPanel = FlightPart(inFlight, "SpectatorPanel", new Vector3(60f, 0f, 0f));
 		for (int i = 0; i < spectatorUI.Length; i++)
 		{
-			GameObject part = i < 2 ? FlightButton(inFlight, spectatorUI[i].Replace("uiControl", "tap"), new Vector2(-0.9f, 0.2f - 0.4f * i), Vector3.one, null)
-				: FlightPart(inFlight, spectatorUI[i], new Vector3(0f, 2f * i, 0f));
+			GameObject part = i < 2 ? FlightButton(spectatorPanel, spectatorUI[i].Replace("uiControl", "tap"), new Vector2(-0.9f, 0.2f - 0.4f * i), Vector3.one, null)
+				: FlightPart(spectatorPanel, spectatorUI[i], new Vector3(0f, 6f - i, 0f));
 			part.tag = spectatorUI[i];
 			if (i >= 2) part.AddComponent<TextMesh>();
 			part.AddComponent<Renderer>().enabled = false;

@@ -200,8 +200,14 @@ public class CockpitTests
 		TextMesh alt = GameObject.FindGameObjectWithTag("uiDisplayALT").GetComponent<TextMesh>();
 		Assert.Equal("Camera ALT: " + string.Format("{0:0}", spectator.transform.position.y - GameObject.FindGameObjectWithTag("SeaLevel").transform.position.y) + " m", alt.text);
 
-		// The spectator's view taps: the ground vehicle, with the zoom limits that its ZoomInfo gives, then the aircraft
-		// again, with the usual limits.
+		// The spectator's view taps, on the screen of the UI camera's spectator place: the ground vehicle, with the zoom
+		// limits that its ZoomInfo gives, then the aircraft again, with the usual limits.
+		Camera ui = GameObject.FindGameObjectWithTag("UICamera").camera;
+		foreach (string tap in new[] { "tapViewGround", "tapViewAircraft" })
+		{
+			Vector3 seen = ui.WorldToViewportPoint(GameObject.Find(tap).transform.position);
+			Assert.True(seen.x > 0f && seen.x < 1f && seen.y > 0f && seen.y < 1f);
+		}
 		SpectatorController controller = spectator.GetComponent<SpectatorController>();
 		CameraMountZoomPan zoomPan = controller.mountZoomPan;
 		Assert.Equal(plane.transform, controller.smoothFollow.target);
