@@ -3612,6 +3612,7 @@ public static class Scenes
 		GameObject bullet = Ordnance("Bullet", 0.5f, 0f);
 		SimBullet simBullet = bullet.AddComponent<SimBullet>();
 		simBullet.splashExplosive = simBullet.splashOnMetal = simBullet.splashOnTerrain = splash;
+		bullet.AddComponent<TimedDestroy>().timeOut = 4f;
 		GameObject missile = Ordnance("AIM-9", 1f, 85f);
 		missile.rigidbody.useGravity = false;
 		SimHeatSeekMissile seeker = missile.AddComponent<SimHeatSeekMissile>();
@@ -3682,7 +3683,7 @@ public static class Scenes
 
 		MultipleGunShootManager gunShoot = gun.AddComponent<MultipleGunShootManager>();
 		gunShoot.Weapons = new GameObject[] { m61 };
-		gunShoot.fullLoad = 200;
+		gunShoot.fullLoad = gunShoot.count = 200;
 		gunShoot.delayTime = 0.02f;
 		gunShoot.weaponDesc = "M61";
 		SimMachineGun cannon = m61.AddComponent<SimMachineGun>();

@@ -41,12 +41,21 @@ public class WeaponsTests
 		GameObject truck = Scenes.Target("Truck", jet.transform.position + new Vector3(0f, 3f, 300f), new Vector3(10f, 10f, 12f), 2f, Vector3.zero, false);
 		SimDamagablePart part = truck.GetComponent<SimDamagablePart>();
 		TextMesh weapon = GameObject.Find("uiDisplayWeapon").GetComponent<TextMesh>();
+		Host.Run(0.5f);
+		Assert.Equal("M61 x 200", weapon.text);
 		Host.Run(Global.spawnGraceDamageTime);
 		for (int i = 0; i < 3; i++) Tap("tapFire");
 		Host.Run(1f);
 		Assert.Equal("M61 x 197", weapon.text);
 		Assert.Equal(197, jet.GetComponentInChildren<MultipleGunShootManager>().count);
 		Assert.Equal(100f - 3 * 7f, part.health);
+		// A round that misses (the truck gone) flies on for its lifetime only.
+		Object.Destroy(truck);
+		Tap("tapFire");
+		Host.Run(1f);
+		Assert.NotNull(Object.FindObjectOfType<SimBullet>());
+		Host.Run(4f);
+		Assert.Null(Object.FindObjectOfType<SimBullet>());
 		Assert.Empty(Debug.errors);
 	}
 
