@@ -857,6 +857,8 @@ public static class Scenes
 		rudderBar.DragYAxisAllow = false;
 		rudderBar.travelLimitMin = new Vector2(-1f, 0f);
 		rudderBar.travelLimitMax = new Vector2(1f, 0f);
+		// Pushed right it reads negative: InputModuleController negates it into right rudder (positive).
+		rudderBar.ReverseX = true;
 		GameObject throttleText = FlightPart(inFlight, "throttleText", new Vector3(-6f, 1f, 0f));
 		throttleText.tag = "uiDisplayThrottle";
 		throttleText.AddComponent<TextMesh>();

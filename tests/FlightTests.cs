@@ -207,17 +207,24 @@ public class FlightTests
 		Assert.True(aircraft.pitchAngle < pitch - 3f);
 		Tilt(0f, -0.5f);
 
-		// The rudder bar held to the right: the rudder deflects and the nose yaws.
+		// The rudder bar held to the right: the rudder deflects and the nose yaws right.
 		float heading = jet.transform.eulerAngles.y;
 		Hold("rudder", new Vector2(1f, 0f));
 		Host.Run(1f);
-		Assert.Equal(-0.5f, control.inputRud, 2);
-		Assert.Equal(5f, control.rudder.alpha_control, 1);
-		Assert.True(Mathf.Abs(Mathf.DeltaAngle(heading, jet.transform.eulerAngles.y)) > 1f);
+		Assert.Equal(0.5f, control.inputRud, 2);
+		Assert.Equal(-5f, control.rudder.alpha_control, 1);
+		Assert.True(Mathf.DeltaAngle(heading, jet.transform.eulerAngles.y) > 1f);
 		// Let go, the bar springs back to the middle.
 		Finger(Vector3.zero, TouchPhase.Ended);
 		Host.Run(0.5f);
 		Assert.Equal(0f, control.inputRud, 2);
+		// Under the autopilot the bar held right trims the bank to the right.
+		Touch("tapAuto", Vector2.zero);
+		Hold("rudder", new Vector2(1f, 0f));
+		Host.Run(2f);
+		Assert.True(aircraft.bankAngle < -5f);
+		Finger(Vector3.zero, TouchPhase.Ended);
+		Touch("tapAuto", Vector2.zero);
 
 		// The calibrate button takes the device's new position as level flight.
 		Tilt(0f, 0f);
@@ -252,7 +259,7 @@ public class FlightTests
 		// The rudder follows the bar times the sensitivity, and stays there while the bar is held.
 		Hold("rudder", new Vector2(1f, 0f));
 		Host.Run(2f);
-		Assert.Equal(-0.625f, control.inputRud, 2);
+		Assert.Equal(0.625f, control.inputRud, 2);
 		Finger(Vector3.zero, TouchPhase.Ended);
 		GlobalInput.LoadDefault1();
 	}

@@ -156,6 +156,7 @@ public class TouchReceiver : MonoBehaviour {
 		
 		float x = xxx - orgPos.x;
 		float y = yyy - orgPos.y;
+		if (ReverseX){ x = -x; }
 		// Divides by full travel, so with ±0.25 limits the output spans about -0.5 to 0.5.
 		output = new Vector2(x/Mathf.Abs(travelLimitMax.x - travelLimitMin.x), y/Mathf.Abs(travelLimitMax.y - travelLimitMin.y));
 	}
