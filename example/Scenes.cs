@@ -857,7 +857,7 @@ public static class Scenes
 		rudderBar.DragYAxisAllow = false;
 		rudderBar.travelLimitMin = new Vector2(-1f, 0f);
 		rudderBar.travelLimitMax = new Vector2(1f, 0f);
-		// Pushed right it reads negative: InputModuleController negates it into right rudder (positive).
+		// Read reversed: InputModuleController negates it into right rudder.
 		rudderBar.ReverseX = true;
 		GameObject throttleText = FlightPart(inFlight, "throttleText", new Vector3(-6f, 1f, 0f));
 		throttleText.tag = "uiDisplayThrottle";
@@ -3079,8 +3079,7 @@ public static class Scenes
 		zoomPan.touchInput = GameObject.FindGameObjectWithTag("UICamera").GetComponent<TouchInput>();
 		zoomPan.touchPanel = padReceiver;
 		FlightPart(inFlight, "displayRWR", new Vector3(-7f, 4f, 0f)).AddComponent<Renderer>();
-		// The spectator's buttons and readouts, hidden until a spectator takes them, where the UI camera's spectator
-		// place (4) shows them: three places right of the in-flight panel.
+		// The spectator's buttons and readouts, hidden until a spectator takes them, at its UI camera place (4).
 		string[] spectatorUI = { "uiControlViewAircraft", "uiControlViewGround", "uiDisplayALT", "uiDisplayCamHDG" };
 		GameObject spectatorPanel = FlightPart(inFlight, "SpectatorPanel", new Vector3(60f, 0f, 0f));
 		for (int i = 0; i < spectatorUI.Length; i++)
@@ -3256,14 +3255,12 @@ public static class Scenes
 		flaps.aircraft = aircraft;
 		flaps.animationMixer = mixer;
 		flaps.airfoils = new SimAirfoil[] { control.ailLeft, control.ailRight };
-		// A setting whose drag the jet's thrust carries on the take-off roll; the wings start with it, as the flaps start down.
+		// Flaps whose drag the thrust carries on the take-off roll; they start down.
 		flaps.flapsConstant = 0.05f;
 		control.ailLeft.flap_constant = control.ailRight.flap_constant = flaps.flapsConstant;
 		flaps.flapsSoundSource = jet.AddComponent<AudioSource>();
-		flaps.flapsUpClip = new AudioClip();
-		flaps.flapsUpClip.length = 1f;
-		flaps.flapsDownClip = new AudioClip();
-		flaps.flapsDownClip.length = 3f;
+		flaps.flapsUpClip = new AudioClip { length = 1f };
+		flaps.flapsDownClip = new AudioClip { length = 3f };
 		foreach (WheelCollider wc in jet.GetComponentsInChildren<WheelCollider>())
 		{
 			WheelBrake brake = wc.gameObject.AddComponent<WheelBrake>();
