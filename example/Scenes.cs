@@ -857,6 +857,8 @@ public static class Scenes
 		rudderBar.DragYAxisAllow = false;
 		rudderBar.travelLimitMin = new Vector2(-1f, 0f);
 		rudderBar.travelLimitMax = new Vector2(1f, 0f);
+		// Read reversed: InputModuleController negates it into right rudder.
+		rudderBar.ReverseX = true;
 		GameObject throttleText = FlightPart(inFlight, "throttleText", new Vector3(-6f, 1f, 0f));
 		throttleText.tag = "uiDisplayThrottle";
 		throttleText.AddComponent<TextMesh>();
@@ -1159,11 +1161,7 @@ public static class Scenes
 	{
 		Animation clips = aircraftObject.AddComponent<Animation>();
 		foreach (string clip in new string[] { "elevator", "aileron", "throttle", "rudder", "gear" })
-		{
-			AnimationClip c = new AnimationClip();
-			c.length = 1f;
-			clips.AddClip(c, clip);
-		}
+			clips.AddClip(Clip(1f), clip);
 		AnimationMixer mixer = aircraftObject.AddComponent<AnimationMixer>();
 		mixer.acfRig = body;
 		mixer.target = clips;
@@ -2893,6 +2891,7 @@ public static class Scenes
 		Gmeter g = panel.AddComponent<Gmeter>();
 		g.tweight = parts[0];
 		g.tNeedle = parts[1];
+		g.minG = -4f;
 		VSI vsi = panel.AddComponent<VSI>();
 		vsi.aircraft = aircraft;
 		vsi.indicator = parts[2];
@@ -3017,12 +3016,13 @@ public static class Scenes
 		zoomPan.touchInput = GameObject.FindGameObjectWithTag("UICamera").GetComponent<TouchInput>();
 		zoomPan.touchPanel = padReceiver;
 		FlightPart(inFlight, "displayRWR", new Vector3(-7f, 4f, 0f)).AddComponent<Renderer>();
-		// The spectator's buttons and readouts, hidden until a spectator takes them.
+		// The spectator's buttons and readouts, hidden until a spectator takes them, at its UI camera place (4).
 		string[] spectatorUI = { "uiControlViewAircraft", "uiControlViewGround", "uiDisplayALT", "uiDisplayCamHDG" };
+		GameObject spectatorPanel = FlightPart(inFlight, "SpectatorPanel", new Vector3(60f, 0f, 0f));
 		for (int i = 0; i < spectatorUI.Length; i++)
 		{
-			GameObject part = i < 2 ? FlightButton(inFlight, spectatorUI[i].Replace("uiControl", "tap"), new Vector2(-0.9f, 0.2f - 0.4f * i), Vector3.one, null)
-				: FlightPart(inFlight, spectatorUI[i], new Vector3(0f, 2f * i, 0f));
+			GameObject part = i < 2 ? FlightButton(spectatorPanel, spectatorUI[i].Replace("uiControl", "tap"), new Vector2(-0.9f, 0.2f - 0.4f * i), Vector3.one, null)
+				: FlightPart(spectatorPanel, spectatorUI[i], new Vector3(0f, 6f - i, 0f));
 			part.tag = spectatorUI[i];
 			if (i >= 2) part.AddComponent<TextMesh>();
 			part.AddComponent<Renderer>().enabled = false;
@@ -3171,8 +3171,8 @@ public static class Scenes
 		SimTurbineEngine turbine = engine.GetComponent<SimTurbineEngine>();
 		jet.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1.5f, 16f);
 		Animation clips = jet.GetComponent<Animation>();
-		// The moving parts' clips hold at their ends (the gear's too), where AnimationMixer parks them.
-		foreach (string clip in new string[] { "gear", "flaps", "hook", "airbrakes", "spoilers", "canopy" })
+		// The moving parts' clips hold at their ends, where AnimationMixer parks them.
+		foreach (string clip in new string[] { "flaps", "hook", "airbrakes", "spoilers", "canopy" })
 			clips.AddClip(Clip(1f), clip);
 		mixer.hasFlaps = mixer.hasHook = mixer.hasAirbrakes = mixer.hasSpoilers = mixer.hasCanopy = true;
 
@@ -3192,11 +3192,12 @@ public static class Scenes
 		flaps.aircraft = aircraft;
 		flaps.animationMixer = mixer;
 		flaps.airfoils = new SimAirfoil[] { control.ailLeft, control.ailRight };
+		// Flaps whose drag the thrust carries on the take-off roll; they start down.
+		flaps.flapsConstant = 0.05f;
+		control.ailLeft.flap_constant = control.ailRight.flap_constant = flaps.flapsConstant;
 		flaps.flapsSoundSource = jet.AddComponent<AudioSource>();
-		flaps.flapsUpClip = new AudioClip();
-		flaps.flapsUpClip.length = 1f;
-		flaps.flapsDownClip = new AudioClip();
-		flaps.flapsDownClip.length = 3f;
+		flaps.flapsUpClip = new AudioClip { length = 1f };
+		flaps.flapsDownClip = new AudioClip { length = 3f };
 		foreach (WheelCollider wc in jet.GetComponentsInChildren<WheelCollider>())
 		{
 			WheelBrake brake = wc.gameObject.AddComponent<WheelBrake>();
@@ -3211,6 +3212,7 @@ public static class Scenes
 		airbrake.aircraft = aircraft;
 		airbrake.airspdMinActivate = 250f;
 		airbrake.airspdMinDeactivate = 230f;
+		aircraft.simAutoAirbrake = airbrake;
 		SimAutoCanopy canopy = jet.AddComponent<SimAutoCanopy>();
 		canopy.aniMixer = mixer;
 		canopy.acf = aircraft;
@@ -3546,6 +3548,7 @@ public static class Scenes
 		GameObject bullet = Ordnance("Bullet", 0.5f, 0f);
 		SimBullet simBullet = bullet.AddComponent<SimBullet>();
 		simBullet.splashExplosive = simBullet.splashOnMetal = simBullet.splashOnTerrain = splash;
+		bullet.AddComponent<TimedDestroy>().timeOut = 4f;
 		GameObject missile = Ordnance("AIM-9", 1f, 85f);
 		missile.rigidbody.useGravity = false;
 		SimHeatSeekMissile seeker = missile.AddComponent<SimHeatSeekMissile>();
@@ -3616,7 +3619,7 @@ public static class Scenes
 
 		MultipleGunShootManager gunShoot = gun.AddComponent<MultipleGunShootManager>();
 		gunShoot.Weapons = new GameObject[] { m61 };
-		gunShoot.fullLoad = 200;
+		gunShoot.fullLoad = gunShoot.count = 200;
 		gunShoot.delayTime = 0.02f;
 		gunShoot.weaponDesc = "M61";
 		SimMachineGun cannon = m61.AddComponent<SimMachineGun>();
