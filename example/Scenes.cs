@@ -736,6 +736,8 @@ public static class Scenes
 			else JetPrefab(aircraft);
 			NetworkPrefab(aircraft);
 		}
+		PropPrefab(propName);
+		NetworkPrefab(propName);
 	}
 
 	/// <summary>Where the scene's UI (the panels and their camera) stands, well away from the world.</summary>
@@ -943,9 +945,12 @@ public static class Scenes
 		GameObject fighter = FlightPart(mission, "spawnSpot_" + location + "_fighter_1", new Vector3(0f, 5f, -1400f));
 		GameObject second = FlightPart(mission, "spawnSpot_" + location + "_fighter_2", new Vector3(0f, 5f, -1200f));
 		GameObject heli = FlightPart(mission, "spawnSpot_" + location + "_heli_1", new Vector3(60f, 5f, -1300f));
+		// The propeller aircraft's: on the runway, and on the grass beside it ("Grass").
+		GameObject prop = FlightPart(mission, "spawnSpot_" + location + "_prop_1", new Vector3(0f, 5f, -1000f));
+		GameObject grass = FlightPart(mission, "spawnSpot_Grass_prop_1", new Vector3(100f, 5f, -1000f));
 		// An air start over the sea (offline free flight starts its aircraft in the air).
 		GameObject air = FlightPart(mission, "spawnSpot_Tonkin_fighter_1", new Vector3(0f, 1500f, 0f));
-		fighter.tag = second.tag = heli.tag = air.tag = "spawnSpot";
+		fighter.tag = second.tag = heli.tag = prop.tag = grass.tag = air.tag = "spawnSpot";
 		return mission;
 	}
 
@@ -2339,49 +2344,6 @@ public static class Scenes
 		return controls;
 	}
 
-	// Issue 10 (rest): the jet's polar curve, and the flight UI's zoom-pan pad with the head mount that reads it.
-
-	/// <summary>The jet prefab's polar curve: lift and drag offsets of its airfoils, one entry per 10 km/h of
-	/// airspeed.</summary>
-	public static PolarCurveModifier AddPolarCurve(GameObject jet, float[] clOffsets, float[] cdOffsets)
-	{
-		PolarCurveModifier polar = jet.AddComponent<PolarCurveModifier>();
-		polar.aircraft = jet.GetComponent<SimAircraft>();
-		polar.cl_offsets = clOffsets;
-		polar.cd_offsets = cdOffsets;
-		return polar;
-	}
-
-	/// <summary>The in-flight panel's zoom-pan pad (one finger pans, two pinch), placed on the right of the UI
-	/// camera's view, the jet prefab's head mount that turns with it, and the main camera's zoom that takes the
-	/// mount's field-of-view requests.</summary>
-	public static CameraMountZoomPan AddZoomPan(GameObject jet)
-	{
-		ZoomPanPad();
-		if (!Camera.main.GetComponent<CameraZoomController>()) Camera.main.gameObject.AddComponent<CameraZoomController>();
-		return FlightPart(jet, "HeadMount", new Vector3(0f, 1f, 3f)).AddComponent<CameraMountZoomPan>();
-	}
-
-	// The zoom-pan pad of the in-flight panel, seen by the UI camera.
-	static void ZoomPanPad()
-	{
-		GameObject pad = FlightPart(GameObject.Find("InFlightPanel"), "ZoomPanPad", Vector3.zero);
-		pad.SetActive(false);
-		pad.tag = "uiZoomPanPad";
-		TouchObjectEditor placing = pad.AddComponent<TouchObjectEditor>();
-		placing.guiCam = GameObject.FindGameObjectWithTag("UICamera");
-		placing.position = new Vector2(0.5f, 0.2f);
-		TouchReceiver panel = Tappable(pad, new Vector3(4f, 4f, 0.2f), null);
-		panel.allowTap = false;
-		panel.allowDrag = true;
-		panel.autoCenter = true;
-		panel.travelLimitMin = new Vector2(-2f, -2f);
-		panel.travelLimitMax = new Vector2(2f, 2f);
-		TouchReceiverZoomPanExtension zoomPan = pad.AddComponent<TouchReceiverZoomPanExtension>();
-		zoomPan.touchInput = placing.guiCam.GetComponent<TouchInput>();
-		zoomPan.touchPanel = panel;
-		pad.SetActive(true);
-	}
 	/// <summary>The player aircraft's sounds as their prefabs hold them, registered over the flight's plain
 	/// prefabs: the helicopter's rotor blade and engine sources under SimSoundEffectHeli, and the jet's turbine
 	/// source with its cockpit and outside copies (AudioSourceExtControl) by the canopy.</summary>
@@ -2882,42 +2844,49 @@ public static class Scenes
 		net.tapRaceStart = FlightPart(competition, "tapRaceStart", Vector3.zero);
 	}
 
-	/// <summary>What every player aircraft prefab of `main` carries beside its airframe, and the view rig.</summary>
+	/// <summary>What every player aircraft prefab of `main` carries beside its airframe (its systems, and its cockpit
+	/// on them), the view rig and the systems' buttons; the rearming and repair pad of side 1 on the runway, ahead of
+	/// the fighters' spawn spot; and on the flight environment the master's spawn server, over the scene's sea
+	/// level, that puts an ejected pilot down where he lands (the downed pilot's networked wrapper).</summary>
 	static void PlayerAircraftParts()
 	{
 		Views();
+		SystemsUI();
+		foreach (string name in new System.Collections.Generic.List<string>(flightAircraft) { propName, armedJetName })
+		{
+			GameObject player = (GameObject)Resources.Load(playerPath + name);
+			if (player.GetComponent<SimAircraft>().isHeli) HeliSystems(player);
+			else JetSystems(player);
+			Cockpit(player);
+		}
+		// The armed jet's automatic reload, for the rooms of unlimited ammunition.
+		((GameObject)Resources.Load(playerPath + armedJetName)).AddComponent<ReloadAuto>();
+		// The MiG's polar curve (an entry per 10 km/h): from 900 km/h the drag rises towards Mach 1.
+		PolarCurveModifier polar = ((GameObject)Resources.Load(playerPath + "jet_Mig-15bis_player")).AddComponent<PolarCurveModifier>();
+		polar.aircraft = polar.GetComponent<SimAircraft>();
+		polar.cl_offsets = new float[0];
+		polar.cd_offsets = new float[130];
+		for (int i = 90; i < polar.cd_offsets.Length; i++) polar.cd_offsets[i] = (i - 90) * 0.002f;
+
+		GameObject env = GameObject.FindWithTag("FlightEnvironment");
+		GameObject pad = FlightPart(env, "ReloadPad", new Vector3(0f, 2f, -1300f));
+		BoxCollider box = pad.AddComponent<BoxCollider>();
+		box.size = new Vector3(30f, 6f, 40f);
+		box.isTrigger = true;
+		pad.AddComponent<Reload>();
+		FlightPart(env, "SeaLevel", Vector3.zero).tag = "SeaLevel";
+		env.AddComponent<MasterGeneralServerNET>();
+		GameObject downed = Host.Prefab("AI_US_downed_pilot_network");
+		downed.AddComponent<PhotonView>();
+		StaticObjectManagerNET spawner = downed.AddComponent<StaticObjectManagerNET>();
+		spawner.actorPrefab = Host.Prefab("Actors/AI_US_downed_pilot");
+		DownedPilot(Vector3.zero).transform.parent = spawner.actorPrefab.transform;
 	}
 
 	// ---- Instruments, HUD, cameras and views (issue 13): the cockpit of the player's aircraft and the view rig of
 	// `main`.
 
 	public const string spectatorPath = "MainPrefabs/CameraPivots/SpectatorPivot";
-
-	/// <summary>The flight as `main` starts it, with the cockpit on the player aircraft and the view rig in the
-	/// scene, also when `main` loads again.</summary>
-	public static void StartCockpitFlight(string aircraftName)
-	{
-		StartFlight(aircraftName);
-		Host.OnLevelLoad += CockpitFlight;
-		CockpitFlight("main");
-	}
-
-	// What `main` holds for the cockpit and views, with the view settings that boot's PlatformSettings stored, the
-	// side that the aircraft select hands on from the aircraft's profile and the outside views that the single-player
-	// scene's easier difficulties allow (a static that outlives Host.Reset).
-	static void CockpitFlight(string level)
-	{
-		if (level != "main") return;
-		Global.playerSide = 1;
-		GlobalNetwork.isNoOutsideView = false;
-		GameObject settings = new GameObject("PlatformSettings");
-		settings.SetActive(false);
-		settings.AddComponent<PlatformSettings>().sunLight = new GameObject("Sun").AddComponent<Light>();
-		settings.SetActive(true);
-		Object.Destroy(settings);
-		Cockpit((GameObject)Resources.Load(playerPath + jetName));
-		Cockpit((GameObject)Resources.Load(playerPath + heliName));
-	}
 
 	/// <summary>The cockpit of a player aircraft prefab: its fuel system, the instrument panel (g meter with its
 	/// sprung weight, climb, fuel, GPS, turn and vario gauges), the flight data readout and the supersonic
@@ -2937,15 +2906,18 @@ public static class Scenes
 		TextMesh[] texts = new TextMesh[4];
 		for (int i = 0; i < texts.Length; i++) texts[i] = FlightPart(panel, "GPSText" + i, Vector3.zero).AddComponent<TextMesh>();
 
-		Transform engine = aircraftObject.transform.Find("Engine");
-		SimFuelConsumption fuel = aircraftObject.AddComponent<SimFuelConsumption>();
-		fuel.aircraftRigid = aircraft.myRigid;
-		fuel.simTurbineEngine = engine.GetComponent<SimTurbineEngine>();
-		fuel.simJetThrust = engine.GetComponent<SimJetThrust>();
-		fuel.simHeliRotor = aircraftObject.GetComponentInChildren<SimHeliRotor>();
-		fuel.dropTankRacks = new GameObject[0];
-		fuel.maxIntFuel = 1000f;
-		fuel.flowRate_idle_kg_per_hour = 300f;
+		// A jet's fuel system is its systems' (JetSystems).
+		SimFuelConsumption fuel = aircraftObject.GetComponent<SimFuelConsumption>();
+		if (fuel == null)
+		{
+			fuel = aircraftObject.AddComponent<SimFuelConsumption>();
+			fuel.aircraftRigid = aircraft.myRigid;
+			fuel.simTurbineEngine = aircraftObject.transform.Find("Engine").GetComponent<SimTurbineEngine>();
+			fuel.simHeliRotor = aircraftObject.GetComponentInChildren<SimHeliRotor>();
+			fuel.dropTankRacks = new GameObject[0];
+			fuel.maxIntFuel = 1000f;
+			fuel.flowRate_idle_kg_per_hour = 300f;
+		}
 
 		// The g meter's weight: 1 kg on a spring that sags it 1 m for each g along the panel's down axis.
 		Rigidbody weight = parts[0].gameObject.AddComponent<Rigidbody>();
@@ -2973,7 +2945,7 @@ public static class Scenes
 		FUEL_QUAN quantity = panel.AddComponent<FUEL_QUAN>();
 		quantity.simFuelConsump = fuel;
 		quantity.objIndicator = parts[5].gameObject;
-		quantity.UnitPerDash = 200f;
+		quantity.UnitPerDash = 1000f;
 		quantity.dataTable = dial;
 		quantity.isReverse = true;
 		GPSsimple gps = panel.AddComponent<GPSsimple>();
@@ -3007,12 +2979,10 @@ public static class Scenes
 		boom.AddComponent<AudioSource>().clip = new AudioClip { length = 3f };
 		boom.AddComponent<SuoerSonicEffect>().aircraft = aircraft;
 
-		// A helicopter's autopilot; while it flies, tilting the device pans the pilot's view (and the door gunner's).
+		// A helicopter's autopilot (HeliSystems'); while it flies, tilting the device pans the pilot's view (and the door gunner's).
 		if (aircraft.isHeli)
 		{
-			SimHeliAutoPilot autoPilot = FlightPart(aircraftObject, "AutoPilot", Vector3.zero).AddComponent<SimHeliAutoPilot>();
-			autoPilot.simAircraft = aircraft;
-			autoPilot.simAircraftControl = aircraftObject.GetComponent<SimAircraftControl>();
+			SimHeliAutoPilot autoPilot = aircraftObject.transform.Find("AutoPilot").GetComponent<SimHeliAutoPilot>();
 			seat.AddComponent<CameraMountAccelPan>().heliAutoPilot = autoPilot;
 			DoorGun(aircraftObject, autoPilot);
 			// Its gunner's aim camera zooms narrower than the other views.
@@ -3176,22 +3146,8 @@ public static class Scenes
 	// ---- Aircraft systems (issue 11): the system buttons of the flight UI, the systems on the player aircraft
 	// prefabs, a carrier and a glider winch.
 
-	/// <summary>The flight of StartFlight with the systems of issue 11: their buttons in the flight UI and the
-	/// systems on both player aircraft prefabs, in place before the start tap spawns one.</summary>
-	public static void StartSystemsFlight(string aircraftName)
-	{
-		// The offline flight with damage, its display and no friendly fire, whatever room rules an earlier session left in
-		// GlobalNetwork.
-		GlobalNetwork.isNoDamage = GlobalNetwork.isNoDamageIndicator = GlobalNetwork.isAllowFriendlyFires = false;
-		StartFlight(aircraftName);
-		SystemsUI();
-		JetSystems((GameObject)Resources.Load(playerPath + jetName));
-		HeliSystems((GameObject)Resources.Load(playerPath + heliName));
-	}
-
 	/// <summary>The in-flight panel's hook button, the two ejection handles (pulled down), the
-	/// health and fuel texts; on the flight environment, the room's relay RoomManagerNET (ejection, landing,
-	/// catapult and crew messages).</summary>
+	/// health and fuel texts.</summary>
 	public static void SystemsUI()
 	{
 		GameObject inFlight = GameObject.Find("InFlightPanel");
@@ -3217,7 +3173,6 @@ public static class Scenes
 		GameObject fuel = FlightPart(inFlight, "txtFuel", new Vector3(5.5f, -2f, 0f));
 		fuel.AddComponent<TextMesh>();
 		fuel.AddComponent<Renderer>();
-		GameObject env = GameObject.FindWithTag("FlightEnvironment");
 	}
 
 	/// <summary>The jet's systems: fuel with a drop tank, exhaust temperature, flaps, wheel brakes, canopy, air
@@ -3339,7 +3294,7 @@ public static class Scenes
 		seat.prefab_ejection_seat = EjectionSeatPrefab("ejection_seat");
 	}
 
-	/// <summary>What is left of a destroyed jet: the hull, breaking into its two wing fragments.</summary>
+	/// <summary>What is left of a destroyed aircraft: the hull, breaking into its two wing (or stub-wing) fragments.</summary>
 	public static GameObject RuinPrefab(string name)
 	{
 		GameObject ruin = Host.Prefab("MainPrefabs/Ruins/" + name);
@@ -3374,7 +3329,7 @@ public static class Scenes
 	}
 
 	/// <summary>The helicopter's systems: the hover autopilot, the rotor dust below it, and damage (the main
-	/// rotor and the engine are its parts that fail) with its display.</summary>
+	/// rotor and the engine are its parts that fail) with its display and its ruin.</summary>
 	public static void HeliSystems(GameObject heli)
 	{
 		SimAircraft aircraft = heli.GetComponent<SimAircraft>();
@@ -3402,6 +3357,7 @@ public static class Scenes
 		heliDamage.rotors = new GameObject[] { rotor.gameObject };
 		heliDamage.engines = new GameObject[] { rotor.heliEngine.gameObject };
 		heli.AddComponent<SimDamageDisplay>().damagablePart = damage;
+		heli.AddComponent<SimDamagePartBlowUp>().ruin_prefab = RuinPrefab("heli_ruin");
 	}
 
 	static AnimationClip Clip(float length)
@@ -3410,17 +3366,6 @@ public static class Scenes
 		clip.length = length;
 		clip.wrapMode = WrapMode.ClampForever;
 		return clip;
-	}
-
-	/// <summary>The flight from a carrier: StartSystemsFlight with a carrier at sea (under way or not) as the
-	/// take-off location, on its catapult ("Catapult") or astern ("Recovery").</summary>
-	public static GameObject StartCarrierFlight(string location, bool underWay)
-	{
-		StartSystemsFlight(jetName);
-		GameObject carrier = Carrier(new Vector3(2000f, 0f, 0f), 90f, underWay);
-		Global.available_location_list = Global.available_location_list_for_fighters = new string[] { location };
-		Global.TakeoffLocation = location;
-		return carrier;
 	}
 
 	/// <summary>A carrier whose bow is its local -z, under the flight environment (whose room relay passes the
@@ -3563,17 +3508,6 @@ public static class Scenes
 		GameObject inFlight = GameObject.Find("InFlightPanel");
 		FlightButton(inFlight, "tapReadyForTakeoff", new Vector2(-0.4f, 0.6f), Vector3.one, inFlight);
 		return winch;
-	}
-
-	/// <summary>A rearming and repair pad of side 1 on the runway, ahead of the fighters' spawn spot, in the
-	/// flight environment.</summary>
-	public static Reload ReloadPad()
-	{
-		GameObject pad = FlightPart(GameObject.FindWithTag("FlightEnvironment"), "ReloadPad", new Vector3(0f, 2f, -1300f));
-		BoxCollider box = pad.AddComponent<BoxCollider>();
-		box.size = new Vector3(30f, 6f, 40f);
-		box.isTrigger = true;
-		return pad.AddComponent<Reload>();
 	}
 
 	// ---- Weapons and radar (issue 12): the armed jet with its weapon and radar controls, the ordnance
@@ -4106,20 +4040,6 @@ public static class Scenes
 	public const string propName = "prop_A-1H_player";
 	public const string autoPilotUnitName = "AI_Aircraft_network";
 
-	/// <summary>The systems flight in the propeller aircraft from a spot of the free flight's mission: on the runway
-	/// ("Danang") or on the grass beside it ("Grass").</summary>
-	public static GameObject StartPropFlight(string location)
-	{
-		StartSystemsFlight(propName);
-		GameObject mission = (GameObject)Resources.Load(missionPath + flightMissions[0][0]);
-		FlightPart(mission, "spawnSpot_Danang_prop_1", new Vector3(0f, 5f, -1000f)).tag = "spawnSpot";
-		FlightPart(mission, "spawnSpot_Grass_prop_1", new Vector3(100f, 5f, -1000f)).tag = "spawnSpot";
-		Global.available_location_list = new string[] { location };
-		Global.TakeoffLocation = location;
-		NetworkPrefab(propName);
-		return PropPrefab(propName);
-	}
-
 	/// <summary>A propeller aircraft: the jet's airframe with a piston engine in the nose, its thrust
 	/// (SimJetThrust2) and its propeller (SimPropAnimation: a spinning disc over the static blades); each wheel's
 	/// strut (SuspensionAnimator) with its touch-down sound and the AnimationMixer's suspension clip.</summary>
@@ -4187,12 +4107,6 @@ public static class Scenes
 		roof.transform.position = position + new Vector3(0f, 8.5f, 0f);
 		roof.AddComponent<BoxCollider>().size = new Vector3(30f, 1f, 30f);
 		return roof;
-	}
-
-	/// <summary>The armed jet's automatic reload (ReloadAuto) on its prefab, for the rooms of unlimited ammunition.</summary>
-	public static ReloadAuto AutoReload()
-	{
-		return ((GameObject)Resources.Load(playerPath + armedJetName)).AddComponent<ReloadAuto>();
 	}
 
 	/// <summary>An AI aircraft that the master spawns for the room (MasterGeneralServerNET): its networked wrapper

@@ -8,7 +8,7 @@ public class AircraftSystemsTests
 {
 	static GameObject Spawn(string aircraft)
 	{
-		Scenes.StartSystemsFlight(aircraft);
+		Scenes.StartFlight(aircraft);
 		return TapStart();
 	}
 
@@ -32,7 +32,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void ThrottleSpoolsEngineAndFuelBurnsDropTankFirstUntilEmptyTanksStopEngine()
 	{
-		Scenes.StartSystemsFlight(Scenes.jetName);
+		Scenes.StartFlight(Scenes.jetName);
 		// The hardest fuel setting of the difficulty scene: a twentieth of the tanks' fuel.
 		GlobalDifficulty.fuelConsumptionScale = 50f;
 		try
@@ -95,7 +95,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void CollectiveLiftsHelicopterOffAutopilotHoldsHoverAndDustShowsNearGround()
 	{
-		Scenes.StartSystemsFlight(Scenes.heliName);
+		Scenes.StartFlight(Scenes.heliName);
 		PlayerPrefs.SetInt(Utils.keyDrawDust, 1);
 		GameObject heli = TapStart();
 		SimAircraft aircraft = heli.GetComponent<SimAircraft>();
@@ -125,7 +125,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void PropellerSpinsWithTheEngineItsThrustFollowsTheThrottleAndTheStrutsRideTheRunwayUntilLiftOff()
 	{
-		Scenes.StartPropFlight("Danang");
+		Scenes.StartFlight(Scenes.propName);
 		GameObject prop = null;
 		while (prop == null) { Host.Frame(); prop = GameObject.FindGameObjectWithTag("Player"); }
 		Host.Frame();
@@ -343,7 +343,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void FastRollOnUnpavedGroundBreaksTheWheels()
 	{
-		Scenes.StartPropFlight("Grass");
+		Scenes.StartFlight(Scenes.propName, "Grass");
 		GameObject prop = TapStart();
 		SimAircraft aircraft = prop.GetComponent<SimAircraft>();
 		Touch("throttle", new Vector2(0f, 4f));
@@ -357,10 +357,18 @@ public class AircraftSystemsTests
 
 	// ---- J21 carrier and tow
 
+	// The jet's flight from a carrier at sea (under way or not), placed in the world, with the take-off location that
+	// the select offers for it: on its catapult ("Catapult") or astern ("Recovery").
+	static GameObject CarrierFlight(string location, bool underWay)
+	{
+		Scenes.StartFlight(Scenes.jetName, location);
+		return Scenes.Carrier(new Vector3(2000f, 0f, 0f), 90f, underWay);
+	}
+
 	[Fact]
 	public void CatapultLaunchesTheJetOffTheDeck()
 	{
-		GameObject carrier = Scenes.StartCarrierFlight("Catapult", false);
+		GameObject carrier = CarrierFlight("Catapult", false);
 		GameObject jet = TapStart();
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
 		SimCatapult catapult = carrier.GetComponentInChildren<SimCatapult>();
@@ -399,7 +407,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void HookLoweredByItsTapCatchesWireThatStopsTheJetOnTheCarrierUnderWay()
 	{
-		GameObject carrier = Scenes.StartCarrierFlight("Recovery", true);
+		GameObject carrier = CarrierFlight("Recovery", true);
 		GameObject jet = TapStart();
 		Transform deck = carrier.transform;
 		SimAircraftHookControl hook = jet.GetComponentInChildren<SimAircraftHookControl>();
@@ -430,7 +438,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void RaisedHookRollsOverTheWires()
 	{
-		GameObject carrier = Scenes.StartCarrierFlight("Recovery", false);
+		GameObject carrier = CarrierFlight("Recovery", false);
 		GameObject jet = TapStart();
 		Touch("throttle", new Vector2(0f, 4f));
 		while (carrier.transform.InverseTransformPoint(jet.transform.position).z > 30f) Host.Frame();
@@ -444,7 +452,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void CatcherUnderTheDeckRemovesWhatFallsInOnceItsTenSecondsHavePassed()
 	{
-		GameObject carrier = Scenes.StartCarrierFlight("Recovery", false);
+		GameObject carrier = CarrierFlight("Recovery", false);
 		GameObject jet = TapStart();
 		Collider catcher = carrier.transform.Find("Catcher").collider;
 		Host.Run(9.8f - Time.time);
@@ -461,7 +469,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void WinchTowsTheGliderUpAndTheHookTapReleasesIt()
 	{
-		Scenes.StartSystemsFlight(Scenes.jetName);
+		Scenes.StartFlight(Scenes.jetName);
 		Host.Run(5f);
 		SimWinchLaunch winch = Scenes.WinchLaunch();
 		Rigidbody glider = winch.glider;
@@ -581,7 +589,6 @@ public class AircraftSystemsTests
 	public void ReloadPadRepairsAndRefuelsTheJetRollingOntoIt()
 	{
 		GameObject jet = Spawn(Scenes.jetName);
-		Scenes.ReloadPad();
 		// The side that the aircraft select gives a USAF aircraft.
 		Global.playerSide = 1;
 		try
@@ -664,7 +671,6 @@ public class AircraftSystemsTests
 	public void WithUnlimitedAmmunitionTheArmedJetReloadsEveryTenSeconds()
 	{
 		Scenes.StartFlight(Scenes.armedJetName);
-		Scenes.AutoReload();
 		GlobalNetwork.isUnlimitedAmmo = true;
 		try
 		{
@@ -691,7 +697,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void RuinFallingIntoTheSeaSplashesWingFirstAndOneLandingSlowlyLiesThirtySeconds()
 	{
-		Scenes.StartSystemsFlight(Scenes.jetName);
+		Scenes.StartFlight(Scenes.jetName);
 		Scenes.Sea();
 		// Ruins as SimDamagePartBlowUp leaves them: one over the sea in a steep bank, one low over the land.
 		GameObject prefab = (GameObject)Resources.Load("MainPrefabs/Ruins/jet_ruin");

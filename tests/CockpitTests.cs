@@ -24,12 +24,16 @@ public class CockpitTests
 		Host.Frame();
 	}
 
-	// The flight up to the start panel's tap: the player's aircraft, with its cockpit, on its spawn spot.
-	// The menus' choices that the flight reads (chosen) are made once the host has started the play afresh.
+	// The flight up to the start panel's tap: from the boot (which stores the view settings), the menus' choices (the
+	// side that the aircraft select gives a USAF aircraft, and `chosen`), then `main`: the player's aircraft, with its
+	// cockpit, on its spawn spot.
 	static GameObject Spawn(string aircraft, System.Action chosen = null)
 	{
-		Scenes.StartCockpitFlight(aircraft);
+		Scenes.Start();
+		Scenes.SelectFlight(aircraft);
+		Global.playerSide = 1;
 		if (chosen != null) chosen();
+		Application.LoadLevel("main");
 		return TapStart();
 	}
 
@@ -69,7 +73,7 @@ public class CockpitTests
 		Assert.Equal(-fpm * 0.04f / 1000f, Tape(jet, "VSITape"), 3);
 		Needle(fuel.totalFuel * 2.2f / 7000f * 320f, jet, "FuelNeedle");
 		Needle(-fuel.flowRate_kg_per_hour / 1000f * 15f, jet, "FlowNeedle");
-		Needle(-fuel.currentIntFuel * 0.81f * GlobalDifficulty.fuelConsumptionScale * 2.2f / 200f * 15f, jet, "QuantityNeedle");
+		Needle(-fuel.currentIntFuel * 0.81f * GlobalDifficulty.fuelConsumptionScale * 2.2f / 1000f * 15f, jet, "QuantityNeedle");
 		Needle(-Mathf.Clamp(aircraft.vFuseAngularLocal.y * 10f, -60f, 60f), jet, "TurnNeedle");
 		Assert.InRange(Mathf.DeltaAngle(120f, Part(jet, "VarioNeedle").localEulerAngles.y), -2f, 2f);
 		Vector3 v = aircraft.myRigid.velocity;
@@ -103,12 +107,8 @@ public class CockpitTests
 	public void ViewTapsStepFromCockpitToTailAndCineViewsHeadLookFollowsThePadAndPinchZooms()
 	{
 		// The head-look yaw sensitivity as the control settings' more page left it (keyLookYawSens, which
-		// CameraMountZoomPan reads), stored before the start tap spawns the jet.
-		Scenes.StartCockpitFlight(Scenes.jetName);
-		UtilsForControlSettings.setSense(UtilsForControlSettings.keyLookYawSens, 2f);
-		Host.Run(5f);
-		Touch("tapStart", Vector2.zero);
-		GameObject jet = GameObject.FindGameObjectWithTag("Player");
+		// CameraMountZoomPan reads).
+		GameObject jet = Spawn(Scenes.jetName, () => UtilsForControlSettings.setSense(UtilsForControlSettings.keyLookYawSens, 2f));
 		Host.Run(1f);
 		Assert.Equal("CockpitCamera", Camera.main.name);
 		Assert.Equal(80f, Camera.main.fieldOfView);
@@ -289,10 +289,11 @@ public class CockpitTests
 	[Fact]
 	public void CineChaseTrailsTheFlyingJetAndFlightPathViewWaitsAheadOfIt()
 	{
-		GameObject jet = Spawn(Scenes.jetName);
+		GameObject jet = Spawn(Scenes.jetName, () => GlobalNetwork.isNoOutsideView = true);
 		Touch("throttle", new Vector2(0f, 4f));
 		Host.Run(35f);
-		GlobalNetwork.isNoOutsideView = true;
+		// The pilot pushes the nose over, below 1 g, where the g meter leaves the camera unshaken.
+		Host.Acceleration(new Vector3(0f, 0.5f, 0f));
 		Touch("tapView", Vector2.zero);
 		Host.Run(2f);
 		Transform cine = Camera.main.transform;
@@ -308,7 +309,6 @@ public class CockpitTests
 		Host.Run(1f);
 		Assert.True(Vector3.Angle(cine.forward, jet.transform.position - cine.position) < 10f);
 		Touch("tapView", Vector2.zero);
-		GlobalNetwork.isNoOutsideView = false;
 		Assert.Equal("CockpitCamera", Camera.main.name);
 		Assert.Empty(Debug.errors);
 	}

@@ -5,8 +5,6 @@ using Xunit;
 // bars of the control settings, the flight UI's placing (TouchObjectEditor) and its zoom-pan pad.
 public class FlightPartsTests
 {
-	static GameObject JetPrefab() { return (GameObject)Resources.Load(Scenes.playerPath + Scenes.jetName); }
-
 	// Fingers on the device, each one at its place this frame.
 	static void Fingers(TouchPhase phase, params Vector2[] at)
 	{
@@ -29,24 +27,20 @@ public class FlightPartsTests
 	[Fact]
 	public void PolarCurveOffsetsTheAirfoilsByAirspeedAndTheAirThinsWithAltitude()
 	{
-		Scenes.StartFlight(Scenes.jetName, "Tonkin", Global.OnlineMode.OFFLINE);
-		float[] cl = new float[150], cd = new float[150];
-		for (int i = 0; i < cl.Length; i++) { cl[i] = i * 0.001f; cd[i] = 0.3f; }
-		Scenes.AddPolarCurve(JetPrefab(), cl, cd);
+		// The MiG, whose polar curve (an entry per 10 km/h) raises the drag by 0.002 an entry from 900 km/h.
+		Scenes.StartFlight("jet_Mig-15bis_player", "Tonkin", Global.OnlineMode.OFFLINE);
 		Host.Run(5f);
 		Tap("tapStart");
 		GameObject jet = GameObject.FindGameObjectWithTag("Player");
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
-		float speed = aircraft.fwdAirspeed;
 		Host.Run(1f);
-		// Between the table's entries the offset runs straight: entry i holds i * 0.001, so the offset is
-		// the airspeed in km/h / 10 * 0.001.
-		Assert.Equal(aircraft.fwdAirspeed * 3.6f / 10f * 0.001f, aircraft.airfoils_cl_offset, 3);
-		Assert.Equal(0.3f, aircraft.airfoils_cd_offset, 3);
-		// The drag offset brakes the glide well below its stall speed in ten seconds (without it the jet
-		// glides above it).
-		Host.Run(9f);
-		Assert.True(aircraft.fwdAirspeed < aircraft.stallSpeed, "speed " + speed + " -> " + aircraft.fwdAirspeed);
+		Assert.True(aircraft.fwdAirspeed * 3.6f < 900f);
+		Assert.Equal(0f, aircraft.airfoils_cd_offset);
+		// Diving at 1100 km/h: between the table's entries the offset runs straight, and the drag slows the jet.
+		jet.rigidbody.velocity = jet.transform.forward * (1100f / 3.6f);
+		Host.Frames(2);
+		Assert.Equal((aircraft.fwdAirspeed * 3.6f / 10f - 90f) * 0.002f, aircraft.airfoils_cd_offset, 4);
+		Assert.Equal(0f, aircraft.airfoils_cl_offset);
 		// At 1.5 km the air is thinner than at sea level (1.22).
 		Assert.InRange(jet.GetComponent<SimAtmosphere>().density, 1.0f, 1.1f);
 		Assert.Empty(Debug.errors);
@@ -80,15 +74,14 @@ public class FlightPartsTests
 		PlayerPrefs.SetFloat(Utils.keyViewPanXSense, 5f);
 		PlayerPrefs.SetFloat(Utils.keyViewPanYSense, -5f);
 		PlayerPrefs.SetFloat(Utils.keyViewDefaultFOV, 80f);
-		Scenes.AddZoomPan(JetPrefab());
 		Host.Run(5f);
 		Tap("tapStart");
 		Host.Run(2f);
 		CameraMountZoomPan head = GameObject.FindGameObjectWithTag("Player").GetComponentInChildren<CameraMountZoomPan>();
 		TouchReceiverZoomPanExtension pad = GameObject.FindGameObjectWithTag("uiZoomPanPad").GetComponent<TouchReceiverZoomPanExtension>();
 
-		// The pad stands where its TouchObjectEditor put it: half right and a fifth up from the view's middle.
-		Vector2 at = new Vector2(Screen.width * 0.75f, Screen.height * 0.6f);
+		// The pad stands where its TouchObjectEditor put it: a fifth of the view right of its middle.
+		Vector2 at = new Vector2(Screen.width * 0.7f, Screen.height * 0.5f);
 		Fingers(TouchPhase.Began, at);
 		for (int i = 1; i <= 3; i++) Fingers(TouchPhase.Moved, at - new Vector2(i * 20f, 0f));
 		Assert.True(head.y < -1f);

@@ -378,19 +378,10 @@ public class WeaponsTests
 		Assert.Empty(Debug.errors);
 	}
 
-	// The helicopter of the cockpit flight, on its spot, with the view rig and its door gun.
-	static GameObject SpawnHeli()
-	{
-		Scenes.StartCockpitFlight(Scenes.heliName);
-		Host.Run(5f);
-		Tap("tapStart");
-		return GameObject.FindGameObjectWithTag("Player");
-	}
-
 	[Fact]
 	public void DoorGunTurretAimsWhereTheGunnerLooksWhileTheAutopilotHolds()
 	{
-		GameObject heli = SpawnHeli();
+		GameObject heli = Spawn(Scenes.heliName);
 		GunTurretController turret = heli.GetComponentInChildren<GunTurretController>();
 		Transform mount = turret.transform;
 		GameObject convoy = Scenes.Target("Convoy", mount.position + heli.transform.forward * 200f, new Vector3(300f, 20f, 12f), 2f, Vector3.zero, false);
@@ -428,7 +419,7 @@ public class WeaponsTests
 	[Fact]
 	public void TailGunsightFollowsTheAimPointInViewAndHidesOutOfIt()
 	{
-		GameObject heli = SpawnHeli();
+		GameObject heli = Spawn(Scenes.heliName);
 		GunsightController sight = heli.GetComponentInChildren<GunsightController>();
 		Host.Frame();
 		Assert.False(sight.HUDCam.enabled);
