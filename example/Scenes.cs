@@ -1061,7 +1061,7 @@ public static class Scenes
 		return jet;
 	}
 
-	/// <summary>A helicopter: a 2.5 t body on four skid wheels, a turbine driving the main rotor (SimHeliRotor),
+	/// <summary>A helicopter: a 2.5 t body (with the cockpit's 810 kg of fuel) on four skid wheels, a turbine driving the main rotor (SimHeliRotor),
 	/// and the controls.</summary>
 	public static GameObject HeliPrefab(string name)
 	{
@@ -1071,7 +1071,7 @@ public static class Scenes
 		GameObject engine = FlightPart(heli, "Engine", new Vector3(0f, 1f, -1f));
 		GameObject[] skids = { FlightPart(heli, "SkidFL", new Vector3(-1f, -1.3f, 1.5f)), FlightPart(heli, "SkidFR", new Vector3(1f, -1.3f, 1.5f)),
 			FlightPart(heli, "SkidRL", new Vector3(-1f, -1.3f, -1.5f)), FlightPart(heli, "SkidRR", new Vector3(1f, -1.3f, -1.5f)) };
-		SimAircraftControl control = FlightBody(heli, new Vector3(2f, 2f, 8f), skids, 0.2f, 2500f);
+		SimAircraftControl control = FlightBody(heli, new Vector3(2f, 2f, 8f), skids, 0.2f, 1690f);
 		SimAircraft aircraft = control.aircraft;
 		Rigidbody body = aircraft.myRigid;
 		SimAtmosphere atmosphere = heli.GetComponent<SimAtmosphere>();
@@ -2917,6 +2917,8 @@ public static class Scenes
 			fuel.dropTankRacks = new GameObject[0];
 			fuel.maxIntFuel = 1000f;
 			fuel.flowRate_idle_kg_per_hour = 300f;
+			// The rotor's flow is its lift (about 970 in the hover) times TSFC, halved: about 300 kg/h.
+			fuel.TSFC = 0.6f;
 		}
 
 		// The g meter's weight: 1 kg on a spring that sags it 1 m for each g along the panel's down axis.
@@ -4047,7 +4049,8 @@ public static class Scenes
 	{
 		GameObject prop = JetPrefab(name);
 		SimAircraft aircraft = prop.GetComponent<SimAircraft>();
-		aircraft.myRigid.mass = 7000f;
+		// 7 t with the 3.6 t of fuel that its systems give it.
+		aircraft.myRigid.mass = 3355f;
 		GameObject engine = prop.transform.Find("Engine").gameObject;
 		engine.transform.localPosition = new Vector3(0f, 0f, 8f);
 		SimTurbineEngine piston = engine.GetComponent<SimTurbineEngine>();

@@ -158,7 +158,7 @@ public class AircraftSystemsTests
 		// Past 30 m/s on the paved runway the wheels hold; the lift unloads the struts.
 		Assert.Equal(3, prop.GetComponentsInChildren<SuspensionAnimator>().Length);
 		Assert.True(struts[1].suspensionOutput < 0.45f);
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < 14; i++)
 		{
 			Host.Acceleration(new Vector3(0f, aircraft.fwdAirspeed > 50f ? -0.2f : 0f, -1f));
 			Host.Run(0.5f);
