@@ -2869,9 +2869,10 @@ public static class Scenes
 		for (int i = 90; i < polar.cd_offsets.Length; i++) polar.cd_offsets[i] = (i - 90) * 0.002f;
 
 		GameObject env = GameObject.FindWithTag("FlightEnvironment");
-		GameObject pad = FlightPart(env, "ReloadPad", new Vector3(0f, 2f, -1300f));
+		// The pad reaches up to the hull of an aircraft on its wheels (1.75 m); what is fired down the runway passes over it.
+		GameObject pad = FlightPart(env, "ReloadPad", new Vector3(0f, 0.5f, -1300f));
 		BoxCollider box = pad.AddComponent<BoxCollider>();
-		box.size = new Vector3(30f, 6f, 40f);
+		box.size = new Vector3(30f, 2.5f, 40f);
 		box.isTrigger = true;
 		pad.AddComponent<Reload>();
 		FlightPart(env, "SeaLevel", Vector3.zero).tag = "SeaLevel";

@@ -582,6 +582,12 @@ public class AircraftSystemsTests
 		Host.Run(6f);
 		Assert.InRange(pilot.rigidbody.velocity.y, -10f, -8f);
 		Assert.InRange(pilot.rigidbody.velocity.x, -1f, 1f);
+		// Landed, he gives way to the downed pilot that the master's spawn server puts where he came down.
+		Vector3 landed = pilot.transform.position;
+		for (int i = 0; i < 120 * 60 && pilot != null; i++) { landed = pilot.transform.position; Host.Frame(); }
+		Host.Run(1.5f);
+		AI_Downed_Pilot downed = Object.FindObjectOfType<AI_Downed_Pilot>();
+		Assert.True(Vector3.Distance(landed, downed.transform.position) < 3f);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -664,7 +670,10 @@ public class AircraftSystemsTests
 		Assert.Equal(100f, part.health);
 		Host.Run(1f);
 		Assert.Equal(0f, part.health);
-		Assert.True(heli.transform.position.y < 7.5f);
+		// Wrecked under the roof, the helicopter gives way to its ruin.
+		Assert.True(heli == null);
+		Assert.True(Object.FindObjectOfType<RuinedScript>().transform.position.y < 7.5f);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]

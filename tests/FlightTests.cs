@@ -19,9 +19,10 @@ public class FlightTests
 	{
 		GameObject jet = Spawn(Scenes.jetName);
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
-		// The mission's fighter spot of the chosen location, snapped onto the runway.
+		// The mission's fighter spot of the chosen location, snapped onto the runway (its brakes, on at idle, hold it
+		// there within centimetres while the struts settle).
 		Assert.Equal(0f, jet.transform.position.x, 2);
-		Assert.Equal(-1400f, jet.transform.position.z, 2);
+		Assert.InRange(jet.transform.position.z, -1400.1f, -1399.9f);
 		Assert.InRange(aircraft.altitudeAGL, 2f, 2.5f);
 
 		Touch("throttle", new Vector2(0f, 4f));
@@ -101,7 +102,7 @@ public class FlightTests
 		GameManager game = GameObject.Find("FlightEnvironment").GetComponent<GameManager>();
 		game.player.BroadcastMessage("GameRestart");
 		Host.Frame();
-		Assert.Equal(-1400f, jet.transform.position.z, 1);
+		Assert.InRange(jet.transform.position.z, -1400.1f, -1399.9f);
 		Assert.InRange(jet.GetComponent<SimAircraft>().altitudeAGL, 2f, 2.5f);
 
 		// The pause menu's restart: the aircraft is replaced by a new one on the spot, the throttle bar back at
@@ -114,7 +115,7 @@ public class FlightTests
 		Host.Run(1.5f);
 		Assert.False(jet);
 		GameObject again = GameObject.FindGameObjectWithTag("Player");
-		Assert.Equal(-1400f, again.transform.position.z, 1);
+		Assert.InRange(again.transform.position.z, -1400.1f, -1399.9f);
 		Assert.Equal(0f, InputModuleController.throttleControl);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
 
@@ -127,7 +128,7 @@ public class FlightTests
 		Assert.Equal("main", Application.loadedLevelName);
 		Assert.False(again);
 		Host.Run(5f);
-		Assert.Equal(-1400f, GameObject.FindGameObjectWithTag("Player").transform.position.z, 1);
+		Assert.InRange(GameObject.FindGameObjectWithTag("Player").transform.position.z, -1400.1f, -1399.9f);
 		Assert.False(GameObject.Find("FlightEnvironment").GetComponent<GameManager>().isRestart);
 		Touch("tapStart", Vector2.zero);
 

@@ -93,19 +93,20 @@ public class MenuScenesTests
 		Assert.Equal(5, Camera.main.GetComponent<CameraMover>().GetCurrentPos());
 		Assert.Equal(saved, PlayerPrefs.GetFloat(UtilsForControlSettings.keyLookPitchSens), 4);
 
-		// The flight's head mount: one physics step of full look-pitch input turns the head by
-		// pan sense (-5, set at boot) times the saved, inverted sensitivity.
-		GameObject pad = new GameObject("ZoomPanPad");
-		pad.tag = "uiZoomPanPad";
-		TouchReceiverZoomPanExtension ext = pad.AddComponent<TouchReceiverZoomPanExtension>();
-		ext.touchPanel = pad.AddComponent<TouchReceiver>();
-		ext.touchInput = Camera.main.GetComponent<TouchInput>();
-		CameraMountZoomPan mount = new GameObject("HeadMount").AddComponent<CameraMountZoomPan>();
+		// Then a flight: in `main`, once the start is clicked, one physics step of full look-pitch input turns the
+		// pilot's head by pan sense (-5, set at boot) times the saved, inverted sensitivity.
+		Scenes.SelectFlight(Scenes.jetName);
+		Application.LoadLevel("main");
+		Host.Run(5f);
+		Vector3 start = GameObject.FindGameObjectWithTag("UICamera").camera.WorldToScreenPoint(GameObject.Find("tapStart").transform.position);
+		Host.Click(new Vector2(start.x, start.y));
+		CameraMountZoomPan mount = GameObject.FindGameObjectWithTag("Player").GetComponentInChildren<CameraMountZoomPan>();
 		Host.Frame();
 		float before = mount.x;
 		Host.Axis("Look Pitch", 1f);
 		for (int i = 0; i < 3 && mount.x == before; i++) Host.Frame();
 		Assert.Equal(-5f * -saved, mount.x - before, 3);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
