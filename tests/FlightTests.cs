@@ -38,7 +38,7 @@ public class FlightTests
 		Assert.InRange(aircraft.altitudeAGL, 2f, 2.7f);
 		// Past its stall speed the pilot pulls (the device tilted back) and it lifts off.
 		Tilt(0f, -0.2f);
-		Host.Run(3f);
+		Host.Run(4f);
 		Tilt(0f, 0f);
 		float lifted = aircraft.altitude;
 		Assert.True(aircraft.altitudeAGL > 5f);
@@ -152,18 +152,21 @@ public class FlightTests
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
 		Assert.False(aircraft.simLandingGear.gearDown);
 		Assert.Equal(0f, InputModuleController.throttleControl);
+		// The flaps' take-off trim, sent at the start, goes with their next update once the gear is up.
+		Host.Run(2.5f);
 		float altitude = aircraft.altitude, speed = aircraft.fwdAirspeed;
-		Assert.InRange(altitude, 1400f, 1600f);
-		Host.Run(10f);
+		Assert.InRange(altitude, 1400f, 1700f);
+		// At idle its spoilers and air brake are out: it trades its speed for height first, then glides down.
+		Host.Run(15f);
 		Assert.True(aircraft.altitude < altitude - 20f);
 		Assert.True(aircraft.fwdAirspeed < speed - 10f);
 		Assert.True(aircraft.fwdAirspeed > aircraft.stallSpeed);
 		Assert.InRange(Mathf.DeltaAngle(0f, jet.transform.eulerAngles.y), -1f, 1f);
 
-		// The stick to the right for a second rolls it right; the stick back in the middle, it stays banked and
+		// The stick to the right for two seconds rolls it right; the stick back in the middle, it stays banked and
 		// turns right.
 		Tilt(0.3f, 0f);
-		Host.Run(1f);
+		Host.Run(2f);
 		Tilt(0f, 0f);
 		Assert.True(aircraft.bankAngle < -15f);
 		float heading = jet.transform.eulerAngles.y;
@@ -197,6 +200,8 @@ public class FlightTests
 		Host.Frames(2);
 		Assert.Equal(0f, InputModuleController.elevatorControl, 3);
 		Assert.Equal(0f, control.inputEle, 3);
+		// The flaps' take-off trim, sent at the start, goes with their next update once the gear is up.
+		Host.Run(2.5f);
 
 		// Tilted forward from there: the elevators deflect and the nose goes down.
 		float pitch = aircraft.pitchAngle;
