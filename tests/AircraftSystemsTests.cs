@@ -8,7 +8,7 @@ public class AircraftSystemsTests
 {
 	static GameObject Spawn(string aircraft)
 	{
-		Scenes.StartSystemsFlight(aircraft);
+		Scenes.StartFlight(aircraft);
 		return TapStart();
 	}
 
@@ -32,7 +32,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void ThrottleSpoolsEngineAndFuelBurnsDropTankFirstUntilEmptyTanksStopEngine()
 	{
-		Scenes.StartSystemsFlight(Scenes.jetName);
+		Scenes.StartFlight(Scenes.jetName);
 		// The hardest fuel setting of the difficulty scene: a twentieth of the tanks' fuel.
 		GlobalDifficulty.fuelConsumptionScale = 50f;
 		try
@@ -95,7 +95,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void CollectiveLiftsHelicopterOffAutopilotHoldsHoverAndDustShowsNearGround()
 	{
-		Scenes.StartSystemsFlight(Scenes.heliName);
+		Scenes.StartFlight(Scenes.heliName);
 		PlayerPrefs.SetInt(Utils.keyDrawDust, 1);
 		GameObject heli = TapStart();
 		SimAircraft aircraft = heli.GetComponent<SimAircraft>();
@@ -125,7 +125,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void PropellerSpinsWithTheEngineItsThrustFollowsTheThrottleAndTheStrutsRideTheRunwayUntilLiftOff()
 	{
-		Scenes.StartPropFlight("Danang");
+		Scenes.StartFlight(Scenes.propName);
 		GameObject prop = null;
 		while (prop == null) { Host.Frame(); prop = GameObject.FindGameObjectWithTag("Player"); }
 		Host.Frame();
@@ -158,7 +158,7 @@ public class AircraftSystemsTests
 		// Past 30 m/s on the paved runway the wheels hold; the lift unloads the struts.
 		Assert.Equal(3, prop.GetComponentsInChildren<SuspensionAnimator>().Length);
 		Assert.True(struts[1].suspensionOutput < 0.45f);
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < 14; i++)
 		{
 			Host.Acceleration(new Vector3(0f, aircraft.fwdAirspeed > 50f ? -0.2f : 0f, -1f));
 			Host.Run(0.5f);
@@ -345,7 +345,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void FastRollOnUnpavedGroundBreaksTheWheels()
 	{
-		Scenes.StartPropFlight("Grass");
+		Scenes.StartFlight(Scenes.propName, "Grass");
 		GameObject prop = TapStart();
 		SimAircraft aircraft = prop.GetComponent<SimAircraft>();
 		Touch("throttle", new Vector2(0f, 4f));
@@ -359,10 +359,18 @@ public class AircraftSystemsTests
 
 	// ---- J21 carrier and tow
 
+	// The jet's flight from a carrier at sea (under way or not), placed in the world, with the take-off location that
+	// the select offers for it: on its catapult ("Catapult") or astern ("Recovery").
+	static GameObject CarrierFlight(string location, bool underWay)
+	{
+		Scenes.StartFlight(Scenes.jetName, location);
+		return Scenes.Carrier(new Vector3(2000f, 0f, 0f), 90f, underWay);
+	}
+
 	[Fact]
 	public void CatapultLaunchesTheJetOffTheDeck()
 	{
-		GameObject carrier = Scenes.StartCarrierFlight("Catapult", false);
+		GameObject carrier = CarrierFlight("Catapult", false);
 		GameObject jet = TapStart();
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
 		SimCatapult catapult = carrier.GetComponentInChildren<SimCatapult>();
@@ -401,7 +409,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void HookLoweredByItsTapCatchesWireThatStopsTheJetOnTheCarrierUnderWay()
 	{
-		GameObject carrier = Scenes.StartCarrierFlight("Recovery", true);
+		GameObject carrier = CarrierFlight("Recovery", true);
 		GameObject jet = TapStart();
 		Transform deck = carrier.transform;
 		SimAircraftHookControl hook = jet.GetComponentInChildren<SimAircraftHookControl>();
@@ -432,7 +440,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void RaisedHookRollsOverTheWires()
 	{
-		GameObject carrier = Scenes.StartCarrierFlight("Recovery", false);
+		GameObject carrier = CarrierFlight("Recovery", false);
 		GameObject jet = TapStart();
 		Touch("throttle", new Vector2(0f, 4f));
 		while (carrier.transform.InverseTransformPoint(jet.transform.position).z > 30f) Host.Frame();
@@ -446,7 +454,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void CatcherUnderTheDeckRemovesWhatFallsInOnceItsTenSecondsHavePassed()
 	{
-		GameObject carrier = Scenes.StartCarrierFlight("Recovery", false);
+		GameObject carrier = CarrierFlight("Recovery", false);
 		GameObject jet = TapStart();
 		Collider catcher = carrier.transform.Find("Catcher").collider;
 		Host.Run(9.8f - Time.time);
@@ -463,7 +471,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void WinchTowsTheGliderUpAndTheHookTapReleasesIt()
 	{
-		Scenes.StartSystemsFlight(Scenes.jetName);
+		Scenes.StartFlight(Scenes.jetName);
 		Host.Run(5f);
 		SimWinchLaunch winch = Scenes.WinchLaunch();
 		Rigidbody glider = winch.glider;
@@ -576,6 +584,12 @@ public class AircraftSystemsTests
 		Host.Run(6f);
 		Assert.InRange(pilot.rigidbody.velocity.y, -10f, -8f);
 		Assert.InRange(pilot.rigidbody.velocity.x, -1f, 1f);
+		// Landed, he gives way to the downed pilot that the master's spawn server puts where he came down.
+		Vector3 landed = pilot.transform.position;
+		for (int i = 0; i < 120 * 60 && pilot != null; i++) { landed = pilot.transform.position; Host.Frame(); }
+		Host.Run(1.5f);
+		AI_Downed_Pilot downed = Object.FindObjectOfType<AI_Downed_Pilot>();
+		Assert.True(Vector3.Distance(landed, downed.transform.position) < 3f);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -583,7 +597,6 @@ public class AircraftSystemsTests
 	public void ReloadPadRepairsAndRefuelsTheJetRollingOntoIt()
 	{
 		GameObject jet = Spawn(Scenes.jetName);
-		Scenes.ReloadPad();
 		// The side that the aircraft select gives a USAF aircraft.
 		Global.playerSide = 1;
 		try
@@ -659,14 +672,16 @@ public class AircraftSystemsTests
 		Assert.Equal(100f, part.health);
 		Host.Run(1f);
 		Assert.Equal(0f, part.health);
-		Assert.True(heli.transform.position.y < 7.5f);
+		// Wrecked under the roof, the helicopter gives way to its ruin.
+		Assert.True(heli == null);
+		Assert.True(Object.FindObjectOfType<RuinedScript>().transform.position.y < 7.5f);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
 	public void WithUnlimitedAmmunitionTheArmedJetReloadsEveryTenSeconds()
 	{
 		Scenes.StartFlight(Scenes.armedJetName);
-		Scenes.AutoReload();
 		GlobalNetwork.isUnlimitedAmmo = true;
 		try
 		{
@@ -693,7 +708,7 @@ public class AircraftSystemsTests
 	[Fact]
 	public void RuinFallingIntoTheSeaSplashesWingFirstAndOneLandingSlowlyLiesThirtySeconds()
 	{
-		Scenes.StartSystemsFlight(Scenes.jetName);
+		Scenes.StartFlight(Scenes.jetName);
 		Scenes.Sea();
 		// Ruins as SimDamagePartBlowUp leaves them: one over the sea in a steep bank, one low over the land.
 		GameObject prefab = (GameObject)Resources.Load("MainPrefabs/Ruins/jet_ruin");

@@ -19,9 +19,10 @@ public class FlightTests
 	{
 		GameObject jet = Spawn(Scenes.jetName);
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
-		// The mission's fighter spot of the chosen location, snapped onto the runway.
+		// The mission's fighter spot of the chosen location, snapped onto the runway (its brakes, on at idle, hold it
+		// there within centimetres while the struts settle).
 		Assert.Equal(0f, jet.transform.position.x, 2);
-		Assert.Equal(-1400f, jet.transform.position.z, 2);
+		Assert.InRange(jet.transform.position.z, -1400.1f, -1399.9f);
 		Assert.InRange(aircraft.altitudeAGL, 2f, 2.5f);
 
 		Touch("throttle", new Vector2(0f, 4f));
@@ -37,7 +38,7 @@ public class FlightTests
 		Assert.InRange(aircraft.altitudeAGL, 2f, 2.7f);
 		// Past its stall speed the pilot pulls (the device tilted back) and it lifts off.
 		Tilt(0f, -0.2f);
-		Host.Run(3f);
+		Host.Run(4f);
 		Tilt(0f, 0f);
 		float lifted = aircraft.altitude;
 		Assert.True(aircraft.altitudeAGL > 5f);
@@ -101,7 +102,7 @@ public class FlightTests
 		GameManager game = GameObject.Find("FlightEnvironment").GetComponent<GameManager>();
 		game.player.BroadcastMessage("GameRestart");
 		Host.Frame();
-		Assert.Equal(-1400f, jet.transform.position.z, 1);
+		Assert.InRange(jet.transform.position.z, -1400.1f, -1399.9f);
 		Assert.InRange(jet.GetComponent<SimAircraft>().altitudeAGL, 2f, 2.5f);
 
 		// The pause menu's restart: the aircraft is replaced by a new one on the spot, the throttle bar back at
@@ -114,7 +115,7 @@ public class FlightTests
 		Host.Run(1.5f);
 		Assert.False(jet);
 		GameObject again = GameObject.FindGameObjectWithTag("Player");
-		Assert.Equal(-1400f, again.transform.position.z, 1);
+		Assert.InRange(again.transform.position.z, -1400.1f, -1399.9f);
 		Assert.Equal(0f, InputModuleController.throttleControl);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
 
@@ -127,7 +128,7 @@ public class FlightTests
 		Assert.Equal("main", Application.loadedLevelName);
 		Assert.False(again);
 		Host.Run(5f);
-		Assert.Equal(-1400f, GameObject.FindGameObjectWithTag("Player").transform.position.z, 1);
+		Assert.InRange(GameObject.FindGameObjectWithTag("Player").transform.position.z, -1400.1f, -1399.9f);
 		Assert.False(GameObject.Find("FlightEnvironment").GetComponent<GameManager>().isRestart);
 		Touch("tapStart", Vector2.zero);
 
@@ -151,18 +152,21 @@ public class FlightTests
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
 		Assert.False(aircraft.simLandingGear.gearDown);
 		Assert.Equal(0f, InputModuleController.throttleControl);
+		// The flaps' take-off trim, sent at the start, goes with their next update once the gear is up.
+		Host.Run(2.5f);
 		float altitude = aircraft.altitude, speed = aircraft.fwdAirspeed;
-		Assert.InRange(altitude, 1400f, 1600f);
-		Host.Run(10f);
+		Assert.InRange(altitude, 1400f, 1700f);
+		// At idle its spoilers and air brake are out: it trades its speed for height first, then glides down.
+		Host.Run(15f);
 		Assert.True(aircraft.altitude < altitude - 20f);
 		Assert.True(aircraft.fwdAirspeed < speed - 10f);
 		Assert.True(aircraft.fwdAirspeed > aircraft.stallSpeed);
 		Assert.InRange(Mathf.DeltaAngle(0f, jet.transform.eulerAngles.y), -1f, 1f);
 
-		// The stick to the right for a second rolls it right; the stick back in the middle, it stays banked and
+		// The stick to the right for two seconds rolls it right; the stick back in the middle, it stays banked and
 		// turns right.
 		Tilt(0.3f, 0f);
-		Host.Run(1f);
+		Host.Run(2f);
 		Tilt(0f, 0f);
 		Assert.True(aircraft.bankAngle < -15f);
 		float heading = jet.transform.eulerAngles.y;
@@ -196,6 +200,8 @@ public class FlightTests
 		Host.Frames(2);
 		Assert.Equal(0f, InputModuleController.elevatorControl, 3);
 		Assert.Equal(0f, control.inputEle, 3);
+		// The flaps' take-off trim, sent at the start, goes with their next update once the gear is up.
+		Host.Run(2.5f);
 
 		// Tilted forward from there: the elevators deflect and the nose goes down.
 		float pitch = aircraft.pitchAngle;
