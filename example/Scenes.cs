@@ -20,6 +20,7 @@ public static class Scenes
 	{
 		if (level == "boot") Boot();
 		if (level == "intro") Intro();
+		if (level == "main") PresetFlight();
 		if (level == "main") Flight();
 		if (level == "main") Armory();
 		if (level == "main") MissionParts();
@@ -43,14 +44,29 @@ public static class Scenes
 
 	public static void Boot()
 	{
-		// Scene objects are built inactive, so that Awake sees the inspector values, as in a loaded scene.
+		// Scene objects are built inactive, so that Awake sees the inspector values, as in a loaded scene. The
+		// distribution applies its edition: the matching store and icon entries fill the game mode manager.
 		GameObject boot = new GameObject("GameDistributionManager");
 		boot.SetActive(false);
+		boot.AddComponent<GameModeManager>();
 		GameDistributionManager dist = boot.AddComponent<GameDistributionManager>();
 		dist.gameTitle = GlobalDist.GameTitle.VIETNAM;
 		dist.gameDist = GlobalDist.GameDistribution.USAF;
 		dist.platDist = GlobalDist.PlatformDistribution.IOS;
 		dist.gameMode = Global.GameMode.FULL;
+		dist.apply = true;
+		foreach (GlobalDist.GameDistribution d in new[] { GlobalDist.GameDistribution.USAF, GlobalDist.GameDistribution.VPAF })
+		{
+			GameDistAppStoreURL store = Part<GameDistAppStoreURL>(boot, "Store_" + d);
+			store.gameDist = d;
+			store.platDist = GlobalDist.PlatformDistribution.IOS;
+			store.APPSTORE_URL = "http://store.example/" + d;
+			store.APPSTORE_FULL_URL = "http://store.example/" + d + "/full";
+			store.APPSTORE_BUNDLE_ID = "example." + d;
+			GameDistIcons icons = Part<GameDistIcons>(boot, "Icons_" + d);
+			icons.gameDist = d;
+			icons.AppName = "Game " + d;
+		}
 		boot.SetActive(true);
 		GameObject settings = new GameObject("PlatformSettings");
 		settings.SetActive(false);
@@ -87,6 +103,19 @@ public static class Scenes
 			button.transform.position = i == 0 ? Vector3.zero : i == 6 ? new Vector3(40f, 0f, 0f) : new Vector3(20f, 5f - 2f * i, 0f);
 			Tappable(button, new Vector3(4f, 1.5f, 0.2f), managers);
 		}
+
+		// The menus' music, played on across the menu scenes in the edition's clip, and the menu's sun at its hour.
+		GameObject music = new GameObject("BGMusic");
+		music.SetActive(false);
+		GameDistMusic edition = music.AddComponent<GameDistMusic>();
+		edition.gameDist = GlobalDist.GameDistribution.USAF;
+		edition.musicClip = new AudioClip { name = "theme", length = 120f };
+		edition.player = music.AddComponent<AudioSource>();
+		music.AddComponent<BGMusicContinousPlayer>();
+		SunController sun = Part<SunController>(managers, "SunController");
+		sun.sunLight = Part<Light>(sun.gameObject, "MenuSun");
+		sun.hour = 9f;
+		music.SetActive(true);
 		return managers;
 	}
 
@@ -1186,22 +1215,41 @@ public static class Scenes
 		return button;
 	}
 
-	/// <summary>The world of `main`: sky, terrain parts, sounds and the small helpers.</summary>
+	/// <summary>The world of `main`: the day and night rig, the small helpers on the flight environment, the world
+	/// cameras' layer distances and floating origin, each terrain prefab's parts and each player aircraft prefab's
+	/// sounds, ground map, engine smoke and blob shadow.</summary>
 	static void WorldParts()
 	{
+		DayNight();
+		Helpers(GameObject.FindGameObjectWithTag("FlightEnvironment"));
+		CameraManager cams = GameObject.FindGameObjectWithTag("CamManager").GetComponent<CameraManager>();
+		foreach (CameraController c in cams.cameraControllers) c.gameObject.AddComponent<T4MCamera>();
+		cams.cameraControllers[0].gameObject.AddComponent<FloatingOrigin>();
+		Host.Prefab("MainPrefabs/Airbase_prefabs/Tower");
+		Host.Prefab("Clouds/Cumulus");
+		foreach (string[] m in flightMissions) Terrain((GameObject)Resources.Load(terrainPath + m[1]));
+		foreach (string location in flightLocations) Terrain((GameObject)Resources.Load(terrainPath + location));
+		foreach (string name in flightAircraft) AircraftSounds(name);
+		AircraftSounds(armedJetName);
+		AircraftSounds(propName);
 	}
 
-	// Issue 17: the day-night rig, the terrain, the aircraft's sounds and the small helpers, built as the flight
-	// scene and its prefabs hold them (the flight scene itself belongs to the flight issue).
-
-	/// <summary>The player's aircraft as the code finds it: an object tagged Player with a Rigidbody.</summary>
-	public static GameObject PlayerStandIn(Vector3 position)
+	/// <summary>The flight scene `main` as it starts alone, without the menus: its TestEnvPresetManager fills the
+	/// mission, terrain, aircraft and take-off location that no menu chose (the flight's own helicopter).</summary>
+	static void PresetFlight()
 	{
-		GameObject player = new GameObject("Player");
-		player.tag = "Player";
-		player.transform.position = position;
-		player.AddComponent<Rigidbody>().useGravity = false;
-		return player;
+		GameObject go = new GameObject("TestEnvPresetManager");
+		go.SetActive(false);
+		TestEnvPresetManager preset = go.AddComponent<TestEnvPresetManager>();
+		preset.missionPrefabName = flightMissions[0][0];
+		preset.terrainPrefabName = flightMissions[0][1];
+		preset.takeOffLocation = flightMissions[0][2];
+		preset.available_location_list = new string[] { flightMissions[0][2] };
+		preset.aircraftNetworkPrefabName = heliName;
+		preset.aircraftType = "heli";
+		preset.onlineMode = Global.OnlineMode.Unlimited;
+		preset.gameDist = GlobalDist.GameDistribution.USAF;
+		go.SetActive(true);
 	}
 
 	static Material NewMaterial(string name)
@@ -1224,7 +1272,7 @@ public static class Scenes
 
 	/// <summary>The flight scene's day and night: the sun and moon rig, the colour controllers and what they
 	/// colour, the runway lights and the cockpit lights.</summary>
-	public static GameObject DayNight()
+	static void DayNight()
 	{
 		GameObject env = new GameObject("DayNight");
 		env.SetActive(false);
@@ -1286,77 +1334,55 @@ public static class Scenes
 		cockpit.panelMaterial = NewMaterial("Panel");
 		cockpit.cockpitLight.transform.parent = cockpit.taxLight.transform.parent = t;
 		env.SetActive(true);
-		return env;
 	}
 
-	/// <summary>The terrain prefab's parts: tiles whose LOD textures Resources holds, a village (and its colliders)
-	/// shown near the player, the airbase's materials, parts and textures by texture resolution and edition, a
-	/// thermal, and the camera (a child of the player) with its layer distances and floating origin. The water
-	/// and the ground map follow the player over the sea level.</summary>
-	public static GameObject Terrain(GameObject player, params Vector3[] tiles)
+	/// <summary>A terrain prefab's parts: its tiles with their LOD textures in Resources, two of them far out, a
+	/// village (and its colliders) shown near the player, the airbase's materials, parts and textures by texture
+	/// resolution and edition, a thermal, and the water that follows the camera over the sea level.</summary>
+	static void Terrain(GameObject terrain)
 	{
-		GameObject cam = new GameObject("Main Camera");
-		cam.SetActive(false);
-		cam.tag = "MainCamera";
-		cam.transform.parent = player.transform;
-		cam.transform.localPosition = new Vector3(0f, 2f, -10f);
-		cam.AddComponent<Camera>();
-		cam.AddComponent<T4MCamera>();
-		cam.AddComponent<FloatingOrigin>();
-		cam.SetActive(true);
-
-		GameObject terrain = new GameObject("Terrain");
-		terrain.SetActive(false);
-		GameObject parts = new GameObject("Tiles");
-		parts.transform.parent = terrain.transform;
-		for (int i = 0; i < tiles.Length; i++)
+		if (terrain.GetComponent<LODTerrainManager>() != null) return;
+		GameObject parts = terrain.transform.Find("Tiles").gameObject;
+		FlightPart(parts, "tile1", new Vector3(70000f, 0f, 0f));
+		FlightPart(parts, "tile2", new Vector3(90000f, 0f, 0f));
+		for (int i = 0; i < parts.transform.childCount; i++)
 		{
-			GameObject tile = new GameObject("tile" + i);
-			tile.transform.parent = parts.transform;
-			tile.transform.position = tiles[i];
-			tile.AddComponent<Renderer>().sharedMaterial = NewMaterial("tile" + i);
-			new GameObject("Trees").transform.parent = tile.transform;
+			GameObject tile = parts.transform.GetChild(i).gameObject;
+			tile.AddComponent<Renderer>().sharedMaterial = NewMaterial(tile.name);
+			FlightPart(tile, "Trees", Vector3.zero);
 			foreach (string lod in new[] { "LOD2", "LOD3" })
-				Host.Register("Terrains/" + lod + "/tile" + i, new Texture2D { name = lod + "_tile" + i });
+				Host.Register("Terrains/" + lod + "/" + tile.name, new Texture2D { name = lod + "_" + tile.name });
 		}
 		LODTerrainManager lods = terrain.AddComponent<LODTerrainManager>();
 		lods.terrainParentGO = parts;
 		lods.LOD2_texture_path = "Terrains/LOD2/";
 		lods.LOD3_texture_path = "Terrains/LOD3/";
-		terrain.AddComponent<AutoAddMeshCollider>().parentTransform = parts.transform;
 
-		GameObject village = new GameObject("Village");
-		village.transform.parent = terrain.transform;
-		village.transform.position = new Vector3(0f, 0f, 3000f);
-		GameObject houses = new GameObject("Houses");
-		houses.transform.parent = village.transform;
-		new GameObject("House0").transform.parent = new GameObject("House1").transform.parent = houses.transform;
+		GameObject village = FlightPart(terrain, "Village", new Vector3(0f, 0f, 3000f));
+		GameObject houses = FlightPart(village, "Houses", Vector3.zero);
+		FlightPart(FlightPart(houses, "House1", Vector3.zero), "House0", Vector3.zero);
 		houses.AddComponent<MeshColliderManagerOnActive>();
 		village.AddComponent<PlayerDistanceGroupManager>();
 
-		GameObject airbase = new GameObject("Airbase");
-		airbase.transform.parent = terrain.transform;
-		GameObject hangar = new GameObject("Hangar");
-		hangar.transform.parent = airbase.transform;
+		GameObject airbase = FlightPart(terrain, "Airbase", Vector3.zero);
+		GameObject hangar = FlightPart(airbase, "Hangar", Vector3.zero);
 		hangar.AddComponent<Renderer>().sharedMaterial = NewMaterial("Hangar_quarter");
 		MultiMaterialManager materials = airbase.AddComponent<MultiMaterialManager>();
 		materials.FullResMaterial = NewMaterial("Hangar_full");
 		materials.HalfResMaterial = NewMaterial("Hangar_half");
 		materials.QuaResMaterial = hangar.renderer.sharedMaterial;
 		materials.Targets = new GameObject[] { hangar };
-		GameObject lowDetail = new GameObject("LowDetail"), highDetail = new GameObject("HighDetail");
-		lowDetail.transform.parent = highDetail.transform.parent = airbase.transform;
+		GameObject lowDetail = FlightPart(airbase, "LowDetail", Vector3.zero), highDetail = FlightPart(airbase, "HighDetail", Vector3.zero);
 		highDetail.SetActive(false);
 		PartRenderingManager rendering = airbase.AddComponent<PartRenderingManager>();
 		rendering.PartsToDisable_FullRes = rendering.PartsToDisable_HalfRes = new GameObject[] { lowDetail };
 		rendering.PartsToEnable_FullRes = rendering.PartsToEnable_HalfRes = new GameObject[] { highDetail };
 		rendering.PartsToDisable_QuatRes = rendering.PartsToEnable_QuatRes = new GameObject[0];
-		Host.Prefab("MainPrefabs/Airbase_prefabs/Tower");
 		MultiPartLoader loader = airbase.AddComponent<MultiPartLoader>();
 		loader.prefabPathAndName = "MainPrefabs/Airbase_prefabs/Tower";
 		loader.defLocalPosition = new Vector3(50f, 0f, 0f);
 
-		// The runway's textures by resolution, the edition's insignia and the map under the player.
+		// The runway's textures by resolution, the edition's insignia and the skin.
 		TextureResManager textures = airbase.AddComponent<TextureResManager>();
 		textures.orgPath = "Terrains/Test/Textures/";
 		textures.materials = new Material[] { NewMaterial("Runway") };
@@ -1373,147 +1399,124 @@ public static class Scenes
 		skin.targetMaterial = NewMaterial("Skin");
 		skin.targetMaterial.mainTexture = new Texture2D { name = "skin" };
 		Host.Register(skin.TexturePath + "skin_half", new Texture2D { name = "skin_half" });
-		terrain.SetActive(true);
-		GameObject map = new GameObject("GroundMap");
-		map.SetActive(false);
-		map.transform.parent = player.transform;
-		map.transform.localPosition = Vector3.zero;
-		map.AddComponent<Renderer>().sharedMaterial = NewMaterial("Map");
-		map.AddComponent<TextureMapScroller>().aircraft = player.transform;
 
-		GameObject sea = new GameObject("SeaLevel");
-		sea.tag = "SeaLevel";
-		GameObject water = new GameObject("Water");
-		water.SetActive(false);
-		water.AddComponent<WaterFollowPlayer>().fixedAltitude = 1f;
-		water.SetActive(true);
-		map.SetActive(true);
-		GameObject thermal = new GameObject("Thermal");
-		thermal.SetActive(false);
-		thermal.transform.position = new Vector3(0f, 50f, 500f);
+		FlightPart(terrain, "Water", Vector3.zero).AddComponent<WaterFollowPlayer>().fixedAltitude = 1f;
+		GameObject thermal = FlightPart(terrain, "Thermal", new Vector3(0f, 50f, 500f));
 		thermal.transform.localScale = new Vector3(100f, 200f, 100f);
-		thermal.AddComponent<SimThermal>().cloudPrefabs = new GameObject[] { Host.Prefab("Clouds/Cumulus") };
-		thermal.SetActive(true);
-		return terrain;
+		thermal.AddComponent<SimThermal>().cloudPrefabs = new GameObject[] { (GameObject)Resources.Load("Clouds/Cumulus") };
 	}
 
-	/// <summary>The player's aircraft's sounds: the engine under the throttle, the turbine, fly-by, cockpit and
-	/// wind sources, the damage sounds, the sources that pause with the game, and the flight scene's
-	/// GameManager holding the player.</summary>
-	public static GameObject AircraftSounds()
+	/// <summary>A player aircraft prefab's sounds: its engine (a helicopter's with the rotor blades; an airplane's
+	/// turbine or piston engine with its echo and child, its cockpit and outside copies by the canopy, the exhaust
+	/// by speed, the fly-by and the cockpit wind), the wind and wind noise and the damage sounds, each source muted
+	/// while the game pauses; the ground map and the engine smoke; the blob shadow (a jet's by its wings folded or
+	/// open with the weapon rack).</summary>
+	static void AircraftSounds(string name)
 	{
-		GameObject player = PlayerStandIn(Vector3.zero);
-		player.SetActive(false);
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.transform.parent = player.transform;
-		cam.AddComponent<Camera>();
-		SimAircraft aircraft = player.AddComponent<SimAircraft>();
-		aircraft.myRigid = player.rigidbody;
-		SimAircraftControl control = player.AddComponent<SimAircraftControl>();
-		control.aircraft = aircraft;
-		SimTurbineEngine engine = player.AddComponent<SimTurbineEngine>();
-		engine.aircraftControl = control;
-		engine.useThrottle = true;
-		engine.engineON = true;
-		engine.engineRPM = engine.engineMinRPM;
-		AudioClip loopClip = new AudioClip { name = "loop", length = 5f };
-		string[] names = { "Turbine", "FlyBy", "CockpitWind", "Wind", "DamageSound" };
-		AudioSource[] sources = new AudioSource[names.Length];
-		for (int i = 0; i < names.Length; i++)
+		GameObject a = (GameObject)Resources.Load(playerPath + name);
+		if (a == null) return;
+		SimAircraft aircraft = a.GetComponent<SimAircraft>();
+		Rigidbody body = aircraft.myRigid;
+		GameObject engine = a.transform.Find("Engine").gameObject;
+		SimTurbineEngine turbine = engine.GetComponent<SimTurbineEngine>();
+		AudioClip loop = new AudioClip { name = "loop", length = 5f };
+		string[] names = { "EngineSound", "Wind", "WindNoise", "DamageSound", "FlyBy", "CockpitWind", "EngineEcho" };
+		AudioSource[] sources = new AudioSource[aircraft.isHeli ? 4 : names.Length];
+		for (int i = 0; i < sources.Length; i++)
 		{
-			GameObject go = new GameObject(names[i]);
-			go.transform.parent = player.transform;
-			sources[i] = go.AddComponent<AudioSource>();
-			sources[i].clip = loopClip;
-			sources[i].loop = true;
-			go.AddComponent<AudioWillPause>();
+			sources[i] = Part<AudioSource>(i == 0 ? engine : a, names[i]);
+			sources[i].clip = loop;
+			sources[i].loop = sources[i].playOnAwake = i != 3;
+			sources[i].gameObject.AddComponent<AudioWillPause>();
 		}
-		sources[4].playOnAwake = false;
-		GameObject exhaust = new GameObject("Exhaust"), copy = new GameObject("TurbineEcho");
-		exhaust.transform.parent = copy.transform.parent = player.transform;
-		exhaust.AddComponent<AudioSource>().clip = copy.AddComponent<AudioSource>().clip = loopClip;
-		AudioSourceControlBySpeed bySpeed = exhaust.AddComponent<AudioSourceControlBySpeed>();
-		bySpeed.turbineEngine = engine;
-		bySpeed.rig_platform = player.rigidbody;
-		copy.AddComponent<AudioSourceCopy>().original = sources[0];
-		GameObject noise = new GameObject("WindNoise"), child = new GameObject("TurbineChild");
-		noise.transform.parent = player.transform;
-		child.transform.parent = sources[0].transform;
-		noise.AddComponent<AudioSource>().clip = child.AddComponent<AudioSource>().clip = loopClip;
-		noise.AddComponent<WindNoiseController>().rig = player.rigidbody;
-		sources[0].gameObject.AddComponent<AudioSourceChildController>().audChild = child.audio;
-		SimSoundEffectPlanes planes = player.AddComponent<SimSoundEffectPlanes>();
-		planes.simAircraft = aircraft;
-		planes.turbineEngine = engine;
-		planes.turbineSound = sources[0];
-		planes.planeSoundFar1 = sources[1];
-		planes.cockpit_wind = sources[2];
-		SimSoundEffectManager wind = player.AddComponent<SimSoundEffectManager>();
+		sources[2].gameObject.AddComponent<WindNoiseController>().rig = body;
+		SimSoundEffectManager wind = a.AddComponent<SimSoundEffectManager>();
 		wind.aircraft = aircraft;
-		wind.wind = sources[3];
-		SimDamageSoundEffects damage = player.AddComponent<SimDamageSoundEffects>();
-		damage.audioSource = sources[4];
+		wind.wind = sources[1];
+		SimDamageSoundEffects damage = a.AddComponent<SimDamageSoundEffects>();
+		damage.audioSource = sources[3];
 		damage.audioClips = new AudioClip[] { new AudioClip { name = "hit", length = 0.5f } };
 		damage.audioClip_bigDamage = new AudioClip[] { new AudioClip { name = "bigHit", length = 2f } };
-		GameObject hull = new GameObject("Hull");
-		hull.transform.parent = player.transform;
-		hull.AddComponent<BoxCollider>();
-		player.SetActive(true);
 
-		GameObject manager = new GameObject("GameManager");
-		manager.SetActive(false);
-		manager.AddComponent<GameManager>().player = player;
-		manager.SetActive(true);
-		return player;
-	}
+		GameObject map = FlightPart(a, "TerrainMap", Vector3.zero);
+		map.AddComponent<Renderer>().sharedMaterial = NewMaterial("Map");
+		map.AddComponent<TextureMapScroller>().aircraft = a.transform;
+		EngineSmokeTrailController smoke = engine.AddComponent<EngineSmokeTrailController>();
+		smoke.obsRig = body;
+		smoke.turbineEngine = turbine;
+		smoke.particleEmitter = Part<ParticleEmitter>(engine, "EngineSmoke");
+		GameObject shadow = FlightPart(a, "BlobShadow", Vector3.zero);
+		ShadowManager shadows = shadow.AddComponent<ShadowManager>();
+		shadows.simAircraft = aircraft;
+		shadows.shadowProjector = shadow.AddComponent<Projector>();
 
-	/// <summary>The menus' background music player, one that plays on across scenes.</summary>
-	public static AudioSource Music()
-	{
-		GameObject music = new GameObject("BGMusic");
-		music.SetActive(false);
-		AudioSource source = music.AddComponent<AudioSource>();
-		source.clip = new AudioClip { name = "theme", length = 120f };
-		source.loop = true;
-		music.AddComponent<BGMusicContinousPlayer>();
-		music.SetActive(true);
-		return source;
-	}
-
-	/// <summary>The boot scene's distribution object with apply set: the game mode manager and its store and
-	/// icon entries per edition and platform.</summary>
-	public static GameModeManager Distribution(GlobalDist.GameDistribution gameDist, GlobalDist.PlatformDistribution platDist)
-	{
-		GameObject boot = new GameObject("GameDistributionManager");
-		boot.SetActive(false);
-		GameModeManager modes = boot.AddComponent<GameModeManager>();
-		GameDistributionManager dist = boot.AddComponent<GameDistributionManager>();
-		dist.gameDist = gameDist;
-		dist.platDist = platDist;
-		dist.apply = true;
-		foreach (GlobalDist.GameDistribution d in new[] { GlobalDist.GameDistribution.USAF, GlobalDist.GameDistribution.VPAF })
+		if (aircraft.isHeli)
 		{
-			GameDistAppStoreURL store = new GameObject("Store_" + d).AddComponent<GameDistAppStoreURL>();
-			store.transform.parent = boot.transform;
-			store.gameDist = d;
-			store.platDist = GlobalDist.PlatformDistribution.IOS;
-			store.APPSTORE_URL = "http://store.example/" + d;
-			store.APPSTORE_FULL_URL = "http://store.example/" + d + "/full";
-			store.APPSTORE_BUNDLE_ID = "example." + d;
-			GameDistIcons icons = new GameObject("Icons_" + d).AddComponent<GameDistIcons>();
-			icons.transform.parent = boot.transform;
-			icons.gameDist = d;
-			icons.AppName = "Game " + d;
+			SimSoundEffectHeli rotorSounds = a.AddComponent<SimSoundEffectHeli>();
+			rotorSounds.atmosphere = a.GetComponent<SimAtmosphere>();
+			rotorSounds.turbineEngine = turbine;
+			rotorSounds.rotorSimulator = a.GetComponentInChildren<SimHeliRotor>();
+			rotorSounds.audioBlade = Part<AudioSource>(rotorSounds.rotorSimulator.gameObject, "BladeSound");
+			rotorSounds.audioEngine = sources[0];
+			return;
 		}
-		boot.SetActive(true);
-		return modes;
+		SimSoundEffectPlanes planes = a.AddComponent<SimSoundEffectPlanes>();
+		planes.simAircraft = aircraft;
+		planes.turbineEngine = turbine;
+		planes.isPistonEngine = GlobalDB.GetAircraftType(name) == "prop";
+		planes.turbineSound = sources[0];
+		planes.planeSoundFar1 = sources[4];
+		planes.cockpit_wind = sources[5];
+		sources[6].gameObject.AddComponent<AudioSourceCopy>().original = sources[0];
+		AudioSource child = Part<AudioSource>(sources[0].gameObject, "EngineChild");
+		child.clip = loop;
+		sources[0].gameObject.AddComponent<AudioSourceChildController>().audChild = child;
+		AudioSource exhaust = Part<AudioSource>(a, "Exhaust");
+		exhaust.clip = loop;
+		AudioSourceControlBySpeed bySpeed = exhaust.gameObject.AddComponent<AudioSourceControlBySpeed>();
+		bySpeed.turbineEngine = turbine;
+		bySpeed.rig_platform = body;
+
+		// The canopy that the jet's systems fit, else its own.
+		SimAutoCanopy canopy = a.GetComponent<SimAutoCanopy>();
+		if (canopy == null)
+		{
+			canopy = a.AddComponent<SimAutoCanopy>();
+			canopy.acf = aircraft;
+			canopy.aniMixer = a.GetComponent<AnimationMixer>();
+			canopy.wingLoads = new GameObject[0];
+		}
+		foreach (string copy in new string[] { "CockpitTurbine", "OutsideTurbine" })
+		{
+			AudioSourceExtControl control = Part<AudioSource>(a, copy).gameObject.AddComponent<AudioSourceExtControl>();
+			control.controllerAudioSource = sources[0];
+			control.rig_platform = body;
+			control.simAutoCanopy = canopy;
+			control.isExternal = copy == "OutsideTurbine";
+		}
+		ShadowSwitcher switcher = shadow.AddComponent<ShadowSwitcher>();
+		switcher.autoCanopy = canopy;
+		switcher.shadowMaterial = NewMaterial("Shadow");
+		switcher.wingFold_Shadow = new Texture2D { name = "wingFold" };
+		switcher.wingOpen_Shadow = new Texture2D { name = "wingOpen" };
 	}
 
-	/// <summary>The small helpers as scenes place them, each on its own object under "Helpers".</summary>
-	public static GameObject Helpers()
+	/// <summary>The small helpers of `main` on its flight environment: the time button's scale manager and the
+	/// tap's click; and, under "Helpers", parts that attach, place, turn, show, hide, blow up or fade themselves,
+	/// a radio muted at first, a horn played when shown and debris that falls silent on the ground.</summary>
+	static void Helpers(GameObject env)
 	{
-		GameObject root = new GameObject("Helpers");
+		env.AddComponent<GameTimeScaleManager>();
+		AudioSource click = env.AddComponent<AudioSource>();
+		click.clip = new AudioClip { name = "click", length = 0.2f };
+		click.playOnAwake = false;
+		env.AddComponent<PlayOnTap>();
+		GameObject inFlight = GameObject.Find("InFlightPanel");
+		inFlight.SetActive(false);
+		FlightButton(inFlight, "tapTime", new Vector2(0.6f, 0.8f), Vector3.one, env);
+		inFlight.SetActive(true);
+
+		GameObject root = FlightPart(env, "Helpers", Vector3.zero);
 		root.SetActive(false);
 		Transform anchor = FlightPart(root, "Anchor", new Vector3(10f, 0f, 0f)).transform;
 		GameObject attached = FlightPart(root, "Attached", Vector3.zero);
@@ -1525,9 +1528,9 @@ public static class Scenes
 		GameObject wreck = FlightPart(root, "Wreck", Vector3.zero);
 		wreck.AddComponent<AutoDestroyWhenEmpty>();
 		Part<TimedDestroy>(wreck, "Burning").timeOut = 2f;
-		FlightPart(root, "Tower", Vector3.zero);
-		AutoObjectPositioning positioning = FlightPart(root, "TowerSpot", new Vector3(5f, 0f, 5f)).AddComponent<AutoObjectPositioning>();
-		positioning.objName = "Tower";
+		FlightPart(root, "Beacon", Vector3.zero);
+		AutoObjectPositioning positioning = FlightPart(root, "BeaconSpot", new Vector3(5f, 0f, 5f)).AddComponent<AutoObjectPositioning>();
+		positioning.objName = "Beacon";
 		positioning.tRef = positioning.transform;
 		positioning.transform.eulerAngles = new Vector3(0f, 90f, 0f);
 		Part<AutoRotate>(root, "Radar");
@@ -1554,14 +1557,6 @@ public static class Scenes
 		rate.platform = GlobalDist.PlatformDistribution.IOS;
 		rate.buttonName = "tapRate";
 		rate.URL = "http://store.example/rate";
-		GameObject flightEnv = FlightPart(root, "FlightEnvironment", Vector3.zero);
-		flightEnv.AddComponent<GameTimeScaleManager>();
-		flightEnv.AddComponent<NaviText>();
-		GameObject jet = FlightPart(root, "Jet", Vector3.zero);
-		jet.AddComponent<Rigidbody>().useGravity = false;
-		EngineSmokeTrailController smoke = jet.AddComponent<EngineSmokeTrailController>();
-		smoke.obsRig = jet.rigidbody;
-		smoke.particleEmitter = Part<ParticleEmitter>(jet, "EngineSmoke");
 		GameObject soldier = FlightPart(root, "Soldier", Vector3.zero);
 		FastAnimation frames = soldier.AddComponent<FastAnimation>();
 		frames.stand = FlightPart(soldier, "stand", Vector3.zero);
@@ -1575,90 +1570,21 @@ public static class Scenes
 		wave.ani.AddClip(wave.clip, "wave");
 		wave.speed = 2f;
 		Part<ObjectInfo>(root, "Bunker");
-		root.SetActive(true);
-		return root;
-	}
-
-	/// <summary>The player's aircraft over the ground (layer 8) with its blob shadow projector, whose texture
-	/// shows the wings folded or open with the weapon rack.</summary>
-	public static ShadowManager BlobShadow(float height)
-	{
-		GameObject ground = new GameObject("Ground");
-		ground.layer = 8;
-		ground.AddComponent<BoxCollider>().size = new Vector3(1000f, 1f, 1000f);
-		new GameObject("SeaLevel").tag = "SeaLevel";
-		GameObject player = PlayerStandIn(new Vector3(0f, height, 0f));
-		player.SetActive(false);
-		SimAircraft aircraft = player.AddComponent<SimAircraft>();
-		aircraft.myRigid = player.rigidbody;
-		GameObject shadow = new GameObject("BlobShadow");
-		shadow.transform.parent = player.transform;
-		ShadowManager manager = shadow.AddComponent<ShadowManager>();
-		manager.simAircraft = aircraft;
-		manager.shadowProjector = shadow.AddComponent<Projector>();
-		SimAutoCanopy canopy = player.AddComponent<SimAutoCanopy>();
-		canopy.wingLoads = new GameObject[0];
-		ShadowSwitcher switcher = shadow.AddComponent<ShadowSwitcher>();
-		switcher.autoCanopy = canopy;
-		switcher.shadowMaterial = NewMaterial("Shadow");
-		switcher.wingFold_Shadow = new Texture2D { name = "wingFold" };
-		switcher.wingOpen_Shadow = new Texture2D { name = "wingOpen" };
-		player.SetActive(true);
-		return manager;
-	}
-
-	/// <summary>A scene's plain sun: one light that the clock turns and dims.</summary>
-	public static SunController PlainSun(float hour)
-	{
-		GameObject go = new GameObject("SunController");
-		go.SetActive(false);
-		SunController sun = go.AddComponent<SunController>();
-		sun.sunLight = new GameObject("PlainSunLight").AddComponent<Light>();
-		sun.hour = hour;
-		go.SetActive(true);
-		return sun;
-	}
-
-	/// <summary>The sound helpers as the scenes hold them: the cockpit's catapult sound, a horn played when
-	/// shown, a bell played on tap, the edition's music, a radio muted at first and debris that falls silent
-	/// on the ground.</summary>
-	public static GameObject SoundHelpers()
-	{
 		AudioClip clip = new AudioClip { name = "sound", length = 3f };
-		GameObject root = new GameObject("SoundHelpers");
-		root.SetActive(false);
-		GameObject aircraft = FlightPart(root, "Aircraft", Vector3.zero);
-		GameObject cockpit = FlightPart(aircraft, "CockpitCamera", Vector3.zero);
-		cockpit.AddComponent<AudioSource>().clip = clip;
-		cockpit.audio.playOnAwake = false;
-		cockpit.AddComponent<CatapultCockpitSoundPlayer>();
 		GameObject horn = FlightPart(root, "Horn", Vector3.zero);
 		horn.SetActive(false);
 		PlayOnEnable onEnable = horn.AddComponent<PlayOnEnable>();
 		onEnable.source = horn.AddComponent<AudioSource>();
 		onEnable.clip = clip;
-		GameObject bell = FlightPart(root, "Bell", Vector3.zero);
-		bell.AddComponent<AudioSource>().clip = clip;
-		bell.audio.playOnAwake = false;
-		bell.AddComponent<PlayOnTap>();
-		GameObject music = FlightPart(root, "EditionMusic", Vector3.zero);
-		GameDistMusic edition = music.AddComponent<GameDistMusic>();
-		edition.gameDist = GlobalDist.GameDistribution.USAF;
-		edition.musicClip = clip;
-		edition.player = music.AddComponent<AudioSource>();
-		GameObject radio = FlightPart(root, "Radio", Vector3.zero);
-		radio.AddComponent<AudioSource>().clip = clip;
-		radio.AddComponent<AudioSourceDelayStart>().delayMuteTime = 2f;
-		GameObject ground = FlightPart(root, "Ground", new Vector3(0f, -1f, 20f));
-		ground.layer = 8;
-		ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
-		GameObject debris = FlightPart(root, "Debris", new Vector3(0f, 3f, 20f));
+		AudioSource radio = Part<AudioSource>(root, "Radio");
+		radio.clip = clip;
+		radio.gameObject.AddComponent<AudioSourceDelayStart>().delayMuteTime = 2f;
+		GameObject debris = FlightPart(root, "FallingDebris", new Vector3(0f, 3f, 20f));
 		debris.AddComponent<BoxCollider>();
 		debris.AddComponent<Rigidbody>();
 		debris.AddComponent<AudioSource>().clip = clip;
 		debris.AddComponent<MuteWhenHitGround>();
 		root.SetActive(true);
-		return root;
 	}
 
 	/// <summary>A child object of the parent with a new component of this type.</summary>
@@ -2382,55 +2308,6 @@ public static class Scenes
 		zoomPan.touchPanel = panel;
 		pad.SetActive(true);
 	}
-	/// <summary>The player aircraft's sounds as their prefabs hold them, registered over the flight's plain
-	/// prefabs: the helicopter's rotor blade and engine sources under SimSoundEffectHeli, and the jet's turbine
-	/// source with its cockpit and outside copies (AudioSourceExtControl) by the canopy.</summary>
-	public static void FlightSoundPrefabs()
-	{
-		Transform heli = HeliPrefab(heliName).transform;
-		SimSoundEffectHeli rotorSounds = heli.gameObject.AddComponent<SimSoundEffectHeli>();
-		rotorSounds.atmosphere = heli.GetComponent<SimAtmosphere>();
-		rotorSounds.turbineEngine = heli.Find("Engine").GetComponent<SimTurbineEngine>();
-		rotorSounds.rotorSimulator = heli.Find("Rotor").GetComponent<SimHeliRotor>();
-		rotorSounds.audioBlade = Part<AudioSource>(heli.Find("Rotor").gameObject, "BladeSound");
-		rotorSounds.audioEngine = Part<AudioSource>(heli.Find("Engine").gameObject, "EngineSound");
-
-		GameObject jet = JetPrefab(jetName);
-		AudioSource turbine = Part<AudioSource>(jet.transform.Find("Engine").gameObject, "TurbineSound");
-		SimAutoCanopy canopy = jet.AddComponent<SimAutoCanopy>();
-		canopy.acf = jet.GetComponent<SimAircraft>();
-		canopy.aniMixer = jet.GetComponent<AnimationMixer>();
-		canopy.wingLoads = new GameObject[0];
-		foreach (string name in new string[] { "CockpitTurbine", "OutsideTurbine" })
-		{
-			AudioSource copy = Part<AudioSource>(jet, name);
-			AudioSourceExtControl control = copy.gameObject.AddComponent<AudioSourceExtControl>();
-			control.controllerAudioSource = turbine;
-			control.rig_platform = jet.rigidbody;
-			control.simAutoCanopy = canopy;
-			control.isExternal = name == "OutsideTurbine";
-		}
-	}
-
-	/// <summary>The flight scene `main` as it starts alone, without the menus: its TestEnvPresetManager fills the
-	/// mission, terrain, aircraft and take-off location that no menu chose (the flight's own helicopter).</summary>
-	public static GameObject PresetFlight()
-	{
-		GameObject go = new GameObject("TestEnvPresetManager");
-		go.SetActive(false);
-		TestEnvPresetManager preset = go.AddComponent<TestEnvPresetManager>();
-		preset.missionPrefabName = flightMissions[0][0];
-		preset.terrainPrefabName = flightMissions[0][1];
-		preset.takeOffLocation = flightMissions[0][2];
-		preset.available_location_list = new string[] { flightMissions[0][2] };
-		preset.aircraftNetworkPrefabName = heliName;
-		preset.aircraftType = "heli";
-		preset.onlineMode = Global.OnlineMode.Unlimited;
-		preset.gameDist = GlobalDist.gameDist;
-		go.SetActive(true);
-		return Flight();
-	}
-
 	/// <summary>The online parts of `main`.</summary>
 	static void OnlineParts()
 	{

@@ -2,23 +2,47 @@ using UnityEngine;
 using Xunit;
 using static FlightUI;
 
-// J33/J35: the parts of the world that live in the flight scene `main` and its aircraft prefabs, run through the
-// game's own components as example/Scenes.cs places them.
+// J33/J35: the preset of `main` and the sounds of its aircraft prefabs and levels, as the game loads them.
 public class WorldPartsTests
 {
-	static GameObject Fly(string aircraft)
+	[Fact]
+	public void JetEngineSoundAndSmokeFollowTheThrottleAndPauseMutesTheSources()
 	{
-		Scenes.StartFlight(aircraft);
-		Scenes.FlightSoundPrefabs();
+		Scenes.StartFlight(Scenes.jetName);
+		GameObject jet = TapStart();
+		Transform t = jet.transform;
+		AudioSource engine = t.Find("Engine/EngineSound").audio, wind = t.Find("Wind").audio, outside = t.Find("OutsideTurbine").audio;
+		Assert.True(outside.mute && t.Find("CockpitTurbine").audio.mute);
+		Host.Run(1f);
+		float idle = engine.pitch, smoke = t.Find("Engine/EngineSmoke").GetComponent<ParticleEmitter>().minEmission;
+		Touch("throttle", new Vector2(0f, 4f));
 		Host.Run(5f);
-		Touch("tapStart", Vector2.zero);
-		return GameObject.FindGameObjectWithTag("Player");
+		Assert.True(engine.pitch > idle + 0.2f, idle + " -> " + engine.pitch);
+		Assert.True(t.Find("Engine/EngineSmoke").GetComponent<ParticleEmitter>().minEmission > smoke + 20f);
+		Assert.Equal(engine.pitch, t.Find("EngineEcho").audio.pitch);
+		Assert.Equal(engine.pitch, t.Find("Engine/EngineSound/EngineChild").audio.pitch);
+		Assert.Equal(engine.pitch, outside.pitch);
+		Assert.False(outside.mute);
+		Assert.True(wind.volume > 0.1f && t.Find("WindNoise").audio.volume > 0.1f);
+
+		// A hit reaches the aircraft upwards from its fuselage.
+		AudioSource damage = t.Find("DamageSound").audio;
+		t.Find("Fuselage").SendMessageUpwards("Damage", new Vector2(50f, 1f));
+		Assert.True(damage.isPlaying);
+
+		Touch("tapPause", Vector2.zero);
+		Host.Run(0.3f);
+		Assert.True(engine.mute && wind.mute);
+		GameObject.Find("InFlightPanel").SendMessage("btnResume");
+		Assert.False(engine.mute || wind.mute);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
 	public void HelicopterRotorAndEngineSoundsFollowTheCollective()
 	{
-		GameObject heli = Fly(Scenes.heliName);
+		Scenes.StartFlight(Scenes.heliName);
+		GameObject heli = TapStart();
 		AudioSource blade = heli.transform.Find("Rotor/BladeSound").audio, engine = heli.transform.Find("Engine/EngineSound").audio;
 		Host.Run(1f);
 		// At idle the blades sound at their floor: pitch 0.7, volume 0.2.
@@ -34,68 +58,64 @@ public class WorldPartsTests
 	}
 
 	[Fact]
-	public void JetTurbineCopiesAreMutedAtFirstThenTheOutsideOneSoundsWithTheSpeed()
+	public void MenusMusicPlaysOnAcrossScenesOnceAndStopsInTheFlightScene()
 	{
-		GameObject jet = Fly(Scenes.jetName);
-		AudioSource cockpit = jet.transform.Find("CockpitTurbine").audio, outside = jet.transform.Find("OutsideTurbine").audio;
-		Assert.True(cockpit.mute && outside.mute);
-		jet.rigidbody.velocity = new Vector3(0f, 0f, 20f);
+		Scenes.Start();
 		Host.Run(3.1f);
-		Assert.False(cockpit.mute || outside.mute);
-		// The chase camera is outside: the outside copy at the turbine's volume times speed / 25, the cockpit's off.
-		jet.rigidbody.velocity = new Vector3(0f, 0f, 20f);
-		Host.Frame();
-		Assert.Equal(jet.rigidbody.velocity.magnitude / 25f, outside.volume, 2);
-		Assert.Equal(0f, cockpit.volume);
-		Assert.True(outside.GetComponent<AudioSourceExtControl>().isActive);
-		Assert.Empty(Debug.errors);
+		AudioSource music = GameObject.Find("BGMusic").audio;
+		Assert.Equal("intro", Application.loadedLevelName);
+		Assert.True(music.isPlaying && music.loop);
+		Assert.Equal("theme", music.clip.name);
+		// The intro again: its own music player leaves, the first plays on.
+		Application.LoadLevel("intro");
+		Host.Frames(2);
+		Assert.Single(Object.FindObjectsOfType<BGMusicContinousPlayer>());
+		// The flight scene's cameras silence every audio source as it loads and turn them on 5 s later
+		// (CameraController), so the music stops there before it could save its place; back in a menu it plays on
+		// from the place last saved.
+		Application.LoadLevel("main");
+		Host.Frames(2);
+		Assert.False(music.isPlaying);
+		Host.Run(5.1f);
+		Assert.False(music.isPlaying);
+		Application.LoadLevel("single_player");
+		Host.Frames(2);
+		Assert.True(music.isPlaying);
+		Assert.Equal(PlayerPrefs.GetFloat(Utils.BGMusicPosition), music.time, 1);
+	}
+
+	[Fact]
+	public void FlightSceneRadioWaitsTheHornPlaysWhenShownAndDebrisFallsSilent()
+	{
+		WorldTests.Main(Scenes.jetName);
+		Transform t = GameObject.FindGameObjectWithTag("FlightEnvironment").transform.Find("Helpers");
+		Assert.True(t.Find("Radio").audio.mute);
+		t.Find("Horn").gameObject.SetActive(true);
+		Assert.True(t.Find("Horn").audio.isPlaying);
+		Host.Run(2.1f);
+		Assert.False(t.Find("Radio").audio.mute);
+		Assert.True(t.Find("FallingDebris").audio.mute);
 	}
 
 	[Fact]
 	public void AloneTheFlightSceneTakesItsPresetButKeepsAMissionTheMenusChose()
 	{
-		Host.Reset();
-		PhotonNetwork.HostReset();
-		GlobalDist.GameDistribution edition = GlobalDist.gameDist;
-		string version = Global.gameVersion;
-		bool[] session = { GlobalNetwork.isAllowCollisions, GlobalNetwork.isAllowFriendlyFires, GlobalNetwork.isNoDamage,
-			GlobalNetwork.isUnlimitedAmmo, GlobalNetwork.isUnlimitedFuel, GlobalNetwork.isNoHUD };
-		Global.SelectedMissionPrefabName = null;
-		Scenes.PresetFlight();
-		Host.Run(5f);
-		Touch("tapStart", Vector2.zero);
-		GameObject heli = GameObject.FindGameObjectWithTag("Player");
+		// From boot straight into `main`: no menu chose, the preset's helicopter stands on its spot.
+		Scenes.Start();
+		Application.LoadLevel("main");
+		GameObject heli = TapStart();
 		Assert.StartsWith(Scenes.heliName, heli.name);
-		// The helicopter's spot of the preset's location.
-		Assert.Equal(60f, heli.transform.position.x, 1);
-		Assert.Equal(-1300f, heli.transform.position.z, 1);
+		Vector3 spot = GameObject.Find("spawnSpot_Danang_heli_1").transform.position;
+		Assert.Equal(spot.x, heli.transform.position.x, 1);
+		Assert.Equal(spot.z, heli.transform.position.z, 1);
 
-		Host.Reset();
+		Scenes.Start();
 		Scenes.SelectFlight(Scenes.jetName);
 		Global.SelectedMissionPrefabName = "Mission1";
-		Scenes.PresetFlight();
+		Application.LoadLevel("main");
+		Host.Frame();
 		Assert.Equal("Mission1", Global.SelectedMissionPrefabName);
 		Assert.Equal(Scenes.jetName, Global.PlayerAircraftName);
-		Assert.Equal(edition, GlobalDist.gameDist);
-		Global.gameVersion = version;
-		GlobalNetwork.isAllowCollisions = session[0];
-		GlobalNetwork.isAllowFriendlyFires = session[1];
-		GlobalNetwork.isNoDamage = session[2];
-		GlobalNetwork.isUnlimitedAmmo = session[3];
-		GlobalNetwork.isUnlimitedFuel = session[4];
-		GlobalNetwork.isNoHUD = session[5];
-	}
-	[Fact]
-	public void SunFlareShowsOnlyInTheFogThatTheBootSceneTurnsOn()
-	{
-		Scenes.Start();
-		Host.Run(3.1f);
-		LensFlare flare = Scenes.DayNight().GetComponent<EnvColorController>().sunFlare;
-		Host.Frame();
-		Assert.True(flare.enabled);
-		RenderSettings.fog = false;
-		Host.Frame();
-		Assert.False(flare.enabled);
-		RenderSettings.fog = true;
+		Assert.Equal(Global.OnlineMode.Unlimited, Global.onlineMode);
 	}
 }
