@@ -1225,6 +1225,13 @@ public static class Scenes
 		CameraManager cams = GameObject.FindGameObjectWithTag("CamManager").GetComponent<CameraManager>();
 		foreach (CameraController c in cams.cameraControllers) c.gameObject.AddComponent<T4MCamera>();
 		cams.cameraControllers[0].gameObject.AddComponent<FloatingOrigin>();
+		// The cine view's pivot, which its ViewModeController places by world position, stands at the scene's root;
+		// the UI's roots stand on layer 9, which the floating origin leaves in place.
+		foreach (ViewModeController pivot in cams.GetComponentsInChildren<ViewModeController>()) pivot.transform.parent = null;
+		CameraMover ui = GameObject.FindGameObjectWithTag("UICamera").GetComponent<CameraMover>();
+		foreach (Transform root in ui.positions) root.gameObject.layer = 9;
+		ui.gameObject.layer = GameObject.Find("GameStartPanel").layer = GameObject.Find("InFlightPanel").layer = 9;
+		GameObject.Find("InFlightPanel").GetComponent<PausePanelScript>().uiPauseMenu.gameObject.layer = 9;
 		Host.Prefab("MainPrefabs/Airbase_prefabs/Tower");
 		Host.Prefab("Clouds/Cumulus");
 		foreach (string[] m in flightMissions) Terrain((GameObject)Resources.Load(terrainPath + m[1]));
@@ -1403,6 +1410,8 @@ public static class Scenes
 		FlightPart(terrain, "Water", Vector3.zero).AddComponent<WaterFollowPlayer>().fixedAltitude = 1f;
 		GameObject thermal = FlightPart(terrain, "Thermal", new Vector3(0f, 50f, 500f));
 		thermal.transform.localScale = new Vector3(100f, 200f, 100f);
+		// Its cloud is in the prefab already, at the top of the thermal's volume, so SimThermal adds none.
+		FlightPart(thermal, "Cumulus", new Vector3(0f, 0.5f, 0f));
 		thermal.AddComponent<SimThermal>().cloudPrefabs = new GameObject[] { (GameObject)Resources.Load("Clouds/Cumulus") };
 	}
 
@@ -1503,7 +1512,7 @@ public static class Scenes
 
 	/// <summary>The small helpers of `main` on its flight environment: the time button's scale manager and the
 	/// tap's click; and, under "Helpers", parts that attach, place, turn, show, hide, blow up or fade themselves,
-	/// a radio muted at first, a horn played when shown and debris that falls silent on the ground.</summary>
+	/// a radio muted at first, a horn played when shown and debris that falls silent on the ground, aside the runway.</summary>
 	static void Helpers(GameObject env)
 	{
 		env.AddComponent<GameTimeScaleManager>();
@@ -1516,7 +1525,7 @@ public static class Scenes
 		FlightButton(inFlight, "tapTime", new Vector2(0.6f, 0.8f), Vector3.one, env);
 		inFlight.SetActive(true);
 
-		GameObject root = FlightPart(env, "Helpers", Vector3.zero);
+		GameObject root = FlightPart(env, "Helpers", new Vector3(300f, 0f, 0f));
 		root.SetActive(false);
 		Transform anchor = FlightPart(root, "Anchor", new Vector3(10f, 0f, 0f)).transform;
 		GameObject attached = FlightPart(root, "Attached", Vector3.zero);

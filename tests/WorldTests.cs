@@ -104,6 +104,7 @@ public class WorldTests
 		Assert.Equal("insignia_USAF", airbase.GetComponent<TextureDistManager>().targetMaterial.mainTexture.name);
 		Assert.Equal("skin_half", airbase.GetComponent<MultiTextureResManager>().targetMaterial.mainTexture.name);
 		Transform thermal = terrain.Find("Thermal");
+		Assert.Equal(1, thermal.childCount);
 		Assert.Equal(100f, thermal.GetChild(0).position.y - thermal.position.y, 1);
 		// The camera's layer distances come from the boot scene's settings.
 		Assert.Equal(new float[] { 265f, 500f, 1000f, 2500f, 7500f, 15000f }, new[] { 26, 27, 28, 29, 30, 31 }.Select(i => Camera.main.layerCullDistances[i]));
