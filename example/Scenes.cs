@@ -1279,7 +1279,7 @@ public static class Scenes
 
 	/// <summary>The flight scene's day and night: the sun and moon rig, the colour controllers and what they
 	/// colour, the runway lights and the cockpit lights.</summary>
-	static void DayNight()
+	static GameObject DayNight()
 	{
 		GameObject env = new GameObject("DayNight");
 		env.SetActive(false);
@@ -1341,6 +1341,7 @@ public static class Scenes
 		cockpit.panelMaterial = NewMaterial("Panel");
 		cockpit.cockpitLight.transform.parent = cockpit.taxLight.transform.parent = t;
 		env.SetActive(true);
+		return env;
 	}
 
 	/// <summary>A terrain prefab's parts: its tiles with their LOD textures in Resources, two of them far out, a
@@ -1522,7 +1523,7 @@ public static class Scenes
 		env.AddComponent<PlayOnTap>();
 		GameObject inFlight = GameObject.Find("InFlightPanel");
 		inFlight.SetActive(false);
-		FlightButton(inFlight, "tapTime", new Vector2(0.6f, 0.8f), Vector3.one, env);
+		FlightButton(inFlight, "tapTime", new Vector2(0.7f, 0.6f), Vector3.one, env);
 		inFlight.SetActive(true);
 
 		GameObject root = FlightPart(env, "Helpers", new Vector3(300f, 0f, 0f));
