@@ -2589,7 +2589,7 @@ public static class Scenes
 		GameObject endGame = FlightButton(GameObject.Find("InFlightPanel"), "tapMenu", new Vector2(0.9f, 0.4f), Vector3.one, GameObject.Find("InFlightPanel"));
 		endGame.tag = "uiControlInflightEndGame";
 
-		foreach (string name in new string[] { jetName, heliName })
+		foreach (string name in flightAircraft)
 		{
 			GameObject player = (GameObject)Resources.Load(playerPath + name);
 			GameObject aim = FlightPart(player, "AimSpot", Vector3.zero);
@@ -2604,15 +2604,15 @@ public static class Scenes
 			player.AddComponent<BoxCollider>().isTrigger = true;
 			SimDamagablePart damage = player.AddComponent<SimDamagablePart>();
 			damage.unitType = GlobalPilotProfile.UnitType.AIR;
+			if (GlobalDB.GetAircraftType(name) != "heli") continue;
+			SimTransportable transport = player.AddComponent<SimTransportable>();
+			transport.aircraft_rig = player.rigidbody;
+			transport.seats = new Transform[] { FlightPart(player, "Seat1", new Vector3(-0.5f, 0f, 0f)).transform, FlightPart(player, "Seat2", new Vector3(0.5f, 0f, 0f)).transform };
+			transport.deploySpots = new Transform[] { FlightPart(player, "Deploy1", new Vector3(-4f, -1f, 0f)).transform, FlightPart(player, "Deploy2", new Vector3(4f, -1f, 0f)).transform };
+			GameObject hoist = FlightPart(player, "Hoist", new Vector3(0f, -2.5f, 0f));
+			hoist.tag = "Hoist";
+			hoist.AddComponent<BoxCollider>().isTrigger = true;
 		}
-		GameObject heli = (GameObject)Resources.Load(playerPath + heliName);
-		SimTransportable transport = heli.AddComponent<SimTransportable>();
-		transport.aircraft_rig = heli.rigidbody;
-		transport.seats = new Transform[] { FlightPart(heli, "Seat1", new Vector3(-0.5f, 0f, 0f)).transform, FlightPart(heli, "Seat2", new Vector3(0.5f, 0f, 0f)).transform };
-		transport.deploySpots = new Transform[] { FlightPart(heli, "Deploy1", new Vector3(-4f, -1f, 0f)).transform, FlightPart(heli, "Deploy2", new Vector3(4f, -1f, 0f)).transform };
-		GameObject hoist = FlightPart(heli, "Hoist", new Vector3(0f, -2.5f, 0f));
-		hoist.tag = "Hoist";
-		hoist.AddComponent<BoxCollider>().isTrigger = true;
 
 		Mission1(); Sling("Mission2", 2, true); Sling("Mission3", 1, false);
 		for (int n = 4; n <= 10; n++) Attack(n);

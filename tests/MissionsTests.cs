@@ -16,10 +16,11 @@ public class MissionsTests
 		return GameObject.FindGameObjectWithTag("Player");
 	}
 
-	// A finger on a flight UI button, seen by the UI camera's TouchInput.
+	// A finger on a button, seen by the flight's UI camera or a menu's main camera (with its TouchInput).
 	static void Tap(string button)
 	{
-		Vector3 at = GameObject.FindGameObjectWithTag("UICamera").camera.WorldToScreenPoint(GameObject.Find(button).transform.position);
+		GameObject ui = GameObject.FindGameObjectWithTag("UICamera");
+		Vector3 at = (ui != null ? ui.camera : Camera.main).WorldToScreenPoint(GameObject.Find(button).transform.position);
 		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
 		{
 			Host.Touches(new Touch { fingerId = 0, position = at, phase = phase });
@@ -52,10 +53,23 @@ public class MissionsTests
 
 	static CameraMover UICamera() { return GameObject.FindGameObjectWithTag("UICamera").GetComponent<CameraMover>(); }
 
+	// Mission1 chosen in the mission select and flown with the first aircraft that the aircraft select offers for it,
+	// the H-19.
 	[Fact]
 	public void MissionOneWonUnlocksMissionTwoInTheMissionSelect()
 	{
-		GameObject heli = Fly("Mission1", Scenes.heliName);
+		Scenes.Start();
+		Host.Run(3.1f);
+		Application.LoadLevel("missions");
+		Host.Frames(2);
+		Tap("btnContinue");
+		Host.Run(1.1f);
+		Assert.Equal("H-19 Chickasaw", Object.FindObjectOfType<AircraftSelectManager>().txtTitle.text);
+		Tap("btnTakeOff");
+		Host.Run(5f);
+		Tap("tapStart");
+		GameObject heli = GameObject.FindGameObjectWithTag("Player");
+		Assert.StartsWith("heli_H-19_player", heli.name);
 		Host.Run(6f);
 		Assert.Equal("This HQ, welcome to your first mission.", Radio()[0]);
 		Assert.True(GameObject.Find("Troops").activeSelf);
