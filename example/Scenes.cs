@@ -99,7 +99,7 @@ public static class Scenes
 		Host.Click(new Vector2(screen.x, screen.y));
 	}
 
-	// ---- The AI's prefabs (issue 14), as their prefab files hold them, and the ground they work over.
+	// ---- The AI's prefabs (issue 14), as their prefab files hold them.
 	// Layers as the code reads them: 8 terrain, 10 the player or a target, 12 transports, 13 AI, 21 personnel.
 
 	static GameObject Child(Transform parent, string name, Vector3 localPosition)
@@ -108,22 +108,6 @@ public static class Scenes
 		go.transform.parent = parent;
 		go.transform.localPosition = localPosition;
 		return go;
-	}
-
-	/// <summary>The ground under the AI: sea level, a flat terrain on layer 8 and the flight environment that
-	/// shows texts and takes rescue reports.</summary>
-	public static GameObject AIRange()
-	{
-		new GameObject("SeaLevel").tag = "SeaLevel";
-		GameObject ground = new GameObject("Terrain");
-		ground.layer = 8;
-		ground.transform.position = new Vector3(0f, -5f, 0f);
-		ground.AddComponent<BoxCollider>().size = new Vector3(200000f, 10f, 200000f);
-		GameObject env = new GameObject("FlightEnvironment");
-		env.tag = "FlightEnvironment";
-		env.AddComponent<NaviText>().guiStyle = new GUIStyle();
-		env.AddComponent<RoomManagerNET>();
-		return env;
 	}
 
 	/// <summary>A plain target where the code needs the player or an enemy: a box with a rigid body that does
@@ -385,9 +369,10 @@ public static class Scenes
 		wing.followThis_GO_Tag = "";
 		wing.terrainLayer = 1 << 8;
 		wing.minAGL = 300f;
-		wing.targetFwdSpeed = 200f;
-		wing.maxFwdSpeed = 200f;
-		wing.moveDirection = new Vector3(0f, 0f, 200f);
+		// 150 m/s, 30 degrees a second in the 60-degree bank that a point abeam asks for: the circle it would fly
+		// round a point lies within a 600 m trigger, so a bombing run reaches its blast point from any heading.
+		wing.targetFwdSpeed = wing.maxFwdSpeed = wing.moveDirection.z = 150f;
+		wing.turnRateFactor = 0.01f;
 		return root;
 	}
 
@@ -464,6 +449,7 @@ public static class Scenes
 		pilot.AI_aircraft = go.GetComponent<AI_FixedWing_Aircraft>();
 		pilot.AI_aircraft.tTarget = route;
 		pilot.AI_aircraft.minAGL = 100f;
+		pilot.AI_aircraft.maxPitchAngle = 60f;
 		pilot.targetLayer = 1 << 10;
 		pilot.tBombingWP = run.transform;
 		pilot.tBombInitialPoint = initial.transform;
@@ -473,7 +459,7 @@ public static class Scenes
 	}
 
 	/// <summary>A level bomber (AI_Bombardier) on an airframe that keeps its velocity: it finds the MainTarget and
-	/// lets its rack go where its bombs will fall on it.</summary>
+	/// lets its rack of four Mk82 on hangers go where its bombs will fall on it.</summary>
 	public static AI_Bombardier Bombardier(Vector3 position, Vector3 velocity)
 	{
 		GameObject go = new GameObject("AI_Bombardier");
@@ -489,10 +475,18 @@ public static class Scenes
 		go.AddComponent<BoxCollider>().size = new Vector3(20f, 4f, 15f);
 		SimAircraft aircraft = go.AddComponent<SimAircraft>();
 		aircraft.myRigid = rb;
-		Bombs(rack.transform, rb, 4);
+		for (int i = 0; i < 4; i++)
+		{
+			WeaponHanger store = Child(rack.transform, "Hanger" + i, new Vector3(i * 2f - 3f, -2f, 0f)).AddComponent<WeaponHanger>();
+			store.playerRigid = rb;
+			store.attachGO = rack;
+			store.ordnance_prefab = (GameObject)Resources.Load(ordnancePath + "Mk82");
+		}
 		AI_Bombardier bombardier = go.AddComponent<AI_Bombardier>();
 		bombardier.acf = aircraft;
 		bombardier.bombRack = rack;
+		// Every hanger takes the rack's Fire: the four go at once, where they fall on the target.
+		bombardier.carpetRadius = 0f;
 		go.SetActive(true);
 		return bombardier;
 	}
@@ -2580,8 +2574,8 @@ public static class Scenes
 
 	/// <summary>What `main` holds for the missions: the NaviText on the flight environment that the missions'
 	/// radio (showTexts, sent upwards) reaches, the end-game button that the mission shows when it is won, the
-	/// mission prefabs, and on the player aircraft the aim spot that waypoints see, the bodies that triggers and turn
-	/// points see, the damage model, and on the helicopter the seats and the hoist.</summary>
+	/// mission prefabs, and on every player aircraft the aim spot that waypoints see, the bodies that triggers and turn
+	/// points see, the damage model, and on the helicopters the seats and the hoist.</summary>
 	public static void MissionParts()
 	{
 		GameObject env = GameObject.Find("FlightEnvironment");

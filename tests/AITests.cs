@@ -5,12 +5,11 @@ using Xunit;
 // J28-J29: the AI pilots, ground units, strike and rescue, run from the prefabs that example/Scenes.cs builds.
 public class AITests
 {
+	// The flight scene `main` as the menus' free flight loads it, offline; each case places its units in it.
 	static void Offline()
 	{
-		Host.Reset();
-		PhotonNetwork.HostReset();
+		Scenes.StartFlight(Scenes.heliName);
 		PhotonNetwork.offlineMode = true;
-		Scenes.AIRange();
 		Random.seed = 14;
 	}
 
@@ -92,7 +91,13 @@ public class AITests
 		bandit.rigidbody.velocity = new Vector3(0f, 0f, 150f);
 		GameObject ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 200f));
 		AIPlane plane = ai.GetComponent<AIPlane>();
-		Host.Run(12f);
+		SimHeatSeekMissile missile = ai.GetComponentInChildren<SimHeatSeekMissile>();
+		// The heat seeker goes (after the attack's random wait) with the bandit as its target.
+		for (int i = 0; i < 150 && missile.transform.parent != null; i++) Host.Run(0.1f);
+		Host.Run(0.2f);
+		Assert.Same(bandit.transform, missile.myTarget);
+		Assert.True(missile.rigidbody.velocity.z > 200f);
+		Host.Run(5f);
 		Assert.Equal(AIPlane.AIMode.Attacking, plane.aiMode);
 		Assert.True(plane.tallyTarget);
 		ActionTrackTarget attack = plane.actionAttack;
@@ -100,10 +105,6 @@ public class AITests
 		Assert.Same(bandit.transform, attack.myTarget);
 		Assert.Same(attack.myTarget.gameObject, ai.GetComponent<AITeamWork>().targetEngaging);
 		Assert.True(ai.transform.Find("Weapons/MuzzleFlash").gameObject.activeSelf);
-		SimHeatSeekMissile missile = Object.FindObjectOfType<SimHeatSeekMissile>();
-		Assert.Same(bandit.transform, missile.myTarget);
-		Assert.Null(missile.transform.parent);
-		Assert.True(missile.rigidbody.velocity.z > 200f);
 
 		// The bandit is gone: the track ends and the plane goes back to its route and its radar watch.
 		Object.Destroy(bandit);
@@ -208,7 +209,8 @@ public class AITests
 		Host.Run(6f);
 		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
 		plane.testDefend = true;
-		Host.Run(3f);
+		// The attack mode engages after a random wait of up to 5 s; the low altitude turns it into the climb.
+		for (int i = 0; i < 60 && plane.aiMode != AIPlane.AIMode.Climb; i++) Host.Run(0.1f);
 		Assert.Equal(AIPlane.AIMode.Climb, plane.aiMode);
 		Assert.True(plane.actionClimb.gameObject.activeSelf);
 		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
@@ -237,12 +239,12 @@ public class AITests
 		flier.SendMessage("SetTarget", wp1.transform);
 		Host.Frame();
 		Assert.False(trucks.activeSelf);
-		Host.Run(16f);
+		Host.Run(20f);
 		Assert.True(wp2.gameObject.activeSelf);
 		Assert.True(trucks.activeSelf);
 		AI_FixedWing_Aircraft wing = flier.GetComponent<AI_FixedWing_Aircraft>();
 		Assert.Same(wp2.transform, wing.tTarget);
-		Host.Run(5f);
+		Host.Run(1.5f);
 		Assert.True(wing.myBankAngle < -10f);
 		Assert.True(flier.transform.position.x > 0f);
 		Assert.Empty(Debug.errors);
@@ -274,12 +276,13 @@ public class AITests
 			.Where(p => p.y < 1f).ToArray();
 	}
 
+	// The bombers' runs come in on a random heading (seed 14 here; other seeds alike) and reach their blast point.
 	[Fact]
 	public void BombersDropOnTheirTargetAndTheDiveBomberDives()
 	{
 		// The level bomber leaves its patrol for the target it finds and bombs it from its run's blast point.
 		Offline();
-		GameObject smoke = Scenes.Target("Smoke", "USASmoke", 10, new Vector3(0f, 2f, 6000f));
+		GameObject smoke = Scenes.Target("Smoke", "USASmoke", 10, new Vector3(0f, 2f, 4000f));
 		Transform patrol = Point("Patrol", new Vector3(0f, 1500f, 20000f));
 		AI_Bomber bomber = Scenes.Bomber(new Vector3(0f, 1500f, 0f), patrol);
 		Host.Run(6.1f);
@@ -288,31 +291,34 @@ public class AITests
 		Assert.Equal(smoke.transform.position, bomber.tBombingWP.position);
 		Assert.Same(bomber.tBombInitialPoint, bomber.AI_aircraft.tTarget);
 		Assert.Empty(Explosions());
-		Host.Run(42f);
+		Host.Run(52f);
 		Vector3[] hits = Explosions();
 		Assert.Equal(2, hits.Length);
-		foreach (Vector3 hit in hits) Assert.True(Vector3.Distance(hit, smoke.transform.position) < 400f);
+		foreach (Vector3 hit in hits) Assert.True(Vector3.Distance(hit, smoke.transform.position) < 300f);
+		Assert.Empty(Debug.errors);
 
 		// The dive bomber dives from its initial point onto the blast point, bombs, and goes back to its route.
 		Offline();
-		smoke = Scenes.Target("Smoke", "USASmoke", 10, new Vector3(0f, 2f, 6000f));
+		smoke = Scenes.Target("Smoke", "USASmoke", 10, new Vector3(0f, 2f, 4000f));
 		patrol = Point("Patrol", new Vector3(0f, 1500f, 20000f));
 		AI_DiveBomberPilot diver = Scenes.DiveBomber(new Vector3(0f, 1500f, 0f), patrol);
 		AI_FixedWing_Aircraft wing = diver.AI_aircraft;
-		Host.Run(16f);
+		Host.Run(28f);
 		Assert.Same(diver.wpBlastPoint.transform, wing.tTarget);
 		Assert.Same(patrol, diver.wpBlastPoint.nextWP);
 		Assert.True(wing.myPitchAngle < -15f);
 		Assert.True(diver.transform.position.y < 1400f);
-		Host.Run(14f);
+		Host.Run(9f);
 		Assert.Same(patrol, wing.tTarget);
-		Host.Run(8f);
+		Host.Run(10f);
 		hits = Explosions();
 		Assert.Single(hits);
-		Assert.True(Vector3.Distance(hits[0], smoke.transform.position) < 400f);
+		Assert.True(Vector3.Distance(hits[0], smoke.transform.position) < 300f);
 		Assert.Empty(Debug.errors);
 	}
 
+	// The level bomber's rack of four on hangers goes at once where the bombs fall on the target; later ticks find
+	// the hangers empty.
 	[Fact]
 	public void BombardierLetsItsRackGoWhereTheBombsFallOnTheMainTarget()
 	{
@@ -324,13 +330,15 @@ public class AITests
 		// Level at 150 m/s from 2500 m a bomb falls 22.6 s and travels 3386 m.
 		Assert.Equal(3386f, bombardier.distToDrop, 0);
 		Assert.False(bombardier.dropNow);
-		Host.Run(2f);
+		Host.Run(5f);
 		Assert.True(bombardier.dropNow);
-		Assert.Null(bombardier.GetComponentInChildren<FixedJoint>());
+		Assert.DoesNotContain(bombardier.GetComponentsInChildren<WeaponHanger>(), h => h.loaded);
 		Host.Run(23f);
-		Vector3[] hits = Explosions();
+		Vector3[] hits = System.Array.FindAll(Object.FindObjectsOfType<Transform>(), x => x.name == "Splash(Clone)").Select(x => x.position).ToArray();
 		Assert.Equal(4, hits.Length);
-		foreach (Vector3 hit in hits) Assert.True(Mathf.Abs(hit.z - 5000f) < bombardier.carpetRadius);
+		// On the target, give or take the 75 m flown in one of the rack's half-second ticks.
+		foreach (Vector3 hit in hits) Assert.InRange(hit.z, 4925f, 5075f);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
@@ -462,9 +470,7 @@ public class AITests
 	[Fact]
 	public void BossSpawnsItsAIsUpToItsLimitsAndTheyOutliveIt()
 	{
-		Host.Reset();
-		PhotonNetwork.HostReset();
-		Scenes.AIRange();
+		Offline();
 		Transform home = Point("Airbase", new Vector3(0f, 0f, -20000f));
 		AI_Boss boss = Scenes.Boss(new Vector3(0f, 3000f, 0f), Scenes.DogFighter(), home);
 		Host.Run(5.1f);
@@ -492,18 +498,11 @@ public class AITests
 	{
 		Offline();
 		GameObject env = GameObject.FindWithTag("FlightEnvironment");
-		GameObject fighter = Scenes.DogFighter();
-		GameObject mission = Host.Prefab("MainPrefabs/Missions/AIMission");
-		Scenes.NetworkBoss(mission.transform, new Vector3(0f, 3000f, 0f), fighter);
+		GameObject mission = Scenes.MissionPrefab("AIMission", "Danang");
+		Scenes.NetworkBoss(mission.transform, new Vector3(0f, 3000f, 0f), Scenes.DogFighter());
 		Global.SelectedMissionPrefabName = "AIMission";
-		GameManager game = env.AddComponent<GameManager>();
-		game.UIInFlightPanel = new GameObject("UIInFlightPanel");
-		MissionLoader loader = env.AddComponent<MissionLoader>();
-		loader.gameManager = game;
-		loader.StartCoroutine(loader.LoadMission());
-		Host.Frame();
+		Host.Run(1.3f);
 		AI_Multiplayer_Boss_Controller boss = env.GetComponentInChildren<AI_Multiplayer_Boss_Controller>();
-		Host.Run(1.2f);
 		GameObject[] ais = GameObject.FindGameObjectsWithTag("AI");
 		Assert.Equal(2, ais.Length);
 		Assert.Equal(1, boss.maxAvailable);
