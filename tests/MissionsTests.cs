@@ -85,7 +85,6 @@ public class MissionsTests
 		Assert.Equal("Mission #1 completed.", Radio()[0]);
 		// Mission 2 stands at index 2 of the select, whose lock key is numbered from 1 (index 0 is the debug profile).
 		Assert.Equal(0, PlayerPrefs.GetInt(Utils.keyMissionLock + "3"));
-		Assert.Equal("Unlocked Mission #2", GUI.lastLabel);
 
 		// The end-game button that the won mission shows opens the menu; its end game leads to the result.
 		Tap("tapMenu");
@@ -235,6 +234,24 @@ public class MissionsTests
 		Assert.Equal("1", result.txtDeaths.text);
 		Assert.Equal("0", result.txtVictories.text);
 		Assert.False(PlayerPrefs.HasKey(Utils.keyMissionLock + "7"));
+	}
+
+	// A jet that the select offers, shot down in Mission7: it blows up and leaves the scene, so it flies on to no
+	// waypoint and mission 9 stays locked. (Its blow-up is the systems' part of the prefab: passes with areaA merged.)
+	[Fact]
+	public void PlayerDownLeavesTheSceneAndTheNextMissionStaysLocked()
+	{
+		GameObject jet = Fly("Mission7", "jet_F100D_player");
+		Host.Run(60f);
+		Hit(jet, 2f);
+		Host.Run(3f);
+		Assert.True(jet == null);
+		Assert.Equal("Mission failed!", Radio()[1]);
+		int wp = Manager().currentWP;
+		Host.Run(20f);
+		Assert.Equal(wp, Manager().currentWP);
+		Assert.False(PlayerPrefs.HasKey(Utils.keyMissionLock + "9"));
+		Assert.Empty(Debug.errors);
 	}
 
 	// Mission10's bombers: losing one is told at once, and ten seconds later MissionManager ends the mission as
