@@ -85,6 +85,7 @@ public class MissionsTests
 		Assert.Equal("Mission #1 completed.", Radio()[0]);
 		// Mission 2 stands at index 2 of the select, whose lock key is numbered from 1 (index 0 is the debug profile).
 		Assert.Equal(0, PlayerPrefs.GetInt(Utils.keyMissionLock + "3"));
+		Assert.Contains("Unlocked Mission #2", GUI.labels);
 
 		// The end-game button that the won mission shows opens the menu; its end game leads to the result.
 		Tap("tapMenu");
@@ -237,7 +238,7 @@ public class MissionsTests
 	}
 
 	// A jet that the select offers, shot down in Mission7: it blows up and leaves the scene, so it flies on to no
-	// waypoint and mission 9 stays locked. (Its blow-up is the systems' part of the prefab: passes with areaA merged.)
+	// waypoint and mission 9 stays locked (the blow-up is the systems' part of the prefab, JetSystems).
 	[Fact]
 	public void PlayerDownLeavesTheSceneAndTheNextMissionStaysLocked()
 	{
@@ -265,7 +266,7 @@ public class MissionsTests
 		Assert.False(autoPilot.activate);
 		Hit(GameObject.Find("AI_B-52_lead"), 2f);
 		Host.Run(1f);
-		Assert.Equal("B-52 shot downed!.........\nMission failed!", GUI.lastLabel);
+		Assert.Contains("B-52 shot downed!.........\nMission failed!", GUI.labels);
 		Assert.Equal(1, UICamera().currentIndex);
 		Host.Run(10f);
 		Assert.Equal(4, UICamera().currentIndex);
@@ -338,7 +339,7 @@ public class MissionsTests
 			}
 			Assert.Equal(2, course.currentTP);
 			Assert.True(course.isFinished);
-			Assert.Equal("Race finished!", GUI.lastLabel);
+			Assert.Contains("Race finished!", GUI.labels);
 		}
 	}
 }
