@@ -16,10 +16,11 @@ public class MissionsTests
 		return GameObject.FindGameObjectWithTag("Player");
 	}
 
-	// A finger on a flight UI button, seen by the UI camera's TouchInput.
+	// A finger on a button, seen by the flight's UI camera or a menu's main camera (with its TouchInput).
 	static void Tap(string button)
 	{
-		Vector3 at = GameObject.FindGameObjectWithTag("UICamera").camera.WorldToScreenPoint(GameObject.Find(button).transform.position);
+		GameObject ui = GameObject.FindGameObjectWithTag("UICamera");
+		Vector3 at = (ui != null ? ui.camera : Camera.main).WorldToScreenPoint(GameObject.Find(button).transform.position);
 		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
 		{
 			Host.Touches(new Touch { fingerId = 0, position = at, phase = phase });
@@ -52,10 +53,23 @@ public class MissionsTests
 
 	static CameraMover UICamera() { return GameObject.FindGameObjectWithTag("UICamera").GetComponent<CameraMover>(); }
 
+	// Mission1 chosen in the mission select and flown with the first aircraft that the aircraft select offers for it,
+	// the H-19.
 	[Fact]
 	public void MissionOneWonUnlocksMissionTwoInTheMissionSelect()
 	{
-		GameObject heli = Fly("Mission1", Scenes.heliName);
+		Scenes.Start();
+		Host.Run(3.1f);
+		Application.LoadLevel("missions");
+		Host.Frames(2);
+		Tap("btnContinue");
+		Host.Run(1.1f);
+		Assert.Equal("H-19 Chickasaw", Object.FindObjectOfType<AircraftSelectManager>().txtTitle.text);
+		Tap("btnTakeOff");
+		Host.Run(5f);
+		Tap("tapStart");
+		GameObject heli = GameObject.FindGameObjectWithTag("Player");
+		Assert.StartsWith("heli_H-19_player", heli.name);
 		Host.Run(6f);
 		Assert.Equal("This HQ, welcome to your first mission.", Radio()[0]);
 		Assert.True(GameObject.Find("Troops").activeSelf);
@@ -71,7 +85,7 @@ public class MissionsTests
 		Assert.Equal("Mission #1 completed.", Radio()[0]);
 		// Mission 2 stands at index 2 of the select, whose lock key is numbered from 1 (index 0 is the debug profile).
 		Assert.Equal(0, PlayerPrefs.GetInt(Utils.keyMissionLock + "3"));
-		Assert.Equal("Unlocked Mission #2", GUI.lastLabel);
+		Assert.Contains("Unlocked Mission #2", GUI.labels);
 
 		// The end-game button that the won mission shows opens the menu; its end game leads to the result.
 		Tap("tapMenu");
@@ -223,6 +237,24 @@ public class MissionsTests
 		Assert.False(PlayerPrefs.HasKey(Utils.keyMissionLock + "7"));
 	}
 
+	// A jet that the select offers, shot down in Mission7: it blows up and leaves the scene, so it flies on to no
+	// waypoint and mission 9 stays locked (the blow-up is the systems' part of the prefab, JetSystems).
+	[Fact]
+	public void PlayerDownLeavesTheSceneAndTheNextMissionStaysLocked()
+	{
+		GameObject jet = Fly("Mission7", "jet_F100D_player");
+		Host.Run(60f);
+		Hit(jet, 2f);
+		Host.Run(3f);
+		Assert.True(jet == null);
+		Assert.Equal("Mission failed!", Radio()[1]);
+		int wp = Manager().currentWP;
+		Host.Run(20f);
+		Assert.Equal(wp, Manager().currentWP);
+		Assert.False(PlayerPrefs.HasKey(Utils.keyMissionLock + "9"));
+		Assert.Empty(Debug.errors);
+	}
+
 	// Mission10's bombers: losing one is told at once, and ten seconds later MissionManager ends the mission as
 	// failed (UI camera to the player-down place, the player's engine off and its autopilot on).
 	[Fact]
@@ -234,7 +266,7 @@ public class MissionsTests
 		Assert.False(autoPilot.activate);
 		Hit(GameObject.Find("AI_B-52_lead"), 2f);
 		Host.Run(1f);
-		Assert.Equal("B-52 shot downed!.........\nMission failed!", GUI.lastLabel);
+		Assert.Contains("B-52 shot downed!.........\nMission failed!", GUI.labels);
 		Assert.Equal(1, UICamera().currentIndex);
 		Host.Run(10f);
 		Assert.Equal(4, UICamera().currentIndex);
@@ -307,7 +339,7 @@ public class MissionsTests
 			}
 			Assert.Equal(2, course.currentTP);
 			Assert.True(course.isFinished);
-			Assert.Equal("Race finished!", GUI.lastLabel);
+			Assert.Contains("Race finished!", GUI.labels);
 		}
 	}
 }
