@@ -258,11 +258,12 @@ public class WeaponsTests
 		Assert.Same(bandit.transform, range.tLockedTarget);
 		Transform lead = jet.transform.Find("LeadCalc");
 		float distance = Vector3.Distance(lead.position, bandit.transform.position);
-		Assert.InRange(Vector3.Distance(lead.GetChild(0).position, bandit.transform.position + velocity * distance / 480f), 0f, 0.01f);
+		// The lead is the target's velocity relative to the jet's (which rocks a little on its brakes).
+		Assert.InRange(Vector3.Distance(lead.GetChild(0).position, bandit.transform.position + (velocity - jet.rigidbody.velocity) * distance / 480f), 0f, 0.01f);
 		Assert.Equal(100f / range.distance, jet.transform.Find("Gunsight/Diamond").localPosition.y, 4);
 		Host.Run(1.5f);
 		distance = Vector3.Distance(lead.position, bandit.transform.position);
-		Assert.InRange(Vector3.Distance(lead.GetChild(0).position, bandit.transform.position + velocity * distance / 480f), 0f, 0.01f);
+		Assert.InRange(Vector3.Distance(lead.GetChild(0).position, bandit.transform.position + (velocity - jet.rigidbody.velocity) * distance / 480f), 0f, 0.01f);
 		SimRangeDisplayRotate needle = jet.GetComponentInChildren<SimRangeDisplayRotate>();
 		Assert.Equal(-range.distance / 20000f * 90f, needle.angle, 0);
 		Assert.Empty(Debug.errors);
