@@ -1061,8 +1061,8 @@ public static class Scenes
 		return jet;
 	}
 
-	/// <summary>A helicopter: a 2.5 t body (with the cockpit's 810 kg of fuel) on four skid wheels, a turbine driving the main rotor (SimHeliRotor),
-	/// and the controls.</summary>
+	/// <summary>A helicopter: a 2.5 t body (with the cockpit's 810 kg of fuel) on four skid wheels, a turbine driving
+	/// the main rotor (SimHeliRotor), and the controls.</summary>
 	public static GameObject HeliPrefab(string name)
 	{
 		GameObject heli = Host.Prefab(playerPath + name);
@@ -2877,6 +2877,7 @@ public static class Scenes
 		pad.AddComponent<Reload>();
 		FlightPart(env, "SeaLevel", Vector3.zero).tag = "SeaLevel";
 		env.AddComponent<MasterGeneralServerNET>();
+		// The downed pilot that it spawns (EjectionPilotController's name): its wrapper builds the pilot (DownedPilot) here.
 		GameObject downed = Host.Prefab("AI_US_downed_pilot_network");
 		downed.AddComponent<PhotonView>();
 		StaticObjectManagerNET spawner = downed.AddComponent<StaticObjectManagerNET>();
