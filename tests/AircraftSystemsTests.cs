@@ -498,8 +498,6 @@ public class AircraftSystemsTests
 	public void HitsTakeHealthDownAndALostPartDegradesTheJetAsTheDisplayShows()
 	{
 		GameObject jet = Spawn(Scenes.jetName);
-		// A sequence in which the ruin's parts break away within two seconds (the flight's start reseeds Random).
-		Random.seed = 1;
 		SimAircraft aircraft = TakeOff(jet);
 		SimDamagablePart part = jet.GetComponent<SimDamagablePart>();
 		SimAircraftControl control = jet.GetComponent<SimAircraftControl>();
@@ -511,6 +509,9 @@ public class AircraftSystemsTests
 		Assert.Equal(100f, part.health);
 		Host.Run(Global.spawnGraceDamageTime - 25f);
 
+		// A sequence in which the hits' rolls keep the parts until the last and the ruin's parts break away within two
+		// seconds (the scene's other parts draw from Random too, so it is seeded at the hits).
+		Random.seed = 1;
 		jet.BroadcastMessage("Damage", new Vector2(30f, 2f));
 		Host.Run(1.5f);
 		Assert.Equal(70f, part.health);
@@ -545,7 +546,7 @@ public class AircraftSystemsTests
 		// flight's start reseeds Random).
 		Random.seed = 2;
 		SimTurbineEngine engine = jet.GetComponentInChildren<SimTurbineEngine>();
-		NaviText navi = Object.FindObjectOfType<NaviText>();
+		NaviText navi = GameObject.FindWithTag("FlightEnvironment").GetComponent<NaviText>();
 		Host.Run(Global.spawnGraceDamageTime + 1f);
 		for (int i = 0; i < 20 && engine.engineON; i++)
 		{
