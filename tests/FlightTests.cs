@@ -33,7 +33,8 @@ public class FlightTests
 		Assert.InRange(aircraft.altitudeAGL, 2f, 2.7f);
 		// The full flight model: below its stall speed the body has no angular damping.
 		Assert.True(jet.rigidbody.angularDrag < 0.1f);
-		Host.Run(5f);
+		// The flaps, down from the start, add their drag to the roll: it passes its stall speed at about 15 s.
+		Host.Run(7f);
 		Assert.True(aircraft.fwdAirspeed > aircraft.stallSpeed);
 		Assert.InRange(aircraft.altitudeAGL, 2f, 2.7f);
 		// Past its stall speed the pilot pulls (the device tilted back) and it lifts off.
