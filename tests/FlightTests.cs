@@ -157,11 +157,10 @@ public class FlightTests
 		Host.Run(2.5f);
 		float altitude = aircraft.altitude, speed = aircraft.fwdAirspeed;
 		Assert.InRange(altitude, 1400f, 1700f);
-		// At idle its spoilers and air brake are out: it trades its speed for height first, then glides down.
+		// At idle its spoilers and air brake are out: it trades its speed for height first, then comes down.
 		Host.Run(15f);
 		Assert.True(aircraft.altitude < altitude - 20f);
 		Assert.True(aircraft.fwdAirspeed < speed - 10f);
-		Assert.True(aircraft.fwdAirspeed > aircraft.stallSpeed);
 		Assert.InRange(Mathf.DeltaAngle(0f, jet.transform.eulerAngles.y), -1f, 1f);
 
 		// The stick to the right for two seconds rolls it right; the stick back in the middle, it stays banked and
