@@ -83,7 +83,9 @@ public class CockpitTests
 		float nm = Vector3.Distance(jet.transform.position, GameObject.FindGameObjectWithTag("wpHome").transform.position) * 0.000539957f;
 		Assert.Equal(string.Format("{0: 0.0}", System.Math.Round(nm, 1)), Part(jet, "GPSText2").GetComponent<TextMesh>().text);
 
-		// Height to dive from; nose down to gain speed, then a full pull past the pilot's g limit blacks the pilot out; the HUD goes.
+		// The gear up (the flaps follow it) and height to dive from; nose down to gain speed, then a full pull past the
+		// pilot's g limit blacks the pilot out; the HUD goes.
+		Touch("tapGear", Vector2.zero);
 		Host.Run(30f);
 		BlackOutRedOutController blackOut = Object.FindObjectOfType<BlackOutRedOutController>();
 		Host.Acceleration(new Vector3(0f, 0.5f, 0f));

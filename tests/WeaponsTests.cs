@@ -487,7 +487,8 @@ public class WeaponsTests
 		Host.Run(5f);
 		Tap("tapStart");
 		GameObject jet = GameObject.FindGameObjectWithTag("Player");
-		Host.Run(1f);
+		// At idle the air brake and spoilers are out and the jet slows by near 40 m/s a second: read it half a second in.
+		Host.Run(0.5f);
 		Vector3 velocity = jet.GetComponent<SimAircraft>().vFuseGndSpeedLocal;
 		Assert.True(velocity.z > 200f);
 		Assert.True(jet.transform.Find("AimSpot").localPosition == velocity);
