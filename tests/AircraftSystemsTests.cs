@@ -497,7 +497,11 @@ public class AircraftSystemsTests
 	[Fact]
 	public void HitsTakeHealthDownAndALostPartDegradesTheJetAsTheDisplayShows()
 	{
-		GameObject jet = Spawn(Scenes.jetName);
+		Scenes.StartFlight(Scenes.jetName);
+		// The jet's damage rolls at its spawn the health at which a hit downs it (SimPlaneDamage.minimumHealth): seeded
+		// before the spawn, with only the wind drawing before it, it is 26, so the 30 hit leaves the jet flying.
+		Random.seed = 1;
+		GameObject jet = TapStart();
 		SimAircraft aircraft = TakeOff(jet);
 		SimDamagablePart part = jet.GetComponent<SimDamagablePart>();
 		SimAircraftControl control = jet.GetComponent<SimAircraftControl>();
@@ -509,9 +513,10 @@ public class AircraftSystemsTests
 		Assert.Equal(100f, part.health);
 		Host.Run(Global.spawnGraceDamageTime - 25f);
 
-		// A sequence in which the hits' rolls keep the parts until the last and the ruin's parts break away within two
-		// seconds (the scene's other parts draw from Random too, so it is seeded at the hits).
-		Random.seed = 1;
+		// A sequence in which the hits' rolls keep the parts until the last (at health 70 the controls' roll is 59 and
+		// the engine's 34) and the ruin's parts break away within two seconds (the scene's other parts draw from Random
+		// too, the engines every frame, so it is seeded at the hits).
+		Random.seed = 6;
 		jet.BroadcastMessage("Damage", new Vector2(30f, 2f));
 		Host.Run(1.5f);
 		Assert.Equal(70f, part.health);
@@ -541,13 +546,17 @@ public class AircraftSystemsTests
 	[Fact]
 	public void EngineLostToAHitIsReportedOnTheFlightsText()
 	{
-		GameObject jet = Spawn(Scenes.jetName);
-		// A sequence in which the engine's own roll on the health fails it before the aircraft's damage does (the
-		// flight's start reseeds Random).
-		Random.seed = 2;
+		Scenes.StartFlight(Scenes.jetName);
+		// The health at which a hit downs the jet is rolled at its spawn (26 from here; the downing fails the engine
+		// without a text, and the engine's own roll can fail it only below 75).
+		Random.seed = 1;
+		GameObject jet = TapStart();
 		SimTurbineEngine engine = jet.GetComponentInChildren<SimTurbineEngine>();
 		NaviText navi = GameObject.FindWithTag("FlightEnvironment").GetComponent<NaviText>();
 		Host.Run(Global.spawnGraceDamageTime + 1f);
+		// A sequence in which the engine's own roll on the health fails it before the aircraft's damage does (the
+		// seventh hit, at health 44; the scene's other parts draw from Random too, so it is seeded at the hits).
+		Random.seed = 2;
 		for (int i = 0; i < 20 && engine.engineON; i++)
 		{
 			jet.BroadcastMessage("Damage", new Vector2(8f, 2f));
