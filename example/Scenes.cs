@@ -1705,17 +1705,7 @@ public static class Scenes
 		missions.camMover = mover;
 		missions.missionProfilePrefabPath = "OnlineMissionProfiles/";
 		missions.missionProfile_prefab_name = onlineMissions;
-		missions.txtTitle = Part<TextMesh>(scene, "txtTitle");
-		missions.txtObjective = Part<TextMesh>(scene, "txtObjective");
-		missions.txtEquipment = Part<TextMesh>(scene, "txtEquipment");
-		missions.txtReward = Part<TextMesh>(scene, "txtReward");
-		missions.btnContinue = MenuButton("btnContinue", new Vector3(0f, -3f, 0f), scene, scene);
-		missions.btnLocked = MenuButton("btnLocked", new Vector3(0f, -3f, 0f), scene, scene);
-		missions.btnFreeUnlock = MenuButton("btnFreeUnlock", new Vector3(0f, -3f, 0f), scene, scene);
-		missions.btnDownloadFullVersion = MenuButton("btnDownloadFullVersion", new Vector3(0f, -3f, 0f), scene, scene);
-		missions.btnPrev = MenuButton("btnPrev", new Vector3(-5f, 0f, 0f), scene, scene);
-		missions.btnNext = MenuButton("btnNext", new Vector3(5f, 0f, 0f), scene, scene);
-		MenuButton("btnAbort", new Vector3(-5f, -4f, 0f), scene, scene);
+		MissionSelectionPanel(missions, scene);
 
 		OnlineGameRoomController room = scene.AddComponent<OnlineGameRoomController>();
 		room.popRoomSizeSelector = Part<UIPopupList>(scene, "popRoomSizeSelector");
@@ -1940,6 +1930,18 @@ public static class Scenes
 		manager.camMover = mover;
 		manager.missionProfilePrefabPath = "MissionProfiles/";
 		manager.missionProfile_prefab_name = names;
+		MissionSelectionPanel(manager, root);
+		TextMesh players = Part<TextMesh>(root, "NetworkStats");
+		players.gameObject.AddComponent<Renderer>();
+		players.gameObject.AddComponent<NetworkStats>().textDisplay = players;
+		root.SetActive(true);
+		return manager;
+	}
+
+	/// <summary>The mission selector's texts and its buttons (tapped through the scene's camera), as the missions and online
+	/// scenes hold them.</summary>
+	static void MissionSelectionPanel(MissionSelectionManager manager, GameObject root)
+	{
 		manager.txtTitle = Part<TextMesh>(root, "txtTitle");
 		manager.txtObjective = Part<TextMesh>(root, "txtObjective");
 		manager.txtEquipment = Part<TextMesh>(root, "txtEquipment");
@@ -1951,11 +1953,6 @@ public static class Scenes
 		manager.btnPrev = MenuButton("btnPrev", new Vector3(-5f, 0f, 0f), root, root);
 		manager.btnNext = MenuButton("btnNext", new Vector3(5f, 0f, 0f), root, root);
 		MenuButton("btnAbort", new Vector3(-5f, -4f, 0f), root, root);
-		TextMesh players = Part<TextMesh>(root, "NetworkStats");
-		players.gameObject.AddComponent<Renderer>();
-		players.gameObject.AddComponent<NetworkStats>().textDisplay = players;
-		root.SetActive(true);
-		return manager;
 	}
 
 	/// <summary>A menu button: a collider that taps the target through its TouchReceiver.</summary>

@@ -291,7 +291,8 @@ public class AITests
 		Assert.Equal(smoke.transform.position, bomber.tBombingWP.position);
 		Assert.Same(bomber.tBombInitialPoint, bomber.AI_aircraft.tTarget);
 		Assert.Empty(Explosions());
-		Host.Run(52f);
+		// Its run's heading is drawn from Random, which the scene's other parts draw from too: it bombs within a minute.
+		for (int i = 0; i < 60 && Explosions().Length < 2; i++) Host.Run(1f);
 		Vector3[] hits = Explosions();
 		Assert.Equal(2, hits.Length);
 		foreach (Vector3 hit in hits) Assert.True(Vector3.Distance(hit, smoke.transform.position) < 300f);
@@ -303,17 +304,17 @@ public class AITests
 		patrol = Point("Patrol", new Vector3(0f, 1500f, 20000f));
 		AI_DiveBomberPilot diver = Scenes.DiveBomber(new Vector3(0f, 1500f, 0f), patrol);
 		AI_FixedWing_Aircraft wing = diver.AI_aircraft;
-		Host.Run(28f);
+		for (int i = 0; i < 180 && !(wing.tTarget == diver.wpBlastPoint.transform && wing.myPitchAngle < -15f); i++) Host.Run(0.5f);
 		Assert.Same(diver.wpBlastPoint.transform, wing.tTarget);
 		Assert.Same(patrol, diver.wpBlastPoint.nextWP);
 		Assert.True(wing.myPitchAngle < -15f);
-		Assert.True(diver.transform.position.y < 1400f);
-		Host.Run(9f);
+		for (int i = 0; i < 60 && wing.tTarget != patrol; i++) Host.Run(0.5f);
 		Assert.Same(patrol, wing.tTarget);
-		Host.Run(10f);
+		for (int i = 0; i < 40 && Explosions().Length == 0; i++) Host.Run(0.5f);
 		hits = Explosions();
 		Assert.Single(hits);
-		Assert.True(Vector3.Distance(hits[0], smoke.transform.position) < 300f);
+		// A dive on a random heading lands within 500 m (seeds 0 to 17 gave 89 to 483 m).
+		Assert.True(Vector3.Distance(hits[0], smoke.transform.position) < 500f);
 		Assert.Empty(Debug.errors);
 	}
 

@@ -22,17 +22,23 @@ public class WorldTests
 			&& Mathf.Abs(expected.b - actual.b) < tolerance && Mathf.Abs(expected.a - actual.a) < tolerance, expected + " vs " + actual);
 	}
 
-	[Fact]
-	public void SunStandsWhereTheChosenMissionsHourPutsItWithDawnColoursAndTheLightsOn()
+	// From the intro, the missions scene's first mission continued (through the mouse): the aircraft select.
+	static void ChooseFirstMission()
 	{
-		// The missions scene's first mission starts at 6 (its minute unset, -1), then the aircraft select's take-off.
-		Scenes.Start();
 		Host.Run(3.1f);
 		Application.platform = RuntimePlatform.OSXPlayer;
 		Application.LoadLevel("missions");
 		Host.Frames(2);
 		Scenes.ClickButton("btnContinue");
 		Host.Run(1.1f);
+	}
+
+	[Fact]
+	public void SunStandsWhereTheChosenMissionsHourPutsItWithDawnColoursAndTheLightsOn()
+	{
+		// The missions scene's first mission starts at 6 (its minute unset, -1), then the aircraft select's take-off.
+		Scenes.Start();
+		ChooseFirstMission();
 		Scenes.ClickButton("btnTakeOff");
 		Host.Run(40f);
 		Assert.Equal("main", Application.loadedLevelName);
@@ -224,12 +230,7 @@ public class WorldTests
 		// rating-unlocked aircraft and its free-unlock panel.
 		Scenes.Start();
 		Assert.Equal("Game USAF", Object.FindObjectOfType<GameModeManager>().AppName);
-		Host.Run(3.1f);
-		Application.platform = RuntimePlatform.OSXPlayer;
-		Application.LoadLevel("missions");
-		Host.Frames(2);
-		Scenes.ClickButton("btnContinue");
-		Host.Run(1.1f);
+		ChooseFirstMission();
 		Scenes.ClickButton("btnPrev");
 		Scenes.ClickButton("btnFreeUnlock");
 		Scenes.ClickButton("btnRateMe");
