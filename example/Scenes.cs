@@ -1240,8 +1240,8 @@ public static class Scenes
 	}
 
 	/// <summary>The world of `main`: the day and night rig, the small helpers on the flight environment, the world
-	/// cameras' layer distances and floating origin, each terrain prefab's parts and each player aircraft prefab's
-	/// sounds, ground map, engine smoke and blob shadow.</summary>
+	/// cameras' layer distances, each terrain prefab's parts and each player aircraft prefab's sounds, ground map,
+	/// engine smoke and blob shadow.</summary>
 	static void WorldParts()
 	{
 		DayNight();
