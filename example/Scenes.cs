@@ -1248,6 +1248,14 @@ public static class Scenes
 		Helpers(GameObject.FindGameObjectWithTag("FlightEnvironment"));
 		CameraManager cams = GameObject.FindGameObjectWithTag("CamManager").GetComponent<CameraManager>();
 		foreach (CameraController c in cams.cameraControllers) c.gameObject.AddComponent<T4MCamera>();
+		cams.cameraControllers[0].gameObject.AddComponent<FloatingOrigin>();
+		// The cine view's pivot, which its ViewModeController places by world position, stands at the scene's root;
+		// the UI's roots stand on layer 9, which the floating origin leaves in place.
+		foreach (ViewModeController pivot in cams.GetComponentsInChildren<ViewModeController>()) pivot.transform.parent = null;
+		CameraMover ui = GameObject.FindGameObjectWithTag("UICamera").GetComponent<CameraMover>();
+		foreach (Transform root in ui.positions) root.gameObject.layer = 9;
+		ui.gameObject.layer = GameObject.Find("GameStartPanel").layer = GameObject.Find("InFlightPanel").layer = 9;
+		GameObject.Find("InFlightPanel").GetComponent<PausePanelScript>().uiPauseMenu.gameObject.layer = 9;
 		Host.Prefab("MainPrefabs/Airbase_prefabs/Tower");
 		Host.Prefab("Clouds/Cumulus");
 		foreach (string[] m in flightMissions) Terrain((GameObject)Resources.Load(terrainPath + m[1]));

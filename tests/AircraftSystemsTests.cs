@@ -594,12 +594,14 @@ public class AircraftSystemsTests
 		Host.Run(6f);
 		Assert.InRange(pilot.rigidbody.velocity.y, -10f, -8f);
 		Assert.InRange(pilot.rigidbody.velocity.x, -1f, 1f);
-		// Landed, he gives way to the downed pilot that the master's spawn server puts where he came down.
-		Vector3 landed = pilot.transform.position;
-		for (int i = 0; i < 120 * 60 && pilot != null; i++) { landed = pilot.transform.position; Host.Frame(); }
+		// Landed, he gives way to the downed pilot that the master's spawn server puts where he came down (both taken
+		// from the sea level, which the floating origin moves with the world).
+		Transform sea = GameObject.FindWithTag("SeaLevel").transform;
+		Vector3 landed = pilot.transform.position - sea.position;
+		for (int i = 0; i < 120 * 60 && pilot != null; i++) { landed = pilot.transform.position - sea.position; Host.Frame(); }
 		Host.Run(1.5f);
 		AI_Downed_Pilot downed = Object.FindObjectOfType<AI_Downed_Pilot>();
-		Assert.True(Vector3.Distance(landed, downed.transform.position) < 3f);
+		Assert.True(Vector3.Distance(landed, downed.transform.position - sea.position) < 3f);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -621,7 +623,7 @@ public class AircraftSystemsTests
 			Assert.True(inside < fuel.maxIntFuel);
 
 			Touch("throttle", new Vector2(0f, 4f));
-			while (jet.transform.position.z < -1355f) Host.Frame();
+			while (jet.transform.position.z - OnlineTests.Spot("spawnSpot_Danang_fighter_1").z < 45f) Host.Frame();
 			Touch("throttle", new Vector2(0f, -4f));
 			Host.Run(3f);
 			Assert.True(jet.rigidbody.velocity.magnitude < 30f);

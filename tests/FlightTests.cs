@@ -14,6 +14,12 @@ public class FlightTests
 
 	static void Tilt(float x, float y) { Host.Acceleration(new Vector3(x, y, -1f)); }
 
+	/// <summary>Where the aircraft stands from a spawn spot (the floating origin moves the whole world under the camera).</summary>
+	static Vector3 FromSpot(GameObject aircraft, string spot = "spawnSpot_Danang_fighter_1")
+	{
+		return aircraft.transform.position - OnlineTests.Spot(spot);
+	}
+
 	[Fact]
 	public void JetOnRunwayWithFullThrottleAcceleratesLiftsOffAndClimbs()
 	{
@@ -21,8 +27,8 @@ public class FlightTests
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
 		// The mission's fighter spot of the chosen location, snapped onto the runway (its brakes, on at idle, hold it
 		// there within centimetres while the struts settle).
-		Assert.Equal(0f, jet.transform.position.x, 2);
-		Assert.InRange(jet.transform.position.z, -1400.1f, -1399.9f);
+		Assert.Equal(0f, FromSpot(jet).x, 2);
+		Assert.InRange(FromSpot(jet).z, -0.1f, 0.1f);
 		Assert.InRange(aircraft.altitudeAGL, 2f, 2.5f);
 
 		Touch("throttle", new Vector2(0f, 4f));
@@ -97,13 +103,13 @@ public class FlightTests
 		GameObject jet = Spawn(Scenes.jetName);
 		Touch("throttle", new Vector2(0f, 4f));
 		Host.Run(5f);
-		Assert.True(jet.transform.position.z > -1390f);
+		Assert.True(FromSpot(jet).z > 10f);
 
 		// The network player's restart (sent with no spot) puts its aircraft back on the spot it spawned at.
 		GameManager game = GameObject.Find("FlightEnvironment").GetComponent<GameManager>();
 		game.player.BroadcastMessage("GameRestart");
 		Host.Frame();
-		Assert.InRange(jet.transform.position.z, -1400.1f, -1399.9f);
+		Assert.InRange(FromSpot(jet).z, -0.1f, 0.1f);
 		Assert.InRange(jet.GetComponent<SimAircraft>().altitudeAGL, 2f, 2.5f);
 
 		// The pause menu's restart: the aircraft is replaced by a new one on the spot, the throttle bar back at
@@ -116,7 +122,7 @@ public class FlightTests
 		Host.Run(1.5f);
 		Assert.False(jet);
 		GameObject again = GameObject.FindGameObjectWithTag("Player");
-		Assert.InRange(again.transform.position.z, -1400.1f, -1399.9f);
+		Assert.InRange(FromSpot(again).z, -0.1f, 0.1f);
 		Assert.Equal(0f, InputModuleController.throttleControl);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
 
@@ -129,7 +135,7 @@ public class FlightTests
 		Assert.Equal("main", Application.loadedLevelName);
 		Assert.False(again);
 		Host.Run(5f);
-		Assert.InRange(GameObject.FindGameObjectWithTag("Player").transform.position.z, -1400.1f, -1399.9f);
+		Assert.InRange(FromSpot(GameObject.FindGameObjectWithTag("Player")).z, -0.1f, 0.1f);
 		Assert.False(GameObject.Find("FlightEnvironment").GetComponent<GameManager>().isRestart);
 		Touch("tapStart", Vector2.zero);
 
@@ -276,8 +282,8 @@ public class FlightTests
 		GameObject heli = Spawn(Scenes.heliName);
 		SimAircraft aircraft = heli.GetComponent<SimAircraft>();
 		// The location's spot for helicopters, not the fighters' one on the runway.
-		Assert.Equal(60f, heli.transform.position.x, 1);
-		Assert.Equal(-1300f, heli.transform.position.z, 1);
+		Assert.Equal(0f, FromSpot(heli, "spawnSpot_Danang_heli_1").x, 1);
+		Assert.Equal(0f, FromSpot(heli, "spawnSpot_Danang_heli_1").z, 1);
 		Assert.InRange(aircraft.altitudeAGL, 1.5f, 1.8f);
 		Touch("throttle", new Vector2(0f, 4f));
 		Host.Run(8f);
@@ -291,7 +297,7 @@ public class FlightTests
 	{
 		GameObject heli = Spawn(Scenes.heliName, "Hue");
 		Assert.Contains("Warning: Spawn Failed", Debug.log);
-		Assert.Equal(0f, heli.transform.position.x, 1);
-		Assert.Equal(-1400f, heli.transform.position.z, 1);
+		Assert.Equal(0f, FromSpot(heli).x, 1);
+		Assert.Equal(0f, FromSpot(heli).z, 1);
 	}
 }

@@ -30,11 +30,13 @@ public class MissionsTests
 	}
 
 	// The player's aircraft brought to a place of the mission: a helicopter sets down there at rest, a jet (in the
-	// air since its start) passes over it at 50 m.
+	// air since its start) passes over it at 50 m. The place is taken from the sea level, which the floating origin
+	// moves with the world.
 	static void Move(GameObject player, float x, float z, float seconds)
 	{
-		bool flying = player.transform.position.y > 50f;
-		player.transform.position = new Vector3(x, flying ? 50f : player.transform.position.y, z);
+		Vector3 sea = GameObject.FindWithTag("SeaLevel").transform.position;
+		bool flying = player.transform.position.y - sea.y > 50f;
+		player.transform.position = sea + new Vector3(x, flying ? 50f : player.transform.position.y - sea.y, z);
 		if (!flying) player.rigidbody.velocity = Vector3.zero;
 		Host.Run(seconds);
 	}
@@ -120,16 +122,17 @@ public class MissionsTests
 			for (int i = 0; i < loads; i++)
 			{
 				GameObject cargo = GameObject.Find(i == 0 ? "Howitzer" : "Truck");
-				Vector3 at = cargo.transform.position;
+				Vector3 at = cargo.transform.position - GameObject.FindWithTag("SeaLevel").transform.position;
 				Move(heli, at.x + 30f, at.z, 0.5f);
 				Assert.Equal(4 * i + 1, Manager().currentWP);
-				heli.transform.position = at + new Vector3(0f, 2.8f, 0f);
+				heli.transform.position = cargo.transform.position + new Vector3(0f, 2.8f, 0f);
 				Host.Run(0.5f);
 				Assert.Equal(HoistAttacher.HoistStatus.Attached, cargo.GetComponent<HoistAttacher>().hoistStatus);
 				Assert.Equal(4 * i + 2, Manager().currentWP);
 				Assert.Equal("Sling attached and secured.", Radio()[0]);
 				// Flown with the load under it to the drop zone.
-				Vector3 drop = new Vector3(-cargo.transform.position.x, 0f, 2000f - cargo.transform.position.z);
+				Vector3 drop = GameObject.FindWithTag("SeaLevel").transform.position + new Vector3(0f, 0f, 2000f) - cargo.transform.position;
+				drop.y = 0f;
 				heli.transform.position += drop;
 				cargo.transform.position += drop;
 				Host.Run(0.5f);

@@ -33,10 +33,11 @@ public class MultiplayerTests
 	static PhotonView NetView(GameObject env) { return env.transform.Find("GameManagerNET_Unlimited").GetComponent<PhotonView>(); }
 
 	/// <summary>Ace's aircraft, an F-100D that the aircraft select offers, instantiated on its client at the second
-	/// fighter spot, once its observer is here.</summary>
+	/// fighter spot, its stream standing there, once its observer is here.</summary>
 	static GameObject AceAircraft()
 	{
 		GameObject aceNet = PhotonNetwork.HostInstantiate(ace, "jet_F100D_player_network", Vector3.zero, Quaternion.identity, new object[] { "spawnSpot_Airbase_fighter_2" });
+		PhotonNetwork.HostSerialize(aceNet.GetComponent<PhotonView>(), ace, Vector3.zero, Quaternion.identity, Vector3.zero);
 		Host.Run(0.6f);
 		return aceNet;
 	}
@@ -89,7 +90,7 @@ public class MultiplayerTests
 		Host.Run(1.5f);
 		StaticObjectManagerNET unit = (StaticObjectManagerNET)Object.FindObjectOfType(typeof(StaticObjectManagerNET));
 		// The unit stands where the master asked, from the scene's sea level.
-		Assert.Equal(new Vector3(0f, 2f, 300f), unit.transform.position);
+		Assert.Equal(new Vector3(0f, 2f, 300f), unit.transform.position - GameObject.FindWithTag("SeaLevel").transform.position);
 		Assert.Null(unit.GetComponent<PhotonView>().owner);
 
 		// The countdown, then the mission the master picked, loaded on every client.

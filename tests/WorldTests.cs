@@ -86,7 +86,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void TerrainTilesSwitchLodWithDistance()
+	public void TerrainTilesSwitchLodWithDistanceAndTheWorldRecentresUnderTheCamera()
 	{
 		Main(Scenes.jetName);
 		GameObject jet = TapStart();
@@ -115,11 +115,13 @@ public class WorldTests
 		// The camera's layer distances come from the boot scene's settings.
 		Assert.Equal(new float[] { 265f, 500f, 1000f, 2500f, 7500f, 15000f }, new[] { 26, 27, 28, 29, 30, 31 }.Select(i => Camera.main.layerCullDistances[i]));
 
-		// The jet and its camera's mount far out by the far tile: the far tile shows, the near one and the village hide, and the water moves under the camera.
+		// The jet and its camera's mount far out by the far tile: the world shifts back under the camera, the far
+		// tile shows, the near one and the village hide, and the water moves under the camera.
 		Vector3 far = terrain.position + new Vector3(88000f, 500f, -1400f);
 		jet.transform.position = far;
 		Camera.main.transform.parent.position = far;
 		Host.Run(1.1f);
+		Assert.True(Camera.main.transform.position.magnitude < 500f);
 		Assert.True(tiles[2].renderer.enabled);
 		Assert.Equal("LOD2_tile2", tiles[2].renderer.material.mainTexture.name);
 		Assert.False(tiles[0].renderer.enabled);
