@@ -742,6 +742,8 @@ public static class Scenes
 	/// <summary>The player aircraft as the asset database holds them: the flight's own jet and helicopter and those
 	/// that the aircrafts scene offers (its profiles' prefab names).</summary>
 	public static readonly string[] flightAircraft = { jetName, heliName, "heli_H-19_player", "jet_F100D_player", "heli_AH-1G_player", "jet_MIG21_player", "jet_Mig-15bis_player" };
+	/// <summary>Every player aircraft prefab of `main`: those above, the propeller aircraft and the armed jet.</summary>
+	static readonly System.Collections.Generic.List<string> playerAircraft = new System.Collections.Generic.List<string>(flightAircraft) { propName, armedJetName };
 
 	/// <summary>Registers the flight's prefabs with Resources: every mission, terrain and player aircraft (with its
 	/// networked wrapper) that a menu scene may hand to the flight.</summary>
@@ -1260,9 +1262,7 @@ public static class Scenes
 		Host.Prefab("Clouds/Cumulus");
 		foreach (string[] m in flightMissions) Terrain((GameObject)Resources.Load(terrainPath + m[1]));
 		foreach (string location in flightLocations) Terrain((GameObject)Resources.Load(terrainPath + location));
-		foreach (string name in flightAircraft) AircraftSounds(name);
-		AircraftSounds(armedJetName);
-		AircraftSounds(propName);
+		foreach (string name in playerAircraft) AircraftSounds(name);
 	}
 
 	/// <summary>The flight scene `main` as it starts alone, without the menus: its TestEnvPresetManager fills the
@@ -2661,7 +2661,7 @@ public static class Scenes
 	{
 		Views();
 		SystemsUI();
-		foreach (string name in new System.Collections.Generic.List<string>(flightAircraft) { propName, armedJetName })
+		foreach (string name in playerAircraft)
 		{
 			GameObject player = (GameObject)Resources.Load(playerPath + name);
 			if (player.GetComponent<SimAircraft>().isHeli) HeliSystems(player);
