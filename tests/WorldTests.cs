@@ -7,7 +7,7 @@ using static FlightUI;
 public class WorldTests
 {
 	// Boot (the edition and the device settings), then the menus' choice of a free flight, and `main`.
-	public static void Main(string aircraft)
+	internal static void Main(string aircraft)
 	{
 		Scenes.Start();
 		Host.Run(3.1f);
