@@ -1448,7 +1448,6 @@ public static class Scenes
 	static void AircraftSounds(string name)
 	{
 		GameObject a = (GameObject)Resources.Load(playerPath + name);
-		if (a == null) return;
 		SimAircraft aircraft = a.GetComponent<SimAircraft>();
 		Rigidbody body = aircraft.myRigid;
 		GameObject engine = a.transform.Find("Engine").gameObject;

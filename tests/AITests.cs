@@ -393,8 +393,7 @@ public class AITests
 		Offline();
 		SimTransportable heli = Scenes.RescueHelicopter(new Vector3(0f, 400f, 0f));
 		Scenes.RescueBase(Vector3.zero);
-		// The helicopter is moved from the sea level, which the floating origin moves with the world.
-		Transform sea = GameObject.FindWithTag("SeaLevel").transform;
+		// The helicopter is moved from the sea level.
 		AI_Downed_Pilot pilot = Scenes.DownedPilot(new Vector3(0f, 1f, 2000f));
 		AI_Soldier s1 = Scenes.Soldier("Soldier1", new Vector3(30f, 1f, 2020f)), s2 = Scenes.Soldier("Soldier2", new Vector3(-25f, 1f, 1990f));
 		int rescues = GlobalPilotProfile.offline_profile_rescues;
@@ -404,7 +403,7 @@ public class AITests
 		Assert.Null(s1.target);
 
 		// The helicopter hovers 300 m off: the pilot waves (wave and wait by turns).
-		heli.transform.position = sea.position + new Vector3(0f, 50f, 2300f);
+		heli.transform.position = FlightUI.SeaLevel() + new Vector3(0f, 50f, 2300f);
 		Host.Run(4.5f);
 		System.Collections.Generic.List<AI_Downed_Pilot.ActionPhase> seen = new System.Collections.Generic.List<AI_Downed_Pilot.ActionPhase>();
 		for (int i = 0; i < 4; i++) { Host.Frame(); seen.Add(pilot.currentActionPhase); }
@@ -412,7 +411,7 @@ public class AITests
 		Assert.DoesNotContain(AI_Downed_Pilot.ActionPhase.C_RunForRescue, seen);
 
 		// The player sets it down beside them: the pilot runs to it, the soldiers walk up and board.
-		heli.transform.position = sea.position + new Vector3(0f, 3f, 2020f);
+		heli.transform.position = FlightUI.SeaLevel() + new Vector3(0f, 3f, 2020f);
 		Host.Frames(2);
 		Assert.Equal(AI_Downed_Pilot.ActionPhase.C_RunForRescue, pilot.currentActionPhase);
 		Assert.True(pilot.go_C_RunForRescue.activeSelf);
@@ -430,7 +429,7 @@ public class AITests
 		Assert.Equal(3, heli.passengerCount);
 
 		// Flown to the base and set down in its reload zone: the passengers get out, the pilot is taken in.
-		heli.transform.position = sea.position + new Vector3(0f, 5f, 0f);
+		heli.transform.position = FlightUI.SeaLevel() + new Vector3(0f, 5f, 0f);
 		Host.Run(14f);
 		Assert.True(pilot == null);
 		Assert.Equal(rescues + 1, GlobalPilotProfile.offline_profile_rescues);
@@ -438,7 +437,7 @@ public class AITests
 		{
 			Assert.Equal(AI_Soldier.AIMode.Deployed, s.actionMode);
 			Assert.Null(s.transform.parent);
-			Assert.True(s.transform.position.z - sea.position.z > 12f);
+			Assert.True(s.transform.position.z - FlightUI.SeaLevel().z > 12f);
 		}
 		Assert.Equal(4, heli.availableSeat);
 		Assert.Empty(Debug.errors);

@@ -623,7 +623,7 @@ public class AircraftSystemsTests
 			Assert.True(inside < fuel.maxIntFuel);
 
 			Touch("throttle", new Vector2(0f, 4f));
-			while (jet.transform.position.z - OnlineTests.Spot("spawnSpot_Danang_fighter_1").z < 45f) Host.Frame();
+			while (FromSpot(jet).z < 45f) Host.Frame();
 			Touch("throttle", new Vector2(0f, -4f));
 			Host.Run(3f);
 			Assert.True(jet.rigidbody.velocity.magnitude < 30f);

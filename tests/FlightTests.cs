@@ -13,13 +13,6 @@ public class FlightTests
 	}
 
 	static void Tilt(float x, float y) { Host.Acceleration(new Vector3(x, y, -1f)); }
-
-	/// <summary>Where the aircraft stands from a spawn spot (the floating origin moves the whole world under the camera).</summary>
-	static Vector3 FromSpot(GameObject aircraft, string spot = "spawnSpot_Danang_fighter_1")
-	{
-		return aircraft.transform.position - OnlineTests.Spot(spot);
-	}
-
 	[Fact]
 	public void JetOnRunwayWithFullThrottleAcceleratesLiftsOffAndClimbs()
 	{

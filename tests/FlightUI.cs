@@ -30,6 +30,16 @@ public static class FlightUI
 		return (string)typeof(NaviText).GetField("textToDisplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(navi);
 	}
 
+	// The floating origin moves the whole world under the camera: places are taken from the sea level, or from a spawn
+	// spot.
+	public static Vector3 SeaLevel() { return GameObject.FindWithTag("SeaLevel").transform.position; }
+
+	// Where the aircraft stands from a spawn spot.
+	public static Vector3 FromSpot(GameObject aircraft, string spot = "spawnSpot_Danang_fighter_1")
+	{
+		return aircraft.transform.position - OnlineTests.Spot(spot);
+	}
+
 	public static void Finger(Vector3 screen, TouchPhase phase)
 	{
 		Host.Touches(new Touch { fingerId = 0, position = screen, phase = phase });

@@ -30,11 +30,10 @@ public class MissionsTests
 	}
 
 	// The player's aircraft brought to a place of the mission: a helicopter sets down there at rest, a jet (in the
-	// air since its start) passes over it at 50 m. The place is taken from the sea level, which the floating origin
-	// moves with the world.
+	// air since its start) passes over it at 50 m. The place is taken from the sea level.
 	static void Move(GameObject player, float x, float z, float seconds)
 	{
-		Vector3 sea = GameObject.FindWithTag("SeaLevel").transform.position;
+		Vector3 sea = FlightUI.SeaLevel();
 		bool flying = player.transform.position.y - sea.y > 50f;
 		player.transform.position = sea + new Vector3(x, flying ? 50f : player.transform.position.y - sea.y, z);
 		if (!flying) player.rigidbody.velocity = Vector3.zero;
@@ -122,7 +121,7 @@ public class MissionsTests
 			for (int i = 0; i < loads; i++)
 			{
 				GameObject cargo = GameObject.Find(i == 0 ? "Howitzer" : "Truck");
-				Vector3 at = cargo.transform.position - GameObject.FindWithTag("SeaLevel").transform.position;
+				Vector3 at = cargo.transform.position - FlightUI.SeaLevel();
 				Move(heli, at.x + 30f, at.z, 0.5f);
 				Assert.Equal(4 * i + 1, Manager().currentWP);
 				heli.transform.position = cargo.transform.position + new Vector3(0f, 2.8f, 0f);
@@ -131,7 +130,7 @@ public class MissionsTests
 				Assert.Equal(4 * i + 2, Manager().currentWP);
 				Assert.Equal("Sling attached and secured.", Radio()[0]);
 				// Flown with the load under it to the drop zone.
-				Vector3 drop = GameObject.FindWithTag("SeaLevel").transform.position + new Vector3(0f, 0f, 2000f) - cargo.transform.position;
+				Vector3 drop = FlightUI.SeaLevel() + new Vector3(0f, 0f, 2000f) - cargo.transform.position;
 				drop.y = 0f;
 				heli.transform.position += drop;
 				cargo.transform.position += drop;

@@ -90,7 +90,7 @@ public class MultiplayerTests
 		Host.Run(1.5f);
 		StaticObjectManagerNET unit = (StaticObjectManagerNET)Object.FindObjectOfType(typeof(StaticObjectManagerNET));
 		// The unit stands where the master asked, from the scene's sea level.
-		Assert.Equal(new Vector3(0f, 2f, 300f), unit.transform.position - GameObject.FindWithTag("SeaLevel").transform.position);
+		Assert.Equal(new Vector3(0f, 2f, 300f), unit.transform.position - FlightUI.SeaLevel());
 		Assert.Null(unit.GetComponent<PhotonView>().owner);
 
 		// The countdown, then the mission the master picked, loaded on every client.
