@@ -89,8 +89,12 @@ public static class Scenes
 		splash.returnMessage = message;
 		menuManager menu = managers.AddComponent<menuManager>();
 		menu.camMover = mover;
-		menu.btnUnlockProduct = new GameObject("btnUnlockProduct");
-		menu.btnReplays = new GameObject("btnReplays");
+		// The menu's other buttons beside the control settings' one, the unlock button that Start hides among them.
+		string[] more = { "tapRateMe", "tapHelp", "tapFacebook", "tapQuitGame", "tapReplays", "tapUnlockProduct" };
+		for (int i = 0; i < more.Length; i++)
+			MenuButton(more[i], new Vector3(i < 4 ? 25f : 15f, 3f - 2f * (i % 4), 0f), managers, null);
+		menu.btnReplays = GameObject.Find("tapReplays");
+		menu.btnUnlockProduct = GameObject.Find("tapUnlockProduct");
 		managers.AddComponent<readmeManager>().camMover = mover;
 		managers.SetActive(true);
 
@@ -1497,6 +1501,8 @@ public static class Scenes
 		planes.simAircraft = aircraft;
 		planes.turbineEngine = turbine;
 		planes.isPistonEngine = GlobalDB.GetAircraftType(name) == "prop";
+		// A turbine's pitch climbs with RPM/engineMinRPM, up to 6 at full throttle: it stays under the source's 3.
+		if (!planes.isPistonEngine) planes.pitchMin = 0.4f;
 		planes.turbineSound = sources[0];
 		planes.planeSoundFar1 = sources[4];
 		planes.cockpit_wind = sources[5];

@@ -97,6 +97,10 @@ public class MenuTests
 		Scenes.ClickButton("backGround");
 		Scenes.ClickButton("tapWebsite");
 		Assert.Equal(GlobalDist.WebsiteURL, Application.openedURL);
+		Scenes.ClickButton("tapRateMe");
+		Assert.Equal(GlobalDist.AppStore_URL, Application.openedURL);
+		Scenes.ClickButton("tapReplays");
+		Assert.Equal("https://replays.example/game", Application.openedURL);
 		Scenes.ClickButton("tapReadme");
 		Assert.Equal(2, Camera.main.GetComponent<CameraMover>().GetCurrentPos());
 		Scenes.ClickButton("tapBack");

@@ -15,7 +15,7 @@ public class WorldPartsTests
 		Assert.True(outside.mute && t.Find("CockpitTurbine").audio.mute);
 		Host.Run(1f);
 		float idle = engine.pitch, smoke = t.Find("Engine/EngineSmoke").GetComponent<ParticleEmitter>().minEmission;
-		Touch("throttle", new Vector2(0f, 4f));
+		Touch("throttle", new Vector2(0f, 2f));
 		Host.Run(5f);
 		Assert.True(engine.pitch > idle + 0.2f, idle + " -> " + engine.pitch);
 		Assert.True(t.Find("Engine/EngineSmoke").GetComponent<ParticleEmitter>().minEmission > smoke + 20f);
@@ -23,6 +23,11 @@ public class WorldPartsTests
 		Assert.Equal(engine.pitch, t.Find("Engine/EngineSound/EngineChild").audio.pitch);
 		Assert.Equal(engine.pitch, outside.pitch);
 		Assert.False(outside.mute);
+		// Full throttle raises it further, still under the source's limit of 3.
+		float part = engine.pitch;
+		Touch("throttle", new Vector2(0f, 8f));
+		Host.Run(5f);
+		Assert.True(engine.pitch > part + 0.2f && engine.pitch < 3f, part + " -> " + engine.pitch);
 		Assert.True(wind.volume > 0.1f && t.Find("WindNoise").audio.volume > 0.1f);
 
 		// A hit reaches the aircraft upwards from its fuselage.
