@@ -83,18 +83,21 @@ public class CockpitTests
 		float nm = Vector3.Distance(jet.transform.position, GameObject.FindGameObjectWithTag("wpHome").transform.position) * 0.000539957f;
 		Assert.Equal(string.Format("{0: 0.0}", System.Math.Round(nm, 1)), Part(jet, "GPSText2").GetComponent<TextMesh>().text);
 
-		// The gear up (the flaps follow it) and height to dive from; nose down to gain speed, then a full pull past the
-		// pilot's g limit blacks the pilot out; the HUD goes.
+		// The gear up (the flaps follow it) and height to dive from; nose down to gain speed, then a pull held at about
+		// 3 g, past the pilot's limit: the needle settles within 0.3 g of the load, the pilot blacks out and the HUD goes.
 		Touch("tapGear", Vector2.zero);
 		Host.Run(30f);
 		BlackOutRedOutController blackOut = Object.FindObjectOfType<BlackOutRedOutController>();
 		Host.Acceleration(new Vector3(0f, 0.5f, 0f));
 		for (int i = 0; i < 30 && aircraft.fwdAirspeed < 165f; i++) Host.Run(0.5f);
 		Assert.False(blackOut.renderer.enabled);
-		Host.Acceleration(new Vector3(0f, -1f, 0f));
-		float peak = 0f;
-		for (int i = 0; i < 100 && blackOut.alfa < 0.8f; i++) { Host.Run(0.1f); peak = Mathf.Max(peak, GlobalGameSession.gLoad); }
-		Assert.InRange(peak, blackOut.maxG, 6f);
+		Host.Acceleration(new Vector3(0f, -0.35f, 0f));
+		float peak = 0f, load = 0f;
+		// The load on the panel over a step of 0.1 s.
+		System.Func<float> Load = () => { Vector3 v0 = aircraft.myRigid.velocity; Host.Run(0.1f); return Vector3.Dot((aircraft.myRigid.velocity - v0) / 0.1f - Physics.gravity, jet.transform.up) / 9.81f; };
+		for (int i = 0; i < 150 && blackOut.alfa < 0.8f; i++) { load = Load(); peak = Mathf.Max(peak, GlobalGameSession.gLoad); }
+		Assert.InRange(GlobalGameSession.gLoad - load, -0.3f, 0.3f);
+		Assert.InRange(peak, blackOut.maxG, 3.3f);
 		// Climbing past 12000 ft/min in the pull, the climb tape stops at its end.
 		Assert.True(aircraft.verticalSpeed * 196.85f > 12000f);
 		Assert.Equal(-0.48f, Tape(jet, "VSITape"), 3);
@@ -107,6 +110,10 @@ public class CockpitTests
 		for (int i = 0; i < 60 && blackOut.redOut < 0.5f; i++) Host.Run(0.5f);
 		Assert.True(jet.GetComponentInChildren<Gmeter>().g < -2f);
 		Assert.True(blackOut.redOut >= 0.5f);
+		// The stick level again: the needle settles on the load and stays there.
+		Host.Acceleration(new Vector3(0f, 0f, -1f));
+		Host.Run(12f);
+		for (int i = 0; i < 5; i++) { Host.Run(0.3f); Assert.InRange(GlobalGameSession.gLoad - Load(), -0.3f, 0.3f); }
 		Assert.Empty(Debug.errors);
 	}
 

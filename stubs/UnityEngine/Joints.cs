@@ -1,5 +1,6 @@
 // Stand-in for Unity 4's joints: a FixedJoint or HingeJoint holds its body where it was against the connected
-// body (or the world) until the joint is destroyed; a SpringJoint pulls when stretched past maxDistance.
+// body (or the world) until the joint is destroyed; a SpringJoint pulls when stretched past maxDistance, or to
+// its point, damped every way, when it has no slack.
 // Plain mechanics, not PhysX's joint solver; the hinge does not swing.
 using System.Collections.Generic;
 
@@ -78,9 +79,11 @@ namespace UnityEngine
 			float m = other != null ? body.mass * other.mass / (body.mass + other.mass) : body.mass;
 			float k = Mathf.Min(spring, 0.25f * m / (dt * dt)), damper = Mathf.Min(2f * Mathf.Sqrt(k * m), m / dt);
 			Vector3 relative = (connectedBody != null ? connectedBody.GetPointVelocity(b) : Vector3.zero) - body.GetPointVelocity(a);
-			float f = Mathf.Max(0f, k * stretch + damper * Vector3.Dot(relative, dir));
-			if (body.Dynamic) body.AddForceAtPosition(dir * f, a);
-			if (other != null) other.AddForceAtPosition(-dir * f, b);
+			float along = Vector3.Dot(relative, dir);
+			// With no slack the spring pulls to a point, and its damper acts on the whole relative motion.
+			Vector3 force = dir * Mathf.Max(0f, k * stretch + damper * along) + (maxDistance > 0f ? Vector3.zero : damper * (relative - dir * along));
+			if (body.Dynamic) body.AddForceAtPosition(force, a);
+			if (other != null) other.AddForceAtPosition(-force, b);
 		}
 	}
 }
