@@ -424,25 +424,30 @@ public static class Scenes
 		return group;
 	}
 
-	/// <summary>Bombs held under a carrier's rigid body by fixed joints until their Fire.</summary>
+	/// <summary>Bombs on hangers under a carrier's rigid body: each hanger loads its bomb, held there by the bomb's
+	/// joints until its Fire, and takes every later Fire.</summary>
 	static void Bombs(Transform carrier, Rigidbody carrierRig, int count)
 	{
-		GameObject explosion = Host.Prefab("AI/Explosion");
-		explosion.AddComponent<TimedDestroy>().timeOut = 5f;
+		GameObject bomb = Host.Prefab("AI/Bomb");
+		bomb.AddComponent<Rigidbody>().mass = 227f;
+		bomb.AddComponent<BoxCollider>().isTrigger = true;
+		bomb.AddComponent<FixedJoint>();
+		bomb.AddComponent<HingeJoint>();
+		SimBomb simBomb = bomb.AddComponent<SimBomb>();
+		simBomb.collidersToIgnore = new Collider[0];
+		simBomb.Explosion_prefab = Host.Prefab("AI/Explosion");
+		simBomb.Explosion_prefab.AddComponent<TimedDestroy>().timeOut = 5f;
 		for (int i = 0; i < count; i++)
 		{
-			GameObject bomb = Child(carrier, "Bomb" + i, new Vector3(i * 2f - count + 1f, -2f, 0f));
-			bomb.AddComponent<Rigidbody>().mass = 227f;
-			bomb.AddComponent<BoxCollider>().isTrigger = true;
-			bomb.AddComponent<FixedJoint>().connectedBody = carrierRig;
-			SimBomb simBomb = bomb.AddComponent<SimBomb>();
-			simBomb.collidersToIgnore = new Collider[0];
-			simBomb.Explosion_prefab = explosion;
+			WeaponHanger hanger = Child(carrier, "Hanger" + i, new Vector3(i * 2f - count + 1f, -2f, 0f)).AddComponent<WeaponHanger>();
+			hanger.playerRigid = carrierRig;
+			hanger.ordnance_prefab = bomb;
 		}
 	}
 
 	/// <summary>A bomber on patrol (AI_Bomber over AI_FixedWing_Aircraft): it flies to its patrol point and, once it
-	/// finds a target tagged USASmoke on layer 10, flies its bombing run through the initial and blast points.</summary>
+	/// finds a target tagged USASmoke on layer 10, flies its bombing run through the initial and blast points. The
+	/// bombs leave at its speed and ride on under it for 3 s, so from 1500 m they go 2450 m short of the target.</summary>
 	public static AI_Bomber Bomber(Vector3 position, Transform patrol)
 	{
 		GameObject go = (GameObject)Object.Instantiate(Flier("AI/Bomber"), position, Quaternion.identity);
@@ -451,8 +456,8 @@ public static class Scenes
 		GameObject run = Child(t, "BombingWP", Vector3.zero);
 		AI_Waypoint blast = AIWaypoint("BlastPoint", run.transform, position, 600f, null, go);
 		AI_Waypoint initial = AIWaypoint("InitialPoint", run.transform, position, 2000f, blast.transform, null);
-		initial.transform.localPosition = new Vector3(0f, position.y, -3000f);
-		blast.transform.localPosition = new Vector3(0f, position.y, -250f);
+		initial.transform.localPosition = new Vector3(0f, position.y, -5500f);
+		blast.transform.localPosition = new Vector3(0f, position.y, -2450f);
 		Bombs(t, go.rigidbody, 2);
 		AI_Bomber bomber = go.AddComponent<AI_Bomber>();
 		bomber.AI_aircraft = go.GetComponent<AI_FixedWing_Aircraft>();
@@ -466,7 +471,7 @@ public static class Scenes
 	}
 
 	/// <summary>A dive bomber (AI_DiveBomberPilot): its run starts high at the initial point and dives to the blast
-	/// point low over the target, where it lets its bombs go.</summary>
+	/// point low and 700 m short of the target, where it lets its bombs go, at its speed.</summary>
 	public static AI_DiveBomberPilot DiveBomber(Vector3 position, Transform route)
 	{
 		GameObject go = (GameObject)Object.Instantiate(Flier("AI/DiveBomber"), position, Quaternion.identity);
@@ -475,8 +480,8 @@ public static class Scenes
 		GameObject run = Child(t, "BombingWP", Vector3.zero);
 		AI_Waypoint blast = AIWaypoint("BlastPoint", run.transform, position, 600f, null, go);
 		AI_Waypoint initial = AIWaypoint("InitialPoint", run.transform, position, 2000f, blast.transform, null);
-		initial.transform.localPosition = new Vector3(0f, position.y, -2500f);
-		blast.transform.localPosition = new Vector3(0f, 400f, -300f);
+		initial.transform.localPosition = new Vector3(0f, position.y, -3500f);
+		blast.transform.localPosition = new Vector3(0f, 400f, -700f);
 		Bombs(t, go.rigidbody, 1);
 		AI_DiveBomberPilot pilot = go.AddComponent<AI_DiveBomberPilot>();
 		pilot.AI_aircraft = go.GetComponent<AI_FixedWing_Aircraft>();

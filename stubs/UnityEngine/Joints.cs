@@ -41,14 +41,20 @@ namespace UnityEngine
 			return connectedBody.position + connectedBody.rotation * placedPosition;
 		}
 
-		// A fixed (or hinge) joint: the body keeps its place on the connected body and moves with it.
-		internal void Hold(Rigidbody body)
+		// A fixed (or hinge) joint: the body keeps its place on the connected body and moves with it, at the speed
+		// of that place; on a kinematic body, which its transform moves, at the speed its place was moved.
+		Vector3 heldAt;
+		bool heldBefore;
+		internal void Hold(Rigidbody body, float dt)
 		{
 			Quaternion rot;
 			Vector3 p = ConnectedPoint(transform.position, out rot);
 			transform.rotation = rot;
 			transform.position = p;
-			body.velocity = connectedBody != null ? connectedBody.GetPointVelocity(body.worldCenterOfMass) : Vector3.zero;
+			body.velocity = connectedBody != null && connectedBody.isKinematic ? (heldBefore ? (p - heldAt) / dt : Vector3.zero)
+				: connectedBody != null ? connectedBody.GetPointVelocity(body.worldCenterOfMass) : Vector3.zero;
+			heldAt = p;
+			heldBefore = true;
 			body.angularVelocity = connectedBody != null ? connectedBody.angularVelocity : Vector3.zero;
 		}
 	}

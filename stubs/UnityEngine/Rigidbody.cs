@@ -171,7 +171,7 @@ namespace UnityEngine
 		{
 			if (isKinematic) { ClearForces(); return; }
 			Joint held = Held;
-			if (held != null) { held.Hold(this); ClearForces(); return; }
+			if (held != null) { held.Hold(this, dt); ClearForces(); return; }
 
 			Quaternion rot = transform.rotation;
 			Bounds shape = Shape();
