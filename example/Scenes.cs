@@ -3822,6 +3822,11 @@ public static class Scenes
 		MultipleGunShootManager shoot = FlightPart(weapons, "M60", Vector3.zero).AddComponent<MultipleGunShootManager>();
 		shoot.Weapons = new GameObject[] { gun };
 		shoot.weaponDesc = "M60";
+		SimMachineGun m60 = gun.AddComponent<SimMachineGun>();
+		m60.goBullet = (GameObject)Resources.Load(ordnancePath + "Bullet");
+		m60.muzzleFlash = FlightPart(gun, "Muzzle", new Vector3(0f, 0f, 1f));
+		m60.aircraftRig = heli.rigidbody;
+		m60.collidersToIgnore = new Collider[0];
 		WeaponsManager manager = weapons.AddComponent<WeaponsManager>();
 		manager.Weapons = new GameObject[] { shoot.gameObject };
 		manager.Gunsights = new GameObject[0];
