@@ -2035,11 +2035,11 @@ public static class Scenes
 	/// place 1), the free-unlock panel (place 0), the store receiver and the ownership check.</summary>
 	public static AircraftSelectManager Aircrafts()
 	{
-		AircraftDisplay("1.display_h-19_prefab", "H-19 Chickasaw", AircraftProfile.AcfType.heli, AircraftProfile.Availability.Free, false, "heli_H-19_player", "H19", 1, "", "2x M60 door guns");
-		AircraftDisplay("10.display_f-100d_prefab", "F-100D Super Sabre", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.FullVersionOnly, true, "jet_F100D_player", "F100D", 1, "", "4x M39 cannon", "4x M39, 2x AIM-9B", "4x M39, 4x Mk.82");
-		AircraftDisplay("9.display_ah-1_prefab", "AH-1G Cobra", AircraftProfile.AcfType.heli, AircraftProfile.Availability.FaceBookLike, true, "heli_AH-1G_player", "AH1G", 1, "", "M134 minigun", "2x XM158 rockets");
-		AircraftDisplay("14.display_MIG-21_prefab", "MIG-21PFL Fishbed", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.FullVersionOnly, true, "jet_MIG21_player", "MIG21", 2, "mig21_upgrade", "2x K-13", "GP-9 gun pod");
-		AircraftDisplay("26.display_Mig-15bis_prefab", "Mig-15Bis Fagot", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.PutRating, true, "jet_Mig-15bis_player", "MIG15", 2, "", "N-37D, 2x NR-23");
+		AircraftDisplay("1.display_h-19_prefab", "H-19 Chickasaw", AircraftProfile.AcfType.heli, AircraftProfile.Availability.Free, false, "heli_H-19_player", "H19", 1, "", "M60 x 19");
+		AircraftDisplay("10.display_f-100d_prefab", "F-100D Super Sabre", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.FullVersionOnly, true, "jet_F100D_player", "F100D", 1, "", "M61 x 200", "M61 x 200, AIM-9 x 2", "M61 x 200, Mk82 x 2");
+		AircraftDisplay("9.display_ah-1_prefab", "AH-1G Cobra", AircraftProfile.AcfType.heli, AircraftProfile.Availability.FaceBookLike, true, "heli_AH-1G_player", "AH1G", 1, "", "M60 x 19", "LAU-3 x 19");
+		AircraftDisplay("14.display_MIG-21_prefab", "MIG-21PFL Fishbed", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.FullVersionOnly, true, "jet_MIG21_player", "MIG21", 2, "mig21_upgrade", "AIM-9 x 2", "M61 x 200");
+		AircraftDisplay("26.display_Mig-15bis_prefab", "Mig-15Bis Fagot", AircraftProfile.AcfType.fighter, AircraftProfile.Availability.PutRating, true, "jet_Mig-15bis_player", "MIG15", 2, "", "M61 x 200");
 
 		CameraMover mover = TouchCamera("Main Camera", 3, 1);
 		GameObject go = new GameObject("AircraftSelectManager");
@@ -2667,6 +2667,11 @@ public static class Scenes
 			else JetSystems(player);
 			Cockpit(player);
 		}
+		// The Cobra's loadouts, in the order of its select page: its door gun, or a rocket pod (its weapons' 2).
+		LoadoutManager cobra = ((GameObject)Resources.Load(playerPath + "heli_AH-1G_player")).GetComponent<LoadoutManager>();
+		WeaponsManager cobraWeapons = Weapons(cobra.gameObject);
+		cobra.loadouts = new WeaponsManager[] { cobra.loadouts[0], Loadout(cobraWeapons.gameObject, 2) };
+		cobraWeapons.gameObject.SetActive(false);
 		// The armed jet's automatic reload, for the rooms of unlimited ammunition.
 		((GameObject)Resources.Load(playerPath + armedJetName)).AddComponent<ReloadAuto>();
 		// The MiG's polar curve (an entry per 10 km/h): from 900 km/h the drag rises towards Mach 1.
@@ -3386,11 +3391,11 @@ public static class Scenes
 
 		ArmJet(JetPrefab(armedJetName));
 		NetworkPrefab(armedJetName);
-		// The F-100D that the aircraft select offers with its loadouts; its first is the gun alone, as the select lists it.
-		GameObject f100 = ArmJet((GameObject)Resources.Load(playerPath + "jet_F100D_player"));
-		GameObject allWeapons = f100.transform.Find("Weapons").gameObject;
-		f100.GetComponent<LoadoutManager>().loadouts[0] = Loadout(allWeapons, 0);
-		allWeapons.SetActive(false);
+		// The jets that the aircraft select offers, with a loadout per armament of their pages, in their order: of the
+		// weapons 0 the gun (the MIG-21's gun pod), 1 the heat seekers, 3 the bombs.
+		ArmJet((GameObject)Resources.Load(playerPath + "jet_F100D_player"), new[] { 0 }, new[] { 0, 1 }, new[] { 0, 3 });
+		ArmJet((GameObject)Resources.Load(playerPath + "jet_MIG21_player"), new[] { 1 }, new[] { 0 });
+		ArmJet((GameObject)Resources.Load(playerPath + "jet_Mig-15bis_player"), new[] { 0 });
 	}
 
 	// An ordnance prefab: a trigger sphere on a rigid body (kinematic when it flies by itself, mass 0).
@@ -3405,15 +3410,12 @@ public static class Scenes
 		return o;
 	}
 
-	/// <summary>Arms a jet: the weapons manager with 0 the gun, 1 two heat seekers on hangers (each warns its target
+	/// <summary>An aircraft's weapons: their manager with 0 the gun, 1 two heat seekers on hangers (each warns its target
 	/// at launch), 2 a rocket pod (each rocket's motor burns half a second),
-	/// 3 two bombs on hangers that can be jettisoned;
-	/// the radar with the heat-seek tone, range displays, bullet lead and gunsights, the fire-control radar
-	/// screen with its range, mode and auto-lock, the ground map, and the radar warning receiver.</summary>
-	public static GameObject ArmJet(GameObject jet)
+	/// 3 two bombs on hangers that can be jettisoned.</summary>
+	static WeaponsManager Weapons(GameObject jet)
 	{
 		Rigidbody body = jet.rigidbody;
-		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
 		GameObject weapons = FlightPart(jet, "Weapons", Vector3.zero);
 		GameObject gun = FlightPart(weapons, "Gun", Vector3.zero);
 		GameObject m61 = FlightPart(gun, "M61", new Vector3(0f, 0f, 9f));
@@ -3478,10 +3480,23 @@ public static class Scenes
 		manager.haveJettison = true;
 		manager.Gunsights = new GameObject[0];
 		manager.AIGunnersToDisable = new AIGunner[0];
-		// The loadouts that the aircraft select offers (Global.loadoutConfigID): 0 all the weapons above, 1 the gun
-		// and heat seekers, 2 the gun and bombs.
-		WeaponsManager[] loadouts = { manager, Loadout(weapons, 0, 1), Loadout(weapons, 0, 3) };
+		return manager;
+	}
+
+	/// <summary>Arms a jet: its weapons (Weapons);
+	/// the radar with the heat-seek tone, range displays, bullet lead and gunsights, the fire-control radar
+	/// screen with its range, mode and auto-lock, the ground map, and the radar warning receiver.</summary>
+	public static GameObject ArmJet(GameObject jet, params int[][] picked)
+	{
+		Rigidbody body = jet.rigidbody;
+		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
+		WeaponsManager manager = Weapons(jet);
+		GameObject weapons = manager.gameObject, seekers = manager.Weapons[1];
+		// The loadouts that the aircraft select offers (Global.loadoutConfigID): one of the picked weapons each, the
+		// weapons above then off; else 0 all the weapons above, 1 the gun and heat seekers, 2 the gun and bombs.
+		WeaponsManager[] loadouts = picked.Length > 0 ? System.Array.ConvertAll(picked, p => Loadout(weapons, p)) : new[] { manager, Loadout(weapons, 0, 1), Loadout(weapons, 0, 3) };
 		jet.AddComponent<LoadoutManager>().loadouts = loadouts;
+		weapons.SetActive(picked.Length == 0);
 
 		// The radar in the nose; what it finds goes to its children by RadarUpdate.
 		GameObject radar = FlightPart(jet, "Radar", new Vector3(0f, 0f, 8f));
@@ -3495,8 +3510,8 @@ public static class Scenes
 		SimHeatSeekTone seekTone = tone.AddComponent<SimHeatSeekTone>();
 		seekTone.radar = simRadar;
 		seekTone.heatSeekMissiles = seekers;
-		// The other heat seekers: the second loadout's.
-		seekTone.heatSeekMissiles2 = new GameObject[] { loadouts[1].Weapons[1] };
+		// The other heat seekers: the loadouts' that carry them.
+		seekTone.heatSeekMissiles2 = System.Array.FindAll(System.Array.ConvertAll(loadouts, l => l.transform.Find("Sidewinders").gameObject), s => s != seekers && s.activeSelf);
 		seekTone.seekTone = new AudioClip();
 		seekTone.lockTone = new AudioClip();
 		SimRangeDisplay range = FlightPart(radar, "RangeDisplay", Vector3.zero).AddComponent<SimRangeDisplay>();
@@ -3812,7 +3827,8 @@ public static class Scenes
 	/// through the aim camera `cameraAim` (camera 1 of the view rig, riding the gunner's mount, CamMount3), the mount
 	/// pans by the controls, the turret controller points the gun at what the mount sees and the gun's AI gunner
 	/// (which otherwise turns it to ground targets) rests; the mount's zoom-pan takes the view back when the gunner hands the gun back. The tail view's gunsight
-	/// (GunsightController) keeps its HUD camera on the gun's aim point, and the reticle's diamond spins.</summary>
+	/// (GunsightController) keeps its HUD camera on the gun's aim point, and the reticle's diamond spins. The gun
+	/// fires bullets; it is the helicopter's loadout (LoadoutManager).</summary>
 	public static GunTurretController DoorGun(GameObject heli, SimHeliAutoPilot autopilot)
 	{
 		GameObject mount = FlightPart(heli, "GunnerMount", new Vector3(1.2f, 0f, 0.5f));
@@ -3831,6 +3847,7 @@ public static class Scenes
 		manager.Weapons = new GameObject[] { shoot.gameObject };
 		manager.Gunsights = new GameObject[0];
 		manager.AIGunnersToDisable = new AIGunner[0];
+		heli.AddComponent<LoadoutManager>().loadouts = new WeaponsManager[] { manager };
 		AIGunner gunner = gun.AddComponent<AIGunner>();
 		gunner.tGun = gun.transform;
 		gunner.targetLayer = 1 << groundLayer;

@@ -44,15 +44,15 @@ public class AircraftSelectTests
 		Assert.True(m.btnTakeOff.activeSelf);
 		Scenes.ClickButton("btnLoadOut");
 		Scenes.ClickButton("btnLoadOut");
-		Assert.Equal("4x M39, 4x Mk.82", m.txtArmament.text);
+		Assert.Equal("M61 x 200, Mk82 x 2", m.txtArmament.text);
 		Scenes.ClickButton("btnPrev");
 		Scenes.ClickButton("btnPrev");
 		Assert.Equal("Mig-15Bis Fagot", Shown(m));
-		Assert.Equal("N-37D, 2x NR-23", m.txtArmament.text);
+		Assert.Equal("M61 x 200", m.txtArmament.text);
 		Scenes.ClickButton("btnNext");
 		Scenes.ClickButton("btnNext");
 		Assert.Equal("F-100D Super Sabre", Shown(m));
-		Assert.Equal("4x M39, 4x Mk.82", m.txtArmament.text);
+		Assert.Equal("M61 x 200, Mk82 x 2", m.txtArmament.text);
 		Scenes.ClickButton("btnTakeOff");
 		Host.Run(1.1f);
 		Assert.Equal("main", Application.loadedLevelName);
@@ -62,14 +62,46 @@ public class AircraftSelectTests
 		Assert.Equal(2, Global.loadoutConfigID);
 		Assert.Equal(1, Global.playerSide);
 		Assert.Empty(Debug.errors);
+	}
 
-		// In `main` the jet's LoadoutManager, 2 s after its start, arms the chosen loadout and only that one.
-		Host.Run(4f);
-		FlightUI.Touch("tapStart", Vector2.zero);
-		WeaponsManager[] loadouts = GameObject.FindGameObjectWithTag("Player").GetComponent<LoadoutManager>().loadouts;
-		Host.Run(2.1f);
-		Assert.Equal(new[] { false, false, true }, System.Array.ConvertAll(loadouts, w => w.gameObject.activeSelf));
-		Assert.Empty(Debug.errors);
+	// Each aircraft that the select offers flies each loadout of its page (the select's Globals, then `main`): the
+	// chosen loadout alone is armed, the HUD names its weapons and counts as the page does, a fire tap spends one of
+	// each, and a gun or rockets hit a foe's truck 250 m ahead on the runway.
+	[Fact]
+	public void EachAircraftOfTheSelectFliesEachLoadoutOfItsPage()
+	{
+		OpenAircrafts(Global.GameMode.FULL, false);
+		var pages = new System.Collections.Generic.Dictionary<string, string[]>();
+		foreach (string display in Global.available_aircraft_list)
+		{
+			GameObject page = (GameObject)Resources.Load(Scenes.aircraftDisplayPath + display);
+			pages[page.GetComponent<AircraftProfile>().prefab_Name] = page.GetComponentInChildren<AircraftLoadout>().Armaments;
+		}
+		Assert.Equal(5, pages.Count);
+		foreach (var page in pages)
+			for (int i = 0; i < page.Value.Length; i++)
+			{
+				Scenes.StartFlight(page.Key);
+				Global.loadoutConfigID = i;
+				GameObject aircraft = FlightUI.TapStart();
+				GameObject truck = Scenes.Target("Truck", aircraft.transform.position + new Vector3(0f, 3f, 250f), new Vector3(10f, 10f, 12f), 2f, Vector3.zero, false);
+				Host.Run(Global.spawnGraceDamageTime);
+				WeaponsManager[] loadouts = aircraft.GetComponent<LoadoutManager>().loadouts;
+				Assert.Equal(System.Array.ConvertAll(page.Value, w => w == page.Value[i]), System.Array.ConvertAll(loadouts, w => w.gameObject.activeSelf));
+				TextMesh hud = GameObject.Find("uiDisplayWeapon").GetComponent<TextMesh>();
+				string[] weapons = page.Value[i].Split(", ");
+				for (int j = 0; j < weapons.Length; j++)
+				{
+					Assert.Equal(weapons[j], hud.text);
+					FlightUI.Touch("tapFire", Vector2.zero);
+					Host.Run(2f);
+					string[] named = weapons[j].Split(" x ");
+					Assert.Equal(named[0] + " x " + (int.Parse(named[1]) - 1), hud.text);
+					if (j == 0 && named[0] != "AIM-9") Assert.True(truck.GetComponent<SimDamagablePart>().health < 100f, page.Key + " " + weapons[j]);
+					FlightUI.Touch("tapWeapon", Vector2.zero);
+				}
+				Assert.Empty(Debug.errors);
+			}
 	}
 
 	// Online the jet's LoadoutManager sends its loadout to the room (StateSyncNET), and the copy here of another
@@ -218,7 +250,7 @@ public class AircraftSelectTests
 		Scenes.ClickButton("btnPrev");
 		Scenes.ClickButton("btnNext");
 		Assert.Equal(2, m.currentLoadOutIndex);
-		Assert.Equal("4x M39, 4x Mk.82", m.txtArmament.text);
+		Assert.Equal("M61 x 200, Mk82 x 2", m.txtArmament.text);
 		Scenes.ClickButton("btnTakeOff");
 		Assert.True(m.goDamageMessage.activeSelf);
 		Host.Run(5.1f);
