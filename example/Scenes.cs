@@ -1265,8 +1265,8 @@ public static class Scenes
 		foreach (ViewModeController pivot in cams.GetComponentsInChildren<ViewModeController>()) pivot.transform.parent = null;
 		CameraMover ui = GameObject.FindGameObjectWithTag("UICamera").GetComponent<CameraMover>();
 		foreach (Transform root in ui.positions) root.gameObject.layer = 9;
-		ui.gameObject.layer = GameObject.Find("GameStartPanel").layer = GameObject.Find("InFlightPanel").layer = 9;
-		GameObject.Find("InFlightPanel").GetComponent<PausePanelScript>().uiPauseMenu.gameObject.layer = 9;
+		GameObject inFlight = GameObject.Find("InFlightPanel");
+		ui.gameObject.layer = GameObject.Find("GameStartPanel").layer = inFlight.layer = inFlight.GetComponent<PausePanelScript>().uiPauseMenu.gameObject.layer = 9;
 		Host.Prefab("MainPrefabs/Airbase_prefabs/Tower");
 		Host.Prefab("Clouds/Cumulus");
 		foreach (string[] m in flightMissions) Terrain((GameObject)Resources.Load(terrainPath + m[1]));

@@ -400,7 +400,6 @@ public class AITests
 		Offline();
 		SimTransportable heli = Scenes.RescueHelicopter(new Vector3(0f, 400f, 0f));
 		Scenes.RescueBase(Vector3.zero);
-		// The helicopter is moved from the sea level.
 		AI_Downed_Pilot pilot = Scenes.DownedPilot(new Vector3(0f, 1f, 2000f));
 		AI_Soldier s1 = Scenes.Soldier("Soldier1", new Vector3(30f, 1f, 2020f)), s2 = Scenes.Soldier("Soldier2", new Vector3(-25f, 1f, 1990f));
 		int rescues = GlobalPilotProfile.offline_profile_rescues;

@@ -13,6 +13,7 @@ public class FlightTests
 	}
 
 	static void Tilt(float x, float y) { Host.Acceleration(new Vector3(x, y, -1f)); }
+
 	[Fact]
 	public void JetOnRunwayWithFullThrottleAcceleratesLiftsOffAndClimbs()
 	{
