@@ -172,6 +172,9 @@ public class MultiplayerTests
 		PhotonNetwork.HostRPC(chatView, ace, "RPC_SendChatMessage", "on my way", Global.playerSide + 1);
 		Assert.Equal("[Ace(1)] on my way", Last(chat));
 
+		// A ban from a player who is not the master is not obeyed.
+		PhotonNetwork.HostRPC(chatView, PhotonNetwork.HostAddPlayer("Bandit"), "RPC_Ban", PhotonNetwork.player.ID);
+		Assert.NotNull(PhotonNetwork.room);
 		PhotonNetwork.HostRPC(chatView, ace, "RPC_Ban", PhotonNetwork.player.ID);
 		Assert.Equal("room_1.0_Ace", PlayerPrefs.GetString(Utils.keyBanFromRoomName));
 		Assert.Equal("You are banned from the room.", PlayerPrefs.GetString(Utils.keyReturnMessage));

@@ -6,6 +6,7 @@ public class PlayerBanController : Photon.MonoBehaviour {
     public GameObject FlightEnvironment;
 
     bool firstTime = true;
+    bool firstBanRequest = true;
 
     void ChatMessageEntered(string chatText)
     {
@@ -108,9 +109,9 @@ public class PlayerBanController : Photon.MonoBehaviour {
                         {
                             if (PhotonNetwork.playerList[i].ID == tar_player_id)
                             {
-                                if (firstTime)
+                                if (firstBanRequest)
                                 {
-                                    firstTime = false;
+                                    firstBanRequest = false;
                                     BroadcastMessage("AddMessage", "You're about to ban " + PhotonNetwork.playerList[i].name);
                                     BroadcastMessage("AddMessage", "Type your request one more time to confirm.");
                                 }
@@ -118,7 +119,7 @@ public class PlayerBanController : Photon.MonoBehaviour {
                                 {
                                     BroadcastMessage("AddMessage", "Ban " + PhotonNetwork.playerList[i].name + " order executed!");
                                     photonView.RPC("RPC_Ban", PhotonTargets.Others, new object[] { tar_player_id });
-                                    firstTime = true;
+                                    firstBanRequest = true;
                                 }
                                 return string.Empty;
                             }
@@ -135,9 +136,10 @@ public class PlayerBanController : Photon.MonoBehaviour {
     }
 
     [RPC]
-    void RPC_Ban(int ban_player_id)
+    void RPC_Ban(int ban_player_id, PhotonMessageInfo info)
     {
-        if (PhotonNetwork.player.ID == ban_player_id)
+        // Only the master client may ban another player; anyone may ban himself.
+        if (PhotonNetwork.player.ID == ban_player_id && (info.sender == PhotonNetwork.masterClient || info.sender.isLocal))
         {
             PlayerPrefs.SetString(Utils.keyBanFromRoomName, PhotonNetwork.room.name);
             PlayerPrefs.SetString(Utils.keyReturnMessage, "You are banned from the room.");
