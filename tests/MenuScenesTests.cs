@@ -151,9 +151,12 @@ public class MenuScenesTests
 		profile.OnChangeGameMode();
 		Assert.Equal("2", profile.txtAirkills.text);
 		profile.inCallsign.value = "Maverick";
+		GlobalPilotProfile.profilePassword = "hunter2";
 		profile.btnOK();
 		Host.Frame();
 		Assert.Equal("intro", Application.loadedLevelName);
+		// The password is not stored as typed.
+		Assert.DoesNotContain("hunter2", PlayerPrefs.GetString("profilePassword"));
 
 		Application.LoadLevel("pilot_profile");
 		Host.Frames(2);

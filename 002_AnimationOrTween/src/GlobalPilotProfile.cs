@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Security.Cryptography;
 
 public class GlobalPilotProfile : MonoBehaviour
 {
@@ -39,6 +40,9 @@ public class GlobalPilotProfile : MonoBehaviour
 		
 		PlayerPrefs.SetString("profileCallsign",profileCallsign);
 		PlayerPrefs.SetString("profileEmail",profileEmail);
+		// A newly set password is kept only as a salted hash, the form LoadSettings reads back.
+		if(!string.IsNullOrEmpty(profilePassword) && profilePassword != PlayerPrefs.GetString("profilePassword"))
+			profilePassword = PasswordHash(profilePassword);
 		PlayerPrefs.SetString("profilePassword",profilePassword);
 		PlayerPrefs.SetFloat("profileMaxG",profileMaxG);
 		
@@ -127,6 +131,13 @@ public class GlobalPilotProfile : MonoBehaviour
 		online_profile_death=0;
 		online_profile_ejection=0;
 		online_profile_rescues=0;
+	}
+
+	static string PasswordHash(string password)
+	{
+		byte[] salt = new byte[16];
+		new RNGCryptoServiceProvider().GetBytes(salt);
+		return System.Convert.ToBase64String(salt) + ":" + System.Convert.ToBase64String(new Rfc2898DeriveBytes(password, salt, 10000).GetBytes(32));
 	}
 
 }
