@@ -132,8 +132,10 @@ public class OnlineTests
 		Assert.Equal("", Global.gameDifficultySelector);
 		Assert.Equal(0, PlayerPrefs.GetInt("isPublicSelected", 1));
 
-		// Private rooms take no difficulty; the dogfight mission goes on to the private settings.
+		// Private rooms take no difficulty, nor show its selectors; the dogfight mission goes on to the private settings.
 		Tap("btnNext");
+		Host.Frame();
+		Assert.False(Selection().GetComponent<OnlineGameRoomController>().popRoomSizeSelector.gameObject.activeSelf);
 		Selection().GetComponent<OnlineGameRoomController>().OnOptionChanged();
 		Assert.False(PlayerPrefs.HasKey("popRoomSizeSelector"));
 		Tap("btnContinue");

@@ -41,10 +41,9 @@ public class OnlineGameRoomController : MonoBehaviour
 	
 	void Update()
 	{
-		// Update does not check isPrivateGame, so in a private game it shows the selectors that
-		// Start hid.
+		// Hides the selectors in the same cases as Start.
 		if ((Global.playOnlineMode == true  && Global.onlineMode == Global.OnlineMode.NoFriendlyFire)
-		||  (Global.playOnlineMode == false))
+		||  (Global.playOnlineMode == false) || GlobalNetwork.isPrivateGame)
 		{
 			popRoomSizeSelector.gameObject.SetActive(false);
 			popGameDifficultySelector.gameObject.SetActive(false);
