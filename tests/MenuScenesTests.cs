@@ -73,6 +73,10 @@ public class MenuScenesTests
 		Assert.Equal(0.8f, Widget("ControlSettings", "slideRoll").GetComponent<TouchSlideBar>().val, 3);
 		Assert.False(Widget("ControlSettings", "checkPitch").GetComponent<TouchCheckBox>().state);
 		Assert.Equal(-1.25f, PlayerPrefs.GetFloat("inputEleSense" + GlobalInput.version), 4);
+
+		// A drag far past the end of the bar stops the knob there: the least sensitivity.
+		Drag(Widget("ControlSettings", "slideRoll"), -400f);
+		Assert.Equal(0f, Widget("ControlSettings", "slideRoll").GetComponent<TouchSlideBar>().val, 3);
 		Assert.Empty(Debug.errors);
 	}
 

@@ -46,6 +46,7 @@ public class TouchReceiver : MonoBehaviour {
 	private Vector3 downOrgPos;
 	
 	private bool down = false;
+	private bool held = false;
 	
 	private int counter = 0;
 	int counterMax = 1000;
@@ -69,16 +70,17 @@ public class TouchReceiver : MonoBehaviour {
 	
 	void SlowUpdate () {
 		counter++;
-		// Wraps after 1000 ticks, about 20 seconds.
-		if (counter > counterMax){counter = 0;}
+		// Stops at 1000 ticks, about 20 seconds, so a long press never reads as a tap.
+		if (counter > counterMax){counter = counterMax;}
 	
 		if (down && counter>tapHoldTime){
 			if (allowTapHold){
 				if (touchEventTarget){
 					touchEventTarget.BroadcastMessage("TouchDown",name);
 				}
-				// Reset so hold repeats every tapHoldTime ticks.
+				// Reset so hold repeats every tapHoldTime ticks; a held press ends in no tap.
 				counter = 0;
+				held = true;
 			}
 		}
 		
@@ -93,6 +95,9 @@ public class TouchReceiver : MonoBehaviour {
 			downOrgPos = t.localPosition;
 			down = true;
 			counter = 0;
+			held = false;
+			prevDx = 0;
+			prevDy = 0;
 		}
 	}
 	
@@ -107,7 +112,8 @@ public class TouchReceiver : MonoBehaviour {
 				float yy = t.localPosition.y;
 				
 				if (DragXAxisAllow){
-					dx = (dest.x - downPos.x);
+					// Kept within the travel limits, however far one move goes.
+					dx = Mathf.Clamp(dest.x - downPos.x, orgPos.x + travelLimitMin.x - downOrgPos.x, orgPos.x + travelLimitMax.x - downOrgPos.x);
 					float ddx = dx - prevDx;
 					
 					// Stops only when past a limit and moving further out; dragging back is
@@ -119,7 +125,7 @@ public class TouchReceiver : MonoBehaviour {
 				}
 				
 				if (DragYAxisAllow){
-					dy = (dest.y - downPos.y);
+					dy = Mathf.Clamp(dest.y - downPos.y, orgPos.y + travelLimitMin.y - downOrgPos.y, orgPos.y + travelLimitMax.y - downOrgPos.y);
 				
 					float ddy = dy - prevDy;
 					
@@ -174,7 +180,7 @@ public class TouchReceiver : MonoBehaviour {
 		
 			down = false;
 			// Tap counted only when the press ended inside the tick window.
-			if (allowTap && counter<tapMaxTime && counter>tapMinTime){
+			if (allowTap && !held && counter<tapMaxTime && counter>tapMinTime){
 			 	if (doubleTap){
 			 		if (Time.time - time_prevTap <=doubleTapDelay){
 					 	if (touchEventTarget != null){
