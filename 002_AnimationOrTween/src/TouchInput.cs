@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class TouchInput : MonoBehaviour {
 	/// <summary>
-	/// Finger ids 2 and up are ignored; both arrays are sized to this.
+	/// Finger ids 2 and up are ignored; the arrays are sized to this.
 	/// </summary>
 	private const int touchLimit = 2;
 	public TouchPoint[] touchPoints = new TouchPoint[2];
@@ -15,6 +15,8 @@ public class TouchInput : MonoBehaviour {
 	public Camera firstCamera;
 	public Camera secondCamera;
 	Camera currCam;
+	// The camera each finger's gesture started on.
+	Camera[] touchCams = new Camera[2];
 	bool mouseDrag;
  
 	public struct TouchPoint {
@@ -29,6 +31,7 @@ public class TouchInput : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	 	currCam = firstCamera;
+	 	touchCams[0] = touchCams[1] = firstCamera;
 	}
 	
 	/// <summary>
@@ -64,8 +67,7 @@ public class TouchInput : MonoBehaviour {
             }
 		}else{
             foreach (Touch touch in Input.touches){
-            	// Stationary and Canceled phases are not handled, so a cancelled touch keeps its
-            	// receiver.
+            	// Stationary is not handled; a cancelled touch ends as a release, so its receiver is unlocked.
             	if (touch.fingerId < touchLimit){
                     switch (touch.phase){
                         case TouchPhase.Began: 
@@ -77,6 +79,7 @@ public class TouchInput : MonoBehaviour {
                             break;
  
 						case TouchPhase.Ended: 
+						case TouchPhase.Canceled: 
                             touchUp(touch.fingerId, touch.position);
                             break;
                     }
@@ -111,12 +114,13 @@ public class TouchInput : MonoBehaviour {
 		 	 			}
 		 	 		}
 		 	 	}
+		 	 	touchCams[touch_id] = currCam;
 		 	 	break;
 		 	case "touchMove":
-		 	 	updateTouchCamera(currCam,touch_id,active, pos2,strEvent);
+		 	 	updateTouchCamera(touchCams[touch_id],touch_id,active, pos2,strEvent);
 		 	 	break;
 		 	case "touchUp":  
-				updateTouchCamera(currCam,touch_id,active, pos2,strEvent);
+				updateTouchCamera(touchCams[touch_id],touch_id,active, pos2,strEvent);
 				// Each release falls back to the first camera.
 				currCam = firstCamera;
 				break;
