@@ -39,6 +39,7 @@ public class EveryPlayController : MonoBehaviour {
 	}
 	
 	public void OnDestroy () {
+		Everyplay.FaceCamRecordingPermission -= CheckForRecordingPermission;
 		// Stops recording and the face camera session when this object goes away so neither runs
 		// past the scene.
 		if(Everyplay.IsRecording() == true)

@@ -8,6 +8,7 @@ public class GameManagerNET : MonoBehaviour {
 	public UIRoot uiSelectRoomToJoin;
 	
 	private RoomInfo[] roomList;
+	private int refreshCount;
 
 	public void Start () {
 		// Removes itself when the global mode differs, so only the matching manager answers
@@ -32,10 +33,12 @@ public class GameManagerNET : MonoBehaviour {
 		BroadcastMessage("RefreshRoomList");
 	}
 	private IEnumerator RefreshRoomList () {
+		int refresh = ++refreshCount;
 		lstRoomList.Clear();
 		
-		// The list is emptied at once and refilled one second later.
+		// The list is emptied at once and refilled one second later, by the latest refresh only.
 		yield return new WaitForSeconds (1f);
+		if (refresh != refreshCount) yield break;
 		
 		Debug.Log("Current room count:" + PhotonNetwork.countOfRooms);
 

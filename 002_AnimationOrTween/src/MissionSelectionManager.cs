@@ -302,8 +302,8 @@ public class MissionSelectionManager : MonoBehaviour
 	
 	void Update()
 	{
-		// With one profile only index 0 exists, so both arrows are hidden.
-		if (maxPos == 1)
+		// With at most one shown profile (index 0 is never shown), both arrows are hidden.
+		if (maxPos <= minPos + 1)
 		{
 			btnPrev.SetActive(false);
 			btnNext.SetActive(false);

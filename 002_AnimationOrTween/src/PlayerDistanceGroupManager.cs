@@ -14,6 +14,8 @@ public class PlayerDistanceGroupManager : MonoBehaviour
 	void Start () 
     {
         t = transform;
+        if (player)
+            tPlayer = player.transform;
 
         InvokeRepeating("SlowUpdate", 1f, 1f);
         enable_children(false);

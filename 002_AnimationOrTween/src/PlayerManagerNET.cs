@@ -113,7 +113,8 @@ public class PlayerManagerNET : Photon.MonoBehaviour {
 
     void FixedUpdate ()
     {
-		if(isRemote && playerTransform != null){
+		// Waits for the first received state; until then its timestamp is 0.
+		if(isRemote && playerTransform != null && m_BufferedState[0].timestamp != 0){
 			// Interpolation
 			State state = m_BufferedState[0];
 			float dTime = (float) (PhotonNetwork.time - state.timestamp);

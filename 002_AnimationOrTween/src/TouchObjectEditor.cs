@@ -17,7 +17,7 @@ void Awake() {
 	 	guiCamera = guiCam.camera;
  
 		t = transform;
-	 	t.localPosition = transformer(position.x, position.y, t.position.z);
+	 	t.localPosition = transformer(position.x, position.y, t.localPosition.z);
 	}
 }
 
