@@ -73,6 +73,10 @@ public class MenuScenesTests
 		Assert.Equal(0.8f, Widget("ControlSettings", "slideRoll").GetComponent<TouchSlideBar>().val, 3);
 		Assert.False(Widget("ControlSettings", "checkPitch").GetComponent<TouchCheckBox>().state);
 		Assert.Equal(-1.25f, PlayerPrefs.GetFloat("inputEleSense" + GlobalInput.version), 4);
+
+		// A drag far past the end of the bar stops the knob there: the least sensitivity.
+		Drag(Widget("ControlSettings", "slideRoll"), -400f);
+		Assert.Equal(0f, Widget("ControlSettings", "slideRoll").GetComponent<TouchSlideBar>().val, 3);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -151,9 +155,12 @@ public class MenuScenesTests
 		profile.OnChangeGameMode();
 		Assert.Equal("2", profile.txtAirkills.text);
 		profile.inCallsign.value = "Maverick";
+		GlobalPilotProfile.profilePassword = "hunter2";
 		profile.btnOK();
 		Host.Frame();
 		Assert.Equal("intro", Application.loadedLevelName);
+		// The password is not stored as typed.
+		Assert.DoesNotContain("hunter2", PlayerPrefs.GetString("profilePassword"));
 
 		Application.LoadLevel("pilot_profile");
 		Host.Frames(2);
