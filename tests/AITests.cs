@@ -375,6 +375,16 @@ public class AITests
 		Assert.True(Vector3.Dot(missile.rigidbody.velocity, player.transform.position - missile.transform.position) > 0f);
 		Assert.True(missile.rigidbody.velocity.magnitude > 100f);
 		Assert.Empty(Debug.errors);
+
+		// A turret held to 10 down..30 up and 30 right..10 left, its target high on the left: the gun stops at 30 up, 10 left.
+		Offline();
+		Scenes.Target("Player", "Player", 10, new Vector3(-346f, 698f, 200f));
+		gunner = Scenes.Gunner(null, "AAA", new Vector3(0f, 5f, 0f), null);
+		gunner.max_pitch_angle = 10f; gunner.min_pitch_angle = -30f;
+		gunner.max_yaw_angle = 30f; gunner.min_yaw_angle = -10f;
+		Host.Run(3.5f);
+		Assert.Equal(330f, gunner.tGun.localEulerAngles.x, 1);
+		Assert.Equal(350f, gunner.tGun.localEulerAngles.y, 1);
 	}
 
 	[Fact]

@@ -191,7 +191,7 @@ public class AIGunner : MonoBehaviour
 						}
 						else
 						{
-							tGun.localEulerAngles = new Vector3(360.0f-max_pitch_angle, tGun.localEulerAngles.y, tGun.localEulerAngles.z);
+							tGun.localEulerAngles = new Vector3(360.0f+min_pitch_angle, tGun.localEulerAngles.y, tGun.localEulerAngles.z);
 						}
 					}
 				}
@@ -205,7 +205,7 @@ public class AIGunner : MonoBehaviour
 						}
 						else
 						{
-							tGun.localEulerAngles = new Vector3(tGun.localEulerAngles.x, 360.0f - max_yaw_angle, tGun.localEulerAngles.z);
+							tGun.localEulerAngles = new Vector3(tGun.localEulerAngles.x, 360.0f + min_yaw_angle, tGun.localEulerAngles.z);
 						}
 					}
 				}
