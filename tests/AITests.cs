@@ -347,6 +347,16 @@ public class AITests
 		// On the target, give or take the 75 m flown in one of the rack's half-second ticks.
 		foreach (Vector3 hit in hits) Assert.InRange(hit.z - bridge.transform.position.z, -75f, 75f);
 		Assert.Empty(Debug.errors);
+
+		// Diving at 30 m/s, the rack goes later, where the faster falling bombs still hit the target.
+		Offline();
+		bridge = Scenes.Target("Bridge", "MainTarget", 10, new Vector3(0f, 2f, 5000f));
+		bombardier = Scenes.Bombardier(new Vector3(0f, 2500f, 0f), new Vector3(0f, -30f, 150f));
+		for (int i = 0; i < 60 && !bombardier.dropNow; i++) Host.Run(0.5f);
+		Host.Run(22f);
+		hits = System.Array.FindAll(Object.FindObjectsOfType<Transform>(), x => x.name == "Splash(Clone)").Select(x => x.position).ToArray();
+		Assert.Equal(4, hits.Length);
+		foreach (Vector3 hit in hits) Assert.InRange(hit.z - bridge.transform.position.z, -75f, 75f);
 	}
 
 	[Fact]

@@ -65,8 +65,8 @@ public class AI_Bombardier : MonoBehaviour
 		if(myTarget)
 		{
 			myV = acf.vFuseGndSpeed.magnitude;	
-			// The factor is pi/360, so this is half the climb angle in radians.
-			myAngle = (90-Vector3.Angle(Vector3.up, acf.myRigid.velocity))*0.008726646f;
+			// The factor is pi/180, so this is the climb angle in radians.
+			myAngle = (90-Vector3.Angle(Vector3.up, acf.myRigid.velocity))*0.017453292f;
 			
 			height = t.position.y-myTarget.position.y;
 			// Horizontal travel of a bomb released at speed myV, climb angle myAngle and the given
