@@ -92,6 +92,8 @@ public class AITests
 		GameObject ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 200f));
 		AIPlane plane = ai.GetComponent<AIPlane>();
 		SimHeatSeekMissile missile = ai.GetComponentInChildren<SimHeatSeekMissile>();
+		ActionFireMissile fire = plane.actionAttack.GetComponent<ActionFireMissile>();
+		fire.fireRateInSecond = 1f;
 		// The heat seeker goes (after the attack's random wait) with the bandit as its target.
 		for (int i = 0; i < 150 && missile.transform.parent != null; i++) Host.Run(0.1f);
 		Host.Run(0.2f);
@@ -105,6 +107,9 @@ public class AITests
 		Assert.Same(bandit.transform, attack.myTarget);
 		Assert.Same(attack.myTarget.gameObject, ai.GetComponent<AITeamWork>().targetEngaging);
 		Assert.True(ai.transform.Find("Weapons/MuzzleFlash").gameObject.activeSelf);
+		// Its only missile gone, the launcher stays off past its (here 1 s) cooldown.
+		Assert.Equal(0, fire.weaponCount);
+		Assert.False(fire.active);
 
 		// The bandit is gone: the track ends and the plane goes back to its route and its radar watch.
 		Object.Destroy(bandit);

@@ -68,6 +68,7 @@ public class ActionFireMissile : MonoBehaviour {
 					{
 						actionTrackTarget.firingRange = orgFiringRange;
 						active = false;
+						CancelInvoke("ReActivate");
 					}
 				}
 			} 
