@@ -225,6 +225,20 @@ public class AITests
 		Assert.False(plane.actionClimb.gameObject.activeSelf);
 		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
 		Assert.Empty(Debug.errors);
+
+		// Sent to attack above its floor, then below it within the attack's wait: it climbs, and the attack never comes.
+		Offline();
+		ai = Fighter(new Vector3(0f, 300f, 0f), new Vector3(0f, 10f, 200f));
+		plane = ai.GetComponent<AIPlane>();
+		Host.Run(6f);
+		plane.testDefend = true;
+		for (int i = 0; i < 60 && plane.aiMode != AIPlane.AIMode.Attacking; i++) Host.Run(0.1f);
+		Host.Frame();
+		plane.minAGL = 500f;
+		Host.Frame();
+		Assert.True(plane.actionClimb.gameObject.activeSelf);
+		for (int i = 0; i < 50; i++) { Host.Run(0.1f); Assert.False(plane.actionAttack.gameObject.activeSelf); }
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
 	}
 
 	[Fact]

@@ -150,12 +150,13 @@ public class AIPlane : MonoBehaviour {
 			}
 		}
 		
-		// All actions are switched off before the new one is enabled, so only one action object is
-		// ever active after a mode change.
+		// All actions are switched off, and a pending attack cancelled, before the new one is
+		// enabled, so only one action object is ever active after a mode change.
 		if (prev_aiMode != aiMode)
 		{
 			prev_aiMode = aiMode;
 			
+			CancelInvoke("EngageAttackMode");
 			actionEnrouteWaypoint.gameObject.SetActive(false);
 			actionClimb.gameObject.SetActive(false);
 			actionAttack.gameObject.SetActive(false);
@@ -182,7 +183,7 @@ public class AIPlane : MonoBehaviour {
 				{
 					Debug.Log("Init Attack mode");
 					// Random 0 to 5 second delay before attacking; a mode change within that
-					// window still lets EngageAttackMode run later.
+					// window cancels EngageAttackMode.
 					Invoke("EngageAttackMode", Random.Range(0f, 5f));
 				}
 				break;
