@@ -130,6 +130,8 @@ public class AITests
 		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
 		Host.Run(6f);
 		GameObject defense = ai.transform.Find("ActionDefense").gameObject;
+		ActionDive lowDive = defense.transform.Find("LowDive").GetComponent<ActionDive>();
+		lowDive.minTimer = lowDive.maxTimer = 8f;
 		defense.SetActive(true);
 		Assert.True(defense.transform.Find("LowDive").gameObject.activeSelf);
 		float alt = ai.GetComponent<SimAircraft>().altitude;
@@ -141,6 +143,12 @@ public class AITests
 		Assert.True(ap.enable_AutoThrottle);
 		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
 		Assert.Empty(Debug.errors);
+		// The next dive runs its own 200 m, not cut by the first one's 8 s limit.
+		defense.SetActive(true);
+		Host.Run(3.5f);
+		Assert.True(lowDive.gameObject.activeSelf);
+		Host.Run(2.5f);
+		Assert.False(lowDive.gameObject.activeSelf);
 
 		// Middle band: a barrel roll through the brain's rolls, its stages passed as the airframe pitches up,
 		// rolls past 90 degrees and levels.
@@ -148,6 +156,7 @@ public class AITests
 		ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 250f));
 		ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
 		ActionController brain = ai.GetComponentInChildren<ActionController>();
+		foreach (GameObject action in brain.pilotActions) if (action.GetComponent<ActionRoll>()) action.GetComponent<ActionRoll>().pullElevator = true;
 		Host.Run(6f);
 		defense = ai.transform.Find("ActionDefense").gameObject;
 		defense.SetActive(true);
@@ -158,6 +167,7 @@ public class AITests
 		Host.Run(0.3f);
 		Assert.False(ap.enableElevatorControl);
 		Assert.InRange(brain.brainActionIndex, 1, 2);
+		int roll = brain.brainActionIndex;
 		Assert.True(brain.pilotActions[brain.brainActionIndex].activeSelf);
 		Assert.Equal(brain.brainActionIndex == 1 ? 60f : -60f, ap.setBankAngle);
 		ai.transform.rotation = Quaternion.Euler(0f, 0f, 95f);
@@ -173,6 +183,49 @@ public class AITests
 		Assert.False(defense.activeSelf);
 		Assert.True(ap.enable_AutoThrottle);
 		Assert.Empty(Debug.errors);
+		// The brain's roll, driven again from outside, does not pull up at once with its last run's pull-up.
+		float asl = ap.setASL;
+		brain.brainActionIndex = roll;
+		Host.Run(2f);
+		Assert.Equal(asl, ap.setASL);
+		brain.brainActionIndex = 3;
+		// The next barrel roll, its nose kept level, runs its own 20 s.
+		defense.SetActive(true);
+		Host.Run(19f);
+		Assert.True(barrel.activeSelf);
+		Host.Run(1.5f);
+		Assert.False(barrel.activeSelf);
+
+		// High band: switched off, the defense ends the manoeuvre it chose; a full loop goes over the top and down
+		// the back, and ends as the nose comes up through 20 below.
+		Offline();
+		ai = Fighter(new Vector3(0f, 6000f, 0f), new Vector3(0f, 0f, 250f));
+		ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(6f);
+		ActionDefense def = ai.transform.Find("ActionDefense").GetComponent<ActionDefense>();
+		for (int i = 0; i < 4; i++)
+		{
+			def.gameObject.SetActive(true);
+			def.gameObject.SetActive(false);
+			Assert.DoesNotContain(def.highALT_actions, a => a.activeSelf);
+		}
+		GameObject loop = def.highALT_actions[0];
+		def.highALT_actions = new GameObject[] { loop };
+		def.gameObject.SetActive(true);
+		Assert.Equal(180f, ap.maxPitchAngle);
+		ai.transform.rotation = Quaternion.Euler(-85f, 0f, 0f);
+		Host.Run(0.5f);
+		Assert.True(loop.activeSelf);
+		ai.transform.rotation = Quaternion.Euler(70f, 180f, 180f);
+		Host.Run(0.3f);
+		Assert.True(loop.activeSelf);
+		ai.transform.rotation = Quaternion.identity;
+		Host.Run(0.3f);
+		Assert.False(loop.activeSelf);
+		Assert.False(def.gameObject.activeSelf);
+		Assert.Equal(10f, ap.maxPitchAngle);
+		// Only the manoeuvres switched off with the defense found no one to report their end to.
+		Assert.All(Debug.errors, e => Assert.Contains("SendMessage ActionCompleted has no receiver", e));
 	}
 
 	[Fact]

@@ -72,6 +72,7 @@ public class ActionBarrelRoll : MonoBehaviour {
 	
 	void OnDisable ()
 	{
+		CancelInvoke();
 		auto.enable_AutoThrottle = true;
 		
 		SendMessageUpwards ("ActionCompleted");		//This will also end the action

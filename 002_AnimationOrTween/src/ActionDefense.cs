@@ -30,10 +30,10 @@ public class ActionDefense : MonoBehaviour {
 	
 	void OnDisable ()
 	{
-		// Disables a random member of each band, not necessarily the one enabled in OnEnable.
-		lowALT_actions[Random.Range(0, lowALT_actions.Length)].SetActive(false);
-        highALT_actions[Random.Range(0, highALT_actions.Length)].SetActive(false);
-        midALT_actions[Random.Range(0, midALT_actions.Length)].SetActive(false);
+		// Disables every member of each band, so the one enabled in OnEnable is among them.
+		foreach (GameObject action in lowALT_actions) action.SetActive(false);
+        foreach (GameObject action in highALT_actions) action.SetActive(false);
+        foreach (GameObject action in midALT_actions) action.SetActive(false);
 		
 		SendMessageUpwards("OnDefendCompleted");
 	}

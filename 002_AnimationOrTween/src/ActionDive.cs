@@ -53,6 +53,7 @@ public class ActionDive : MonoBehaviour {
 	
 	void OnDisable ()
 	{
+		CancelInvoke();
 		autopilot.enable_AutoThrottle = true;
 		// Holding the current speed avoids the auto throttle jumping back to an old setpoint.
 		autopilot.setAirSpeed = aircraft.fwdAirspeed;

@@ -10,6 +10,8 @@ public class ActionLoop : MonoBehaviour {
 	
 	public float minSpeed = 200;    //not able to do Loop roll at too low a speed
 	
+	bool overTheTop;	// full loop: the nose has come down past 20 below on the back side
+	
 	void OnEnable ()
 	{
 		if (aircraft.fwdAirspeed < minSpeed)		//not able to do a loop at too low a speed
@@ -23,6 +25,7 @@ public class ActionLoop : MonoBehaviour {
 		autopilot.maxBankAngle = 180;
 		autopilot.headingLCK = false;		//don't lock the heading for loop - so that the AI can make a full circle vertically:
 		autopilot.enableElevatorControl = true;
+		overTheTop = false;
 		
 		InvokeRepeating("Update_Stage1", 0.1f, 0.1f);
 	}
@@ -51,10 +54,13 @@ public class ActionLoop : MonoBehaviour {
 		}
 		else
 		{
-			if (aircraft.pitchAngle >= -20)
+			if (aircraft.pitchAngle < -20)
+				overTheTop = true;
+			
+			if (overTheTop && aircraft.pitchAngle >= -20)
 			{
-				// Full loop: holds current altitude instead of the 10000 overshoot so the plane
-				// does not keep climbing.
+				// Full loop, once the nose comes back up after the dive down the back: holds
+				// current altitude instead of the 10000 overshoot so the plane does not keep climbing.
 				autopilot.setASL = aircraft.altitude;
 				CancelInvoke("Update_Stage2");
 				gameObject.SetActive(false);
@@ -64,6 +70,7 @@ public class ActionLoop : MonoBehaviour {
 	
 	void OnDisable ()
 	{
+		CancelInvoke();
 		// Restores a 10 degree pitch limit regardless of what was set before the loop.
 		autopilot.maxPitchAngle = 10;
 		autopilot.setBankAngle = 0;

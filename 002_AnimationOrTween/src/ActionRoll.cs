@@ -51,8 +51,7 @@ public class ActionRoll : MonoBehaviour {
 		
 		if (pullElevator)
 		{
-			// Pending Invoke is not cancelled on disable, so it can still raise setASL after the
-			// roll ends.
+			// Cancelled on disable, so it cannot raise setASL after the roll ends.
 			Invoke ("PullElevator", 3);
 		}
 		
@@ -71,6 +70,7 @@ public class ActionRoll : MonoBehaviour {
 	
 	void OnDisable ()
 	{
+		CancelInvoke();
 		autopilot.setBankAngle = 0;
 		autopilot.maxBankAngle = 20;
 		autopilot.enableElevatorControl = true;
