@@ -290,6 +290,7 @@ public class AI_FixedWing_Aircraft : MonoBehaviour {
 				moveDirection.y = -gravity;
 				lookAtTarget = false;
 			} else {
+				moveDirection.y = 0f;
 				lookAtTarget = true;
 			}
 		}

@@ -75,8 +75,9 @@ public class AI_Soldier : MonoBehaviour {
 		if(actionMode == AIMode.WaitingForTransport) {
 			Collider[] colls = Physics.OverlapSphere (t.position, transportRadius, transportLayer.value);
 			if (colls.Length > 0) {
-				// The last collider with a free seat wins; every collider on transportLayer must
-				// have a SimTransportable.
+				// The last collider with a free seat wins, and none clears the target; every
+				// collider on transportLayer must have a SimTransportable.
+				target = null;
 				foreach (Collider col in colls) {
 					GameObject go = col.gameObject;
 					SimTransportable simTrans = go.GetComponent<SimTransportable>();

@@ -35,6 +35,7 @@ public class ActionClimb : MonoBehaviour {
 	
 	void OnDisable ()
 	{
+		CancelInvoke("CheckAlt");
 		Debug.Log("AI Completed a climb");
 		SendMessageUpwards("OnClimbCompleted", SendMessageOptions.DontRequireReceiver);
 	}
