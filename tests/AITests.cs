@@ -92,6 +92,8 @@ public class AITests
 		GameObject ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 200f));
 		AIPlane plane = ai.GetComponent<AIPlane>();
 		SimHeatSeekMissile missile = ai.GetComponentInChildren<SimHeatSeekMissile>();
+		ActionFireMissile fire = plane.actionAttack.GetComponent<ActionFireMissile>();
+		fire.fireRateInSecond = 1f;
 		// The heat seeker goes (after the attack's random wait) with the bandit as its target.
 		for (int i = 0; i < 150 && missile.transform.parent != null; i++) Host.Run(0.1f);
 		Host.Run(0.2f);
@@ -105,6 +107,9 @@ public class AITests
 		Assert.Same(bandit.transform, attack.myTarget);
 		Assert.Same(attack.myTarget.gameObject, ai.GetComponent<AITeamWork>().targetEngaging);
 		Assert.True(ai.transform.Find("Weapons/MuzzleFlash").gameObject.activeSelf);
+		// Its only missile gone, the launcher stays off past its (here 1 s) cooldown.
+		Assert.Equal(0, fire.weaponCount);
+		Assert.False(fire.active);
 
 		// The bandit is gone: the track ends and the plane goes back to its route and its radar watch.
 		Object.Destroy(bandit);
@@ -125,6 +130,8 @@ public class AITests
 		SimPlaneAutoPilot ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
 		Host.Run(6f);
 		GameObject defense = ai.transform.Find("ActionDefense").gameObject;
+		ActionDive lowDive = defense.transform.Find("LowDive").GetComponent<ActionDive>();
+		lowDive.minTimer = lowDive.maxTimer = 8f;
 		defense.SetActive(true);
 		Assert.True(defense.transform.Find("LowDive").gameObject.activeSelf);
 		float alt = ai.GetComponent<SimAircraft>().altitude;
@@ -136,6 +143,12 @@ public class AITests
 		Assert.True(ap.enable_AutoThrottle);
 		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
 		Assert.Empty(Debug.errors);
+		// The next dive runs its own 200 m, not cut by the first one's 8 s limit.
+		defense.SetActive(true);
+		Host.Run(3.5f);
+		Assert.True(lowDive.gameObject.activeSelf);
+		Host.Run(2.5f);
+		Assert.False(lowDive.gameObject.activeSelf);
 
 		// Middle band: a barrel roll through the brain's rolls, its stages passed as the airframe pitches up,
 		// rolls past 90 degrees and levels.
@@ -143,6 +156,7 @@ public class AITests
 		ai = Fighter(new Vector3(0f, 3000f, 0f), new Vector3(0f, 0f, 250f));
 		ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
 		ActionController brain = ai.GetComponentInChildren<ActionController>();
+		foreach (GameObject action in brain.pilotActions) if (action.GetComponent<ActionRoll>()) action.GetComponent<ActionRoll>().pullElevator = true;
 		Host.Run(6f);
 		defense = ai.transform.Find("ActionDefense").gameObject;
 		defense.SetActive(true);
@@ -153,6 +167,7 @@ public class AITests
 		Host.Run(0.3f);
 		Assert.False(ap.enableElevatorControl);
 		Assert.InRange(brain.brainActionIndex, 1, 2);
+		int roll = brain.brainActionIndex;
 		Assert.True(brain.pilotActions[brain.brainActionIndex].activeSelf);
 		Assert.Equal(brain.brainActionIndex == 1 ? 60f : -60f, ap.setBankAngle);
 		ai.transform.rotation = Quaternion.Euler(0f, 0f, 95f);
@@ -168,6 +183,49 @@ public class AITests
 		Assert.False(defense.activeSelf);
 		Assert.True(ap.enable_AutoThrottle);
 		Assert.Empty(Debug.errors);
+		// The brain's roll, driven again from outside, does not pull up at once with its last run's pull-up.
+		float asl = ap.setASL;
+		brain.brainActionIndex = roll;
+		Host.Run(2f);
+		Assert.Equal(asl, ap.setASL);
+		brain.brainActionIndex = 3;
+		// The next barrel roll, its nose kept level, runs its own 20 s.
+		defense.SetActive(true);
+		Host.Run(19f);
+		Assert.True(barrel.activeSelf);
+		Host.Run(1.5f);
+		Assert.False(barrel.activeSelf);
+
+		// High band: switched off, the defense ends the manoeuvre it chose; a full loop goes over the top and down
+		// the back, and ends as the nose comes up through 20 below.
+		Offline();
+		ai = Fighter(new Vector3(0f, 6000f, 0f), new Vector3(0f, 0f, 250f));
+		ap = ai.GetComponentInChildren<SimPlaneAutoPilot>();
+		Host.Run(6f);
+		ActionDefense def = ai.transform.Find("ActionDefense").GetComponent<ActionDefense>();
+		for (int i = 0; i < 4; i++)
+		{
+			def.gameObject.SetActive(true);
+			def.gameObject.SetActive(false);
+			Assert.DoesNotContain(def.highALT_actions, a => a.activeSelf);
+		}
+		GameObject loop = def.highALT_actions[0];
+		def.highALT_actions = new GameObject[] { loop };
+		def.gameObject.SetActive(true);
+		Assert.Equal(180f, ap.maxPitchAngle);
+		ai.transform.rotation = Quaternion.Euler(-85f, 0f, 0f);
+		Host.Run(0.5f);
+		Assert.True(loop.activeSelf);
+		ai.transform.rotation = Quaternion.Euler(70f, 180f, 180f);
+		Host.Run(0.3f);
+		Assert.True(loop.activeSelf);
+		ai.transform.rotation = Quaternion.identity;
+		Host.Run(0.3f);
+		Assert.False(loop.activeSelf);
+		Assert.False(def.gameObject.activeSelf);
+		Assert.Equal(10f, ap.maxPitchAngle);
+		// Only the manoeuvres switched off with the defense found no one to report their end to.
+		Assert.All(Debug.errors, e => Assert.Contains("SendMessage ActionCompleted has no receiver", e));
 	}
 
 	[Fact]
@@ -220,6 +278,20 @@ public class AITests
 		Assert.False(plane.actionClimb.gameObject.activeSelf);
 		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
 		Assert.Empty(Debug.errors);
+
+		// Sent to attack above its floor, then below it within the attack's wait: it climbs, and the attack never comes.
+		Offline();
+		ai = Fighter(new Vector3(0f, 300f, 0f), new Vector3(0f, 10f, 200f));
+		plane = ai.GetComponent<AIPlane>();
+		Host.Run(6f);
+		plane.testDefend = true;
+		for (int i = 0; i < 60 && plane.aiMode != AIPlane.AIMode.Attacking; i++) Host.Run(0.1f);
+		Host.Frame();
+		plane.minAGL = 500f;
+		Host.Frame();
+		Assert.True(plane.actionClimb.gameObject.activeSelf);
+		for (int i = 0; i < 50; i++) { Host.Run(0.1f); Assert.False(plane.actionAttack.gameObject.activeSelf); }
+		Assert.Equal(AIPlane.AIMode.Enrouting, plane.aiMode);
 	}
 
 	[Fact]
@@ -347,6 +419,16 @@ public class AITests
 		// On the target, give or take the 75 m flown in one of the rack's half-second ticks.
 		foreach (Vector3 hit in hits) Assert.InRange(hit.z - bridge.transform.position.z, -75f, 75f);
 		Assert.Empty(Debug.errors);
+
+		// Diving at 30 m/s, the rack goes later, where the faster falling bombs still hit the target.
+		Offline();
+		bridge = Scenes.Target("Bridge", "MainTarget", 10, new Vector3(0f, 2f, 5000f));
+		bombardier = Scenes.Bombardier(new Vector3(0f, 2500f, 0f), new Vector3(0f, -30f, 150f));
+		for (int i = 0; i < 60 && !bombardier.dropNow; i++) Host.Run(0.5f);
+		Host.Run(22f);
+		hits = System.Array.FindAll(Object.FindObjectsOfType<Transform>(), x => x.name == "Splash(Clone)").Select(x => x.position).ToArray();
+		Assert.Equal(4, hits.Length);
+		foreach (Vector3 hit in hits) Assert.InRange(hit.z - bridge.transform.position.z, -75f, 75f);
 	}
 
 	[Fact]
@@ -375,6 +457,16 @@ public class AITests
 		Assert.True(Vector3.Dot(missile.rigidbody.velocity, player.transform.position - missile.transform.position) > 0f);
 		Assert.True(missile.rigidbody.velocity.magnitude > 100f);
 		Assert.Empty(Debug.errors);
+
+		// A turret held to 10 down..30 up and 30 right..10 left, its target high on the left: the gun stops at 30 up, 10 left.
+		Offline();
+		Scenes.Target("Player", "Player", 10, new Vector3(-346f, 698f, 200f));
+		gunner = Scenes.Gunner(null, "AAA", new Vector3(0f, 5f, 0f), null);
+		gunner.max_pitch_angle = 10f; gunner.min_pitch_angle = -30f;
+		gunner.max_yaw_angle = 30f; gunner.min_yaw_angle = -10f;
+		Host.Run(3.5f);
+		Assert.Equal(330f, gunner.tGun.localEulerAngles.x, 1);
+		Assert.Equal(350f, gunner.tGun.localEulerAngles.y, 1);
 	}
 
 	[Fact]
