@@ -342,6 +342,38 @@ public class AircraftSystemsTests
 		Assert.Empty(Debug.errors);
 	}
 
+	// The reload pad's messages: off it the canopy closes, back on it within the close's four seconds it opens and stays
+	// open. A mixer left without its aircraft (which it allows) runs on. An AI pilot's seat (flagged as AircraftMasterSetting
+	// flags it, ejecting when its aircraft explodes) leaves the player's views alone.
+	[Fact]
+	public void CanopyReopenedAtOnceStaysOpenAMixerRunsWithoutItsAircraftAndAnAISeatLeavesTheViews()
+	{
+		GameObject jet = Spawn(Scenes.jetName);
+		SimAutoCanopy canopy = jet.GetComponent<SimAutoCanopy>();
+		GameObject wingLoads = jet.transform.Find("WingLoads").gameObject;
+		Host.Run(1.5f);
+		jet.BroadcastMessage("CloseCanopy");
+		Host.Run(1f);
+		jet.BroadcastMessage("OpenCanopy");
+		Host.Run(4f);
+		Assert.True(canopy.isCanopyOpen && GlobalInput.isCanopyOpen);
+		Assert.False(wingLoads.activeSelf);
+
+		jet.GetComponent<AnimationMixer>().aircraft = null;
+		Host.Run(1f);
+		Assert.Empty(Debug.errors);
+
+		EjectionSeatManager seat = jet.GetComponentInChildren<EjectionSeatManager>();
+		CameraMover views = GameObject.FindWithTag("UICamera").GetComponent<CameraMover>();
+		int view = views.GetCurrentPos();
+		seat.SendMessage("SetAIAircraft");
+		seat.SendMessage("Explode");
+		Host.Run(1f);
+		Assert.True(seat.isEjected);
+		Assert.Equal(view, views.GetCurrentPos());
+		Assert.Empty(Debug.errors);
+	}
+
 	[Fact]
 	public void FastRollOnUnpavedGroundBreaksTheWheels()
 	{

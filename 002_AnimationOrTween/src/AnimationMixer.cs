@@ -141,7 +141,7 @@ public class AnimationMixer : MonoBehaviour {
 				tmpRud		=	0f;
 			}
 			if(hasRudder){
-				if(hasSteering || aircraft.isHeli){
+				if(hasSteering || (aircraft && aircraft.isHeli)){
 					animateTarget("rudder",4f,10f, tmpRud,true);
 				}else{
 					// Without steering, rudder travel shrinks as speed rises, e.g. 30/100 = 0.3 at

@@ -126,6 +126,8 @@ public class EjectionSeatManager : MonoBehaviour {
 			}
 			GameObject go_ejection_seat = (GameObject) Instantiate(prefab_ejection_seat, transform.position, transform.rotation);
 			go_ejection_seat.GetComponent<EjectionPilotController>().velocity = platformRigid.velocity;
+			go_ejection_seat.GetComponent<EjectionPilotController>().isRemote = isRemote;
+			go_ejection_seat.GetComponent<EjectionPilotController>().isAI = isAI;
 			// Parenting and then zeroing the local pose starts the seat exactly at this seat's
 			// position and rotation.
 			go_ejection_seat.transform.parent = transform;

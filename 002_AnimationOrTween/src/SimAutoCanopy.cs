@@ -66,6 +66,9 @@ public class SimAutoCanopy : MonoBehaviour
 	{
 		if(!canopyOpen && aircraftGNDSpd < canopyLimitSpeed)
 		{
+			// A close still under way must not finish after this open.
+			CancelInvoke("DelayCloseCanopy");
+			CancelInvoke("EnableWeaponRack");
 			weaponRackEnable = false;
 			
 			foreach(GameObject go in wingLoads)
