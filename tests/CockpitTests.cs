@@ -53,6 +53,10 @@ public class CockpitTests
 		GameObject jet = Spawn(Scenes.jetName);
 		SimAircraft aircraft = jet.GetComponent<SimAircraft>();
 		SimFuelConsumption fuel = jet.GetComponent<SimFuelConsumption>();
+		// A vario whose needle rests 10 degrees round (minAngle): standing, it rests there.
+		Part(jet, "VarioNeedle").GetComponent<SimVario>().minAngle = 10f;
+		Host.Run(1f);
+		Assert.InRange(Mathf.DeltaAngle(10f, Part(jet, "VarioNeedle").localEulerAngles.y), -2f, 2f);
 		Touch("throttle", new Vector2(0f, 4f));
 		// Past 80 m/s and below 50 m, the pilot tilts the device back to pull up (the full flight model), then holds it
 		// level.

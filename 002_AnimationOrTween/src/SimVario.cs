@@ -84,11 +84,11 @@ public class SimVario : MonoBehaviour {
         
 
 
-        if (varioValue >= varioMinLift)
+        if (varioValue >= varioMinLift && varioValue > 0)
         {
 
             // Beep period falls as lift grows, e.g. 2 m/s with 0.05 gives a toggle every 10
-            // physics steps; varioMinLift at or below zero lets this divide by zero.
+            // physics steps; only lift above zero beeps, so this never divides by zero.
             max_counter = 1 / (varioValue * varioFreqSense);
             counter++;
             if (counter > max_counter)
@@ -114,10 +114,10 @@ public class SimVario : MonoBehaviour {
             audio.volume = 0;
         }
 		// Example: half of maxSpeed with minAngle 0 gives 60 degrees of a 120 maximum.
-		float angle = maxAngle*(varioValue/maxSpeed+minAngle);
-		// A negative over-limit angle is set to +maxAngle, not -maxAngle.
+		float angle = maxAngle*(varioValue/maxSpeed)+minAngle;
+		// An over-limit angle is held at maxAngle on its own side.
 		if(Mathf.Abs(angle) > maxAngle)
-			angle = maxAngle;
+			angle = angle > 0 ? maxAngle : -maxAngle;
 		
 		if(isReverse)
 			angle =-angle;
