@@ -85,7 +85,7 @@ public class RuinedScript : MonoBehaviour
 					if (Smoke_prefab)
 					{
 						GameObject goFireSmoke = (GameObject)Instantiate(Smoke_prefab, transform.position, transform.rotation);
-						goFireSmoke.transform.parent = transform;
+						goFireSmoke.transform.parent = transform.parent;
 					}
 					Destroy(gameObject);
 				}

@@ -137,9 +137,9 @@ public class SimDamagablePart:MonoBehaviour {
 
       }
 
-      // Water destroys the part at any speed, without the health check in Update, and does not set
-      // isDestroyed.
-      if (colObjLayer==4) {
+      // Water destroys the part at any speed, without the health check in Update, once.
+      if (colObjLayer==4 && !isDestroyed) {
+        isDestroyed=true;
         Explode();
 
         BroadcastMessage("StruckWater");

@@ -139,14 +139,16 @@ public class SimFuelConsumption : MonoBehaviour {
 		
 		// Example: 3000 kg/h at 0.81 kg/L is about 1.03 L/s.
 		flowRate_L_per_second = (flowRate_kg_per_hour/fuelDensity)/3600;
-		int dropTanksCount = dropTanksList.Count;
+		int dropTanksCount = 0;
+		foreach(SimFuelDropTank dropTank in dropTanksList){
+			if(dropTank) dropTanksCount++;
+		}
 		if(currentExtFuel > 0){
 			currentExtFuel = 0;
 			for(int i=0 ; i < dropTanksList.Count; i++){
 				SimFuelDropTank dropTank = (SimFuelDropTank) dropTanksList[i];
 				if(dropTank){
-					// Flow is split evenly by list count, including destroyed entries, so
-					// surviving tanks drain slower once one is gone.
+					// Flow is split evenly among the tanks still fitted.
 					dropTank.currentFuel_L = dropTank.currentFuel_L - flowRate_L_per_second/dropTanksCount;
 					currentExtFuel = currentExtFuel + dropTank.currentFuel_L;
 				}

@@ -69,9 +69,8 @@ public class SimHeliDamage : MonoBehaviour {
 				
 				isExploded = true;
 				
-				// Int Random.Range excludes its maximum, so this is always 1 and case 2 never
-				// runs.
-				int i = UnityEngine.Random.Range(1, 2);
+				// Int Random.Range excludes its maximum, so this is 1 or 2.
+				int i = UnityEngine.Random.Range(1, 3);
 				
 				switch (i) {
 				
@@ -79,9 +78,7 @@ public class SimHeliDamage : MonoBehaviour {
 					
 					if(rotors.Length>0)
 					{
-						// With the exclusive maximum the last rotor in the array is never chosen,
-						// unless there is only one.
-						rotors[UnityEngine.Random.Range(0, rotors.Length-1)].BroadcastMessage("RotorFailed");
+						rotors[UnityEngine.Random.Range(0, rotors.Length)].BroadcastMessage("RotorFailed");
 
                         Invoke("EngineFailNow", UnityEngine.Random.Range(5, 10));
 					}
@@ -105,7 +102,7 @@ public class SimHeliDamage : MonoBehaviour {
 	void EngineFailNow () {
 		if(engines.Length>0)
 		{
-			engines[UnityEngine.Random.Range(0, engines.Length-1)].BroadcastMessage("EngineFailed");
+			engines[UnityEngine.Random.Range(0, engines.Length)].BroadcastMessage("EngineFailed");
 		}
 	}
 }

@@ -45,6 +45,8 @@ public class SimRotorDust : MonoBehaviour {
 			    peDustParticle.maxEmission = control.inputThrottle * denseFactor * (maxDistance/hit.distance) ;
    				tDustParticle.position = hit.point;
 				goDustParticle.SetActive(true);	
+			}else{
+				goDustParticle.SetActive(false);
 			}
 
 		}else{
