@@ -82,7 +82,7 @@ public class CameraMountZoomPan : MonoBehaviour {
 		}else{
 			gndDist = -1;
 		}
-		if(gndDist<=1){
+		if(gndDist>=0 && gndDist<=1){
 			if(pitchGlobalSense > 0){
 				if(touchReceiverExt.panY + keyboardY < 0){
 					x += (touchReceiverExt.panY + keyboardY) * rotY * pitchGlobalSense;

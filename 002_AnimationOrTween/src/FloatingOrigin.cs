@@ -19,7 +19,7 @@ public class FloatingOrigin: MonoBehaviour {
 	}
   
 	void Update () {
-		CheckToMove();
+		if (isActive) CheckToMove();
 	}
 	
 	private void CheckToMove() {

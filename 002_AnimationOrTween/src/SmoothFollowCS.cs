@@ -54,6 +54,7 @@ public class SmoothFollowCS : MonoBehaviour {
 			GameObject go = GameObject.FindWithTag(targetTag); 
 			if (go){
 	 			target = go.transform;
+	 			prePos = target.position;
 			}
 			return;
 		}

@@ -40,8 +40,9 @@ public class cameraShaking : MonoBehaviour {
 			t.localEulerAngles = new Vector3( 0+x, 0+y, 0);
 			counter--;
 			magnitude = magnitude/1.1f;			
+			if( counter <= 0) {t.localEulerAngles = Vector3.zero;}
 		} else {
-			// Only the position is reset when shaking ends; rotation keeps its last offset.
+			// The rotation was reset on the last tick; the position is held at rest here.
 			t.localPosition = Vector3.zero;
 		}
 	}
