@@ -429,11 +429,26 @@ public class AircraftSystemsTests
 		Assert.True(jet.rigidbody.velocity.magnitude - carrier.rigidbody.velocity.magnitude < 10f);
 		Assert.InRange(deck.InverseTransformPoint(jet.transform.position).z, 0f, 60f);
 		Assert.Equal("left", deck.Find("Arrester").animation.clip.name);
+		// The held hook points down at the wire behind.
+		Assert.InRange(jet.transform.Find("Hook").localEulerAngles.x, 0.5f, 90f);
 
 		// The carrier moves ahead, along its bow (local -z), at about 5 m/s by now.
 		Vector3 moved = deck.InverseTransformDirection(deck.position - start);
 		Assert.True(moved.z < -30f);
 		Assert.InRange(moved.x, -1f, 1f);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void HookCatchingAWireRightAfterTheSpawnHoldsIt()
+	{
+		GameObject carrier = CarrierFlight("Recovery", false);
+		GameObject jet = TapStart();
+		Touch("tapHook", Vector2.zero);
+		// Within two seconds of the spawn the lowered hook is on the first wire.
+		jet.transform.position = carrier.transform.TransformPoint(new Vector3(0f, 22.9f, 53f));
+		Host.Run(1f);
+		Assert.Equal(jet.transform, carrier.transform.Find("Wire1").GetComponent<SimArresterWire>().tAircraft);
 		Assert.Empty(Debug.errors);
 	}
 

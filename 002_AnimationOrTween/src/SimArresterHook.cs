@@ -14,8 +14,7 @@ public class SimArresterHook : MonoBehaviour
 	void Start ()
 	{
 		t = transform;
-		// tRef is created 2 s after start. If the hook catches a wire before that, Update
-		// dereferences a null tRef.
+		// tRef is created 2 s after start; a wire caught before that leaves the hook's angle as it is.
 		Invoke("SlowStart", 2.0f);
 	}
 
@@ -55,10 +54,10 @@ public class SimArresterHook : MonoBehaviour
 			collider.enabled = true;
 		}
 
-		if (caughtWire)
+		if (caughtWire && tRef)
 		{
 			tRef.LookAt(caughtWire);
-			float localEulerAngleX = Mathf.Max(tRef.localEulerAngles.x, maxHookAngle);
+			float localEulerAngleX = Mathf.Max(Mathf.DeltaAngle(0, tRef.localEulerAngles.x), maxHookAngle - 360);
 			t.localEulerAngles = new Vector3(localEulerAngleX, 0, 0);
 		}
 	}
