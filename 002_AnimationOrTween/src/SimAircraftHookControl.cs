@@ -17,7 +17,7 @@ public class SimAircraftHookControl : MonoBehaviour
 		if(!isDisabled)
 		{
 			goTapHook = GameObject.FindGameObjectWithTag("uiControlHook");
-			goTapHook.renderer.material.SetColor ("_Color", Color.red);
+			goTapHook.renderer.material.SetColor ("_Color", hookDown ? Color.green : Color.red);
 			// This lookup and the later colour changes assume a tagged object exists; when
 			// isDisabled is set, goTapHook stays null.
 			Utils.AssignGUIbutton("uiControlHook", gameObject);
@@ -58,18 +58,18 @@ public class SimAircraftHookControl : MonoBehaviour
 			yield return new WaitForSeconds(10f / animationSpeed);
 			goTapHook.renderer.material.SetColor ("_Color", Color.red);
 			inprogress = false;
-			// Only the raising branch clears inprogress; the lowering branch never sets it.
 			yield return true;
 		}
 		else if (!hookDown && !inprogress)
 		{
+			inprogress = true;
 			animationMixer.HookUp(true, animationSpeed);
 			SendMessageUpwards("HookDown", animationSpeed, SendMessageOptions.DontRequireReceiver);
 			hookDown = true;
 			goTapHook.renderer.material.SetColor ("_Color", Color.yellow);
 			yield return new WaitForSeconds(10f / animationSpeed);
 			goTapHook.renderer.material.SetColor ("_Color", Color.green);
-
+			inprogress = false;
 		}
 	}
 	

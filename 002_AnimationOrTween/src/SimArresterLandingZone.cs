@@ -23,8 +23,7 @@ public class SimArresterLandingZone : MonoBehaviour
 	}
 	
 	void OnTriggerExit(Collider other){
-		// Matches by name, so a different object with the same name also clears the target.
-		if (tTarget != null && other.name == tTarget.name)
+		if (tTarget != null && other.transform == tTarget)
 		{
 			foreach (GameObject go in eventMsgReceivers)
 				go.BroadcastMessage("AircraftExit", tTarget, SendMessageOptions.DontRequireReceiver);
