@@ -65,6 +65,12 @@ public class WeaponsTests
 		// The gun and heat seekers loadout: the radar's tone cues these seekers too (heatSeekMissiles2).
 		GameObject jet = Spawn(Scenes.armedJetName, 1);
 		Host.Run(4f);
+		// A contact ahead flying head-on is in the seeker's cone too: the line of sight to it counts, not its heading.
+		GameObject headOn = Scenes.Target("HeadOn", jet.transform.position + new Vector3(0f, 60f, 800f), new Vector3(12f, 4f, 20f), 2f, new Vector3(0f, 0f, -30f), true);
+		Host.Run(1.5f);
+		Assert.Same(headOn.transform, jet.GetComponentInChildren<SimHeatSeekTone>().lockedTarget);
+		Object.Destroy(headOn);
+		Host.Run(1.5f);
 		GameObject bandit = Scenes.Target("Bandit", jet.transform.position + new Vector3(0f, 60f, 1000f), new Vector3(12f, 4f, 20f), 2f, new Vector3(0f, 0f, 30f), true);
 		SimRWRReceiver warning = Scenes.RWRReceiver(bandit);
 		SimHeatSeekTone tone = jet.GetComponentInChildren<SimHeatSeekTone>();
@@ -186,6 +192,10 @@ public class WeaponsTests
 		Host.Run(1.5f);
 		Assert.True(warning.audio.isPlaying);
 		Assert.Equal(Color.white, warning.renLightLeftBack.material.GetColor("_Color"));
+		// A screen whose scan bar is left unassigned keeps the lock.
+		screen.tScanBar = null;
+		Host.Run(1f);
+		Assert.Same(bandit.transform, screen.lockTarget);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -309,6 +319,15 @@ public class WeaponsTests
 		Tap("tapRadarSelect");
 		Assert.Same(truck.transform, map.fixTarget);
 		Assert.True(map.tDesignator.position == blip.position);
+		// A lock tap while the map shows nothing, then a select once a vehicle shows, designates that vehicle.
+		Object.Destroy(truck);
+		Host.Run(1.5f);
+		Assert.Equal(0, map.blipList.Count);
+		Tap("tapRadarLock");
+		GameObject next = Scenes.Target("Truck2", at + new Vector3(0f, -1f, 1000f), new Vector3(4f, 3f, 8f), 2f, Vector3.zero, false);
+		Host.Run(1.5f);
+		Tap("tapRadarSelect");
+		Assert.Same(next.transform, map.fixTarget);
 
 		Tap("tapRadarMode");
 		Assert.Equal("SCAN", mode.text);
@@ -360,6 +379,15 @@ public class WeaponsTests
 		Assert.True(display.enabled);
 		Assert.True(gunner.transform.Find("FLIR").camera.enabled);
 		Assert.True(gunner.transform.Find("FLIR").forward == (bandit.transform.position - gunner.transform.Find("FLIR").position).normalized);
+		// A pod that leads its target, with no rigid body of its own, aims where the (here still) bandit will be.
+		AIGunner leading = Scenes.SAMSite(new Vector3(2000f, 2f, 0f));
+		leading.GetComponent<SimSAMpod_controller>().calcLeadTime = true;
+		Host.Run(20f);
+		Assert.Same(bandit.transform, leading.myTarget);
+		turret = leading.transform.Find("Turret");
+		Vector3 aim = Quaternion.LookRotation(bandit.transform.position - leading.transform.position).eulerAngles;
+		Assert.Equal(aim.y, turret.localEulerAngles.y, 0);
+		Assert.Equal(aim.x, turret.Find("Rails").localEulerAngles.x, 0);
 		Assert.Empty(Debug.errors);
 	}
 

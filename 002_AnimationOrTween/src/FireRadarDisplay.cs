@@ -190,7 +190,7 @@ public class FireRadarDisplay : MonoBehaviour {
                 blipBelowPlayerPrefab.SetActive(false);
             }
 			
-			tScanBar.localPosition = new Vector3(blipX / 2, 0, 0);
+			if(tScanBar) tScanBar.localPosition = new Vector3(blipX / 2, 0, 0);
 
 			if(tMaxMissileRange != null && tMinMissileRange != null)
 			{

@@ -105,7 +105,7 @@ public class GNDRadarDisplay : MonoBehaviour {
 				case "tapRadarLock":
 				j--;
 				if(j<0)
-					j=blipList.Count-1;
+					j=Mathf.Max(blipList.Count-1,0);
 				break;
 			}
 		}

@@ -55,9 +55,8 @@ public class SimHeatSeekTone : MonoBehaviour {
 		for(int i=0;i<targetList.Count;i++ ){
 			Transform tTarget = targetList[i] as Transform;
 			if (tTarget !=null){
-				// This compares the radar's forward to the target's forward, i.e. target heading,
-				// not the line of sight to it.
-				float angle = Vector3.Angle(radar.transform.forward, tTarget.forward);
+				// The angle between the radar's forward and the line of sight to the target.
+				float angle = Vector3.Angle(radar.transform.forward, tTarget.position - t.position);
 				float vDist = Vector3.Distance(tTarget.position,t.position);
 				// Starting min_dist at radarRange means only contacts nearer than the range can
 				// lock; with no lock, distance equals radarRange.

@@ -66,8 +66,10 @@ public class SimSAMpod_controller : MonoBehaviour
 				
 				if(myRigid){
 					// Uses relative velocity, so a pod on a moving carrier leads by the
-					// difference; without myRigid the aim point stays where it was.
+					// difference; without myRigid the target's own velocity is led.
 					tAimPoint.position = myTarget.position + (myTarget.rigidbody.velocity - myRigid.velocity) * tME;
+				}else{
+					tAimPoint.position = myTarget.position + myTarget.rigidbody.velocity * tME;
 				}
 				
 				tLooker.LookAt(tAimPoint);
