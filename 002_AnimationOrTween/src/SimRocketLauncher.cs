@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Fires one rocket per reload cycle, handing it the launcher's speed, side, owner and an optional
@@ -70,7 +71,7 @@ public class SimRocketLauncher : MonoBehaviour
 		BroadcastMessage("Fire");
 	}
 	
-	void Fire(){
+	IEnumerator Fire(){
 		if(reLoaded == true){
 			reLoaded = false;
 			if(audio){
@@ -121,6 +122,8 @@ public class SimRocketLauncher : MonoBehaviour
 				myTarget = null;
 			}
 			
+			// The flash is shown for 0.1 seconds.
+			yield return new WaitForSeconds(0.1f);
 			if(muzzleFlash){
 				muzzleFlash.SetActive(false);
 			}

@@ -82,11 +82,16 @@ public class SimTV_TGP : MonoBehaviour {
 		RaycastHit hitInfo;
 		if(Physics.Raycast(t.position, t.forward, out hitInfo, range, targetLayers.value)){
 			goWeaponRack.BroadcastMessage("SetTGPController", gameObject, SendMessageOptions.DontRequireReceiver);
-			// A fresh empty object marks the hit point; the guided weapon destroys it on its own
-			// destruction.
+			// A fresh empty object marks the hit point; the guided weapon that takes it destroys it
+			// on its own destruction, and one that no weapon takes is destroyed here.
 			Transform tTarget = new GameObject().transform;
 			tTarget.position = hitInfo.point;
 			goWeaponRack.BroadcastMessage("SetTGPTarget", tTarget, SendMessageOptions.DontRequireReceiver);
+			bool taken = false;
+			foreach(SimTVGuided guided in goWeaponRack.GetComponentsInChildren<SimTVGuided>())
+				taken |= guided.tTarget == tTarget;
+			if(!taken)
+				Destroy(tTarget.gameObject);
 		}
 		
 		// Locks the pod after every trigger, hit or miss, until a guided weapon calls

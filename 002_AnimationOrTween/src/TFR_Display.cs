@@ -81,6 +81,7 @@ public class TFR_Display : MonoBehaviour {
 			}
 			else{
 				altOutput[i] = 0;
+				distOutput[i] = 0;
 				if(TFR_Display_Curve_Nodes.Length>0)
 					TFR_Display_Curve_Nodes[i].localPosition = new Vector3(TFR_Display_Curve_Nodes[i].localPosition.x,-radarRange*(maxDisplayWidth/radarRange)
 					                                                       ,TFR_Display_Curve_Nodes[i].localPosition.z);
