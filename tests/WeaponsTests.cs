@@ -379,15 +379,17 @@ public class WeaponsTests
 		Assert.True(display.enabled);
 		Assert.True(gunner.transform.Find("FLIR").camera.enabled);
 		Assert.True(gunner.transform.Find("FLIR").forward == (bandit.transform.position - gunner.transform.Find("FLIR").position).normalized);
-		// A pod that leads its target, with no rigid body of its own, aims where the (here still) bandit will be.
-		AIGunner leading = Scenes.SAMSite(new Vector3(2000f, 2f, 0f));
+		// A pod that leads its target, with no rigid body of its own, aims where the (here still) bandit will be; from a
+		// height above the bandit its rails stop at their lowest elevation.
+		AIGunner leading = Scenes.SAMSite(new Vector3(2000f, 1200f, 0f));
 		leading.GetComponent<SimSAMpod_controller>().calcLeadTime = true;
 		Host.Run(20f);
 		Assert.Same(bandit.transform, leading.myTarget);
 		turret = leading.transform.Find("Turret");
 		Vector3 aim = Quaternion.LookRotation(bandit.transform.position - leading.transform.position).eulerAngles;
 		Assert.Equal(aim.y, turret.localEulerAngles.y, 0);
-		Assert.Equal(aim.x, turret.Find("Rails").localEulerAngles.x, 0);
+		Assert.True(aim.x < 90f);
+		Assert.Equal(350f, turret.Find("Rails").localEulerAngles.x, 0);
 		Assert.Empty(Debug.errors);
 	}
 

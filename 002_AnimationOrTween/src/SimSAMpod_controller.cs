@@ -82,9 +82,8 @@ public class SimSAMpod_controller : MonoBehaviour
 				pitAng -= 360;
 			}
 			
-			// The clamp reads the raw 0..360 angle, so the wrapped value above is discarded; with
-			// defaults pitch stays within 290..350.
-			pitAng = Mathf.Max(Mathf.Min(tLooker.localEulerAngles.x, maxPitch), minPitch);
+			// The wrapped pitch is clamped between the limits wrapped alike; with defaults -70..-10.
+			pitAng = Mathf.Max(Mathf.Min(pitAng, Mathf.DeltaAngle(0, maxPitch)), Mathf.DeltaAngle(0, minPitch));
 		
 			float yawAng = tLooker.localEulerAngles.y;
 			if(yawAng > 180){
