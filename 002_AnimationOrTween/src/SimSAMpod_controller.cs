@@ -66,8 +66,10 @@ public class SimSAMpod_controller : MonoBehaviour
 				
 				if(myRigid){
 					// Uses relative velocity, so a pod on a moving carrier leads by the
-					// difference; without myRigid the aim point stays where it was.
+					// difference; without myRigid the target's own velocity is led.
 					tAimPoint.position = myTarget.position + (myTarget.rigidbody.velocity - myRigid.velocity) * tME;
+				}else{
+					tAimPoint.position = myTarget.position + myTarget.rigidbody.velocity * tME;
 				}
 				
 				tLooker.LookAt(tAimPoint);
@@ -80,9 +82,8 @@ public class SimSAMpod_controller : MonoBehaviour
 				pitAng -= 360;
 			}
 			
-			// The clamp reads the raw 0..360 angle, so the wrapped value above is discarded; with
-			// defaults pitch stays within 290..350.
-			pitAng = Mathf.Max(Mathf.Min(tLooker.localEulerAngles.x, maxPitch), minPitch);
+			// The wrapped pitch is clamped between the limits wrapped alike; with defaults -70..-10.
+			pitAng = Mathf.Max(Mathf.Min(pitAng, Mathf.DeltaAngle(0, maxPitch)), Mathf.DeltaAngle(0, minPitch));
 		
 			float yawAng = tLooker.localEulerAngles.y;
 			if(yawAng > 180){
