@@ -322,7 +322,7 @@ public class WeaponsTests
 		// A lock tap while the map shows nothing, then a select once a vehicle shows, designates that vehicle.
 		Object.Destroy(truck);
 		Host.Run(1.5f);
-		Assert.Equal(0, map.blipList.Count);
+		Assert.Empty(map.blipList);
 		Tap("tapRadarLock");
 		GameObject next = Scenes.Target("Truck2", at + new Vector3(0f, -1f, 1000f), new Vector3(4f, 3f, 8f), 2f, Vector3.zero, false);
 		Host.Run(1.5f);
