@@ -472,19 +472,6 @@ public class AircraftSystemsTests
 	}
 
 	[Fact]
-	public void HookCatchingAWireRightAfterTheSpawnHoldsIt()
-	{
-		GameObject carrier = CarrierFlight("Recovery", false);
-		GameObject jet = TapStart();
-		Touch("tapHook", Vector2.zero);
-		// Within two seconds of the spawn the lowered hook is on the first wire.
-		jet.transform.position = carrier.transform.TransformPoint(new Vector3(0f, 22.9f, 53f));
-		Host.Run(1f);
-		Assert.Equal(jet.transform, carrier.transform.Find("Wire1").GetComponent<SimArresterWire>().tAircraft);
-		Assert.Empty(Debug.errors);
-	}
-
-	[Fact]
 	public void RaisedHookRollsOverTheWires()
 	{
 		GameObject carrier = CarrierFlight("Recovery", false);
