@@ -20,7 +20,7 @@ public class AI_Downed_Pilot : MonoBehaviour {
 	public GameObject go_D_OnBoard; // Rendering for D_OnBoard
 	public GameObject go_E_Release; // Rendering for E_Release
 	
-	private Transform tRescuerer;
+	private Transform tRescuer;
 	
 	private Transform t;
 	
@@ -47,7 +47,7 @@ public class AI_Downed_Pilot : MonoBehaviour {
 	void Start () {
 		t = transform;
 		
-		// Rescuer search runs every 5 seconds, not every frame, so tRescuerer can lag a rescuer's
+		// Rescuer search runs every 5 seconds, not every frame, so tRescuer can lag a rescuer's
 		// movement by up to 5 seconds.
 		InvokeRepeating("actionSearchForRescue", 5f, 5f);
 		
@@ -75,9 +75,9 @@ public class AI_Downed_Pilot : MonoBehaviour {
 	void Update () {
 		float radius = 0f;
 		
-		// Radius stays 0 with no rescuer, so each transition also checks tRescuerer for null.
-		if(tRescuerer) {
-			radius = Vector3.Distance(tRescuerer.position, t.position);
+		// Radius stays 0 with no rescuer, so each transition also checks tRescuer for null.
+		if(tRescuer) {
+			radius = Vector3.Distance(tRescuer.position, t.position);
 		}
 		
 		SetRender();
@@ -87,7 +87,7 @@ public class AI_Downed_Pilot : MonoBehaviour {
 				actionStabilize();
 				actionLookAtRescuer();
 				actionStandStill();
-				if (tRescuerer != null && radius < willwaveRadius) {
+				if (tRescuer != null && radius < willwaveRadius) {
 					currentActionPhase = ActionPhase.B_WaveForRescue;
 				}
 			break;
@@ -95,7 +95,7 @@ public class AI_Downed_Pilot : MonoBehaviour {
 				actionStabilize();
 				actionLookAtRescuer();
 				actionStandStill();
-				if (tRescuerer != null && radius < willrunRadius) {
+				if (tRescuer != null && radius < willrunRadius) {
 					currentActionPhase = ActionPhase.C_RunForRescue;
 				} else {
 					currentActionPhase = ActionPhase.A_WaitForRescue;
@@ -105,7 +105,7 @@ public class AI_Downed_Pilot : MonoBehaviour {
 				actionStabilize();
 				actionLookAtRescuer();
 				actionRunForward();
-				if (tRescuerer == null) {
+				if (tRescuer == null) {
 					currentActionPhase = ActionPhase.A_WaitForRescue;
 				}
 			break;
@@ -156,7 +156,7 @@ public class AI_Downed_Pilot : MonoBehaviour {
 		collider.enabled = false;
 		gameObject.GetComponent<TimedDestroy>().enabled = false;
 		CancelInvoke("actionSearchForRescue");
-		tRescuerer = null;
+		tRescuer = null;
 	}
 	
 	void actionStandStill () {
@@ -166,8 +166,8 @@ public class AI_Downed_Pilot : MonoBehaviour {
 	}
 	
 	void actionLookAtRescuer () {
-		if (tRescuerer) {
-			tLooker.LookAt(tRescuerer);
+		if (tRescuer) {
+			tLooker.LookAt(tRescuer);
 			// LerpAngle blends across the 0/360 seam, so a yaw of 350 toward 10 turns 20 degrees
 			// rather than 340.
 			y = Mathf.LerpAngle(y, tLooker.eulerAngles.y, Time.deltaTime);
@@ -190,10 +190,10 @@ public class AI_Downed_Pilot : MonoBehaviour {
 			return;
 		}
 		
-		if (tRescuerer) {
-			if ( Vector3.Distance(tRescuerer.position, t.position) > transportRadius ||
-					tRescuerer.position.y - t.position.y > transportMinAlt ) {
-				tRescuerer = null;
+		if (tRescuer) {
+			if ( Vector3.Distance(tRescuer.position, t.position) > transportRadius ||
+					tRescuer.position.y - t.position.y > transportMinAlt ) {
+				tRescuer = null;
 			}
 		} else {
  			Collider[] colls = Physics.OverlapSphere (t.position, transportRadius, transportLayer);
@@ -201,10 +201,10 @@ public class AI_Downed_Pilot : MonoBehaviour {
 				// Only the first overlap is checked; if it is too high, no rescuer is taken this
 				// round even if another one qualifies.
 				if (colls[0].transform.position.y - t.position.y < transportMinAlt) {
-					tRescuerer = colls[0].transform;
+					tRescuer = colls[0].transform;
 				}
 			} else {
-				tRescuerer = null;
+				tRescuer = null;
 			}
 		}
 	}

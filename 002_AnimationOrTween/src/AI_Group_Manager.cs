@@ -31,8 +31,8 @@ public class AI_Group_Manager : MonoBehaviour {
 		// Only direct children are toggled; the manager itself stays active to receive trigger
 		// events.
 		for (int i = 0; i < t.childCount; i++) {
-			Transform tChiid = t.GetChild(i);
-			tChiid.gameObject.SetActive(status);
+			Transform tChild = t.GetChild(i);
+			tChild.gameObject.SetActive(status);
 		}
 	}
 }
