@@ -46,16 +46,16 @@ public class AI_Bomber : MonoBehaviour {
 		Collider[] cols			=	Physics.OverlapSphere(t.position, range,targetLayer.value);
 		
 		// Starts at the search range so any hit inside the sphere can be picked as the closest.
-		float lifeTime			=	range;
+		float shortestDist			=	range;
 		
 		int index				=	-1;
 		
 		for(int i=0;i<cols.Length;i++){
 			if(cols[i].tag==targetTag){
 				float dist			=	Vector3.Distance(cols[i].transform.position, t.position);
-				if(dist				<	lifeTime){
+				if(dist				<	shortestDist){
 					index			=	i;
-					lifeTime		=	dist;
+					shortestDist		=	dist;
 				}
 			}
 		}	

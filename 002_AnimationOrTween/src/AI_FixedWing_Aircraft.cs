@@ -108,19 +108,19 @@ public class AI_FixedWing_Aircraft : MonoBehaviour {
 		}
 		
 		// Euler angles come in 0..360; values above 180 are made negative, so 350 becomes -10.
-		float yValue = transform.eulerAngles.z;
-		if (yValue > 180f) {
-			yValue = yValue - 360f;
+		float angle = transform.eulerAngles.z;
+		if (angle > 180f) {
+			angle = angle - 360f;
 		}
-		myBankAngle = yValue;
+		myBankAngle = angle;
 		
-		yValue = transform.eulerAngles.x;
-		if (yValue > 180f) {
-			yValue = yValue - 360f;
+		angle = transform.eulerAngles.x;
+		if (angle > 180f) {
+			angle = angle - 360f;
 		}
 		// Unity's x rotation is positive nose-down, so the sign is flipped to make climbing
 		// positive.
-		myPitchAngle = -yValue;
+		myPitchAngle = -angle;
 		
 		// Nothing else runs until a sea level object is found, which skips at least the first
 		// tick.
@@ -193,17 +193,17 @@ public class AI_FixedWing_Aircraft : MonoBehaviour {
 		rotation = transform.localEulerAngles;
 		
 		if(flightPhase == FlightPhase.TargetTracking) {
-			float myValue = 0f;
+			float pitchDemand = 0f;
 			// The target pitch is magnified tenfold and clamped to ±maxPitchAngle; e.g. 2 becomes
 			// 20, 5 becomes 30 at the default limit.
-			myValue = Mathf.Max(Mathf.Min(myTargetPitch*10f, maxPitchAngle), -maxPitchAngle);
+			pitchDemand = Mathf.Max(Mathf.Min(myTargetPitch*10f, maxPitchAngle), -maxPitchAngle);
 			// pitch_bank_error is a dead band; within ±2 degrees no correction is applied, which
 			// avoids oscillation.
-			if(myPitchAngle > myValue + pitch_bank_error) {
+			if(myPitchAngle > pitchDemand + pitch_bank_error) {
 				rotation.x += pitchAngularVFactor;
 			}
 			
-			if(myPitchAngle < myValue - pitch_bank_error) {
+			if(myPitchAngle < pitchDemand - pitch_bank_error) {
 				rotation.x -= pitchAngularVFactor;
 			}
 		} else {
@@ -247,17 +247,17 @@ public class AI_FixedWing_Aircraft : MonoBehaviour {
 			transform.localEulerAngles = rotation;
 		}
 		
-		float myValue2 = 0f;
+		float bankDemand = 0f;
 		rotation = transform.localEulerAngles;
 		
 		// Bank is two thirds of the bearing, capped at ±maxBankAngle; e.g. a 60 bearing asks for
 		// 40 degrees of bank.
-		myValue2 = Mathf.Max(Mathf.Min(myTargetBearing/1.5f, maxBankAngle), -maxBankAngle);
-		if(myBankAngle > myValue2 + pitch_bank_error) {
+		bankDemand = Mathf.Max(Mathf.Min(myTargetBearing/1.5f, maxBankAngle), -maxBankAngle);
+		if(myBankAngle > bankDemand + pitch_bank_error) {
 			rotation.z -= bankAngularVFactor;
 		}
 		
-		if(myBankAngle < myValue2 - pitch_bank_error) {
+		if(myBankAngle < bankDemand - pitch_bank_error) {
 			rotation.z += bankAngularVFactor;
 		}
 		

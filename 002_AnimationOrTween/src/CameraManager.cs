@@ -38,11 +38,11 @@ public class CameraManager : MonoBehaviour {
 		player		=	GameObject.FindGameObjectWithTag("Player");
 	
 
-		GameObject 	tmp1,tmp2,tmp3;
-		tmp1=tmp2=tmp3 = null;
-		tmp1			=	GameObject.FindGameObjectWithTag("CamPivot1");
-		tmp2			=	GameObject.FindGameObjectWithTag("CamPivot2");
-		tmp3			=	GameObject.FindGameObjectWithTag("CamPivot3");
+		GameObject 	camPivot1,camPivot2,camPivot3;
+		camPivot1=camPivot2=camPivot3 = null;
+		camPivot1			=	GameObject.FindGameObjectWithTag("CamPivot1");
+		camPivot2			=	GameObject.FindGameObjectWithTag("CamPivot2");
+		camPivot3			=	GameObject.FindGameObjectWithTag("CamPivot3");
 
 		switch(source){
 		case "tapView":
@@ -84,14 +84,14 @@ public class CameraManager : MonoBehaviour {
 			if(player){
 				player.BroadcastMessage("ResetZoomPan",SendMessageOptions.DontRequireReceiver);
 			}
-			if(tmp1){
-				tmp1.BroadcastMessage("ResetZoomPan",SendMessageOptions.DontRequireReceiver);
+			if(camPivot1){
+				camPivot1.BroadcastMessage("ResetZoomPan",SendMessageOptions.DontRequireReceiver);
 			}
-			if(tmp2){
-				tmp2.BroadcastMessage("ResetZoomPan",SendMessageOptions.DontRequireReceiver);
+			if(camPivot2){
+				camPivot2.BroadcastMessage("ResetZoomPan",SendMessageOptions.DontRequireReceiver);
 			}
-			if(tmp3){
-				tmp3.BroadcastMessage("ResetZoomPan",SendMessageOptions.DontRequireReceiver);
+			if(camPivot3){
+				camPivot3.BroadcastMessage("ResetZoomPan",SendMessageOptions.DontRequireReceiver);
 			}
 
 			
