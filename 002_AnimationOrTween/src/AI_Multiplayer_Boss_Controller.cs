@@ -89,11 +89,11 @@ public class AI_Multiplayer_Boss_Controller : MonoBehaviour
             object[] instObjectData = new object[] { spawnSpot.name, randomLocation, PhotonNetwork.time };
             if (useInstantiateSceneObject)
             {
-                newGameObject = PhotonNetwork.InstantiateSceneObject(AI_network_prefab[Random.Range(0,AI_network_prefab.Length)].name, spawnSpot.position + randomLocation, spawnSpot.rotation, 0, instObjectData) as GameObject;
+                newGameObject = PhotonNetwork.InstantiateSceneObject(AI_network_prefab[Random.Range(0,AI_network_prefab.Length)].name, spawnSpot.position + randomLocation, spawnSpot.rotation, 0, instObjectData);
             }
             else
             {
-                newGameObject = PhotonNetwork.Instantiate(AI_network_prefab[Random.Range(0, AI_network_prefab.Length)].name, spawnSpot.position + randomLocation, spawnSpot.rotation, 0, instObjectData) as GameObject;
+                newGameObject = PhotonNetwork.Instantiate(AI_network_prefab[Random.Range(0, AI_network_prefab.Length)].name, spawnSpot.position + randomLocation, spawnSpot.rotation, 0, instObjectData);
             }
             
             if(tHome)
