@@ -34,30 +34,30 @@ public class FloatingOrigin: MonoBehaviour {
 			}
 			
 			Object[] objects = FindObjectsOfType(typeof( Transform ));
-			foreach (Object gameObject in objects) {
-				Transform go = (Transform)gameObject;
+			foreach (Object obj in objects) {
+				Transform tr = (Transform)obj;
 				
 				// everything but 
-				if( go.parent == null && 
-					go.gameObject.layer != 9 &&	// Top GoTarget
-					go.gameObject.tag != "CloudManager") {
+				if( tr.parent == null && 
+					tr.gameObject.layer != 9 &&	// Top GoTarget
+					tr.gameObject.tag != "CloudManager") {
 					
-					go.position -= absoluteCameraPosition;
+					tr.position -= absoluteCameraPosition;
 				}
 			}
 			
 			objects = FindObjectsOfType(typeof( ParticleEmitter ));
-			foreach (Object theGameObject in objects) {
-				ParticleEmitter go = (ParticleEmitter)theGameObject;
-				bool temp = go.emit;
+			foreach (Object obj in objects) {
+				ParticleEmitter emitter = (ParticleEmitter)obj;
+				bool temp = emitter.emit;
 				// Emission pauses while existing particles get the same shift, then resumes as it
 				// was.
-				go.emit = false;
-				Particle[] resetParticles = go.particles;
+				emitter.emit = false;
+				Particle[] resetParticles = emitter.particles;
 				for (int i = 0; i < resetParticles.Length; ++i)
 					resetParticles[i].position -= absoluteCameraPosition;
-				go.particles = resetParticles;
-				go.emit = temp;
+				emitter.particles = resetParticles;
+				emitter.emit = temp;
 			} 
 		}
 	}	
