@@ -270,22 +270,22 @@ public class FireRadarDisplay : MonoBehaviour {
 
         // Only blips whose centre is within selectorCollisionRadius of the selector can be locked;
         // the first RadarElement hit settles the result.
-        Collider[] collider = Physics.OverlapSphere(tSelector.position, selectorCollisionRadius);
-        for(int i = 0; i < collider.Length; i++)
+        Collider[] colliders = Physics.OverlapSphere(tSelector.position, selectorCollisionRadius);
+        for(int i = 0; i < colliders.Length; i++)
         {
-            if (collider[i].tag == "RadarElement")
+            if (colliders[i].tag == "RadarElement")
             {
-				if(Vector3.Distance(collider[i].transform.position, tSelector.position) > selectorCollisionRadius)
+				if(Vector3.Distance(colliders[i].transform.position, tSelector.position) > selectorCollisionRadius)
 				{
 					return;
 				}
 				
 				// blipList and targetList share indexes because each blip is added in the order of
 				// the contact list.
-				int blipObjIndex = blipList.IndexOf(collider[i].gameObject);
+				int blipObjIndex = blipList.IndexOf(colliders[i].gameObject);
 				if(blipObjIndex >= 0)
 				{
-					lockTarget = (Transform)targetList[blipList.IndexOf(collider[i].gameObject)];
+					lockTarget = (Transform)targetList[blipList.IndexOf(colliders[i].gameObject)];
 				}
 				else
 				{
@@ -379,11 +379,11 @@ public class FireRadarDisplay : MonoBehaviour {
 		blipList.RemoveRange(0, blipList.Count);
         for(int i = 0; i < targetList.Count; i++)
         {
-			Transform m = (Transform)targetList[i];
+			Transform target = (Transform)targetList[i];
 
-            blipY = -radarDisplayLimitY + (Vector3.Distance(m.position, t.position) / displayRange)*(radarDisplayLimitY*2);
+            blipY = -radarDisplayLimitY + (Vector3.Distance(target.position, t.position) / displayRange)*(radarDisplayLimitY*2);
 
-            tRef.LookAt(m);
+            tRef.LookAt(target);
 
             temp = tRef.localEulerAngles.y;
             if (temp > 180) temp -= 360;
