@@ -63,12 +63,12 @@ public class Dyn_MissionStaticSyncNetwork : MonoBehaviour
 			return;
 		}
 
-		string portion1 = portions[0];
-		string portion2 = portions[1];
+		string ownerName = portions[0];
+		string childName = portions[1];
 
-		if (portion1 == gameObject.name)
+		if (ownerName == gameObject.name)
 		{
-            Transform foundThis = t.FindChild(portion2);
+            Transform foundThis = t.FindChild(childName);
 			
 			if (foundThis)
 			{
