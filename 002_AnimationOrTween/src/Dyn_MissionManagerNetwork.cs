@@ -128,28 +128,28 @@ public class Dyn_MissionManagerNetwork : MonoBehaviour
         // objects for everyone.
         if (PhotonNetwork.isMasterClient)
         {
-            GameObject[] destroyIt1 = GameObject.FindGameObjectsWithTag("SIDE_1_AI_NETWORK");
-            foreach(GameObject dIt1 in destroyIt1)
+            GameObject[] side1AIs = GameObject.FindGameObjectsWithTag("SIDE_1_AI_NETWORK");
+            foreach(GameObject ai in side1AIs)
             { 
-            	PhotonNetwork.Destroy(dIt1);
+            	PhotonNetwork.Destroy(ai);
             }
 
-            GameObject[] destroyIt2 = GameObject.FindGameObjectsWithTag("SIDE_2_AI_NETWORK");
-            foreach(GameObject dIt2 in destroyIt2)
+            GameObject[] side2AIs = GameObject.FindGameObjectsWithTag("SIDE_2_AI_NETWORK");
+            foreach(GameObject ai in side2AIs)
             { 
-            	PhotonNetwork.Destroy(dIt2);
+            	PhotonNetwork.Destroy(ai);
             }
         }
 		
 		missionIndex = missionIndx;
 	    currentMission = Instantiate(MissionPrefabs[missionIndx]) as GameObject;
 	    Vector3 currentPos = currentMission.transform.position;
-	    Vector3 currentFwd = currentMission.transform.localEulerAngles;
+	    Vector3 currentAngles = currentMission.transform.localEulerAngles;
 	    // The prefab's world position and rotation are set back as local values under this
 	    // manager, so the mission keeps its placement relative to the manager.
 	    currentMission.transform.parent = transform;
 	    currentMission.transform.localPosition = new Vector3(currentPos.x, currentPos.y , currentPos.z);
-	    currentMission.transform.localEulerAngles  = new Vector3(currentFwd.x, currentFwd.y , currentFwd.z);
+	    currentMission.transform.localEulerAngles  = new Vector3(currentAngles.x, currentAngles.y , currentAngles.z);
 	    currentMission.BroadcastMessage("InitMission", SendMessageOptions.DontRequireReceiver);
     }
 
