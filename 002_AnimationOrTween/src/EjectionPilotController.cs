@@ -72,13 +72,13 @@ public class EjectionPilotController : MonoBehaviour {
 	
 	void SlowStart1(){
 		if(goCanopy){
-			Rigidbody goRP = goCanopy.AddComponent<Rigidbody>();
-			goRP.velocity = velocity;
-			goRP.mass = 30;
-			goRP.drag = 1;
-			goRP.AddForce(t.up * 30000);
-			goRP.AddForce(-t.forward * 5000);
-			goRP.angularVelocity = new Vector3(40,0,0);
+			Rigidbody canopyRigid = goCanopy.AddComponent<Rigidbody>();
+			canopyRigid.velocity = velocity;
+			canopyRigid.mass = 30;
+			canopyRigid.drag = 1;
+			canopyRigid.AddForce(t.up * 30000);
+			canopyRigid.AddForce(-t.forward * 5000);
+			canopyRigid.angularVelocity = new Vector3(40,0,0);
 			goCanopy.transform.parent = null;
 			goCanopy.AddComponent<TimedDestroy>().timeOut = 20;
 			
