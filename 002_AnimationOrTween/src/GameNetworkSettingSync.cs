@@ -51,13 +51,13 @@ public class GameNetworkSettingSync : Photon.MonoBehaviour {
 	}
 	
 	[RPC] void ReplyNetSettings(bool allow_collision, bool friendly_fire, 
-		bool no_damage, bool limit_ammo, bool limit_fuel, bool no_hud){
+		bool no_damage, bool unlimited_ammo, bool unlimited_fuel, bool no_hud){
 		
 		GlobalNetwork.isAllowCollisions = allow_collision;
 		GlobalNetwork.isAllowFriendlyFires = friendly_fire;
 		GlobalNetwork.isNoDamage = no_damage;
-		GlobalNetwork.isUnlimitedAmmo = limit_ammo;
-		GlobalNetwork.isUnlimitedFuel = limit_fuel;
+		GlobalNetwork.isUnlimitedAmmo = unlimited_ammo;
+		GlobalNetwork.isUnlimitedFuel = unlimited_fuel;
 		GlobalNetwork.isNoHUD = no_hud;
 		
 		ShowReply();
