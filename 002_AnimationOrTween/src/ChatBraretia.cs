@@ -152,12 +152,12 @@ public  class ChatBraretia : Photon.MonoBehaviour {
 	}
 	
 	[RPC]
-	void RPC_SendChatMessage(string text, int mySide, PhotonMessageInfo info){
+	void RPC_SendChatMessage(string text, int senderSide, PhotonMessageInfo info){
 		// Any period marks a line for everyone and overrides the side filter; other lines from the
 		// opposite side are dropped unless the mode is Unlimited.
 		if(text.Contains(".")){
 			text = "[ALL]: " + text;
-		}else if(mySide != Global.playerSide && Global.onlineMode != Global.OnlineMode.Unlimited){
+		}else if(senderSide != Global.playerSide && Global.onlineMode != Global.OnlineMode.Unlimited){
 			return;
 		}
 		
