@@ -60,7 +60,7 @@ public class FUEL_FLOW : MonoBehaviour
 
 	//------------------------------------------
 
-	float getDataFromTable(float speed, float[] data)
+	float getDataFromTable(float value, float[] data)
 	{
 		float i0, i1;
 		float d0, d1, s0, s1;
@@ -68,7 +68,7 @@ public class FUEL_FLOW : MonoBehaviour
 		// Linear interpolation between table entries: entry k is the angle at k dashes. Example:
 		// 250 with UnitPerDash 100 gives temp 2.5, entries 1 and 2, and an angle halfway between
 		// data[1] and data[2].
-		float temp = speed/UnitPerDash;
+		float temp = value/UnitPerDash;
 
 		s0 = Mathf.CeilToInt(temp) - 1;
 		s1 = Mathf.CeilToInt(temp);

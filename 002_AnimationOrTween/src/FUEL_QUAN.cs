@@ -59,11 +59,11 @@ public class FUEL_QUAN : MonoBehaviour
 	
 	//------------------------------------------
 
-	float getDataFromTable (float speed, float[] data)
+	float getDataFromTable (float value, float[] data)
 	{
 		// Same interpolation as the fuel-flow gauge: 450 lbs at 100 per dash lies halfway between
 		// entries 4 and 5. An exact multiple such as 400 uses entries 3 and 4 and gives data[4].
-		float temp = speed / UnitPerDash;
+		float temp = value / UnitPerDash;
 
 		int s0 = Mathf.CeilToInt(temp) - 1;
 		int s1 = Mathf.CeilToInt(temp);
