@@ -229,13 +229,9 @@ public class GameManager : MonoBehaviour {
 		// Cleared on every spawn. CreditEject sets it again when the local pilot ejects.
 		PlayerPrefs.SetString(GlobalKey.lastCrashAircraftName, string.Empty);
 		
-		GameObject player_temp = null;
-		
 		// PhotonNetwork.Instantiate loads the prefab named aircraft + "_network" from Resources.
 		// The spawn spot name travels as instantiation data.
-		player_temp = PhotonNetwork.Instantiate(Global.PlayerAircraftName + "_network", spawnSpot.position, spawnSpot.rotation, 0, new object[]{spawnSpot.name});
-		
-		return player_temp;
+		return PhotonNetwork.Instantiate(Global.PlayerAircraftName + "_network", spawnSpot.position, spawnSpot.rotation, 0, new object[]{spawnSpot.name});
 	}
 	
 	private void TouchTap ( string source ) {
