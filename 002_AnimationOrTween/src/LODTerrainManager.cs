@@ -16,7 +16,7 @@ public class LODTerrainManager : MonoBehaviour {
 	void Start () {
 		for (int i=0; i < terrainParentGO.transform.childCount; i++){
 			GameObject go = terrainParentGO.transform.GetChild(i).gameObject;
-			LODTerrain lt = go.AddComponent<LODTerrain>() as LODTerrain;
+			LODTerrain lt = go.AddComponent<LODTerrain>();
 			lt.LOD2_texture_path= LOD2_texture_path;
 			lt.LOD3_texture_path = LOD3_texture_path;
 		}
