@@ -33,7 +33,7 @@ public class GyroGunsight : MonoBehaviour
 		    // the lead.
 		    if(rangeDisplay) targetDistance = rangeDisplay.distance;
 
-		    Vector3 tempGunsightPos = aircraft.vFuseAngularLocal;
+		    Vector3 angularRate = aircraft.vFuseAngularLocal;
 		    float compuX = 0;
 		    float compuY = 0;
 		    switch(codeVersion){
@@ -43,11 +43,11 @@ public class GyroGunsight : MonoBehaviour
 			break;
 		
 		    case 1:
-			compuX = -Mathf.Tan(tempGunsightPos.y*targetDistance/bulletSpeed)*pilotEyeToGunsightDist;
+			compuX = -Mathf.Tan(angularRate.y*targetDistance/bulletSpeed)*pilotEyeToGunsightDist;
 			// Version 1 turns rate times time of flight into an angle and projects it at the
 			// eye-to-glass distance; e.g. 0.1 rad/s at 960 m and 480 m/s gives tan(0.2)*0.65 ≈
 			// 0.13.
-			compuY = Mathf.Tan(tempGunsightPos.x*targetDistance/bulletSpeed)*pilotEyeToGunsightDist;	
+			compuY = Mathf.Tan(angularRate.x*targetDistance/bulletSpeed)*pilotEyeToGunsightDist;	
 			break;
 		}
 		// Each axis is clamped to ±limit*multiply before the offset is added, then eased toward
