@@ -19,17 +19,17 @@ public class GPSsimple : MonoBehaviour
 	private float brg;
 	private Transform t;
 
-	private Transform temp;
+	private Transform tLooker;
 	//--------------------------------
 	void Start () 
 	{
 		InvokeRepeating("SlowUpdate", 0f, updatePeriod);
 		t = transform;
 		// A child object at the gauge's origin, used only to aim at the waypoint for the bearing.
-		temp = new GameObject().transform;
-		temp.parent = t;
-		temp.localPosition = Vector3.zero;
-		temp.localEulerAngles = Vector3.zero;
+		tLooker = new GameObject().transform;
+		tLooker.parent = t;
+		tLooker.localPosition = Vector3.zero;
+		tLooker.localEulerAngles = Vector3.zero;
 
 		// Slot 0 is always replaced by the object tagged wpHome, so the array needs at least one
 		// element and that tag must exist.
@@ -63,11 +63,11 @@ public class GPSsimple : MonoBehaviour
 			// Metres times 0.000539957 gives nautical miles, to one decimal place.
 			textDist.text = string.Format ("{0: 0.0}",  System.Math.Round(dist * 0.000539957f,1));
 			
-			temp.LookAt (turnPoints[curTPIndex]);
+			tLooker.LookAt (turnPoints[curTPIndex]);
 			// The pitch is cleared so the bearing is taken in the horizontal plane only.
-			temp.localEulerAngles = new Vector3(0, temp.localEulerAngles.y, temp.localEulerAngles.z);
+			tLooker.localEulerAngles = new Vector3(0, tLooker.localEulerAngles.y, tLooker.localEulerAngles.z);
 			// The bearing is relative to the gauge's own forward direction, not to north.
-			brg = 0 - Mathf.RoundToInt (ContAngle (temp.forward, t.forward, t.up));
+			brg = 0 - Mathf.RoundToInt (ContAngle (tLooker.forward, t.forward, t.up));
 			if (brg < 0) 
 				brg = brg + 360;
 			textBrg.text = string.Format ("{0:000}",  brg);
