@@ -56,7 +56,7 @@ public class GNDRadarDisplay : MonoBehaviour {
 			// 2 seconds.
 			blipList.Clear();
 			for(int i=0;i<simRadar.targetList.Count;i++ ){
-				Transform tBlip = simRadar.targetList[i] as Transform;
+				Transform tTarget = simRadar.targetList[i] as Transform;
 				GameObject objBlip = Instantiate(orgBlip) as GameObject;
 				objBlip.transform.parent = orgBlip.transform.parent;
 			    objBlip.transform.localPosition =orgBlip.transform.localPosition;
@@ -64,7 +64,7 @@ public class GNDRadarDisplay : MonoBehaviour {
 				objBlip.transform.localScale = new Vector3(orgBlip.transform.localScale.x,orgBlip.transform.localScale.y,orgBlip.transform.localScale.z);
 				// Blip position is always divided by the default range, not the current one, so
 				// blips stay in map-mesh units while the parent scale applies the zoom.
-				objBlip.transform.localPosition = new Vector3( (tBlip.position.x-t.position.x)/defaultDisplayRange,(tBlip.position.z-t.position.z)/defaultDisplayRange, objBlip.transform.localPosition.z);
+				objBlip.transform.localPosition = new Vector3( (tTarget.position.x-t.position.x)/defaultDisplayRange,(tTarget.position.z-t.position.z)/defaultDisplayRange, objBlip.transform.localPosition.z);
 			    objBlip.AddComponent<TimedDestroy>().timeOut = 2;
    			    objBlip.AddComponent<BlipFading>().fadeSpeed = 3;
    			    objBlip.SetActive(true);
@@ -76,36 +76,36 @@ public class GNDRadarDisplay : MonoBehaviour {
 		
 	}
 	
-	private int j;
+	private int selectedIndex;
 	/// <summary>
-	/// Designates the blip at index j, then moves j forward on select or backward on lock, wrapping
+	/// Designates the blip at index selectedIndex, then moves selectedIndex forward on select or backward on lock, wrapping
 	/// at both ends.
 	/// </summary>
 	void TouchTap(string source){
 		if(source=="tapRadarSelect" || source=="tapRadarLock")
 		{
 			Transform tBlip =null;
-			if(j<blipList.Count && blipList.Count >0)
-				tBlip = blipList[j] as Transform;
+			if(selectedIndex<blipList.Count && blipList.Count >0)
+				tBlip = blipList[selectedIndex] as Transform;
 			
 			if(tBlip !=null){
 				tDesignator.position = tBlip.position;
 				// Relies on blipList and simRadar.targetList sharing the same index order from the
 				// last RadarUpdate.
-				fixTarget = simRadar.targetList[j] as Transform;
+				fixTarget = simRadar.targetList[selectedIndex] as Transform;
 			}
 			
 			switch(source){
 				case "tapRadarSelect":
-				j++;
-				if(j>=blipList.Count)
-					j=0;
+				selectedIndex++;
+				if(selectedIndex>=blipList.Count)
+					selectedIndex=0;
 				break;
 				
 				case "tapRadarLock":
-				j--;
-				if(j<0)
-					j=Mathf.Max(blipList.Count-1,0);
+				selectedIndex--;
+				if(selectedIndex<0)
+					selectedIndex=Mathf.Max(blipList.Count-1,0);
 				break;
 			}
 		}
