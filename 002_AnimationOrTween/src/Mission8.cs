@@ -99,9 +99,7 @@ public class Mission8 : MonoBehaviour
 	/// </summary>
 	void SimDamageDestroyed (GameObject go)
 	{
-		int index = Random.Range (1, 6);
-		
-		switch (index)
+		switch (Random.Range (1, 6))
 		{
 		case 1:
 			SendMessageUpwards("showText", "Good hits!");

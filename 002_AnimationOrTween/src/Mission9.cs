@@ -74,9 +74,7 @@ public class Mission9 : MonoBehaviour
 	{
 		// The upper bound is exclusive, so this gives 1 to 5 and one of the five kill lines is
 		// always picked.
-		int index = Random.Range (1, 6);
-		
-		switch (index)
+		switch (Random.Range (1, 6))
 		{
 		case 1:
 			SendMessageUpwards("showText", "Splash!");
