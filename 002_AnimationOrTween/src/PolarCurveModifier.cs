@@ -41,10 +41,8 @@ public class PolarCurveModifier : MonoBehaviour
 		float s = (pV1 - pV0);
 		float s0 = pV0 - (s * i0);
 
-		float __out = (s * speed) + s0;
-		
 		// key function for linear interpolation y = s * speed + s0
-		return __out;
+		return (s * speed) + s0;
 	}
 	
 	private float getClOffset(float speed)

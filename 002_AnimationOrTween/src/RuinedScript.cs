@@ -59,7 +59,7 @@ public class RuinedScript : MonoBehaviour
 
 		foreach(GameObject go in CameraPivot_prefabs)
 		{
-			GameObject newTag = (GameObject)Instantiate(go, transform.position, transform.rotation);
+			Instantiate(go, transform.position, transform.rotation);
 		}
 	}
 

@@ -132,10 +132,8 @@ public class SimAirfoil : MonoBehaviour
 		float s = (pA1 - pA0);
 		float s0 = pA0 - (s * i0);
 
-		float __out = (s * alpha) + s0;
-		
 		// key function for linear interpolation y = s * alpha + s0
-		return __out;
+		return (s * alpha) + s0;
 	}
 
 	public void setCd(float[] cd)
