@@ -15,7 +15,7 @@ public class MultipleGunShootManager : MonoBehaviour
     private int rateCounter;
     private float fireRateSlowFactor;
 
-    int j;
+    int weaponIndex;
     
     public bool isAI = false;
 
@@ -102,12 +102,12 @@ public class MultipleGunShootManager : MonoBehaviour
             {
                 if (count > 0)
                 {
-                    Weapons[j].BroadcastMessage("Fire");
+                    Weapons[weaponIndex].BroadcastMessage("Fire");
                 }
-                j++;
-                if (j >= Weapons.Length)
+                weaponIndex++;
+                if (weaponIndex >= Weapons.Length)
                 {
-                    j = 0;
+                    weaponIndex = 0;
                 }
                 SubtractAmmo();
                 if (count < 0)
@@ -152,12 +152,12 @@ public class MultipleGunShootManager : MonoBehaviour
             {
                 if (count > 0)
                 {
-                    Weapons[j].BroadcastMessage("Fire");
+                    Weapons[weaponIndex].BroadcastMessage("Fire");
                 }
-                j++;
-                if (j >= Weapons.Length)
+                weaponIndex++;
+                if (weaponIndex >= Weapons.Length)
                 {
-                    j = 0;
+                    weaponIndex = 0;
                 }
                 SubtractAmmo();
             }

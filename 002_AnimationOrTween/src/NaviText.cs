@@ -60,14 +60,14 @@ public class NaviText : MonoBehaviour
         multi_texts = texts;
         multi_text_counter = 0;
 
-        int charater_count = 0;
+        int character_count = 0;
         foreach (string txt in texts)
         {
-            charater_count += txt.Length;
+            character_count += txt.Length;
         }
 
         // then calculate the total time
-        totalTime = charater_count * delayFactor * Time.fixedDeltaTime;
+        totalTime = character_count * delayFactor * Time.fixedDeltaTime;
     }
 
     public void showText(string text)

@@ -18,10 +18,10 @@ public class PartRenderingManager : MonoBehaviour {
 
     void Once()
     {
-        int value = PlayerPrefs.GetInt(Utils.keyTextureResolution);
+        int textureResolution = PlayerPrefs.GetInt(Utils.keyTextureResolution);
 
         
-        switch (value)
+        switch (textureResolution)
         {
             case 1: // full res.
                 {

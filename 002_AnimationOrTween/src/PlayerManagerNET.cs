@@ -25,7 +25,7 @@ public class PlayerManagerNET : Photon.MonoBehaviour {
 	// We store twenty states with "playback" information
 	State[] m_BufferedState = new State[20];
 	
-	int c = 0;
+	int farFrameCount = 0;
 	
 	private void Start () {
 		InvokeRepeating("SlowUpdate", 0, 0.25F);
@@ -50,9 +50,9 @@ public class PlayerManagerNET : Photon.MonoBehaviour {
 		isRemote = !photonView.isMine;
 		if(isRemote) {
 			object[] objs = photonView.instantiationData;
-			GameObject temp = GameObject.Find( (string) objs[0] );
-			if(temp){
-				transform.position = temp.transform.position;
+			GameObject spawnSpot = GameObject.Find( (string) objs[0] );
+			if(spawnSpot){
+				transform.position = spawnSpot.transform.position;
 			} else {
 				yield break;
 			}
@@ -120,21 +120,21 @@ public class PlayerManagerNET : Photon.MonoBehaviour {
 			float dTime = (float) (PhotonNetwork.time - state.timestamp);
 			Vector3 predictPos = state.pos + state.velocity * dTime;
 			float distance = Vector3.Distance(playerTransform.rigidbody.position, predictPos);
-			float magicnum;
+			float lerpFactor;
 			if(state.velocity.magnitude < 5){
-				magicnum = distance * Time.deltaTime;
+				lerpFactor = distance * Time.deltaTime;
 			} else {
-				magicnum = distance * Time.deltaTime * 0.005f;
+				lerpFactor = distance * Time.deltaTime * 0.005f;
 			}
 			
 			if(distance < 200f){
-				playerTransform.rigidbody.position = Vector3.Lerp(playerRigid.position, predictPos, magicnum);
-				c = 0;
+				playerTransform.rigidbody.position = Vector3.Lerp(playerRigid.position, predictPos, lerpFactor);
+				farFrameCount = 0;
 			} else {
-				c++;
-				if(c >= 50){
+				farFrameCount++;
+				if(farFrameCount >= 50){
 					playerRigid.position = predictPos;
-					c = 0;
+					farFrameCount = 0;
 				}
 			}
 			playerRigid.rotation = Quaternion.Lerp(playerRigid.rotation, state.rot, Time.deltaTime * 5);

@@ -61,9 +61,9 @@ public class PlayerMessageManagerNET : Photon.MonoBehaviour {
 		player = playerManager.player;
         if (player)
         {
-        	Transform playerTransform = FindTarget(targetOwnerName);
-			if(playerTransform) {
-				player.BroadcastMessage ("SetSemiActiveTarget", playerTransform, SendMessageOptions.DontRequireReceiver);
+        	Transform targetTransform = FindTarget(targetOwnerName);
+			if(targetTransform) {
+				player.BroadcastMessage ("SetSemiActiveTarget", targetTransform, SendMessageOptions.DontRequireReceiver);
         	}
         }
     }
@@ -74,9 +74,9 @@ public class PlayerMessageManagerNET : Photon.MonoBehaviour {
 		player = playerManager.player;
         if (player)
         {
-        	Transform playerTransform = FindTarget(targetOwnerName);
-			if(playerTransform) {
-				player.BroadcastMessage ("SetHeatSeekTarget", playerTransform, SendMessageOptions.DontRequireReceiver);
+        	Transform targetTransform = FindTarget(targetOwnerName);
+			if(targetTransform) {
+				player.BroadcastMessage ("SetHeatSeekTarget", targetTransform, SendMessageOptions.DontRequireReceiver);
         	}
         }
     }
@@ -327,10 +327,10 @@ public class PlayerMessageManagerNET : Photon.MonoBehaviour {
 	
     Transform FindTarget (string targetOwnerName)
     {
-    	string[] sList = targetOwnerName.Split(new char[]{'~'});
-    	string targetID = sList[1];
-		Object[] myList = Object.FindObjectsOfType(typeof(Transform));
-    	foreach(Object myObj in myList){
+    	string[] nameParts = targetOwnerName.Split(new char[]{'~'});
+    	string targetID = nameParts[1];
+		Object[] transforms = Object.FindObjectsOfType(typeof(Transform));
+    	foreach(Object myObj in transforms){
 			Transform target = (Transform)myObj;
 			if(target.name.EndsWith("~" + targetID)){
 				return target;

@@ -54,8 +54,8 @@ public class RuinedScript : MonoBehaviour
 
 	void SlowStart()
 	{
-		GameObject tagObject = GameObject.FindGameObjectWithTag("EjectedPilot");
-		if (tagObject)  return;		//If pilot is still alive, no camara pivot needed
+		GameObject ejectedPilot = GameObject.FindGameObjectWithTag("EjectedPilot");
+		if (ejectedPilot)  return;		//If pilot is still alive, no camara pivot needed
 
 		foreach(GameObject go in CameraPivot_prefabs)
 		{

@@ -144,11 +144,11 @@ public class SimAircraftControl : MonoBehaviour
 		float airSpeed = aircraft.vFuseAirSpeed.magnitude;
 		// Gain shrinks as airspeed grows, so deflection eases off at speed; the +1 keeps the
 		// division defined at zero airspeed.
-		float aThis = inputAil * AilInputGain / ((airSpeed + 1) * 0.01f);
+		float ailDeflection = inputAil * AilInputGain / ((airSpeed + 1) * 0.01f);
 		
 		// The two ailerons get opposite values so they roll the aircraft.
-		if (ailLeft) ailLeft.controlTab = aThis;
-		if (ailRight) ailRight.controlTab = -aThis;
+		if (ailLeft) ailLeft.controlTab = ailDeflection;
+		if (ailRight) ailRight.controlTab = -ailDeflection;
 		
 		if(isFullMovingTail)
 		{
@@ -176,9 +176,9 @@ public class SimAircraftControl : MonoBehaviour
 		v_angle_Forward = v_angle.z;
 		v_angle_Right = v_angle.x;
 		
-		float aThis = -v_angle_Forward * bankGain + bankOffset;
-		if (ailLeft) ailLeft.alpha_control = aThis;
-		if (ailRight) ailRight.alpha_control = -aThis;
+		float ailDeflection = -v_angle_Forward * bankGain + bankOffset;
+		if (ailLeft) ailLeft.alpha_control = ailDeflection;
+		if (ailRight) ailRight.alpha_control = -ailDeflection;
 		
 		if (eleLeft) eleLeft.alpha_control = v_angle_Right * pitchGain + pitchOffset;
 		if (eleRight) eleRight.alpha_control = v_angle_Right * pitchGain + pitchOffset;
