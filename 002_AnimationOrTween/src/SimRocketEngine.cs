@@ -26,7 +26,7 @@ public class SimRocketEngine : MonoBehaviour
 		
 		if(mainObject != null){
 			// Re-fetched each step so the target body can be swapped through mainObject.
-			mainRigid =(Rigidbody)mainObject.GetComponent<Rigidbody>();
+			mainRigid =mainObject.GetComponent<Rigidbody>();
 		}
 		
 		if(mainRigid != null){
