@@ -265,7 +265,7 @@ public class SimDamagablePart:MonoBehaviour {
       if (lastDamageByPlayer!=null && Time.time-lastDamageTime<=6) {
 
         // With onlineMode 0, every recent hit counts as a kill, whatever side it came from.
-        if (lastDamageBySide!=mySide || (int)Global.onlineMode==0) {
+        if (lastDamageBySide!=mySide || Global.onlineMode==Global.OnlineMode.OFFLINE) {
           switch (unitType) {
             case GlobalPilotProfile.UnitType.AIR:
               // RequireReceiver logs an error if nothing under flightEnv handles the report.

@@ -32,7 +32,7 @@ public class SimLandingGear : MonoBehaviour {
 		
 		// Offline only, the gear is toggled once at start, so offline aircraft begin with gear
 		// retracted.
-		if(Global.onlineMode == 0) {
+		if(Global.onlineMode == Global.OnlineMode.OFFLINE) {
 			BroadcastMessage ("ToggleGear");
 		}
 		
