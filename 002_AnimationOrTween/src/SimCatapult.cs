@@ -146,15 +146,15 @@ public class SimCatapult:MonoBehaviour {
 
   void OnTriggerEnter(Collider other) {
     if (other.tag=="Player") {
-      Transform t=other.transform;
-      catapultData=t.GetComponent<SimCatapultData>();
+      Transform tOther=other.transform;
+      catapultData=tOther.GetComponent<SimCatapultData>();
 
       // Only aircraft that carry SimCatapultData are picked up; their own launch force and blocker
       // offset replace the current ones.
       if (catapultData) {
         launchForce=catapultData.launchForce;
         blocker.transform.localPosition=new Vector3(blocker.transform.localPosition.x,blocker.transform.localPosition.y,catapultData.blocker_Z_dist);
-        tAircraft=t;
+        tAircraft=tOther;
       }
     }
   }

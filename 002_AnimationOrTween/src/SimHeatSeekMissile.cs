@@ -188,11 +188,11 @@ public class SimHeatSeekMissile : MonoBehaviour {
 		
 		yield return new WaitForSeconds(engineStartDelay);	
 		
-		float i = UnityEngine.Random.Range(0f, 100f);
+		float roll = UnityEngine.Random.Range(0f, 100f);
 		
 		// A random roll at or below the ratio leaves the missile flying unguided, because
 		// TrackTarget is never reached.
-		if (i <= Global.SemiActiveRadarMissileMalRatio) {
+		if (roll <= Global.SemiActiveRadarMissileMalRatio) {
 			notLock = true;
 		}
 		

@@ -50,7 +50,7 @@ public class SimRadar : MonoBehaviour {
 		
 		Transform tCollider;
 		
-		float dist;
+		float signedPitch;
 		float tmpPitch, tmpYaw;
 		float minDist= radarRange;
 		Transform myTarget = null;
@@ -65,9 +65,9 @@ public class SimRadar : MonoBehaviour {
 				// 350 becomes -10.
 				if(tmpPitch > 180)
 					tmpPitch-=360;
-				// dist holds the signed pitch, and tmpPitch is reused for yaw from the next lines
+				// signedPitch holds the signed pitch, and tmpPitch is reused for yaw from the next lines
 				// on.
-				dist = tmpPitch;
+				signedPitch = tmpPitch;
 				tmpYaw = tLooker.localEulerAngles.y;
 				if(tmpYaw > 180)
 					tmpYaw-=360;
@@ -78,13 +78,13 @@ public class SimRadar : MonoBehaviour {
 					if(tCollider.tag == targetTag || targetTag =="Untagged"){
 						if(CanSeeTarget(tCollider, vDist)){
 							if(pitchOffset==0){
-								if(Mathf.Abs(dist) <= maxPitchFOV/2)
+								if(Mathf.Abs(signedPitch) <= maxPitchFOV/2)
 									targetList.Add(tCollider);
 							}else{
 								// Look-at pitch is positive downward, so it is negated before
 								// comparing with the window centred on pitchOffset.
-								dist=-dist;
-								if( dist<=maxPitchFOV/2+pitchOffset && dist >= pitchOffset-maxPitchFOV/2)
+								signedPitch=-signedPitch;
+								if( signedPitch<=maxPitchFOV/2+pitchOffset && signedPitch >= pitchOffset-maxPitchFOV/2)
 									targetList.Add(tCollider);
 							}
 							

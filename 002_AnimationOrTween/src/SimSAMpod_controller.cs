@@ -62,14 +62,14 @@ public class SimSAMpod_controller : MonoBehaviour
 				// calculate lead time to estimated aim point ahead of the target
 				float vProj = 480;
 				float dist = Vector3.Distance(t.position, myTarget.position);
-				float tME = dist/vProj;
+				float leadTime = dist/vProj;
 				
 				if(myRigid){
 					// Uses relative velocity, so a pod on a moving carrier leads by the
 					// difference; without myRigid the target's own velocity is led.
-					tAimPoint.position = myTarget.position + (myTarget.rigidbody.velocity - myRigid.velocity) * tME;
+					tAimPoint.position = myTarget.position + (myTarget.rigidbody.velocity - myRigid.velocity) * leadTime;
 				}else{
-					tAimPoint.position = myTarget.position + myTarget.rigidbody.velocity * tME;
+					tAimPoint.position = myTarget.position + myTarget.rigidbody.velocity * leadTime;
 				}
 				
 				tLooker.LookAt(tAimPoint);

@@ -104,13 +104,13 @@ public class SimTransportable : MonoBehaviour
 		if(availableSeat > 0){
 			 
 			// Seats fill from the last index down.
-			Transform t = seats[availableSeat - 1];
+			Transform seat = seats[availableSeat - 1];
 			availableSeat--;
 			other.gameObject.BroadcastMessage("OnBoardNow", SendMessageOptions.DontRequireReceiver);
 			other.gameObject.BroadcastMessage("disable", SendMessageOptions.DontRequireReceiver);
 			other.gameObject.BroadcastMessage("SetMode", "Transporting", SendMessageOptions.DontRequireReceiver);
 			passengers.Add(other.gameObject);
-			other.gameObject.transform.parent = t;
+			other.gameObject.transform.parent = seat;
 			other.gameObject.transform.localPosition = Vector3.zero;
 			other.gameObject.transform.localEulerAngles = Vector3.zero;
 			if(!isRemote){
