@@ -95,15 +95,15 @@ public class SimDamagablePart:MonoBehaviour {
 
       int colObjLayer=hitVic.layer;
 
-      bool colisionAllowed=false;
+      bool collisionAllowed=false;
       if (GlobalNetwork.isAllowCollisions) {
         // These layers only count when GlobalNetwork.isAllowCollisions is set.
         if (colObjLayer==13 || colObjLayer==15 || colObjLayer==0) {
-          colisionAllowed=true;
+          collisionAllowed=true;
         }
       }
 
-      	if (colObjLayer==8 || colObjLayer==27 || colObjLayer==28 || colObjLayer==29 || colObjLayer==30 || colObjLayer==31 || colisionAllowed) {
+      	if (colObjLayer==8 || colObjLayer==27 || colObjLayer==28 || colObjLayer==29 || colObjLayer==30 || colObjLayer==31 || collisionAllowed) {
 
         if (hitVic.tag=="aimSpotUSA" || hitVic.tag=="aimSpotNVA") {
           return;

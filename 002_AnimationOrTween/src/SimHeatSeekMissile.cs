@@ -41,7 +41,7 @@ public class SimHeatSeekMissile : MonoBehaviour {
 	
 	private bool isArmed;
 	
-	private bool rockEngineOn;
+	private bool rocketEngineOn;
 
 	public float maxPitchFOV = 25f;
 	public float maxYawFOV = 25f;
@@ -94,7 +94,7 @@ public class SimHeatSeekMissile : MonoBehaviour {
 	
 	void FixedUpdate () {
 		
-		if (rockEngineOn) {
+		if (rocketEngineOn) {
 			
 			// Seconds since ignition; dropTime is set only in Fire, so this stays meaningful only
 			// while the motor runs.
@@ -141,7 +141,7 @@ public class SimHeatSeekMissile : MonoBehaviour {
 			isExploded = true;
 			
 			if (notIgnite) {
-				rockEngineOn = false;
+				rocketEngineOn = false;
 				return;
 			}
 			
@@ -204,7 +204,7 @@ public class SimHeatSeekMissile : MonoBehaviour {
 		
 		trailRender.SetActive(true);
 		
-		rockEngineOn = true;
+		rocketEngineOn = true;
 		
 		if (guideMode == GuideMethod.HeatSeek || guideMode == GuideMethod.ActiveRadar) {
 			// Only heat-seek and active radar missiles detach from the launcher; semi-active ones
@@ -263,7 +263,7 @@ public class SimHeatSeekMissile : MonoBehaviour {
 	void SetHeatSeekTarget (Transform target) {
 		// Heat and active-radar targets freeze at ignition; semi-active ones can still be changed
 		// in flight.
-		if ((guideMode == GuideMethod.HeatSeek) && rockEngineOn == false) {
+		if ((guideMode == GuideMethod.HeatSeek) && rocketEngineOn == false) {
 			myTarget = target;
 		}
 	}
@@ -277,13 +277,13 @@ public class SimHeatSeekMissile : MonoBehaviour {
 	
 	void SetActiveTarget (Transform target) {
 		
-		if (guideMode == GuideMethod.ActiveRadar && rockEngineOn == false) {
+		if (guideMode == GuideMethod.ActiveRadar && rocketEngineOn == false) {
 			myTarget = target;
 		}
 	}
 	
 	void ClearHeatSeekTarget () {
-		if ((guideMode == GuideMethod.HeatSeek) && rockEngineOn == false) {
+		if ((guideMode == GuideMethod.HeatSeek) && rocketEngineOn == false) {
 			myTarget = null;
 		}
 	}

@@ -15,7 +15,7 @@ public class SimJetThrust : MonoBehaviour {
 	Transform t;
 	float density ;
 	
-	float efficency;
+	float efficiency;
 	void Start () {
 		t = transform;
 		aircraftRig = aircraft.myRigid;
@@ -23,8 +23,8 @@ public class SimJetThrust : MonoBehaviour {
 	
 	void Update () { 
 		// The bonus reaches its 0.2 cap at 4000 altitude units.
-		efficency = Mathf.Min( aircraft.altitude / 20000, 0.2f);  // higher altitude engine will have more efficency 
-		density = atmosphere.density + efficency;
+		efficiency = Mathf.Min( aircraft.altitude / 20000, 0.2f);  // higher altitude engine will have more efficency 
+		density = atmosphere.density + efficiency;
 		// engineThrust excludes afterburner; fuel use reads this value.
 		engineThrust = turbineEngine.engineRPM * RPM_Thurst_Ratio * turbineEngine.enginePercent;
 		
