@@ -41,14 +41,14 @@ public class SpawnSpotManagerNET : Photon.MonoBehaviour {
 				}
 			}
 			
-			FindSpawSpot(requestQ[0]);
+			FindSpawnSpot(requestQ[0]);
 			requestQ.RemoveAt(0);
 			locationQ.RemoveAt(0);
 			acfTypeQ.RemoveAt(0);
 		}
 	}
 	
-	void FindSpawSpot (PhotonPlayer sender) 
+	void FindSpawnSpot (PhotonPlayer sender) 
 	{  
 		for(int i=0; i < activeSpawnSpots.Count; i++)
 		{

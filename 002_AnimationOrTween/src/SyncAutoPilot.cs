@@ -6,11 +6,11 @@ using UnityEngine;
 public class SyncAutoPilot : Photon.MonoBehaviour {
  	public StaticObjectManagerNET objMan;
 	public SimPlaneAutoPilot autoPilot;
-	float updatePeriode = 5;
+	float updatePeriod = 5;
  
 	// Use this for initialization
 	void Start () {
-	 	InvokeRepeating("SlowUpdate",updatePeriode,updatePeriode);
+	 	InvokeRepeating("SlowUpdate",updatePeriod,updatePeriod);
 	}
 	
 	void SetAutoPilotSync(GameObject AP){
