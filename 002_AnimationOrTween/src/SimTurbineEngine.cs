@@ -130,12 +130,12 @@ public class SimTurbineEngine : MonoBehaviour
 		// Percent is 0 at idle or below and 1 at max RPM; clamped at 0 so the startup phase never
 		// goes negative.
 		enginePercent = Mathf.Max(((engineRPM - engineMinRPM) / (engineMaxRPM - engineMinRPM)), 0);
-		var c = enginePercent + Random.Range(0, 0.01f);
+		var tint = enginePercent + Random.Range(0, 0.01f);
 		// Floor keeps the exhaust and afterburner tint from going fully dark at low power.
-		c = Mathf.Max(c, 0.2f);
+		tint = Mathf.Max(tint, 0.2f);
 		if (engineExhaust!= null)
 		{
-			engineExhaust.SetColor("_Color", new Color(c, c, c, 1));
+			engineExhaust.SetColor("_Color", new Color(tint, tint, tint, 1));
 		}
 		
 		// The afterburner needs both throttle and actual RPM above 90%, so it lights only after
@@ -171,7 +171,7 @@ public class SimTurbineEngine : MonoBehaviour
 			}
 			if (afterBurnerMaterial)
 			{
-				afterBurnerMaterial.SetColor( "_TintColor", new Color(c, c, c, 1));
+				afterBurnerMaterial.SetColor( "_TintColor", new Color(tint, tint, tint, 1));
 			}
 			if (afterburnerSound)
 			{

@@ -27,12 +27,12 @@ public class SimWingFlex : MonoBehaviour {
 		if(wingJoint)
 		{
 			// E.g. lift 5000 with bendFactor 1 gives a 20 degree target angle.
-			var v = airfoil.lift * bendFactor * bendFactorMore;
+			var targetAngle = airfoil.lift * bendFactor * bendFactorMore;
 			if (reverse)
 			{
-				v = -v;
+				targetAngle = -targetAngle;
 			}
-			angle = Mathf.Lerp(angle, v, Time.deltaTime*10);
+			angle = Mathf.Lerp(angle, targetAngle, Time.deltaTime*10);
 			// Only the chosen axis is rewritten; any other rotateAxis value leaves the joint
 			// unchanged.
 			switch(rotateAxis)

@@ -10,7 +10,7 @@ public class SyncMovement : Photon.MonoBehaviour {
 	Transform t;
 	Vector3 targetPos;
 	Quaternion targetRot;
-	int c;
+	int farSteps;
 	
 	public float updatePeriod=1;
  
@@ -55,25 +55,25 @@ void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info)
 		if (!PhotonNetwork.isMasterClient && rigActor != null){
 			float dist = Vector3.Distance(rigActor.position, targetPos);
 			
-			float k;
+			float blend;
 			// Slow actors correct fast; above 5 speed the blend is 200 times gentler to avoid
 			// fighting velocity.
 			if (rigActor.velocity.magnitude < 5){
-				 k = dist * Time.deltaTime;
+				 blend = dist * Time.deltaTime;
 			}else{
-			 	k = dist * Time.deltaTime * 0.005f;
+			 	blend = dist * Time.deltaTime * 0.005f;
 			}
 			
 			// Past 200 units it waits 50 physics steps before snapping, so short spikes do not
 			// teleport.
 			if (dist<200){
-		 		rigActor.position = Vector3.Lerp(rigActor.position,targetPos,k);
-		 		c=0;
+		 		rigActor.position = Vector3.Lerp(rigActor.position,targetPos,blend);
+		 		farSteps=0;
 			}else{
-			 	c++;
-			 	if (c>=50){
+			 	farSteps++;
+			 	if (farSteps>=50){
 			 	 	rigActor.position = targetPos;
-			 	 	c=0;
+			 	 	farSteps=0;
 			 	}
 			}
 	        rigActor.rotation = Quaternion.Lerp(rigActor.rotation, targetRot, Time.deltaTime * 5);

@@ -108,8 +108,8 @@ public class TouchReceiver : MonoBehaviour {
 		if (allowDrag){
 			if (down){
 				
-				float xx = t.localPosition.x;
-				float yy = t.localPosition.y;
+				float curX = t.localPosition.x;
+				float curY = t.localPosition.y;
 				
 				if (DragXAxisAllow){
 					// Kept within the travel limits, however far one move goes.
@@ -118,8 +118,8 @@ public class TouchReceiver : MonoBehaviour {
 					
 					// Stops only when past a limit and moving further out; dragging back is
 					// allowed.
-					if (xx - orgPos.x < travelLimitMin.x && ddx<0){return;}
-					if (xx - orgPos.x > travelLimitMax.x && ddx>0){return;}
+					if (curX - orgPos.x < travelLimitMin.x && ddx<0){return;}
+					if (curX - orgPos.x > travelLimitMax.x && ddx>0){return;}
 				
 					prevDx = dx;
 				}
@@ -129,14 +129,14 @@ public class TouchReceiver : MonoBehaviour {
 				
 					float ddy = dy - prevDy;
 					
-	 				if (yy - orgPos.y < travelLimitMin.y && ddy<0){return;}
-					if (yy - orgPos.y > travelLimitMax.y && ddy>0){return;}
+	 				if (curY - orgPos.y < travelLimitMin.y && ddy<0){return;}
+					if (curY - orgPos.y > travelLimitMax.y && ddy>0){return;}
 				
 					prevDy = dy;
 				}
 				
-				float ox = xx - orgPos.x;
-				float oy = yy - orgPos.y;
+				float ox = curX - orgPos.x;
+				float oy = curY - orgPos.y;
 				
 				if (ReverseX){
 				 	ox = -ox;

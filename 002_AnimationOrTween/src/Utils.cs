@@ -95,9 +95,9 @@ public class Utils
 	/// </summary>
 	public static void AssignGUIbutton(string buttonTag, GameObject eventTarget)
 	{
-		TouchReceiver b = GameObject.FindGameObjectWithTag(buttonTag).GetComponent<TouchReceiver>();
-		b.touchEventTarget = eventTarget;
-		b.GetComponent<Renderer>().enabled = true;
+		TouchReceiver button = GameObject.FindGameObjectWithTag(buttonTag).GetComponent<TouchReceiver>();
+		button.touchEventTarget = eventTarget;
+		button.GetComponent<Renderer>().enabled = true;
 	}
 	
 	public static void ReleaseGUIbutton(string buttonTag)
@@ -105,9 +105,9 @@ public class Utils
 		GameObject GUIButtonGameObject = GameObject.FindGameObjectWithTag(buttonTag);
 		if(GUIButtonGameObject)
 		{
-			TouchReceiver b = GUIButtonGameObject.GetComponent<TouchReceiver>();
-			b.touchEventTarget = null;
-			b.GetComponent<Renderer>().enabled = false;
+			TouchReceiver button = GUIButtonGameObject.GetComponent<TouchReceiver>();
+			button.touchEventTarget = null;
+			button.GetComponent<Renderer>().enabled = false;
 		}
 							
 	}

@@ -21,17 +21,17 @@ public class WeaponDrop : MonoBehaviour {
 		count = fullLoad;
 	}
 
-	int i;
+	int nextLoad;
 	/// <summary>
-	/// Turns guidance off on every load and then on only for load j.
+	/// Turns guidance off on every load and then on only for load index.
 	/// </summary>
-	void activeLoad( int j) {
+	void activeLoad( int index) {
 		if( loads!=null) {
-			for( int v=0; v < loads.Length; v++) {
-				if( loads[v]) {loads[v].BroadcastMessage("DeActivateGuide", SendMessageOptions.DontRequireReceiver);}
+			for( int i=0; i < loads.Length; i++) {
+				if( loads[i]) {loads[i].BroadcastMessage("DeActivateGuide", SendMessageOptions.DontRequireReceiver);}
 			}
-			if( loads[j]) {
-				loads[j].BroadcastMessage("ActivateGuide", SendMessageOptions.DontRequireReceiver);
+			if( loads[index]) {
+				loads[index].BroadcastMessage("ActivateGuide", SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -51,16 +51,16 @@ public class WeaponDrop : MonoBehaviour {
 				count = 0;
 				// Counts down from the end of the array so every load is fired once, whatever
 				// count was left.
-				j = loads.Length;
+				jettisonIndex = loads.Length;
 				
 			}
 		}
 	}
-	int j;
+	int jettisonIndex;
 	void JetRepeat() {
-		if( j >0) {
-			j--;
-			loads[j].BroadcastMessage("Fire");
+		if( jettisonIndex >0) {
+			jettisonIndex--;
+			loads[jettisonIndex].BroadcastMessage("Fire");
 			ReplyWithDesc();
 		} else {
 			CancelInvoke("JetRepeat");
@@ -71,14 +71,14 @@ public class WeaponDrop : MonoBehaviour {
 		if( rateCounter < dropRate) {return;}
 		rateCounter = 0;
 		if( count>0) {
-			activeLoad(i);
-			if( loads[i]) {
-				loads[i].BroadcastMessage("Fire");
+			activeLoad(nextLoad);
+			if( loads[nextLoad]) {
+				loads[nextLoad].BroadcastMessage("Fire");
 			}
-			i++;
+			nextLoad++;
 			count--;
 			// Wraps round so loads are reused in order after a reload.
-			if( i >= loads.Length) {i = 0;}
+			if( nextLoad >= loads.Length) {nextLoad = 0;}
 			ReplyWithDesc();
 		}
 	}
