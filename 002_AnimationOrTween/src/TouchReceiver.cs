@@ -157,11 +157,8 @@ public class TouchReceiver : MonoBehaviour {
 	
 	
 	public void calcOutput(){
-		float xxx = t.localPosition.x;
-		float yyy = t.localPosition.y;
-		
-		float x = xxx - orgPos.x;
-		float y = yyy - orgPos.y;
+		float x = t.localPosition.x - orgPos.x;
+		float y = t.localPosition.y - orgPos.y;
 		if (ReverseX){ x = -x; }
 		// Divides by full travel, so with ±0.25 limits the output spans about -0.5 to 0.5.
 		output = new Vector2(x/Mathf.Abs(travelLimitMax.x - travelLimitMin.x), y/Mathf.Abs(travelLimitMax.y - travelLimitMin.y));
