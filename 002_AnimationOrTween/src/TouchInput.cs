@@ -9,14 +9,14 @@ public class TouchInput : MonoBehaviour {
 	/// Finger ids 2 and up are ignored; the arrays are sized to this.
 	/// </summary>
 	private const int touchLimit = 2;
-	public TouchPoint[] touchPoints = new TouchPoint[2];
-	private GameObject[] receivers = new GameObject[2];
+	public TouchPoint[] touchPoints = new TouchPoint[touchLimit];
+	private GameObject[] receivers = new GameObject[touchLimit];
 	public float RayLen = 1.0f;
 	public Camera firstCamera;
 	public Camera secondCamera;
 	Camera currCam;
 	// The camera each finger's gesture started on.
-	Camera[] touchCams = new Camera[2];
+	Camera[] touchCams = new Camera[touchLimit];
 	bool mouseDrag;
  
 	public struct TouchPoint {
