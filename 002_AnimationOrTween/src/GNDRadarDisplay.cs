@@ -78,8 +78,8 @@ public class GNDRadarDisplay : MonoBehaviour {
 	
 	private int selectedIndex;
 	/// <summary>
-	/// Designates the blip at index selectedIndex, then moves selectedIndex forward on select or backward on lock, wrapping
-	/// at both ends.
+	/// Designates the blip at index selectedIndex, then moves selectedIndex forward on select or
+	/// backward on lock, wrapping at both ends.
 	/// </summary>
 	void TouchTap(string source){
 		if(source=="tapRadarSelect" || source=="tapRadarLock")

@@ -65,8 +65,7 @@ public class SimRadar : MonoBehaviour {
 				// 350 becomes -10.
 				if(tmpPitch > 180)
 					tmpPitch-=360;
-				// signedPitch holds the signed pitch, and tmpPitch is reused for yaw from the next lines
-				// on.
+				// tmpPitch is reused for yaw from the next lines on.
 				signedPitch = tmpPitch;
 				tmpYaw = tLooker.localEulerAngles.y;
 				if(tmpYaw > 180)
