@@ -124,7 +124,7 @@ public class Dyn_MissionController : MonoBehaviour
 	/// <summary>
 	/// The tag argument is ignored; every ObjectInfo in the scene is sorted by its objective type.
 	/// </summary>
-	void FindPrimartTarget(string targetTag)
+	void FindPrimaryTarget(string targetTag)
 	{
 		ObjectInfo[] objTargets = FindObjectsOfType<ObjectInfo>();
 		foreach(ObjectInfo obj in objTargets)
@@ -153,7 +153,7 @@ public class Dyn_MissionController : MonoBehaviour
 		primaryTarget_side_1_List.Clear();
 		primaryTarget_side_2_List.Clear();
 		
-		FindPrimartTarget(string.Empty);
+		FindPrimaryTarget(string.Empty);
 		
 		side_1_primary_counter = primaryTarget_side_1_List.Count;
 		side_2_primary_counter = primaryTarget_side_2_List.Count;

@@ -84,30 +84,30 @@ public class Global : MonoBehaviour {
         
 		// Takes the first three characters, so "3.3.0" becomes "3.3"; a version shorter than three
 		// characters throws.
-		string gameVersion = Global.gameVersion.Substring(0,3);
+		string version = Global.gameVersion.Substring(0,3);
 		
-		string temp = gameDifficultySelector;
+		string difficulty = gameDifficultySelector;
 		
 		if(onlineMode == Global.OnlineMode.Survival)
 		{
 			// Survival ignores difficulty, so the string ends with an empty trailing part.
-			temp = string.Empty;
+			difficulty = string.Empty;
 		}
         if (gameTitle == GlobalDist.GameTitle.KOREA)
         {
-            gameVersion = gameTitle + "_" + gameVersion + "_" + GlobalNetwork.NetworkCode.ToLower() + "_" + 
-                onlineMode.ToString() + "_" + temp;
+            version = gameTitle + "_" + version + "_" + GlobalNetwork.NetworkCode.ToLower() + "_" + 
+                onlineMode.ToString() + "_" + difficulty;
         }
         else
         {
             // Non-KOREA titles add the saved mission index, e.g. VIETNAM_3.3_2_eu_Unlimited_hard.
-            gameVersion = gameTitle + "_" + gameVersion + "_" + PlayerPrefs.GetInt(Utils.keyMissionIndex).ToString() + "_" + GlobalNetwork.NetworkCode.ToLower() + "_" +
-                onlineMode.ToString() + "_" + temp;
+            version = gameTitle + "_" + version + "_" + PlayerPrefs.GetInt(Utils.keyMissionIndex).ToString() + "_" + GlobalNetwork.NetworkCode.ToLower() + "_" +
+                onlineMode.ToString() + "_" + difficulty;
         }
 		
-		if(gameMode == Global.GameMode.DEV) gameVersion += "_BETA";
+		if(gameMode == Global.GameMode.DEV) version += "_BETA";
 		
-		return gameVersion; 
+		return version; 
 	}
 
     public static void tailCamMountDelayMode(bool mode)

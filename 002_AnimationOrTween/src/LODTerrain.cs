@@ -12,7 +12,7 @@ public class LODTerrain : MonoBehaviour {
 	private GameObject player;
 	
 	private Transform t;
-	private Transform t_player;
+	private Transform t_camera;
 	
 	private Renderer myRenderer;
 	private int prevLODLevel = -1;
@@ -39,8 +39,8 @@ public class LODTerrain : MonoBehaviour {
 	}
 	
 	void SlowUpdate(){
-		t_player = Camera.main.gameObject.transform;
-		dist = Vector3.Distance(t_player.position,t.position);
+		t_camera = Camera.main.gameObject.transform;
+		dist = Vector3.Distance(t_camera.position,t.position);
 		
 		if(dist <= Lod_2_MaxDistance){
 			LODLevel = 2;

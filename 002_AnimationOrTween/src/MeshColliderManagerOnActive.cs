@@ -5,19 +5,19 @@ public class MeshColliderManagerOnActive :MonoBehaviour
 {
 	void OnEnable () 
 	{
-		colliderForchildren(true);
+		colliderForChildren(true);
 	}
 	
 	void OnDisable()
 	{
-		colliderForchildren(false);
+		colliderForChildren(false);
 	}
 	
 	/// <summary>
 	/// Adds a MeshCollider to each direct child when status is true, or destroys each child's
 	/// MeshCollider when false; grandchildren are not touched.
 	/// </summary>
-	void colliderForchildren(bool status)
+	void colliderForChildren(bool status)
 	{
 		for (int x = 0; x < transform.childCount; x++)
 		{

@@ -12,7 +12,7 @@ public class PlayerBanController : Photon.MonoBehaviour {
     {
         chatText = ban_player_command(chatText);
         chatText = bad_word_monitor(chatText);
-        chatText = convienceCommandMonitor(chatText);
+        chatText = convenienceCommandMonitor(chatText);
 
         if(chatText == string.Empty || chatText == null)
             return;
@@ -20,7 +20,7 @@ public class PlayerBanController : Photon.MonoBehaviour {
         BroadcastMessage("SendChatForReal", chatText);
     }
 
-    string convienceCommandMonitor(string chatText)
+    string convenienceCommandMonitor(string chatText)
     {
         // reduce some network traffic
         // clear 
